@@ -1,0 +1,9 @@
+using System;
+using UnityTool;
+using UnityEngine;
+
+/// <summary>
+/// 非同期ロードしたオブジェクトのコールバック.
+/// </summary>
+/// <param name="loadedObject">Loaded object.</param>
+public delegate void AsyncLoadedObjectCallback(UnityEngine.Object loadedObject);

@@ -1,0 +1,5 @@
+/// <summary>
+/// Hub callback handler.
+/// </summary>
+
+public delegate void HubCallbackType(HubCallbackArgs args);
