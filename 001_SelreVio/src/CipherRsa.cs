@@ -40,11 +40,9 @@ namespace SelreVio
 		// 秘密鍵の初期化
 		public static void InitializePrivate(byte[] bytes, string password)
 		{
-			X509Certificate2 collection = new X509Certificate2((byte[])null);
-			
 			// MachineKeySet puts the imported key in the machine key store instead of the current
 			// user's store.
-			collection.Import(bytes, password, X509KeyStorageFlags.MachineKeySet
+			X509Certificate2 collection = new X509Certificate2(bytes, password, X509KeyStorageFlags.MachineKeySet
 				);
 			
 			mDecryptRsaCSP = (RSACryptoServiceProvider)collection.PrivateKey;

@@ -1,4 +1,3 @@
-using CallBackResultData = CallBackDefine.CallBackResultData;
 
 public class ArenaTopNetGetArenaList : NetBase
 {
@@ -68,7 +67,7 @@ public class ArenaTopNetGetArenaList : NetBase
 			ArenaTopTool.ArenaTopWorkData workdata = m_Param.m_WorkData;
 			
 			resultdata.issuccess = true;
-			resultdata.message = CallBackDefine.CallBackResultData.eMessage.None;
+			resultdata.message = CallBackResultData.eMessage.None;
 			
 			// Both lists and the update time are reset before parsing, so a response lacking a
 			// list leaves it empty rather than holding stale entries.

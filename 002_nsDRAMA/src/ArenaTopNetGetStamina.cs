@@ -1,4 +1,3 @@
-using CallBackResultData = CallBackDefine.CallBackResultData;
 
 public class ArenaTopNetGetStamina : NetBase
 {
@@ -62,7 +61,7 @@ public class ArenaTopNetGetStamina : NetBase
 			CallBackResultData resultdata = m_Param.m_ResultData;
 			
 			resultdata.issuccess = true;
-			resultdata.message = CallBackDefine.CallBackResultData.eMessage.None;
+			resultdata.message = CallBackResultData.eMessage.None;
 			
 			//返ってきたデータ類の格納.
 			ComUser.SortieArenaPointRest = (int)LayoutDataTool.Json_GetLongValue( a_json, "sallyArenaPoint" );

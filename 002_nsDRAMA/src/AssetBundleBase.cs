@@ -1,5 +1,4 @@
 using System;
-using UnityTool;
 using UnityEngine;
 
 /// <summary>

@@ -42,4 +42,9 @@ public static class AssetBundleDef {
 		/// </summary>
 		NUM,
 	};
+
+	// エフェクトのアセットバンドル番号
+	public enum eEffectBundleGroup {
+		BATTLE = 0,
+	};
 }

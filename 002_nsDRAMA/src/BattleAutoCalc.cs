@@ -91,27 +91,27 @@ public class BattleAutoCalc
 			// No auto action is taken while a bomdra sequence is running or any unit is in motion
 			// 42 or 45 of a skill whose param 3 is 18; this keeps orders from interrupting those
 			// sequences.
-			if (m_calc.Skill.bomdraNow.step != BattleBomdraInfo.STEP_NONE) {
+			if (m_calc.Skill.bomdraNow.step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 				return;
 			}
 			for (int i = 0; i < m_calc.unitLength; ++i) {
 				BattleUnitInfo unit_info = m_calc.GetUnitInfo (i);
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill1_id).GetParam (3) == 18) {
-					if (unit_info.GetSkillNow (1).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (1).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (1).motionNo == 42 || unit_info.GetSkillNow (1).motionNo == 45) {
 							return;
 						}
 					}
 				}
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill2_id).GetParam (3) == 18) {
-					if (unit_info.GetSkillNow (2).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (2).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (2).motionNo == 42 || unit_info.GetSkillNow (2).motionNo == 45) {
 							return;
 						}
 					}
 				}
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill3_id).GetParam (3) == 18) {
-					if (unit_info.GetSkillNow (3).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (3).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (3).motionNo == 42 || unit_info.GetSkillNow (3).motionNo == 45) {
 							return;
 						}
@@ -136,27 +136,27 @@ public class BattleAutoCalc
 		// The arena opponent thinks every 30 frames, or 10 with speed-up, which is more often than
 		// the player auto mode.
 		if (m_calc.GameFrameNum % FPS == 0) {
-			if (m_calc.Skill.bomdraNow.step != BattleBomdraInfo.STEP_NONE) {
+			if (m_calc.Skill.bomdraNow.step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 				return;
 			}
 			for (int i = 0; i < m_calc.unitLength; ++i) {
 				BattleUnitInfo unit_info = m_calc.GetUnitInfo (i);
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill1_id).GetParam (3) == 18) {
-					if (unit_info.GetSkillNow (1).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (1).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (1).motionNo == 42 || unit_info.GetSkillNow (1).motionNo == 45) {
 							return;
 						}
 					}
 				}
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill2_id).GetParam (3) == 18) {
-					if (unit_info.GetSkillNow (2).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (2).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (2).motionNo == 42 || unit_info.GetSkillNow (2).motionNo == 45) {
 							return;
 						}
 					}
 				}
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill3_id).GetParam (3) == 18) {
-					if (unit_info.GetSkillNow (3).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (3).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (3).motionNo == 42 || unit_info.GetSkillNow (3).motionNo == 45) {
 							return;
 						}
@@ -325,7 +325,7 @@ public class BattleAutoCalc
 			// this check fails and the torch branch runs.
 			int rane = MathUtil.RandNextInt(m_enemy_rane1+m_enemy_rane2) + 1;
 			if (m_enemy_rane1 >= rane) {
-				if( !m_calc.Regulation.GetRegData(REGULATION_TYPE.SKILL).m_flag){
+				if( !m_calc.Regulation.GetRegData((int)ComBattle.eArenaRegType.NO_ACT_SKILL_USE).m_flag){
 					for (int i = 0; i < m_sally_id.Count; ++i) {
 
 						BattleUnitInfo unit_info = m_calc.GetUnitInfo (m_sally_id[i]);
@@ -370,7 +370,7 @@ public class BattleAutoCalc
 		}else {
 			int rane = MathUtil.RandNextInt(m_enemy_rane1+m_enemy_rane2) + 1;
 			if (m_enemy_rane2 >= rane) {
-				if( !m_calc.Regulation.GetRegData(REGULATION_TYPE.SKILL).m_flag){
+				if( !m_calc.Regulation.GetRegData((int)ComBattle.eArenaRegType.NO_ACT_SKILL_USE).m_flag){
 					for (int i = 0; i < m_sally_id.Count; ++i) {
 						BattleUnitInfo unit_info = m_calc.GetUnitInfo (m_sally_id[i]);
 						if (( unit_info.vsId != -1 )&&
@@ -472,7 +472,7 @@ public class BattleAutoCalc
 			{ 
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill1_id).GetParam (3) == 18) {
 					call_unit_button = unit_info.id;
-					if (unit_info.GetSkillNow (1).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (1).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (1).motionNo == 42 || unit_info.GetSkillNow (1).motionNo == 45) {
 							// While such a skill motion is in its first 30 tate frames, the camera
 							// keeps its current target.
@@ -484,7 +484,7 @@ public class BattleAutoCalc
 				}
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill2_id).GetParam (3) == 18) {
 					call_unit_button = unit_info.id;
-					if (unit_info.GetSkillNow (2).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (2).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (2).motionNo == 42 || unit_info.GetSkillNow (2).motionNo == 45) {
 							if (unit_info.tateCount < 30) {
 								button_wait = true;
@@ -494,7 +494,7 @@ public class BattleAutoCalc
 				}
 				if (ParamCommon.GetSkill (m_calc.GetPlayerData (unit_info.id).skill3_id).GetParam (3) == 18) {
 					call_unit_button = unit_info.id;
-					if (unit_info.GetSkillNow (3).step != BattleUnitSkillInfo.STEP_NONE) {
+					if (unit_info.GetSkillNow (3).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE) {
 						if (unit_info.GetSkillNow (3).motionNo == 42 || unit_info.GetSkillNow (3).motionNo == 45) {
 							if (unit_info.tateCount < 30) {
 								button_wait = true;
@@ -643,7 +643,7 @@ public class BattleAutoCalc
 						}
 						break;
 					}
-					if(EWeaponKind.SPEAR == unit_info.kind){
+					if(EWeaponKind.LANCE == unit_info.kind){
 						ArenaAiSally(true, EWeaponKind.BOW , eBattleRane.RANE_1 );
 					}
 
@@ -668,7 +668,7 @@ public class BattleAutoCalc
 						}
 						break;
 					}
-					if(EWeaponKind.SPEAR == unit_info.kind){
+					if(EWeaponKind.LANCE == unit_info.kind){
 						ArenaAiSally(true, EWeaponKind.BOW , eBattleRane.RANE_2 );
 					}
 					if( m_arena_ar2_count.Count >= 2){
@@ -712,7 +712,7 @@ public class BattleAutoCalc
 		}
 
 		//スキルAI.
-		if (m_calc.Regulation.GetRegData (REGULATION_TYPE.SKILL).m_flag) {
+		if (m_calc.Regulation.GetRegData ((int)ComBattle.eArenaRegType.NO_ACT_SKILL_USE).m_flag) {
 			//スキル封印.
 			for (int i = 0; i < m_calc.unitLength; ++i) {
 				BattleUnitInfo unit_info = m_calc.GetUnitInfo (i);
@@ -810,7 +810,7 @@ public class BattleAutoCalc
 					for( int i = 0 ;i < m_calc.GetRespawnNum (eTeamSide.SIDE_B);++i){
 						id = m_calc.GetRespawn (eTeamSide.SIDE_B, i);
 						unit_info = m_calc.GetUnitInfo (id);
-						if( unit_info.kind == EWeaponKind.SPEAR){
+						if( unit_info.kind == EWeaponKind.LANCE){
 							flag = true;
 							break;
 						}
@@ -911,7 +911,7 @@ public class BattleAutoCalc
 								}
 
 
-								if(unit_info.kind == EWeaponKind.SPEAR ){//攻撃は敵の少ない方にとりあえず.
+								if(unit_info.kind == EWeaponKind.LANCE ){//攻撃は敵の少ない方にとりあえず.
 									if( rand <= 50){
 										if(m_arena_ar1_count.Count >= m_arena_ar2_count.Count){
 											if( shield_br1 == false ){//シールドの仕事は前線維持.
@@ -1005,13 +1005,13 @@ public class BattleAutoCalc
 								if(unit_info.kind == EWeaponKind.BOW ){//遠距離攻撃は敵の少ない方に.
 									if( rand <= 50){
 										for( int i = 0 ;i < m_arena_ar1_count.Count;++i){
-											if( m_calc.GetUnitInfo(m_arena_ar1_count[i]).kind == EWeaponKind.SPEAR ){
+											if( m_calc.GetUnitInfo(m_arena_ar1_count[i]).kind == EWeaponKind.LANCE ){
 												m_calc.SetSallyUnit_e ((int)eBattleRane.RANE_1, id );
 												return true;
 											}
 										}
 										for( int i = 0 ;i < m_arena_ar2_count.Count;++i){
-											if( m_calc.GetUnitInfo(m_arena_ar2_count[i]).kind == EWeaponKind.SPEAR ){
+											if( m_calc.GetUnitInfo(m_arena_ar2_count[i]).kind == EWeaponKind.LANCE ){
 												m_calc.SetSallyUnit_e ((int)eBattleRane.RANE_2, id );
 												return true;
 											}
@@ -1044,13 +1044,13 @@ public class BattleAutoCalc
 								if(unit_info.kind == EWeaponKind.HAMMER ){
 									if( rand <= 50){
 										for( int i = 0 ;i < m_arena_br1_count.Count;++i){
-											if( m_calc.GetUnitInfo(m_arena_br1_count[i]).kind == EWeaponKind.SPEAR ){
+											if( m_calc.GetUnitInfo(m_arena_br1_count[i]).kind == EWeaponKind.LANCE ){
 												m_calc.SetSallyUnit_e ((int)eBattleRane.RANE_1, id );
 												return true;
 											}
 										}
 										for( int i = 0 ;i < m_arena_br2_count.Count;++i){
-											if( m_calc.GetUnitInfo(m_arena_br2_count[i]).kind == EWeaponKind.SPEAR ){
+											if( m_calc.GetUnitInfo(m_arena_br2_count[i]).kind == EWeaponKind.LANCE ){
 												m_calc.SetSallyUnit_e ((int)eBattleRane.RANE_2, id );
 												return true;
 											}
@@ -1408,21 +1408,21 @@ public class BattleAutoCalc
 						// 1 to 3.
 						if( unit_info.arenaAiData.m_skillSlot + 1 == 1)
 						{
-							cost = ComUser.GetSkillLevelUpDataCostPerTbl(ParamCommon.GetSkill( pd.skill1_id).GetParam(PARAM_SKILL.COST_PER), pd.skill1_lv );
+							cost = ComUser.GetSkillLevelUpDataCostPerTbl(ParamCommon.GetSkill( pd.skill1_id).GetParam(ParamSkill.LVLUP_COST), pd.skill1_lv );
 							skill_id = pd.skill1_id;
 						}else if( unit_info.arenaAiData.m_skillSlot + 1 == 2)
 						{
-							cost = ComUser.GetSkillLevelUpDataCostPerTbl(ParamCommon.GetSkill( pd.skill2_id).GetParam(PARAM_SKILL.COST_PER), pd.skill2_lv );
+							cost = ComUser.GetSkillLevelUpDataCostPerTbl(ParamCommon.GetSkill( pd.skill2_id).GetParam(ParamSkill.LVLUP_COST), pd.skill2_lv );
 							skill_id = pd.skill2_id;
 						}else if( unit_info.arenaAiData.m_skillSlot + 1 == 3)
 						{
-							cost = ComUser.GetSkillLevelUpDataCostPerTbl(ParamCommon.GetSkill( pd.skill3_id).GetParam(PARAM_SKILL.COST_PER), pd.skill3_lv );
+							cost = ComUser.GetSkillLevelUpDataCostPerTbl(ParamCommon.GetSkill( pd.skill3_id).GetParam(ParamSkill.LVLUP_COST), pd.skill3_lv );
 							skill_id = pd.skill3_id;
 						}
 						// The per-level cost table value is scaled by WEIGHT_COST percent, then
 						// reduced by any COST_DOWN percent. For example, 40 with weight 50 gives
 						// 20, and 25 percent down then gives 15.
-						cost = (int)(ParamCommon.GetSkill(skill_id).GetParam(PARAM_SKILL.WEIGHT_COST) * cost /100f);
+						cost = (int)(ParamCommon.GetSkill(skill_id).GetParam(ParamSkill.CON_TERM) * cost /100f);
 						if( unit_info.skillManeger.SearchReceiveDataEff(eSkillEfficacy.COST_DOWN)){
 							cost = cost * ( 100 - unit_info.skillManeger.GetSkillAddData(eSkillEfficacy.COST_DOWN))/100;
 						}

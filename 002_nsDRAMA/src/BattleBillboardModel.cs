@@ -808,7 +808,7 @@ public class BattleBillboardModel
 		}
 	}
 
-	public void SetHpNum(BattleUnitInfo unit_t, int num, bool critical, bool skill = false, bool poison = false)
+	public void SetHpNum(BattleUnitInfo unit_t, int num, bool critical = false, bool skill = false, bool poison = false)
 	{
 		Color color;
 

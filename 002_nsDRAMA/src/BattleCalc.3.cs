@@ -631,7 +631,7 @@ public partial class BattleCalc
 				// マーカー
 				if (GetUnitInfo(index).side == eTeamSide.SIDE_B) {
 					// 前方
-					if (GetUnitInfo(index).rane == eBattleRane.RANE_0) {
+					if (GetUnitInfo(index).rane == eBattleRane.RANE_1) {
 						m_hitCharaTriggerB	= index;
 						// Tapping the already-marked enemy again clears the mark; only lanes 0 and
 						// 2 of side B are tracked.
@@ -666,7 +666,7 @@ public partial class BattleCalc
 		if (m_hitCharaTriggerB != ComConst.ID_NONE) {
 			for (int ii = 0; ii < m_unitInfo.Length; ii++) {
 				if (m_unitInfo[ii].id == m_hitCharaTriggerB && m_unitInfo[ii].side == eTeamSide.SIDE_B &&
-					m_unitInfo[ii].rane == eBattleRane.RANE_0) {
+					m_unitInfo[ii].rane == eBattleRane.RANE_1) {
 					m_hitCharaNoB =  ii;
 					m_hitCharaTriggerBOld = m_hitCharaTriggerB;
 				}
@@ -746,7 +746,7 @@ public partial class BattleCalc
 		// 必殺のキャラ位置をゲットできるようにスキル発動中はリムライト企画しない
 		for (int ii = 0; ii < m_unitInfo.Length; ii++) {
 			// While any unit is in a ranged skill, no rim colour is updated for any unit.
-			if (m_unitInfo[ii].tatePhase == BattleMotion.EBattlePhase.SKILL && m_unitInfo[ii].skillRangeFlag != eSkillRange.NONE) {
+			if (m_unitInfo[ii].tatePhase == BattleMotion.EBattlePhase.SKILL && m_unitInfo[ii].skillRangeFlag != eSkillTarget.NONE) {
 				return;
 			}
 		}
@@ -812,7 +812,7 @@ public partial class BattleCalc
 	private void  GameClockCal()
 	{
 		// The clock stops while the bomb skill is running.
-		if ( m_skill.bomdraNow.step != BattleSkill.BomdraSkill.EBomdraSkillStep.NONE ) {	// ボムドラ
+		if ( m_skill.bomdraNow.step != BattleSkill.InvoSkill.EInvoSkillStep.NONE ) {	// ボムドラ
 			return;
 		}
 		m_gameFrameNum++;

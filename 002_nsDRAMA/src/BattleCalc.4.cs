@@ -19,7 +19,7 @@ public partial class BattleCalc {
 	private void AtkOrderManagerFunc()
 	{
 		// ボムドラ発動中は中断.
-		if( m_skill.bomdraNow.step != BattleSkill.EBomdraStep.NONE )	return;
+		if( m_skill.bomdraNow.step != BattleSkill.InvoSkill.EInvoSkillStep.NONE )	return;
 
 		List<int>	rane1 = new List<int>();
 		List<int>	rane2 = new List<int>();
@@ -344,11 +344,11 @@ public partial class BattleCalc {
 			// Only skills whose parameter 3 equals 18 are checked. Any such skill with a non-NONE
 			// step sets m_skill_on_flag, and WinnerCheck then skips win checks.
 			if( ParamCommon.GetSkill( GetPlayerData(m_unitInfo[i].id).skill1_id ).GetParam(3) == 18 ) {
-				if( m_unitInfo[i].GetSkillNow( 1 ).step != BattleSkill.EBomdraStep.NONE ){
+				if( m_unitInfo[i].GetSkillNow( 1 ).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE ){
 					m_skill_on_flag = true;
 					if( m_unitInfo[i].tatePhase == BattleMotion.EBattlePhase.SKILL ){
 						// For these motion numbers, during the first 60 tateCount frames of the
-						// skill phase, other models are hidden. Infantry and other kinds use the
+						// skill phase, other models are hidden. Swords and other kinds use the
 						// same threshold.
 						if( m_unitInfo[i].GetSkillNow( 1 ).motionNo == 42 ||
 							m_unitInfo[i].GetSkillNow( 1 ).motionNo == 45 ||
@@ -356,7 +356,7 @@ public partial class BattleCalc {
 							m_unitInfo[i].GetSkillNow( 1 ).motionNo == 32 ||
 							m_unitInfo[i].GetSkillNow( 1 ).motionNo == 31 )
 						{
-							if( m_unitInfo[i].kind == EWeaponKind.INFANTRY ){
+							if( m_unitInfo[i].kind == EWeaponKind.SWORD ){
 								if( m_unitInfo[i].tateCount < 60 ){
 									flag = true;
 								}
@@ -372,7 +372,7 @@ public partial class BattleCalc {
 			}
 
 			if( ParamCommon.GetSkill( GetPlayerData(m_unitInfo[i].id).skill2_id ).GetParam(3) == 18 ) {
-				if( m_unitInfo[i].GetSkillNow( 2 ).step != BattleSkill.EBomdraStep.NONE ){
+				if( m_unitInfo[i].GetSkillNow( 2 ).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE ){
 					m_skill_on_flag = true;
 					if( m_unitInfo[i].tatePhase == BattleMotion.EBattlePhase.SKILL ){
 						if( m_unitInfo[i].GetSkillNow( 2 ).motionNo == 42 ||
@@ -381,7 +381,7 @@ public partial class BattleCalc {
 							m_unitInfo[i].GetSkillNow( 2 ).motionNo == 32 ||
 							m_unitInfo[i].GetSkillNow( 2 ).motionNo == 31 )
 						{
-							if( m_unitInfo[i].kind == EWeaponKind.INFANTRY ){
+							if( m_unitInfo[i].kind == EWeaponKind.SWORD ){
 								if( m_unitInfo[i].tateCount < 60 ){
 									flag = true;
 								}
@@ -397,7 +397,7 @@ public partial class BattleCalc {
 			}
 
 			if( ParamCommon.GetSkill( GetPlayerData(m_unitInfo[i].id).skill3_id ).GetParam(3) == 18 ) {
-				if( m_unitInfo[i].GetSkillNow( 3 ).step != BattleSkill.EBomdraStep.NONE ){
+				if( m_unitInfo[i].GetSkillNow( 3 ).step != BattleSkill.InvoSkill.EInvoSkillStep.NONE ){
 					m_skill_on_flag = true;
 					if( m_unitInfo[i].tatePhase == BattleMotion.EBattlePhase.SKILL ){
 						if( m_unitInfo[i].GetSkillNow( 3 ).motionNo == 42 ||
@@ -406,7 +406,7 @@ public partial class BattleCalc {
 							m_unitInfo[i].GetSkillNow( 3 ).motionNo == 32 ||
 							m_unitInfo[i].GetSkillNow( 3 ).motionNo == 31 )
 						{
-							if( m_unitInfo[i].kind == EWeaponKind.INFANTRY ){
+							if( m_unitInfo[i].kind == EWeaponKind.SWORD ){
 								if( m_unitInfo[i].tateCount < 60 ){
 									flag = true;
 								}
@@ -546,7 +546,7 @@ public partial class BattleCalc {
 			}
 			// The raid draw on timeout applies only while a tutorial is active. Outside a
 			// tutorial, a raid does not end on time here.
-			if( m_tuto.TutoNo == BattleTuto.ETutoNo.NONE ){
+			if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.NONE ){
 			}
 			// 時間切れ引分け.
 			else if( m_gameTime <= 0 ){
@@ -619,7 +619,7 @@ public partial class BattleCalc {
 				m_win = EWinType.NONE;
 			}
 			// In a normal battle, a timeout loss is applied only while a tutorial is active.
-			if( m_tuto.TutoNo == BattleTuto.ETutoNo.NONE ){
+			if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.NONE ){
 			}
 			// 時間切れ判定.
 			else if( m_gameTime <= 0 ){
@@ -630,7 +630,7 @@ public partial class BattleCalc {
 		}
 		// 勝敗記録.
 		if( m_state == EStateType.WIN ){
-			if( m_tuto.TutoNo == BattleTuto.ETutoNo.NONE ){
+			if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.NONE ){
 				// Outside a tutorial, m_gameTime is set to 100 once a result is decided.
 				m_gameTime = 100;
 			}

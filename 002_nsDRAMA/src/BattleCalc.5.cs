@@ -586,7 +586,7 @@ public partial class BattleCalc
 		int charaID = 1;
 
 		if ( m_unitInfo[unitNo].charId >= 0 ) {
-			charaID = ParamCommon.GetCharaFromCharaId( m_unitInfo[unitNo].charId ).GetParam( (int)EnumParamCommon.kEnumParamCommonType );
+			charaID = ParamCommon.GetCharaFromCharaId( m_unitInfo[unitNo].charId ).GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND );
 		}
 
 		// Type 22 units never queue behind allies.
@@ -611,7 +611,7 @@ public partial class BattleCalc
 
 		// 前方設定
 		if ( no != -1 ) {
-			if ( ParamCommon.GetCharaFromCharaId( m_unitInfo[no].charId ).GetParam( (int)EnumParamCommon.kEnumParamCommonType ) == 22 ) {
+			if ( ParamCommon.GetCharaFromCharaId( m_unitInfo[no].charId ).GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND ) == 22 ) {
 				// バリアー
 				if ( m_unitInfo[unitNo].side == eTeamSide.SIDE_A ) {
 					// Aは通り抜けられない
@@ -836,7 +836,7 @@ public partial class BattleCalc
 		}
 
 		if ( m_unitInfo[unitNo].charId >= 0 ) {
-			charaID = ParamCommon.GetCharaFromCharaId( m_unitInfo[unitNo].charId ).GetParam( (int)EnumParamCommon.kEnumParamCommonType );
+			charaID = ParamCommon.GetCharaFromCharaId( m_unitInfo[unitNo].charId ).GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND );
 		}
 
 
@@ -890,7 +890,7 @@ public partial class BattleCalc
 				int reach = m_unitInfo[unitNo].fixReach + BattleDefine.S_MONSTER_DATA[charaID].reachOffset + offsetSlope;
 
 				if ( m_unitInfo[target].charId >= 0 ) {
-					charaID2 = ParamCommon.GetCharaFromCharaId( m_unitInfo[target].charId ).GetParam( (int)EnumParamCommon.kEnumParamCommonType );
+					charaID2 = ParamCommon.GetCharaFromCharaId( m_unitInfo[target].charId ).GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND );
 				}
 
 				int reach2 = BattleDefine.S_MONSTER_DATA[charaID2].reachOffset;
@@ -969,7 +969,7 @@ public partial class BattleCalc
 				reach = m_unitInfo[unitNo].fixReach + BattleDefine.S_MONSTER_DATA[charaID].reachOffset + offsetSlope2;
 
 				if ( m_unitInfo[target].charId >= 0 ) {
-					charaID2 = ParamCommon.GetCharaFromCharaId( m_unitInfo[target].charId ).GetParam( (int)EnumParamCommon.kEnumParamCommonType );
+					charaID2 = ParamCommon.GetCharaFromCharaId( m_unitInfo[target].charId ).GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND );
 				}
 				
 				int reach2 = BattleDefine.S_MONSTER_DATA[charaID2].reachOffset;

@@ -194,7 +194,7 @@ public partial class BattleCalc
         m_unitInfo[unitNo].calcStop = false;
         // While the bomdra skill sequence is running, both lanes' attack queues are dropped and
         // the unit's motion is reset. This is done for every unit this method is called on.
-        if (m_skill.bomdraNow.step != BattleSkill.EBomdraStep.NONE)
+        if (m_skill.bomdraNow.step != BattleSkill.InvoSkill.EInvoSkillStep.NONE)
         {
             m_unitInfo[unitNo].calcStop = true;
             m_atkQueRane1.Clear();
@@ -567,7 +567,7 @@ public partial class BattleCalc
     /// reset to 0 first, so a unit without KIND_KILLER ends with 0. A null target uses only killer
     /// id 7.
     /// </summary>
-    public void KillerAtkAmp(BattleUnitInfo unit, BattleUnitInfo target)
+    public void KillerAtkAmp(BattleUnitInfo unit, BattleUnitInfo target = null)
     {
         this.m_killerPer = 0;
         if (unit.skillManeger.SearchReceiveDataEff(eSkillEfficacy.KIND_KILLER))

@@ -922,9 +922,9 @@ public partial class BattleCalc
 			}
 			bool flag = false;
 			bool flag2 = false;
-			if (unit.kind <= EWeaponKind.CORPS || unit.kind == EWeaponKind.OBJECT)
+			if (unit.kind <= EWeaponKind.ENEMY_03 || unit.kind == EWeaponKind.OBJECT)
 			{
-				if (m_unitInfo[i].kind <= EWeaponKind.CORPS || m_unitInfo[i].kind == EWeaponKind.OBJECT)
+				if (m_unitInfo[i].kind <= EWeaponKind.ENEMY_03 || m_unitInfo[i].kind == EWeaponKind.OBJECT)
 				{
 					if (unit.GetLine() == m_unitInfo[i].GetLine())
 					{

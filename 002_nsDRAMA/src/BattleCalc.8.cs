@@ -25,6 +25,7 @@ public partial class BattleCalc
 
 		START_WAIT,			// 開始待ち
 		START_WAIT2,
+		START_WAIT3,
 
 		UPDATE,				// 更新
 
@@ -164,7 +165,7 @@ public partial class BattleCalc
                         {
                             // On side B a boss adds 3 to two lanes chosen by the placed unit's
                             // rane; any other rane adds nothing.
-                            if (unit.rane == eBattleRane.RANE_0)
+                            if (unit.rane == eBattleRane.RANE_1)
                             {
                                 if (j == 0 || j == 1)
                                 {

@@ -34,27 +34,6 @@ public partial class BattleCalc
 	//==============================
 	/* 状態変数群 */
 
-	public enum EStateType
-	{
-		NONE = 0,
-		INIT,
-		LOAD_COMP,
-		CONT_START,
-		INIT_CONTINUE,
-		LOAD_START_CONTINUE,
-		LOAD_COMP_CONTINUE,
-		INIT_RETRY,
-		LOAD_START_RETRY,
-		LOAD_COMP_RETRY,
-		CONT_START_RETRY,
-		START_WAIT,
-		START_WAIT2,
-		START_WAIT3,
-		UPDATE,
-		WIN,
-		END
-	};
-
 	EStateType m_state = EStateType.INIT;
 	int m_gameFrameNum = 1;
 
@@ -82,13 +61,6 @@ public partial class BattleCalc
 	//==============================
 	// 戦況
 	//==============================
-	public enum EWinType
-	{
-		TEAM_A,		// チームA
-		TEAM_B,		// チームB
-		NONE		// どちらでもない
-	};
-
 	EWinType m_win = EWinType.NONE;
 	public EWinType Win
 	{
@@ -1120,11 +1092,11 @@ public partial class BattleCalc
 				if( m_contBossFlag == false )
 				{
 					// 育成チュートリアル中ならカメラを外したくない部分などもあるので。
-					if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.BASIC && m_tuto.TutoStep == (int)BattleTutoCont.eBasicTutoStep.SKILL )
+					if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.BATTLE && m_tuto.TutoStep == (int)BattleTutoCont.eTutoStep.STEP26 )
 					{
 						// 内部処理見ると、このアニメ中はカメラ被写体のチェックとか行っていない。
 					}
-					else if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.WEAPON_SET2 && m_tuto.TutoStep == (int)BattleTutoCont.eWeaponSetTutoStep2.WAITE_INPUT_2 )
+					else if( m_tuto.TutoNo == BattleTutoCont.eTutoNo.WEAPON_SET2 && m_tuto.TutoStep == (int)BattleTutoCont.eTutoStepC.STEP26 )
 					{
 						// 内部処理見ると、このアニメ中はカメラ被写体のチェックとか行っていない。
 					}
@@ -1196,7 +1168,7 @@ public partial class BattleCalc
 				BillboardModelUpdateFunc();
 			}
 
-			if( m_tuto.TutoNo != BattleTutoCont.eTutoNo.BASIC )
+			if( m_tuto.TutoNo != BattleTutoCont.eTutoNo.BATTLE )
 			{
 				TouchInputCal();
 				// Outside the basic tutorial, a tap jumps the victory sequence to step 7 so the

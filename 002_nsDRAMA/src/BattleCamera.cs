@@ -483,7 +483,7 @@ public class BattleCamera
 			// If more than one slot is in MOT, the last one found sets wazaId. Slot 4 is read but
 			// never maps to an id, so a skill in that slot alone leaves wazaId at 0.
 			for (int n = 0; n < 5; n++){
-				BattleSkill tempSkillInfo = bUnit.GetSkillNow(n);	
+				BattleSkill.InvoSkill tempSkillInfo = bUnit.GetSkillNow(n);	
 				if (tempSkillInfo.step == BattleSkill.InvoSkill.EInvoSkillStep.MOT){
 					if (n == 0)
 						wazaId = m_calc.GetPlayerData(bUnit.id).skill0_id;
@@ -496,7 +496,7 @@ public class BattleCamera
 				}
 			}
 			
-			SkillParameter skillP = ParamCommon.GetSkill(wazaId);
+			ParamSkill skillP = ParamCommon.GetSkill(wazaId);
 			// Param 222 picks the camera cut: 42 gives A_SKILL1, 45 gives A_SKILL2, 30 gives
 			// A_SKILL3, 31 gives A_SKILL4 and 32 gives A_SKILL5. Any other value keeps the wide
 			// camera.

@@ -363,6 +363,13 @@ static class BattleDefine
 		public GameObject	obj;
 	}
 
+	// 撃破報酬(ComBattle.CompDropItemNo)の項目
+	public enum eCompDropItemState { ITEM_ID = 0, NUM = 1, RARE_BOSS_FG = 2 };
+	// 撃破報酬の数
+	public enum eRewardClearNum { NUM = 3 };
+	// キャラデータの列
+	public enum eCharDataColumn { CHARA_KIND = ParamWeapon.CHARA_KIND };
+
 	//レベル上昇関係
 	public enum eScaleLevelUpItem { LEVEL =0, NEED_COST = 1 , COST_MAX = 2 , NUM = 3};
 	/// <summary>

@@ -289,7 +289,7 @@ public class BattleDirSceneCont
 						if (playerdata != null)
 						{
 							//味方
-							if (info.side == eTeamSide.TEAM_A)
+							if (info.side == eTeamSide.SIDE_A)
 							{
 								if (info.charModel != null)
 								{
@@ -404,7 +404,7 @@ public class BattleDirSceneCont
 										//対抗戦なら射程とユニットが被らないようにする
 										if (ComBattle.BattleType == ComBattle.eBattleType.ARENA)
 										{
-											if (info.side == eTeamSide.TEAM_A)
+											if (info.side == eTeamSide.SIDE_A)
 											{
 												if (playerdata.readerFlag)
 												{
@@ -448,7 +448,7 @@ public class BattleDirSceneCont
 												{
 													// Team A's leader always takes slot 0, so it leaves
 													// team A's counter where it is.
-													if (info.side == eTeamSide.TEAM_A)
+													if (info.side == eTeamSide.SIDE_A)
 													{
 														//カウントしない
 													}
@@ -459,7 +459,7 @@ public class BattleDirSceneCont
 												}
 												else
 												{
-													if (info.side == eTeamSide.TEAM_A)
+													if (info.side == eTeamSide.SIDE_A)
 													{
 														team_a_index++;
 													}
@@ -473,7 +473,7 @@ public class BattleDirSceneCont
 										else
 										{
 											//味方だけ対象
-											if (info.side == eTeamSide.TEAM_A)
+											if (info.side == eTeamSide.SIDE_A)
 											{
 												//支援キャラは退場してないので、演出しない
 												if (playerdata.supporter == true)
@@ -626,7 +626,7 @@ public class BattleDirSceneCont
 												//一回目は終了したユニットIdを見る
 												//二回目はリーダーを見る
 												//三回目は味方の誰でもよい
-												if (info.side == eTeamSide.TEAM_A)
+												if (info.side == eTeamSide.SIDE_A)
 												{
 													// Because dir_index must still be 0, each pass adds
 													// at most the first match, so slot 0 is the only one
@@ -872,7 +872,7 @@ public class BattleDirSceneCont
 										// Only enemy bosses are collected, in unit order; the
 										// first boss found decides which entrance direction is
 										// used.
-										if (info.side == eTeamSide.TEAM_A)
+										if (info.side == eTeamSide.SIDE_A)
 										{
 											continue;
 										}

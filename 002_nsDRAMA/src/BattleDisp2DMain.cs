@@ -1361,7 +1361,7 @@ public class BattleDisp2DMain
 	        {
                 PlayerDataInfo player_data = calc.GetPlayerData( p_num );
 
-                if( player_data.side != BattlePlayerInfo.eSideType.ENEMY ) { continue; }
+                if( player_data.side != eTeamSide.SIDE_B ) { continue; }
 
                 if( player_data.unitPos == ic ) { break; }
 	        }
@@ -1394,7 +1394,7 @@ public class BattleDisp2DMain
 	        {
                 PlayerDataInfo player_data = calc.GetPlayerData( p_num );
 
-                if( player_data.side != BattlePlayerInfo.eSideType.ENEMY ) { continue; }
+                if( player_data.side != eTeamSide.SIDE_B ) { continue; }
 
                 if( player_data.unitPos == ic ) { break; }
 	        }

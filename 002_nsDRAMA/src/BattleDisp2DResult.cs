@@ -2433,7 +2433,7 @@ public class BattleDisp2DResult
 		switch( kind )
 		{
 		case eItemKind.WEAPON:
-			ret_val = ParamCommon.GetWeapon(item_no).GetParam((int)eWeaponParam.SHIP_KIND);
+			ret_val = ParamCommon.GetWeapon(item_no).GetParam(ParamWeapon.KIND);
 			draw_icon_no = weapon_icon_no[ret_val];
 			break;
 

@@ -550,11 +550,11 @@ public class BattleDisp2DUnitPanel {
 		int weapontypeid;
 		// The weapon kind indexes the parent's weapon icon table directly, and the rank indexes
 		// the seven board frames.
-		weapontypeid = ParamCommon.GetWeapon(weaponid).GetParam((int)param_weapon_data.eData.kind);
+		weapontypeid = ParamCommon.GetWeapon(weaponid).GetParam(ParamWeapon.KIND);
 		m_ViewImage_Other[(int)eViewImage_Other.WEAPON_ICON].SetTexture(m_Disp2DMain.TexUVDataWeaponIcon[weapontypeid]);
 
 		int rank;
-		rank = ParamCommon.GetWeapon(weaponid).GetParam((int)param_weapon_data.eData.weapon_rank);
+		rank = ParamCommon.GetWeapon(weaponid).GetParam(ParamWeapon.RARITY);
 		m_ViewImage_Board[(int)eViewImage_Board.BOARD_BASE].SetTexture(m_TexUVData_Board_Base[rank]);
 		m_ViewImage_Board[(int)eViewImage_Board.BOARD_SUB].SetTexture(m_TexUVData_Board_Sub[rank]);
 		m_ViewImage_Board[(int)eViewImage_Board.BOARD_FUTA].SetTexture(m_TexUVData_Board_Futa[rank]);
@@ -565,7 +565,7 @@ public class BattleDisp2DUnitPanel {
 		
 		// 武器が装備中か確認
 		int equip;
-		equip = ParamCommon.GetWeapon(weaponid).GetParam((int)param_weapon_data.eData.equip);
+		equip = ParamCommon.GetWeapon(weaponid).GetParam(ParamWeapon.SPIRIT_NO);
 		// The weapon and character sub layouts are attached only when present. Calling this again
 		// for the same panel adds their roots a second time.
 		if (equip > 0)
@@ -597,11 +597,11 @@ public class BattleDisp2DUnitPanel {
 
 		// プレイヤー武器
 		int weapontypeid;
-		weapontypeid = ParamCommon.GetWeapon(weaponid).GetParam((int)param_weapon_data.eData.kind);
+		weapontypeid = ParamCommon.GetWeapon(weaponid).GetParam(ParamWeapon.KIND);
 		m_ViewImage_Other[(int)eViewImage_Other.WEAPON_ICON].SetTexture(m_Disp2DMain.TexUVDataWeaponIcon[weapontypeid]);
 
 		int rank;
-		rank = ParamCommon.GetWeapon(weaponid).GetParam((int)param_weapon_data.eData.weapon_rank);
+		rank = ParamCommon.GetWeapon(weaponid).GetParam(ParamWeapon.RARITY);
 		m_ViewImage_Board[(int)eViewImage_Board.BOARD_BASE].SetTexture(m_TexUVData_Board_Base[rank]);
 		m_ViewImage_Board[(int)eViewImage_Board.BOARD_SUB].SetTexture(m_TexUVData_Board_Sub[rank]);
 		m_ViewImage_Board[(int)eViewImage_Board.BOARD_FUTA].SetTexture(m_TexUVData_Board_Futa[rank]);
@@ -980,7 +980,7 @@ public class BattleDisp2DUnitPanel {
 						//	ロックされている
 						m_Disp2DMain.SetSkillPanelDataStart(i, -1);
 					}
-					else if (BattleDispState.s_Chara_State[m_UnitPos].m_Chara_SKillType[i] != (int)BtlSk.TYPE.ATK)
+					else if (BattleDispState.s_Chara_State[m_UnitPos].m_Chara_SKillType[i] != (int)eSkillType.ATTACK)
 					{
 						// 選択不可能アニメ
 						m_Disp2DMain.SetSkillPanelDataStart(i, 2);

@@ -588,7 +588,7 @@ public static class BattleDispState {
 								// index can differ from the skill's original slot.
 								if( skill_id[j] > 0 ){
 									state.m_Chara_SKillType[newIndex] = ParamCommon.GetSkill( skill_id[j] ).GetParam(3);
-									if( state.m_Chara_SKillType[newIndex] == (int)eSkillType.EMERGENCY ){
+									if( state.m_Chara_SKillType[newIndex] == (int)eSkillType.ATTACK ){
 										//スキルコストの取得
 										int maxCostParam = ParamCommon.GetSkill( skill_id[j] ).GetParam(214);//MaxCostParamIndex
 										int skillLv = skill_lv[j];
@@ -643,7 +643,7 @@ public static class BattleDispState {
                                 // The lane is 0 for a RED rank color and 1 for anything else. For
                                 // units that are not sortied it stays at -1 from the per-frame
                                 // reset.
-                                if( unitinfo.rane == eRankColor.RED ) { //0
+                                if( unitinfo.rane == eBattleRane.RANE_1 ) { //0
                                     state.m_Chara_Rane = 0;
                                 }else{ 
                                     state.m_Chara_Rane = 1;

@@ -533,7 +533,7 @@ public class BattleNumberView {
 	}
 
 	// 数字設定
-	public void SetNumber(long a_value, bool a_dispzero, bool a_leftmode) {
+	public void SetNumber(long a_value, bool a_dispzero = false, bool a_leftmode = false) {
 		// The digits are redrawn only when something changed, and they keep the current show or
 		// hide state.
 		if(value != a_value || leftmode != a_leftmode || dispzero != a_dispzero) {

@@ -903,10 +903,10 @@ public class BattleLoad
       BattleUnitInfo info = m_Main.Calc.GetUnitInfo( i );
       if ( info.id == -1 )    continue;
       // Units of kind PC and above are skipped, except PIRATES, which get a voice here.
-      if ( m_Main.Calc.GetPlayerData( i ).charaKind >= ECharaKind.PC && m_Main.Calc.GetPlayerData( i ).charaKind != ECharaKind.PIRATES ) continue;
+      if ( m_Main.Calc.GetPlayerData( i ).charaKind >= ECharaKind.ENEMY_START && m_Main.Calc.GetPlayerData( i ).charaKind != ECharaKind.PIRATES ) continue;
 
       int charid = m_Main.Calc.GetPlayerData(i).charId;
-      voice = ParamCommon.GetCharaFromCharaId( charid ).GetParam( (int)CHARA.VOICE_ID );
+      voice = ParamCommon.GetCharaFromCharaId( charid ).GetParam( ParamChara.VOICE_NO );
       brainSide = (int)info.side;
 
       if ( voice < 0 )      continue;
@@ -944,7 +944,7 @@ public class BattleLoad
     for ( int i = 0; i < m_Main.Calc.unitLength; i++ )
     {
       if ( m_Main.Calc.GetUnitInfo( i ).id == -1 )    continue;
-      if ( m_Main.Calc.GetPlayerData( i ).charaKind < ECharaKind.PC || m_Main.Calc.GetPlayerData( i ).charaKind == ECharaKind.PIRATES ) continue;
+      if ( m_Main.Calc.GetPlayerData( i ).charaKind < ECharaKind.ENEMY_START || m_Main.Calc.GetPlayerData( i ).charaKind == ECharaKind.PIRATES ) continue;
       unitAllNum++;
     }
 
@@ -963,10 +963,10 @@ public class BattleLoad
     for ( int i = 0; i < m_Main.Calc.unitLength; i++ )
     {
       if ( m_Main.Calc.GetUnitInfo( i ).id == -1 )    continue;
-      if ( m_Main.Calc.GetPlayerData( i ).charaKind < ECharaKind.PC || m_Main.Calc.GetPlayerData( i ).charaKind == ECharaKind.PIRATES ) continue;
+      if ( m_Main.Calc.GetPlayerData( i ).charaKind < ECharaKind.ENEMY_START || m_Main.Calc.GetPlayerData( i ).charaKind == ECharaKind.PIRATES ) continue;
 
       id  = m_Main.Calc.GetPlayerData( i ).charId;
-      enemyType = ParamCommon.GetCharaFromCharaId( id ).GetParam( (int)CHARA.ENEMY_ID );
+      enemyType = ParamCommon.GetCharaFromCharaId( id ).GetParam( ParamChara.VOICE_NO );
       if ( enemyType <= 0 )    continue;
 
       for( y = 0; y < nId; ++y )
@@ -1012,7 +1012,7 @@ public class BattleLoad
         if ( info.id == -1 )    continue;
 
         //精霊
-        spirit   =  ParamCommon.GetWeapon( m_Main.Calc.GetPlayerData(ct).weaponId ).GetParam( (int)WEAPON.SPIRIT );
+        spirit   =  ParamCommon.GetWeapon( m_Main.Calc.GetPlayerData(ct).weaponId ).GetParam( ParamWeapon.SPIRIT_NO );
         if ( spirit <= 0 )  continue;
 
         //精霊用味方読み込み判定
@@ -1052,7 +1052,7 @@ public class BattleLoad
           {
             // At most MODEL_SPIRIT_MAX distinct spirits fit; idx is not bounded.
             m_ModSpiritList[ idx ] = spirit;
-            m_VoiceSpiritList[ idx ] = ParamCommon.GetSpirit( spirit ).GetParam( (int)SPIRIT.VOICE_ID );
+            m_VoiceSpiritList[ idx ] = ParamCommon.GetSpirit( spirit ).GetParam( ParamSpirit.VOICE_NO );
             if ( info.side == eTeamSide.SIDE_A )
             {
               m_TexSpiritList_A[ idx ] = spirit;
@@ -1084,7 +1084,7 @@ public class BattleLoad
           {
             if ( unitInfo.side == eTeamSide.SIDE_A )
             {
-              equipActionType[ i ] =  ParamCommon.GetWeapon( m_Main.Calc.GetPlayerData(i).weaponId ).GetParam( (int)WEAPON.SPIRIT );
+              equipActionType[ i ] =  ParamCommon.GetWeapon( m_Main.Calc.GetPlayerData(i).weaponId ).GetParam( ParamWeapon.SPIRIT_NO );
               equipActionPos[ i ] = playerInfo.unitPos;
             }
           }

@@ -207,7 +207,7 @@ public class BattleMain
         m_NetGetSortiePoint = new ComNetGetSortiePoint();
         m_NetSetTutorialList = new ComNetSetTutorialList();
         m_NetGetItemList = new ComNetGetItemList();
-        m_WeaponData = new BattleWeaponData[ (int)BattleDefine.ePlayer.NUM ][];
+        m_WeaponData = new BattleWeaponData[ (int)eTeamSide.NUM ][];
 
         m_CompRewardData = new int[ (int)BattleDefine.eRewardClearNum.NUM ];
 
@@ -513,8 +513,8 @@ public class BattleMain
             m_BattleType = eBattleType.SOLO;
             if( ComBattle.BattleType == ComBattle.eBattleType.TUTORIAL ){
                 m_TipsType = ComDisp2DTips.eTipsType.BATTLE_TUTO;
-            } else if( ComBattle.SoloType == ComBattle.eSoloType.NORMAL && ComBattle.QuestNo <= 1001010 ){
-                // Example: quest 1001007 gives tips quest number 7. Only normal quests up to
+            } else if( ComBattle.SoloType == ComBattle.eSoloType.STORY && ComBattle.QuestNo <= 1001010 ){
+                // Example: quest 1001007 gives tips quest number 7. Only story quests up to
                 // 1001010 get these tips.
                 m_TipsQuestNo = ( ComBattle.QuestNo % 1000 );
                 m_TipsType = ComDisp2DTips.eTipsType.BATTLE_QUEST1;
@@ -1101,7 +1101,7 @@ public class BattleMain
             // there is no finishing unit; all others are deleted.
             for( int i=0; i<m_Calc.unitInfo.Length; i++ ){
                 if( m_Calc.unitInfo[i] == null ){ continue; }
-                if( m_Calc.unitInfo[i].side == BattleDefine.ePlayer.FRIEND ){
+                if( m_Calc.unitInfo[i].side == eTeamSide.SIDE_A ){
                     BattleUnitInfo unitInfo = m_Calc.GetUnitInfo(i);
                     if (unitInfo != null)
                     {

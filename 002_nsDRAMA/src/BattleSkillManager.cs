@@ -124,12 +124,12 @@ public class BattleSkillManager {
     /// 9999 and above makes it endless, exactly 10000 also survives SetSkillClearEndless, and
     /// effect=true makes it a one-shot that is neither endless nor timed down.
     /// </summary>
-    public bool SetSkillData(int type, int param, int rest, int opt, bool passive, long unitId, int passiveNo, bool soldier = false, bool bom = false, bool effect = false)
+    public bool SetSkillData(int type, int param, int rest, int opt, bool passive, long unitId = -1, int passiveNo = 1, bool soldier = false, bool bom = false, bool effect = false)
     {
 		int n = m_ReceiveData.Count;
 
         // 無効
-        if (type != (int)eSkillEfficacy.NO_EFF && type < (int)eSkillEfficacy.NUM){
+        if (type != (int)eSkillEfficacy.NONE && type < (int)eSkillEfficacy.NUM){
             // REST_FRM (column 1) holds the eAddParamType target, so -1 marks an effect type that
             // has no summed parameter and is rejected.
             if (m_SkillTbl[type,(int)eAddParamItem.REST_FRM] != -1){
@@ -409,14 +409,14 @@ public class BattleSkillManager {
 		int param_= 0;
         for (int i = 0; i < m_ReceiveData.Count; i++)
         {
-            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.KILLER_P && item == eSkillEfficacy.KIND_KILLER)
+            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.KIND_KILLER && item == eSkillEfficacy.KIND_KILLER)
             {
                 if (m_ReceiveData[i].m_OptParam == param)
                 {	
                     param_ += m_ReceiveData[i].m_EffParam; 
                 }
             }
-            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.RESIST_P && item == eSkillEfficacy.KIND_RESIST)
+            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.KIND_RESIST && item == eSkillEfficacy.KIND_RESIST)
             {
                 if (m_ReceiveData[i].m_OptParam == param)
                 {
@@ -430,14 +430,14 @@ public class BattleSkillManager {
     {
         for (int i = 0; i < m_ReceiveData.Count; i++)
         {
-            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.KILLER_P && item == eSkillEfficacy.KIND_KILLER)
+            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.KIND_KILLER && item == eSkillEfficacy.KIND_KILLER)
             {
                 if (m_ReceiveData[i].m_OptParam == param)
                 {
                     return true;
                 }
             }
-            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.RESIST_P && item == eSkillEfficacy.KIND_RESIST)
+            if (m_ReceiveData[i].m_EffType == (int)eSkillEfficacy.KIND_RESIST && item == eSkillEfficacy.KIND_RESIST)
             {
                 if (m_ReceiveData[i].m_OptParam == param)
                 {

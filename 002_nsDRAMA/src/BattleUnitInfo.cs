@@ -167,7 +167,7 @@ public class BattleUnitInfo
 		get{return m_rane;}
 	}
 
-	public eBattleLine GetLine(int num)
+	public eBattleLine GetLine(int num = 0)
 	{
 		return m_line[num];
 	}

@@ -1226,7 +1226,7 @@ public class BattleViewData
 					// other than NON, so a character that starts out in IsReturn plays no effect.
 					if(BattleDispState.s_Chara_State[ii].m_Chara_StateType == BattleDispState.CharaState.eStateType.IsReturn &&
 					   BattleDispState.s_Chara_State[ii].m_Chara_StateType_Old != BattleDispState.CharaState.eStateType.IsReturn &&
-					   BattleDispState.s_Chara_State[ii].m_Chara_StateType_Old != BattleDispState.CharaState.eStateType.NON)
+					   BattleDispState.s_Chara_State[ii].m_Chara_StateType_Old != BattleDispState.CharaState.eStateType.None)
 					{
 						SetDisp_CostReturn(ii);
 					}

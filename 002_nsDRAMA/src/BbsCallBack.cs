@@ -1,9 +1,3 @@
-using CallBackResultData = CallBackDefine.CallBackResultData;
-using CallBackResultData_Battle = CallBackDefine.CallBackResultData_Battle;
-using CallBackResultData_Get = CallBackDefine.CallBackResultData_Get;
-using CallBackResultData_Select = CallBackDefine.CallBackResultData_Select;
-using CallBackResultWork = CallBackDefine.CallBackResultWork;
-using CallBackSoundData = CallBackDefine.CallBackSoundData;
 
 public class BbsCallBack
 {

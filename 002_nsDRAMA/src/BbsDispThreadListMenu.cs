@@ -2,10 +2,8 @@ using System.Collections.Generic;		// ハッシュテーブル使用
 
 // [Mode_Bbs_ThreadList]
 
-using CallBackSoundData = CallBackData<ComSound.eSeList>;
 
 // データ取得
-using BbsTool;
 
 
 /// <summary>

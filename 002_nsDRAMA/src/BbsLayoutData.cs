@@ -1,23 +1,5 @@
 using System;
-using nsSoundDef;
-using nsTouchDef;
 using System.Linq;
-using MathEx;
-using nsLayout2D;
-using XeApp.Game;
-using XeApp.Game.Menu;
-using XeApp.Core;
-using XeApp.Core.Urge;
-using XeApp.Core.Net;
-using XeApp.Core.Input;
-using XeApp.Game.Restriction;
-using XeApp.Presentation.Effect;
-using XeApp.Core.Resource;
-using XeApp.Core.Storage;
-using XeApp.Game.Player;
-using XeApp.Core.NDrive;
-using XeApp.Core.Platform.iOS;
-using XeApp.Game.Logic;
 using nsComDisp2DScreen;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CallBackResultWork = CallBackDefine.CallBackResultWork;
 
 public class BbsTutorial
 {

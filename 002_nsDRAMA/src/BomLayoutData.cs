@@ -1,4 +1,3 @@
-using SysDepend.Collection;
 
 public class BombDoraLayoutDataCatalogItem : IComDispLayoutDataInterface
 {

@@ -1,4 +1,3 @@
-using PCInArena_Tool;
 
 public class BombDoraDispView : IBombDoraLayoutDataCatalogItem, IBombDoraLayoutDataView, IBombDoraLayoutDataViewRoot, ILayoutDataResourceCount 
 											, ILayoutDataReturnButton

@@ -1,5 +1,3 @@
-using CommonDefine;
-using CommonDefinitionScreen;
 
 /// <summary>
 /// Root layout for the workshop screen: one main view plus three resource counters, all hung as sub

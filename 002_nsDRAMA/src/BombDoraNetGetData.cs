@@ -1,7 +1,5 @@
 using System;
-using CommonDefine;
 using LitJson;
-using CommonDefinitionScreen;
 
 /// <summary>
 /// Fetches the catalog and the running productions and rebuilds all workshop lists in place.

@@ -213,7 +213,7 @@ public class CameraAnimeController
     //--------------------------------------------------------------------------------------------
     //
     //--------------------------------------------------------------------------------------------
-    public void SetCameraAnim(int camera_no, GameObject parent, float blend, bool reverse )
+    public void SetCameraAnim(int camera_no, GameObject parent = null, float blend = 0.0f, bool reverse = false )
     {
         // A positive blend crossfades over that many seconds; zero or less restarts the clip from
         // its first frame.

@@ -1,4 +1,3 @@
-using XeApp.Game.Common;
 
 /// <summary>
 /// 汎用2D表示  デフォルトコールバック類

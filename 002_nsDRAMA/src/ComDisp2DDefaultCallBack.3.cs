@@ -952,16 +952,5 @@ public partial class ComDisp2DDefaultCallBack
     }
     #endregion
 
-    #region "MailNet_LockMail"
-    /// <summary>
-    /// Only the reset exists in this part; it clears the mail lock request the same way the others
-    /// are cleared.
-    /// </summary>
-    private void Reset_MailNet_LockMail()
-    {
-        m_Req_MailNet_LockMail = null;
-    }
-    #endregion
-
 }
 #endregion

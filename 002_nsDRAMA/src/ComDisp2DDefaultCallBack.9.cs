@@ -1,5 +1,4 @@
 using UnityEngine;
-using XeApp.Core;
 
 public partial class ComDisp2DDefaultCallBack{
 	/// <summary>
@@ -360,11 +359,11 @@ public partial class ComDisp2DDefaultCallBack{
 		case eStep.REQ_TRADEDIALOGNET_EXECUTE:
 		case eStep.REQ_SELLISTNET_SELL:
 			{
-			// Both out values are always assigned by the callback as far as C# requires, but
-			// errorCode and msg are only acted on for FAILED and ERROR.
+			// The callback hands back errorCode and msg by ref; they are only acted on for FAILED
+			// and ERROR.
 			int errorCode = 0;
 			string msg = null;
-			eNetChkType chk = m_CallBack_StepAction( out errorCode, out msg );
+			eNetChkType chk = m_CallBack_StepAction( ref errorCode, ref msg );
 			// RETRY leaves m_Step unchanged, so the same callback is polled again next frame while
 			// the connecting indicator is requested.
 			if( chk == eNetChkType.RETRY ){

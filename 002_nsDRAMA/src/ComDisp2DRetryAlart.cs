@@ -1,4 +1,3 @@
-using App;
 
 /// <summary>
 /// DLリトライ用レイアウト処理

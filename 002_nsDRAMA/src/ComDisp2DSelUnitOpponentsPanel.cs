@@ -150,7 +150,7 @@ public class ComDisp2DSelUnitOpponentsPanel  : ComDisp2DSelUnitPanelBase {
 
 		// 相手レアリティ補正
 		if( weaponParam != null ) {
-			int rarity = weaponParam.GetParam(ParamItemWeapon.PARAM_ID.RARE);
+			int rarity = weaponParam.GetParam(ParamWeapon.RARITY);
 			m_UnitBase.SetWepRarity(rarity);
 		}
 		else {
@@ -169,7 +169,7 @@ public class ComDisp2DSelUnitOpponentsPanel  : ComDisp2DSelUnitPanelBase {
 		// numbers directly from its data.
 		m_UnitFace.SetAegisNo(ImageIdPurser.Instance.GetSprImg2ListNo(wepMid), UnitLayout2.eDISP.VISIBLE);
 		if( weaponParam != null ) {
-			int weaponKind = weaponParam.GetParam(ParamItemWeapon.PARAM_ID.WEPTYPE);
+			int weaponKind = weaponParam.GetParam(ParamWeapon.KIND);
 			m_UnitFace.SetWeaponKindIcon(weaponKind, UnitLayout2.eDISP.VISIBLE);
 		}
 		else {
@@ -180,7 +180,7 @@ public class ComDisp2DSelUnitOpponentsPanel  : ComDisp2DSelUnitPanelBase {
 		m_UnitFace.SetLevel(m_UnitData.m_PersonArenaWepLv[leaderPos], UnitLayout2.eDISP.VISIBLE);
 		m_UnitFace.SetRank(m_UnitData.m_PersonArenaWepRank[leaderPos], UnitLayout2.eDISP.VISIBLE);
 		if( weaponParam != null ) {
-			int rarity = weaponParam.GetParam(ParamItemWeapon.PARAM_ID.RARE);
+			int rarity = weaponParam.GetParam(ParamWeapon.RARITY);
 			m_UnitFace.SetRality(rarity, UnitLayout2.eDISP.VISIBLE);
 		}
 		else {

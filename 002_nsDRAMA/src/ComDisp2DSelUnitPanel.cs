@@ -32,7 +32,7 @@ public class ComDisp2DSelUnitPanel : ComDisp2DSelUnitPanelBase
         ComSelListImageItemPanelUnitLayout2.SetDataReferenceItem(data);
     }
 
-    public ComDisp2DSelUnitPanel() : base((int)Render2DManager.eLayer.UI_HIGH, 0)
+    public ComDisp2DSelUnitPanel() : base(17, 0)
     {
     }
 
@@ -265,7 +265,7 @@ public class ComDisp2DSelUnitPanel : ComDisp2DSelUnitPanelBase
         m_UnitBase.SetSelectMark( (ComSelListWepPanel1UnitLayout2.eSelectMarkId)(no) );
     }
 
-    public override void SetData(ComSortData data, bool btnBodyFg, bool btnInfoFg, int infoMode)
+    public override void SetData(ComSortData data, bool btnBodyFg, bool btnInfoFg, int infoMode = 0)
     {
         // A data object that is not a ComSortUnitData leaves m_UnitData null and returns before
         // any buttons or display are set up. Update and SetInfoMode dereference m_UnitData, so

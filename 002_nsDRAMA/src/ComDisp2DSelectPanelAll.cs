@@ -281,7 +281,7 @@ public class ComDisp2DSelectPanelAll
     /// <summary>
     /// 生成したパネルを選択して表示する.
     /// </summary>
-    public void SetPanelType(ePanelType type, bool resetFg)
+    public void SetPanelType(ePanelType type, bool resetFg = false)
     {
         if (Enable == true)
         {

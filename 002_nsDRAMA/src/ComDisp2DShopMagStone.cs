@@ -1,4 +1,3 @@
-using FontAtlasCreator;
 
 /// <summary>
 /// Debug shop dialog with yes and no buttons.

@@ -1165,7 +1165,7 @@ public class ComDisp2DStatUnit
 				m_WeaponNoDisp = -1;
 
 				// Empty slots are marked by a negative WeaponId and are skipped.
-				for(int i = 0;i < ConstValue.MAX_MYWEAPON_NUM;i++)
+				for(int i = 0;i < ComUser.WEAPON_MAX;i++)
 				{
 					if( ComUser.GetOwnerWeapon( i ).WeaponId >= 0 )
 					{
@@ -1391,10 +1391,10 @@ public class ComDisp2DStatUnit
 			// コストの施設効果はOFF
 			u.SetTextCtrlTextData( LABEL_TEXT_WEP_COST_CONST, string.Empty );
 
-			con_hitpoint	= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.LIFE_UP];
-			con_atk			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.ATK_UP];
-			con_def			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.DEF_UP];
-			con_heal		= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.HEAL_UP];
+			con_hitpoint	= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.HP];
+			con_atk			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.ATK];
+			con_def			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.DEF];
+			con_heal		= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.HEAL];
 
 			if (con_hitpoint != 0)
 			{
@@ -2009,10 +2009,10 @@ public class ComDisp2DStatUnit
 			// コストの施設効果はOFF
 			u.SetTextCtrlTextData( LABEL_TEXT_WEP_COST_CONST, string.Empty );
 
-			con_hitpoint	= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.LIFE_UP];
-			con_atk			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.ATK_UP];
-			con_def			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.DEF_UP];
-			con_heal		= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, VillageDefine.StengthParam.HEAL_UP];
+			con_hitpoint	= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.HP];
+			con_atk			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.ATK];
+			con_def			= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.DEF];
+			con_heal		= VillageDefine.m_FacLevelStrengthParam[kind][factory_level, (int)VillageDefine.eFacStrengthParamItem.HEAL];
 
 			if (con_hitpoint != 0)
 			{
@@ -2450,7 +2450,7 @@ public class ComDisp2DStatUnit
 
 				// 精霊の要求済みチェック
 				AssetBundleRequestFile.eRequestStatus	data_status;
-				data_status = AssetBundleData.ContReadReq( aegis_path );
+				data_status = (AssetBundleRequestFile.eRequestStatus)AssetBundleData.ContReadReq( aegis_path );
 
 				switch( data_status )
 				{
@@ -2636,7 +2636,7 @@ public class ComDisp2DStatUnit
 			ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() )
 		{
 			// 終了処理
-			if ( AssetBundleData.GetDownloadStep() == AssetBundleData.eDOWNLOAD_STEP.NONE )
+			if ( AssetBundleData.GetDownloadStep() == AssetBundleData.eDownloadStep.NONE )
 			{
 				if ( m_ModelStep == eModelStep.NONE )
 				{
@@ -2945,7 +2945,7 @@ public class ComDisp2DStatUnit
 		}
 		else											// 表示ON
 		{
-			if ( !m_DispReq && ( AssetBundleData.GetDownloadStep() == AssetBundleData.eDOWNLOAD_STEP.NONE ) )			// 表示状態要求OFF
+			if ( !m_DispReq && ( AssetBundleData.GetDownloadStep() == AssetBundleData.eDownloadStep.NONE ) )			// 表示状態要求OFF
 			{
 				// エラーの割り込みが発生したらディスプレイを閉じる
 				if( m_AnimFg && !ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() && !m_AegisLoadFailedFg )

@@ -719,11 +719,11 @@ public class ComDisp2DStatWeapon
 		{
 			// The spirit number comes from the owned weapon's data when showing the player's own
 			// weapon, otherwise from the master data.
-			m_SpiritNo = ComUser.GetWeaponIdToParamWeapon( m_WeaponId ).GetParam( (int)eWeaponParam.SPIRIT_ID );
+			m_SpiritNo = ComUser.GetWeaponIdToParamWeapon( m_WeaponId ).GetParam( ParamWeapon.SPIRIT_NO );
 		}
 		else
 		{
-			m_SpiritNo = ParamCommon.GetWeapon(m_WeaponNoDisp).GetParam((int)eWeaponParam.SPIRIT_ID);
+			m_SpiritNo = ParamCommon.GetWeapon(m_WeaponNoDisp).GetParam(ParamWeapon.SPIRIT_NO);
 		}
 		
 		// 共通データ
@@ -735,7 +735,7 @@ public class ComDisp2DStatWeapon
 		unit = m_InfoView.GetUnit(BASE_NAME, true);
 		
 		//!< レアリティ
-		int wepRareNo = param_weapon.GetParam((int)eWeaponParam.RARITY);
+		int wepRareNo = param_weapon.GetParam(ParamWeapon.RARITY);
 		for (int iii = 0; iii < RARE_MAX; iii++)
 		{
 			// Star i is shown for every i up to the rarity value, so rarity 0 shows one star;
@@ -792,7 +792,7 @@ public class ComDisp2DStatWeapon
 		unit.SetImageCtrlNo(LABEL_IMG_GROUND_2, iro);
 
 		//!< 武器種類
-		icon = param_weapon.GetParam((int)eWeaponParam.CHAR_TYPE);
+		icon = param_weapon.GetParam(ParamWeapon.CHARA_KIND);
 	
 		//!< ファボ登録
 		if (m_MyWeaponFg == true && m_LevelUpFg == false && m_NoFavoriteFg == false)
@@ -833,10 +833,10 @@ public class ComDisp2DStatWeapon
 		num = m_LevelUpFg ? m_BeforeLevel : owner_weapon != null ? owner_weapon.Level : 0;
 		unit.SetTextCtrlTextData(LABEL_TEXT_WEP_LEVEL, num.ToString() + "/" + (owner_weapon != null ? owner_weapon.LevelLimit : 0));
 		// コスト
-		unit.SetTextCtrlTextData(LABEL_TEXT_WEP_COST, param_weapon.GetParam((int)eWeaponParam.COST).ToString());
+		unit.SetTextCtrlTextData(LABEL_TEXT_WEP_COST, param_weapon.GetParam(ParamWeapon.SALLY_COST).ToString());
 
 		// 売却
-		unit.SetTextCtrlTextData(LABEL_TEXT_WEP_SELL, param_weapon.GetParam((int)eWeaponParam.SOLD_YANG).ToString());
+		unit.SetTextCtrlTextData(LABEL_TEXT_WEP_SELL, param_weapon.GetParam(ParamWeapon.SELL_PRICE).ToString());
 		unit.SetTextCtrlTextData(LABEL_TEXT_WEP_SELL2, VillageDefine.GetSoldGetBlackScaleNum(wepRareNo).ToString());
 
 		// 経験値ゲージの非表示
@@ -1012,10 +1012,10 @@ public class ComDisp2DStatWeapon
 				
 				// Cost is shown only for cost calculation type 18: base times the table rate
 				// divided by 100, e.g. 40 × 150 / 100 = 60.
-				if( param_skill.GetParam( (int)eSkillParam.SP_COST_CALC_TYPE ) == 18 )
+				if( param_skill.GetParam( ParamSkill.CON_TYPE ) == 18 )
 				{	// スキルのレベルアップのコスト
-					int rykCst = param_skill.GetParam( (int)eSkillParam.SP_COST_BASE );
-					int kyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( (int)eSkillParam.LEVELUP_COST_RATE ), owner_weapon.PassSkill1_2 );
+					int rykCst = param_skill.GetParam( ParamSkill.CON_TERM );
+					int kyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( ParamSkill.LVLUP_COST ), owner_weapon.PassSkill1_2 );
 					int spotCst = (int)((rykCst*kyuCst)/w100f);
 					unit.SetTextCtrlTextData( LABEL_TEXT_WEP_SKL_COST1, spotCst.ToString() );
 					
@@ -1024,7 +1024,7 @@ public class ComDisp2DStatWeapon
 					// cost turns green only when that rate changed.
 					if(skillUpFg[0] && 1<owner_weapon.PassSkill1_2)
 					{	// 前レベルのコスト
-						befKyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( (int)eSkillParam.LEVELUP_COST_RATE ), owner_weapon.PassSkill1_2-1 );
+						befKyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( ParamSkill.LVLUP_COST ), owner_weapon.PassSkill1_2-1 );
 					}
 					
 					// 技量が変化するとき加算色付ける -> 緑
@@ -1079,17 +1079,17 @@ public class ComDisp2DStatWeapon
 				}
 				
 
-				if( param_skill.GetParam( (int)eSkillParam.SP_COST_CALC_TYPE ) == 18 )
+				if( param_skill.GetParam( ParamSkill.CON_TYPE ) == 18 )
 				{	// スキルのレベルアップのコスト
-					int rykCst = param_skill.GetParam( (int)eSkillParam.SP_COST_BASE );
-					int kyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( (int)eSkillParam.LEVELUP_COST_RATE ), owner_weapon.PassSkill2_2 );
+					int rykCst = param_skill.GetParam( ParamSkill.CON_TERM );
+					int kyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( ParamSkill.LVLUP_COST ), owner_weapon.PassSkill2_2 );
 					int spotCst = (int)((rykCst*kyuCst)/w100f);
 					unit.SetTextCtrlTextData( LABEL_TEXT_WEP_SKL_COST2, spotCst.ToString() );
 
 					int befKyuCst = kyuCst;
 					if(skillUpFg[1] && 1<owner_weapon.PassSkill2_2)
 					{	// 前レベルのコスト
-						befKyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( (int)eSkillParam.LEVELUP_COST_RATE ), owner_weapon.PassSkill2_2-1 );
+						befKyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( ParamSkill.LVLUP_COST ), owner_weapon.PassSkill2_2-1 );
 					}
 					// 技量が変化するとき加算色付ける -> 緑
 					if(kyuCst!=befKyuCst)
@@ -1142,17 +1142,17 @@ public class ComDisp2DStatWeapon
 					unit.SetTextCtrlShadowOnForcibly( LABEL_TEXT_WEP_SKL_LV3, true);
 				}
 				
-				if( param_skill.GetParam( (int)eSkillParam.SP_COST_CALC_TYPE ) == 18 )
+				if( param_skill.GetParam( ParamSkill.CON_TYPE ) == 18 )
 				{	// スキルのレベルアップのコスト
-					int rykCst = param_skill.GetParam( (int)eSkillParam.SP_COST_BASE );
-					int kyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( (int)eSkillParam.LEVELUP_COST_RATE ), owner_weapon.PassSkill3_2 );
+					int rykCst = param_skill.GetParam( ParamSkill.CON_TERM );
+					int kyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( ParamSkill.LVLUP_COST ), owner_weapon.PassSkill3_2 );
 					int spotCst = (int)((rykCst*kyuCst)/w100f);
 					unit.SetTextCtrlTextData( LABEL_TEXT_WEP_SKL_COST3, spotCst.ToString() );
 
 					int befKyuCst = kyuCst;
 					if(skillUpFg[2] && 1<owner_weapon.PassSkill3_2)
 					{	// 前レベルのコスト
-						befKyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( (int)eSkillParam.LEVELUP_COST_RATE ), owner_weapon.PassSkill3_2-1 );
+						befKyuCst = ComUser.GetSkillLevelUpDataCostPerTbl( param_skill.GetParam( ParamSkill.LVLUP_COST ), owner_weapon.PassSkill3_2-1 );
 					}
 					// 技量が変化するとき加算色付ける -> 緑
 					if(kyuCst!=befKyuCst)
@@ -1338,7 +1338,7 @@ public class ComDisp2DStatWeapon
         {	// 精霊設定後処理開始
             ret = false;
 
-            int spirit_no = ParamCommon.GetWeapon( m_WeaponNoDisp ).GetParam( (int)eWeaponParam.SPIRIT_ID );
+            int spirit_no = ParamCommon.GetWeapon( m_WeaponNoDisp ).GetParam( ParamWeapon.SPIRIT_NO );
 
             //!< 精霊ﾅｼ指定なら画像読み込みをしない
             if (spirit_no <= 0)
@@ -1371,10 +1371,10 @@ public class ComDisp2DStatWeapon
                 island.InitOneTexture(tex_filename, chain);
                 UvData_And_Texture utext =
                     island.GetUVDataAndTexture(tex_filename);
-                int pval1 = param_spirit.GetParam( (int)eSpiritParam.IMG_X1 );
-                int pval2 = param_spirit.GetParam( (int)eSpiritParam.IMG_Y1 );
-                int pval3 = param_spirit.GetParam( (int)eSpiritParam.IMG_X2 );
-                int pval4 = param_spirit.GetParam( (int)eSpiritParam.IMG_Y2 );
+                int pval1 = param_spirit.GetParam( ParamSpirit.TEX_INFO_U );
+                int pval2 = param_spirit.GetParam( ParamSpirit.TEX_INFO_V );
+                int pval3 = param_spirit.GetParam( ParamSpirit.TEX_INFO_W );
+                int pval4 = param_spirit.GetParam( ParamSpirit.TEX_INFO_H );
                 // A custom crop is applied only when all four coordinates are nonzero; otherwise
                 // the whole texture is used.
                 if (pval1 != 0 && pval2 != 0 && pval3 != 0 && pval4 != 0)
@@ -1500,7 +1500,7 @@ public class ComDisp2DStatWeapon
 			// Closing waits until the model view is finished and no download is running; the
 			// request stays set until then.
 			if (m_ModelStep == ComDisp2DStatWeapon.eModelStep.NONE
-				&& AssetBundleData.GetDownloadStep() == DownloadStep.STEP_NONE)//!< ダウンロード中で無いとき
+				&& AssetBundleData.GetDownloadStep() == AssetBundleData.eDownloadStep.NONE)//!< ダウンロード中で無いとき
 			{	// モデル表示中は抜けない
 				SetEraseReq();
 			}
@@ -1873,7 +1873,7 @@ public class ComDisp2DStatWeapon
 		}
 		else
 		{
-			if (m_DispReq == false && AssetBundleData.GetDownloadStep() == DownloadStep.STEP_NONE)
+			if (m_DispReq == false && AssetBundleData.GetDownloadStep() == AssetBundleData.eDownloadStep.NONE)
 			{	// 消去リクエスト時
 				// The close animation plays only when there is no error page and the spirit
 				// loaded; otherwise the panel is torn down at once.

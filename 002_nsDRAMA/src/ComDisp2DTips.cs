@@ -313,7 +313,7 @@ public class ComDisp2DTips
 		// グラフィックセットアップ
 
 		//SWFテクスチャセット
-		m_SpManager.InitSwf(typeof(nsTIPS.tips_anm_data.eTIPS_ANM_DATA),nsTIPS.tips_anm_data.AnmList,(int)FrameBuffer.eBufferNo.TIPS);
+		m_SpManager.InitSwf(typeof(nsTIPS.tips_anm_data.eTIPS_ANM_DATA),nsTIPS.tips_anm_data.AnmList,(int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TIPS_SWF_PACK);
 
 		// レイアウトに配置
 		m_LayoutBase.SettingSwf(m_SpManager);
@@ -334,7 +334,7 @@ public class ComDisp2DTips
 		
 		int animeNo = 2;		// 初期値
 		// Starting animation number for the gauge.
-		m_ViewSwf[0].SpAnime.SetAnime(animeNo, nsTIPS.tips_anm_data.AnmList, (int)FrameBuffer.eBufferNo.TIPS);
+		m_ViewSwf[0].SpAnime.SetAnime(animeNo, nsTIPS.tips_anm_data.AnmList, (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TIPS_SWF_PACK);
 		
 		// ボタンのセットアップ
 		for(i=0;i<m_BaseUic.Length;i++)

@@ -43,7 +43,7 @@ public class ComDisp2DTouchEff
 		short start_label = 1, end_label = 1;
 		
 		for(i = 0; i < m_SpAnime.Length; i++){
-			m_SpAnime[i].SetAnime(0, nsTOUCH_EFF.touch_eff_anm_data.AnmList, (int)FrameBuffer.eBufferNo.TOUCH_EFF);
+			m_SpAnime[i].SetAnime(0, nsTOUCH_EFF.touch_eff_anm_data.AnmList, (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TOUCH_EFF_SWF_PACK);
             Render2DManager.Instance.AddAnime(Render2DManager.eLayer.TOP, "TouchEff" + i.ToString(), m_SpAnime[i], 0);
 
 			m_SpAnime[i].UseAnimeMatrix = true;

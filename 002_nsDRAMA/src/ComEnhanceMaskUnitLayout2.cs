@@ -1,5 +1,4 @@
 using nsComDisp2DScreen;
-using nsUserParameter;
 
 //	Auto Generated Code
 

@@ -2599,17 +2599,17 @@ static internal class ComLoad
 			VillageDefine.m_FacSkillParam = null;
 		}
 
-		VillageDefine.m_FacSkillParam = new int[res.m_Count, (int)VillageDefine.FAC_SKILL.NUM];
+		VillageDefine.m_FacSkillParam = new int[res.m_Count, (int)VillageDefine.eFacSkillItem.NUM];
 
 
 		int counter = 4;
 		for ( int num = 0; num < res.m_Count; num++ )
 		{
-			// The NO column is not in the file. It is set to the one-based row number, and the
+			// The LEVEL column is not in the file. It is set to the one-based row number, and the
 			// file fills columns 1 onward.
-			VillageDefine.m_FacSkillParam[num,(int)VillageDefine.FAC_SKILL.NO] = num + 1;
+			VillageDefine.m_FacSkillParam[num,(int)VillageDefine.eFacSkillItem.LEVEL] = num + 1;
 			int datano;
-			for ( int slash = 1; slash < (int)VillageDefine.FAC_SKILL.NUM; slash++ ) 
+			for ( int slash = 1; slash < (int)VillageDefine.eFacSkillItem.NUM; slash++ ) 
 			{
 				datano = ( int )BitConverter.ToInt32( res.m_Bytes, counter );
 				counter += 4;
@@ -2835,7 +2835,7 @@ static internal class ComLoad
 		int counter = 0;
 		int j;
 		int k;
-		// AREA_ACT numbers every level row across all facilities in file order, starting at 1.
+		// ID numbers every level row across all facilities in file order, starting at 1.
 		int count = 1;
 		while( counter < res.m_Bytes.Length ) {
 			i = ( int )BitConverter.ToInt32( res.m_Bytes, counter );
@@ -2851,15 +2851,15 @@ static internal class ComLoad
 				VillageDefine.m_FacLevelMax[i] = j;
 				for ( k = 0; k < j; k++ ) {
 					if ( VillageDefine.m_FacLevelParam[i][k] == null ) {
-						VillageDefine.m_FacLevelParam[i][k] = new int[(int)VillageDefine.FAC_LEVEL.NUM];
+						VillageDefine.m_FacLevelParam[i][k] = new int[(int)VillageDefine.eFacLevelItem.NUM_ALL];
 					}
-					VillageDefine.m_FacLevelParam[i][k][(int)VillageDefine.FAC_LEVEL.AREA_ACT] = count;
-					VillageDefine.m_FacLevelParam[i][k][(int)VillageDefine.FAC_LEVEL.UPDATE_ON] = 0;
-					VillageDefine.m_FacLevelParam[i][k][(int)VillageDefine.FAC_LEVEL.NO] = k + 1;
+					VillageDefine.m_FacLevelParam[i][k][(int)VillageDefine.eFacLevelItem.ID] = count;
+					VillageDefine.m_FacLevelParam[i][k][(int)VillageDefine.eFacLevelItem.UNLOCK_FLAG] = 0;
+					VillageDefine.m_FacLevelParam[i][k][(int)VillageDefine.eFacLevelItem.LEVEL] = k + 1;
 					count ++;
-					// The file supplies slots 1 to NUM-3. AREA_ACT, UPDATE_ON and NO are filled
+					// The file supplies slots 1 to NUM_ALL-3. ID, UNLOCK_FLAG and LEVEL are filled
 					// here instead.
-					for ( int slash = 1; slash < (int)VillageDefine.FAC_LEVEL.NUM-2; slash++ ) {
+					for ( int slash = 1; slash < (int)VillageDefine.eFacLevelItem.NUM_ALL-2; slash++ ) {
 						VillageDefine.m_FacLevelParam[i][k][slash] = BitConverter.ToInt32( res.m_Bytes, counter );
 						counter += 4;
 					}
@@ -3068,7 +3068,7 @@ static internal class ComLoad
 				counter += 4; //o̗ 
 				data =  BitConverter.ToInt32( res.m_Bytes, counter );	//x
 				counter += 4;
-				VillageDefine.m_DevLevelEffParam1[i][k][(int)VillageDefine.DEV_LEVEL.LEVEL] = data;
+				VillageDefine.m_DevLevelEffParam1[i][k][(int)VillageDefine.eDevLevelItem.LEVEL] = data;
 				for ( j = 1; j <= 10; j++ ) {
 					data =  BitConverter.ToInt32( res.m_Bytes, counter );
 					counter += 4;

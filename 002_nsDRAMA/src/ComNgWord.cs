@@ -1,10 +1,6 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using Network.EventAction;
-using Network.Command;
-using Network.Struct;
-using XeApp.Game.Menu;
 
 internal static class ComNgWord
 {
@@ -93,7 +89,7 @@ internal static class ComNgWord
 		}
 	}
 
-	public static ComNgWord.eResult ChkNgWord(ref string text1, ComNgWord.eSearchType type)
+	public static ComNgWord.eResult ChkNgWord(ref string text1, ComNgWord.eSearchType type = ComNgWord.eSearchType.ALL)
 	{
 		// Sized from the text before rich tags are stripped, so it can be longer than the cleaned
 		// text; unused trailing slots stay '\0' and are trimmed off before the result is compared.
@@ -302,7 +298,7 @@ internal static class ComNgWord
 	/// when it is a lone surrogate, is unassigned, is a private-use or "other symbol" character, or
 	/// matches m_EmojiPattern.
 	/// </summary>
-	public static string ChkSurrogate(string text, string replace)
+	public static string ChkSurrogate(string text, string replace = "")
 	{
 		string text2 = string.Empty;
 		if (text.Length > 0)

@@ -65,7 +65,7 @@ public class ComSelListEvoMtrlUnitLayout2 : ComBaseUnitLayout2 {
         SetDataReferenceItem(data, UNIT_FILE_INFO);
     }
 
-    public ComSelListEvoMtrlUnitLayout2(bool assetLoadFg, nsComDisp2DScreen.Disp2DScreen2 screen) : 
+    public ComSelListEvoMtrlUnitLayout2(bool assetLoadFg, nsComDisp2DScreen.Disp2DScreen2 screen = null) : 
         base( assetLoadFg, screen)
     {
         UnitFilePath = UNIT_FILE_INFO;

@@ -270,7 +270,7 @@ public class ComSelListFriendUnitLayout2 : ComBaseUnitLayout2
 	}
 	#endregion
 	
-	public ComSelListFriendUnitLayout2( bool assetLoadFg, nsComDisp2DScreen.Disp2DScreen2 screen ):
+	public ComSelListFriendUnitLayout2( bool assetLoadFg, nsComDisp2DScreen.Disp2DScreen2 screen = null ):
 	base( assetLoadFg, screen )
 	{
 		// These are static arrays shared by every instance. Changing their contents at runtime

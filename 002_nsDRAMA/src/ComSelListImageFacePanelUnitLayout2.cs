@@ -238,7 +238,7 @@ public class ComSelListImageFacePanelUnitLayout2 : ComBaseUnitLayout2 {
 	/// </summary>
 	/// <param name="assetLoadFg">非同期アセットバンドルのローディング判定フラグ</param>
 	/// <param name="screen">スクリーン.</param>
-	public ComSelListImageFacePanelUnitLayout2( bool assetLoadFg, Disp2DScreen2 screen )
+	public ComSelListImageFacePanelUnitLayout2( bool assetLoadFg, Disp2DScreen2 screen = null )
 		: base( assetLoadFg, screen )
 	{
 		// Both assignments follow the base constructor and tie this panel to its own layout file

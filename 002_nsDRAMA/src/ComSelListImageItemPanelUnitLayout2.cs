@@ -49,7 +49,7 @@ public class ComSelListImageItemPanelUnitLayout2 : ComBaseUnitLayout2 {
 	/// </summary>
 	/// <param name="assetLoadFg">非同期アセットバンドルのローディング判定フラグ</param>
 	/// <param name="screen">スクリーン.</param>
-	public ComSelListImageItemPanelUnitLayout2( bool assetLoadFg, Disp2DScreen2 screen )
+	public ComSelListImageItemPanelUnitLayout2( bool assetLoadFg, Disp2DScreen2 screen = null )
 		: base( assetLoadFg, screen )
 	{
 		// Both assignments follow the base constructor and bind this panel to the item layout and

@@ -47,7 +47,7 @@ public class ComSelListOpponentsUnitLayout2 : ComBaseUnitLayout2
     public const string ID_BTN_UNIT_BODY = "btn_unit_body";
     public const string ID_BTN_UNIT_INFO = "btn_unit_info";
 
-    public ComSelListOpponentsUnitLayout2(bool assetLoadFg, Disp2DScreen2 screen) : base(assetLoadFg, screen)
+    public ComSelListOpponentsUnitLayout2(bool assetLoadFg, Disp2DScreen2 screen = null) : base(assetLoadFg, screen)
     {
         UnitFilePath  = UNIT_FILE_INFO;
         UnitViewDataList = VIEW_CTRL_LIST;

@@ -925,7 +925,7 @@ public class ComSelListWepPanel1UnitLayout2 : ComBaseUnitLayout2
 	private SwfView2	m_RefSkillWaku2;
 
 	//生成
-    public ComSelListWepPanel1UnitLayout2( bool assetLoadFg, Disp2DScreen2 screen )
+    public ComSelListWepPanel1UnitLayout2( bool assetLoadFg, Disp2DScreen2 screen = null )
 		: base( assetLoadFg, screen )
 	{
         // The static layout path and view list are shared by every instance.

@@ -232,7 +232,7 @@ public class ComSelListWepSoldUnitLayout2 : ComBaseUnitLayout2
 
 	//------ 初期化 ------
 
-	public ComSelListWepSoldUnitLayout2( bool assetLoadFg, nsComDisp2DScreen.Disp2DScreen2 screen )
+	public ComSelListWepSoldUnitLayout2( bool assetLoadFg, nsComDisp2DScreen.Disp2DScreen2 screen = null )
 	: base( assetLoadFg, screen )
 	{
 		// Both tables are static and shared, so an instance must never change their contents.

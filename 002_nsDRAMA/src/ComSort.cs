@@ -84,7 +84,7 @@ public class ComSort{
                 if( list[i] >= 0 )
                 {
                     // 所有武器の武器ID取得
-                    int	card_si	= ComUser.GetOwnerWeapon( list[i] ).GetParamWeapon().GetParam( (int)eWeapon.WEAPONDATA_ePARAMETER_WEAPON_ID );
+                    int	card_si	= ComUser.GetOwnerWeapon( list[i] ).GetParamWeapon().GetParam( ParamWeapon.WEAPON_ID );
 
                     // ソート番号に仮でIDを入れておいてソートをかけ元に戻す
                     m_SortList[add_index, (int)eSortElement.SORT_DATA]	= 0;
@@ -118,7 +118,7 @@ public class ComSort{
                     if( m_SortList[i,(int)eSortElement.SORT_DATA] != -1 )
                     {
                         int	index	= (int)m_SortList[i,(int)eSortElement.LIST_NO];
-                        para		= ComUser.GetOwnerWeapon( index ).GetParamWeapon().GetParam( (int)eWeapon.WEAPONDATA_ePARAMETER_RARELITY );
+                        para		= ComUser.GetOwnerWeapon( index ).GetParamWeapon().GetParam( ParamWeapon.RARITY );
                         if( m_SortOrder == eSortOrder.DOWN )
                         {
                             // DOWN stores MaxValue minus the value so that the ascending packed
@@ -159,7 +159,7 @@ public class ComSort{
                     if( m_SortList[i,(int)eSortElement.SORT_DATA] != -1 )
                     {
                         int	index	= (int)m_SortList[i,(int)eSortElement.LIST_NO];
-                        para		= ComUser.GetOwnerWeapon( index ).GetParamWeapon().GetParam( (int)eWeapon.WEAPONDATA_ePARAMETER_WEAPON_KIND );
+                        para		= ComUser.GetOwnerWeapon( index ).GetParamWeapon().GetParam( ParamWeapon.KIND );
                         if( m_SortOrder == eSortOrder.DOWN )
                         {
                             m_SortList[i,(int)eSortElement.SORT_DATA]		|= ( Int32.MaxValue - para ) << SORT_SHIFT1;
@@ -208,7 +208,7 @@ public class ComSort{
             for( int i=0; i<m_ListNum; i++ )
             {
                 int	list_no				= (int)m_SortList[i,(int)eSortElement.LIST_NO];
-                int	life				= ComUser.GetOwnerWeapon( list_no ).GetParamWeapon().GetParam( (int)eWeapon.WEAPONDATA_ePARAMETER_WEAPON_ID );
+                int	life				= ComUser.GetOwnerWeapon( list_no ).GetParamWeapon().GetParam( ParamWeapon.WEAPON_ID );
                 // The id key is 262143 minus the id, an 18-bit field, so lower ids sort first. Ids
                 // above 262143 go negative and corrupt the higher bits.
                 m_SortList[i,(int)eSortElement.SORT_DATA]	|= (long)( 262143 - life ) << SORT_SHIFT_CARD_NO;
@@ -308,7 +308,7 @@ public class ComSort{
                         int	index	= (int)m_SortList[i,(int)eSortElement.LIST_NO];
                         // This uses the list-number lookup rather than GetOwnerChara, unlike the
                         // other keys in this method.
-                        para		= ComUser.GetCharaListNoToParamChara( index ).GetParam( (int)eChara.CHARADATA_ePARAMETER_SEX );
+                        para		= ComUser.GetCharaListNoToParamChara( index ).GetParam( ParamCommon.eChP_Sex );
                         if( m_SortOrder == eSortOrder.DOWN )
                         {
                             m_SortList[i,(int)eSortElement.SORT_DATA]		|= ( Int32.MaxValue - para ) << SORT_SHIFT1;
@@ -330,7 +330,7 @@ public class ComSort{
             for( int i=0; i<m_ListNum; i++ )
             {
                 int	list_no				= (int)m_SortList[i,(int)eSortElement.LIST_NO];
-                int	life				= ComUser.GetOwnerChara( list_no ).GetParamChara().GetParam( (int)eChara.CHARADATA_ePARAMETER_CHARA_ID );
+                int	life				= ComUser.GetOwnerChara( list_no ).GetParamChara().GetParam( ParamChara.CHARA_ID );
                 m_SortList[i,(int)eSortElement.SORT_DATA]	|= (long)( 262143 - life ) << SORT_SHIFT_CARD_NO;
             }
         }
@@ -392,7 +392,7 @@ public class ComSort{
             for( int i=0; i<m_ListNum; i++ )
             {
                 int	list_no				= (int)m_SortList[i,(int)eSortElement.LIST_NO];
-                int	life				= ComUser.GetOwnerItem( list_no ).GetParamItem().GetParam( (int)eItem.ITEMDATA_ePARAMETER_ITEM_ID );
+                int	life				= ComUser.GetOwnerItem( list_no ).GetParamItem().GetParam( ParamItem.ITEM_ID );
                 m_SortList[i,(int)eSortElement.SORT_DATA]	|= (long)( 262143 - life ) << SORT_SHIFT_CARD_NO;
             }
         }

@@ -554,7 +554,7 @@ public class ComSortData
 		return false;
 	}
 
-	public bool InitOwnerWeaponId(long ownerId, int no)
+	public bool InitOwnerWeaponId(long ownerId, int no = 0)
 	{
 		Clear();
 

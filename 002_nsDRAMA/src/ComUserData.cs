@@ -33,7 +33,7 @@ public class OwnerWeapon
 	/// <summary>
 	/// コンストラクタ
 	/// </summary>
-	public OwnerWeapon( int no1 )
+	public OwnerWeapon( int no1 = -1 )
 	{
 		m_OwnerNo = no1;
 	}
@@ -242,7 +242,7 @@ public class OwnerWeapon
 	{
 		// Level-up thresholds are looked up per rarity, so the same Exp can mean different levels
 		// for weapons of different rank.
-		eRare rank = (eRare)GetParamWeapon().GetParam( PARAM_WEAPON.RANK );
+		eRare rank = (eRare)GetParamWeapon().GetParam( ParamWeapon.RARITY );
 		int next = m_Exp + add;
 		int addlvl = 1;
 		int nowit, ednit, val1, val2;
@@ -370,7 +370,7 @@ public class OwnerWeapon
 	/// </summary>
 	public int GetRankPointLimit()
 	{
-		eRare rank = (eRare)GetParamWeapon().GetParam( PARAM_WEAPON.RANK );
+		eRare rank = (eRare)GetParamWeapon().GetParam( ParamWeapon.RARITY );
 		// The cap depends only on the weapon's rarity, not on its level.
 		int ratkue = ParamCommon.GetWeaponRankUpLimit( rank );
 
@@ -505,10 +505,10 @@ public class OwnerChara
 	/// <param name="per">[0]開始時点の％ [1]終了時点の%</param>
 	public int AddExp( int add, float[] per=null, bool levellimitcheck = true )
 	{
-		eRare rank = (eRare)GetParamChara().GetParam( PARAM_CHARA.RANK );
+		eRare rank = (eRare)GetParamChara().GetParam( ParamChara.RARE );
 		// The character's level cap comes from master data instead of a stored field, unlike on
 		// weapons.
-		int lvlmt = GetParamChara().GetParam( PARAM_CHARA.LEVEL_LIMIT );
+		int lvlmt = GetParamChara().GetParam( ParamChara.LEVEL_MAX );
 		int next = m_Exp + add;
 		int addlvl = 1;
 		int nowit, ednit, val1, val2;
@@ -581,7 +581,7 @@ public class OwnerChara
 		// Returns the index of the first of the seven TYPE_ flags that is positive, which relies
 		// on TYPE_1..TYPE_7 being consecutive. Returns -1 when none is set.
 		for( int lp=0; lp<7; lp++ ){
-			if( GetParamChara().GetParam( PARAM_CHARA.TYPE_1+lp ) > 0 ){ return lp; }
+			if( GetParamChara().GetParam( ParamChara.AXE_MIN+lp ) > 0 ){ return lp; }
 		}
 		return -1;
 	}

@@ -40,9 +40,7 @@ public class ComWinAlertTextLogMaskUnitLayout2 : ComBaseUnitLayout2
 			new string[]{"btn_ok", "btn_s04"}, "btn_ok", 
 			UnitLayout2.eDISP.VISIBLE, 
 			ViewBase2.eTouchState.TOUCH_UP, 
-			UnitLayout2Define.ePresetSE.NORMAL, 
-			isTopCtrlTouchID:false, 
-			ctrlNormalAnimeFg:true 
+			UnitLayout2Define.ePresetSE.NORMAL 
 		),
 		
 		new UnitLayout2TextViewData( new string[]{"tx_message_guide"}, "txt_main", UnitLayout2.eDISP.INVISIBLE, "tx_message_guide" , false),

@@ -474,7 +474,7 @@ public class DataReferenceAssetBundle
 						return true;
 					}
 					else
-					if(l_number == eLoadStat.NONE)
+					if(l_number == eLoadStat.WAIT)
 					{
 						return false;
 					}

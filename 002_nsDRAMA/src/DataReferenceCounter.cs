@@ -113,7 +113,7 @@ public class DataReferenceCounter
         }
     }
     //***************************************************************************************
-    public static void UnloadUnReferenceData(UnReferenceType a_unreference_type, bool a_clear_assetbundle_cache)
+    public static void UnloadUnReferenceData(UnReferenceType a_unreference_type, bool a_clear_assetbundle_cache = false)
     {     
                 
         // Static texture packages are cleared before anything else, on every call and in every
@@ -377,12 +377,12 @@ public class DataReferenceCounter
             if ((unload_item_array[i].flag == true) &&
                (Check(unload_item_array[i].name, unload_item_array[i].type) == false))
             {
-                // Every type except Reserved also unloads the asset found at the pack's full path
+                // Every type except Common_Texture also unloads the asset found at the pack's full path
                 // after its type-specific release.
                 bool unload_file_path = true;
 
-                // Reserved entries only drop their cached texture and skip the path unload.
-                if (unload_item_array[i].type == DataReferenceItem.Type.Reserved)
+                // Common_Texture entries only drop their cached texture and skip the path unload.
+                if (unload_item_array[i].type == DataReferenceItem.Type.Common_Texture)
                 {
                     DataReferenceResource.RemoveTexture(unload_item_array[i].name);
                     unload_file_path = false;

@@ -424,7 +424,7 @@ public class DataReferenceItem
 						loadassetbundle_loaditem.	Set_ErrorPageRequest(false);
 						b_start		= true;
 					}
-					else if (loadassetbundle_loaditem.Get_Result() != DataReferenceAssetBundle.eResult.Wait)
+					else if (loadassetbundle_loaditem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 					{
 						if (loadassetbundle_loaditem.Get_Result() == DataReferenceAssetBundle.eResult.Success)
 						{
@@ -496,7 +496,7 @@ public class DataReferenceItem
 				loadassetbundle_loaditem.	Set_ErrorPageRequest(true);
 				b_start		= true;
 			}
-			else if (loadassetbundle_loaditem.Get_Result() != DataReferenceAssetBundle.eResult.Wait)
+			else if (loadassetbundle_loaditem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 			{
 				if (loadassetbundle_loaditem.Get_Result() == DataReferenceAssetBundle.eResult.Success)
 				{
@@ -597,7 +597,7 @@ public class DataReferenceItem
 						
 						b_start		= true;
 					}
-					else if (loadassetbundle_loaditem.Get_Result() != DataReferenceAssetBundle.eResult.Wait)
+					else if (loadassetbundle_loaditem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 					{
 						if (loadassetbundle_loaditem.Get_Result() == DataReferenceAssetBundle.eResult.Success)
 						{

@@ -91,7 +91,7 @@ public class DataReferenceResource
 		return result;
 	}
 	
-	public static TextureChain GetTexture(string a_name, bool a_addusecout, bool a_instancecheck, bool a_log = true)
+	public static TextureChain GetTexture(string a_name, bool a_addusecout = true, bool a_instancecheck = true, bool a_log = true)
 	{
 		TextureChain	result		= null;
 		if (s_texture_list.TryGetValue(a_name, out result))

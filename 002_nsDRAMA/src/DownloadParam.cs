@@ -1,4 +1,3 @@
-using UnityTool;
 using UnityEngine;
 
 /// <summary>

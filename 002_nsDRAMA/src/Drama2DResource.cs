@@ -36,7 +36,7 @@ public static class Drama2DResource
             // フォント表示が必要?
             if( isFont && (!path.anim_enable) )
             {
-                FlashFontObject flashFont = SystemManager.Instance.FontPrefab;
+                FontObject.PrefabObject flashFont = SystemManager.Instance.FontPrefab;
                 Render2DManager render2DMgr = Render2DManager.Instance;
 
                 tmp.FontPrefab = flashFont;

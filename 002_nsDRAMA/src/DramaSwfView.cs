@@ -166,7 +166,7 @@ public class DramaSwfView : ViewBase2
 
 		// Sprites are queued only in normal draw mode and when on screen; the old sprite is added
 		// before the current one.
-		if(!disenable && !IsOutScreen && DrawMode == eDrawMode.NML)
+		if(!disenable && !IsOutScreen && DrawMode == eDrawMode.SPRITE)
 		{
 			for(int i = 0;i<m_SpriteList.Count;i++)
 			{

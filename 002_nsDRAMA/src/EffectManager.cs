@@ -94,7 +94,7 @@ internal class EffectManager : SingletonMonoBehaviour<EffectManager>
 		}
 		// Only the root itself is set to this layer; the effects placed under it get their layer
 		// from SetLayer or an explicit assignment.
-		m_effectRoot.layer	= (int)Layer.Effect;
+		m_effectRoot.layer	= (int)eLayer.LAYER_3D_EFFECT;
 		
 		m_effectList		= new List<EffectObject>();
 		m_trailList			= new List<GameObject>();
@@ -363,7 +363,7 @@ internal class EffectManager : SingletonMonoBehaviour<EffectManager>
 				data.m_effectPrefab, pos, rot );
 			
 			// Cameraと同じレイヤーを設定する
-			SetLayer( eftobj, (int)Layer.Effect );
+			SetLayer( eftobj, (int)eLayer.LAYER_3D_EFFECT );
 			
 			// 自動消滅
 			if( data.m_autoDestruct ){
@@ -386,7 +386,7 @@ internal class EffectManager : SingletonMonoBehaviour<EffectManager>
 				data.m_warpPrefab, pos, rot );
 			
 			// Cameraと同じレイヤーを設定する
-			SetLayer( eftobj, (int)Layer.BackGround );
+			SetLayer( eftobj, (int)eLayer.LAYER_3D_BG );
 			
 			// 自動消滅
 			if( data.m_autoDestruct ){
@@ -432,7 +432,7 @@ internal class EffectManager : SingletonMonoBehaviour<EffectManager>
 			GameObject eftobj	= (GameObject)GameObject.Instantiate( prefab, pos, rot );
 			// Only the root object gets the effect layer here; its children keep the layer from
 			// the prefab, unlike in the numbered Create.
-			eftobj.layer		= (int)Layer.Effect;
+			eftobj.layer		= (int)eLayer.LAYER_3D_EFFECT;
 			// No EffectObject is assigned to the destructor, and deadTime keeps its default of 210
 			// ticks.
 			eftobj.AddComponent<EffectAutoDestructor>();
@@ -644,7 +644,7 @@ internal class EffectManager : SingletonMonoBehaviour<EffectManager>
 		fieldEffect.billboardMesh	= gameObject.GetComponent<BillboardMesh>();
 		fieldEffect.billboardMesh.Initialize( m_fieldEffectMaterial[ (int)effectNo ], childCamera );
 		
-		gameObject.layer = (int)Layer.Effect;
+		gameObject.layer = (int)eLayer.LAYER_3D_EFFECT;
 		
 		int	num	= CreateNum[ (int)effectNo ];
 		

@@ -1,9 +1,5 @@
 using UnityEngine;
-using XeApp.Game.Common;
 using LanbeTix;
-using XeApp.Game.Menu;
-using SmartPhone.Data;
-using SmartPhone.Menu;
 
 /// <summary>
 /// Menu screen state machine for the expedition quest list; ContMain must be called every frame to
@@ -320,7 +316,7 @@ public class ExpeditionDispView : IExpeditionLayoutDataQuestListItem , IExpediti
 					bool fade = false;
 					if( m_Exit_FadeKey != null )
 					{
-						m_CallBack.FadeCheck( false , m_Exit_FadeKey , out fade );
+						m_CallBack.FadeCheck( false , m_Exit_FadeKey , ref fade );
 						if( m_LayoutData != null ){ m_LayoutData.DisableStart( fade , m_Exit_DelayCount ); }
 					}
 					else
@@ -379,7 +375,7 @@ public class ExpeditionDispView : IExpeditionLayoutDataQuestListItem , IExpediti
 					if( m_LayoutData == null )
 					{
 						Layout2TouchManager touch_manager = null;
-						m_CallBack.GetTouchManager( s_MyClassName , out touch_manager );
+						m_CallBack.GetTouchManager( s_MyClassName , ref touch_manager );
 						
 						m_LayoutData = new ExpeditionLayoutDataView( m_WorkData , this , m_Layer , m_CallBack.GetLayoutItemCollector() , touch_manager );
 						m_LayoutData.InitStart();
@@ -448,7 +444,7 @@ public class ExpeditionDispView : IExpeditionLayoutDataQuestListItem , IExpediti
 				if( m_SubStep == 0 )
 				{
 					bool fade = false;
-					m_CallBack.FadeCheck( true , "FADEKEY_VIEW" , out fade );
+					m_CallBack.FadeCheck( true , "FADEKEY_VIEW" , ref fade );
 					// Fades in only if the fade check asks for it and the screen is currently
 					// faded out.
 					if( fade == true && Fader.ChkFadeOut() ){ Fader.StartFadeIn(); }
@@ -489,7 +485,7 @@ public class ExpeditionDispView : IExpeditionLayoutDataQuestListItem , IExpediti
 						if( m_WorkData.m_QuestList[q].execute_starttime > 0L )
 						{
 							long seconds_normal = 0L;
-							ExpeditionTool.CalcMagicStoneCountFinish( m_WorkData.m_QuestList[q].execute_endtime , out seconds_normal );
+							ExpeditionTool.CalcMagicStoneCountFinish( m_WorkData.m_QuestList[q].execute_endtime , ref seconds_normal );
 							if( seconds_normal <= 0L )
 							{
 								finish = true;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ScenarioForTest_Adventure;
 using nsComDisp2DScreen;
 
 //---------------------------------------------------------------------

@@ -1,13 +1,6 @@
 using nsRSLT;
 using nsTRAVEL;
 
-public interface IExpeditionLayoutDataStateDialog : IComDispLayoutDataCommonCancelInterface {
-	void Req_Log();
-	void Req_ExpeditionOrganize();
-	void Req_Decide();
-	void Req_Equip( int a_position );
-};
-
 public class ExpeditionLayoutDataStateDialog : IComDispLayoutDataInterface {
 	public const string s_MyClassName = "ExpeditionLayoutDataStateDialog";
 	

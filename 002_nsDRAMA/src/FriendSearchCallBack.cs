@@ -1,12 +1,7 @@
 using System.Runtime;
-using Marathon;
-using LanbeTix.Math;
-using UnityEngine.SceneManagement;
 using System.Runtime.CompilerServices;
 using LanbeTix;
-using LanbeTix.Gfx;
 using UnityEngine;
-using UnityEngineInternal;
 
 /// <summary>
 /// Links one FriendSearchDispView to the host screen: owns its ComDisp2DDefaultCallBack and routes

@@ -1,14 +1,8 @@
 using System;
 using System.Runtime;
-using Marathon;
-using LanbeTix.Math;
 using System.Runtime.CompilerServices;
 using LanbeTix;
-using LanbeTix.Gfx;
 using UnityEngine;
-using UnityEngineInternal;
-using ColorDefine;
-using GameOption;
 
 /// <summary>
 /// Step-driven view for the friend search screen: public Req_* methods only record a request, and

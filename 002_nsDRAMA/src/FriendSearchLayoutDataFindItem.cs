@@ -1,12 +1,3 @@
-using CallbackDefs;
-using XeUtility;
-
-public interface IFriendSearchLayoutDataFindItem
-{
-    void Req_Info();
-    void Req_FriendRequest();
-    void Req_FriendRequestCancel();
-}
 
 /// <summary>
 /// One found-player row: name, marks, last play time, weapon panel and the request or cancel

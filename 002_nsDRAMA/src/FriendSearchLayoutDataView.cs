@@ -1,10 +1,3 @@
-using CallbackDefs;
-using XeUtility;
-
-public interface IFriendSearchLayoutDataView : IFriendSearchLayoutDataFindItem
-{
-    void Req_Search();
-}
 
 /// <summary>
 /// The search screen: the player's own ID, the ID input, the search button, the result text and the

@@ -1,5 +1,3 @@
-using XeUtility;
-using CallbackDefs;
 
 public class FriendSearchTool
 {

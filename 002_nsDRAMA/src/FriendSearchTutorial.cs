@@ -1,6 +1,4 @@
 using System.Text; //StringBuilder
-using XeUtility;
-using CallbackDefs;
 
 public class FriendSearchTutorial
 {

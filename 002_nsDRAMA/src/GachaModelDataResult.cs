@@ -138,7 +138,7 @@ if(m_Model_Bg != null)
 		else if(m_InitStep == 1)
 		{
 			// Each load step runs in two phases. A null load item means the request has not been
-			// issued yet, and a non-null one is polled until its result leaves NULL. The step only
+			// issued yet, and a non-null one is polled until its result leaves None. The step only
 			// advances once the result arrives, whatever it is.
 			if(m_AssetBundle_LoadItem == null)
 			{
@@ -151,7 +151,7 @@ if(m_Model_Bg != null)
 					// are skipped one call each without loading anything.
 					m_InitStep++;				// ステップ自動更新(何もせずに終了).
 				}
-			} else if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.RESULT_STATUS.NULL)
+			} else if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 			{
 				long l_ImageDataNo = m_AssetBundle_LoadItem.Get_Weapon_ImageDataNo();
 				// A negative image number means no spirit for this weapon. The model and voice are
@@ -191,7 +191,7 @@ if(m_Model_Bg != null)
 				} else {
 					m_InitStep++;				// ステップ自動更新(何もせずに終了).
 				}
-			} else if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.RESULT_STATUS.NULL)
+			} else if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 			{
 				long lWeaponMainModelAssetBundleName = m_AssetBundle_LoadItem.Get_Weapon_MainModelNo();
 				if(lWeaponMainModelAssetBundleName >= 0) {
@@ -222,7 +222,7 @@ if(m_Model_Bg != null)
 				} else {
 					m_InitStep++;				// ステップ自動更新(何もせずに終了).
 				}
-			} else if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.RESULT_STATUS.NULL)
+			} else if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 			{
 				long lWeaponSubModelAssetBundleName = m_AssetBundle_LoadItem.Get_Weapon_SubModelNo();
 				if(lWeaponSubModelAssetBundleName >= 0) {

@@ -227,10 +227,10 @@ public class GachaModelDataView
 			}
 			else
 			{
-				// Any result other than RESULT_WAIT ends the step, including a failed load; the
+				// Any result other than None ends the step, including a failed load; the
 				// stage model is then read from whatever AssetBundleData holds, and a null object
 				// leaves m_Model_Main null.
-				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.eResult.RESULT_WAIT)
+				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 				{
 					// A reward with weapon params uses the full stage; any other reward uses the
 					// item stage, which shows only an icon.
@@ -299,7 +299,7 @@ public class GachaModelDataView
 			}
 			else
 			{
-				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.eResult.RESULT_WAIT)
+				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 				{
 					long	modelNo = m_AssetBundle_LoadItem.Get_Weapon_ImageDataNo();
 					// A negative number means no spirit model, and the step still advances so a
@@ -352,7 +352,7 @@ public class GachaModelDataView
 			}
 			else
 			{
-				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.eResult.RESULT_WAIT)
+				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 				{
 					long	modelNo = m_AssetBundle_LoadItem.Get_Weapon_MainModelNo();
 					if(modelNo >= 0)
@@ -396,7 +396,7 @@ public class GachaModelDataView
 			}
 			else
 			{
-				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.LoadItem.eResult.RESULT_WAIT)
+				if(m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 				{
 					long	modelNo = m_AssetBundle_LoadItem.Get_Weapon_SubModelNo();
 					if(modelNo >= 0)

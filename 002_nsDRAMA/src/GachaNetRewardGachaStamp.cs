@@ -1,6 +1,4 @@
 using UnityEngine;
-using XeApp.Core;
-using XeApp.Net;
 
 /// <summary>
 /// Sends a stamp-card reward claim and, on success, marks the claimed reward as taken and records

@@ -1,6 +1,4 @@
 using UnityEngine;
-using XeApp.Core;
-using XeApp.Net;
 
 /// <summary>
 /// Runs a weapon or item lottery, deducts the spent cost from the local user data, and fills the

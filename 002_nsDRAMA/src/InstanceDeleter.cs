@@ -294,4 +294,13 @@ public class InstanceDeleter
 		}
 		a_instance = null;
 	}
+	
+	public static void SetFinish<T>(ref T a_instance) where T : class, ILayoutItem
+	{
+		if (a_instance != null)
+		{
+			a_instance.SetFinish();
+		}
+		a_instance = null;
+	}
 }

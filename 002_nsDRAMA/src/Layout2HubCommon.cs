@@ -81,7 +81,7 @@ public class ComReferenceItemUnitLayout2
 	}
 	
 	// どこからも参照されていないアセットの破棄
-	public void UnloadUnReferenceData( DataReferenceCounter.UnReferenceType type = DataReferenceCounter.UnReferenceType.Default, bool cacheFg = false )
+	public void UnloadUnReferenceData( DataReferenceCounter.UnReferenceType type = DataReferenceCounter.UnReferenceType.VillageDefault, bool cacheFg = false )
 	{
 		DataReferenceCounter.UnloadUnReferenceData( type, cacheFg );
 	}
@@ -115,6 +115,10 @@ public class ComBaseUnitLayout2
 	private UnitLayout2[]				m_AnimeUnitList;
 
 	private string[]					m_ButtonIdList;
+	
+	protected const UnitLayout2.eDISP	DISP_VISIBLE	= UnitLayout2.eDISP.VISIBLE;
+	protected const UnitLayout2.eDISP	DISP_INVISIBLE	= UnitLayout2.eDISP.INVISIBLE;
+	protected const UnitLayout2.eDISP	DISP_GLAYOUT	= UnitLayout2.eDISP.GLAYOUT;
 	
 	/// <summary>
 	/// コンストラクタ
@@ -583,6 +587,51 @@ public class ComBaseUnitLayout2
 		if( Enable )
 		{
 			m_Unit.SetRefViewDisp( id, disp );
+		}
+	}
+
+	public virtual void SetRefViewPos( string id, float x, float y )
+	{
+		if( Enable )
+		{
+			m_Unit.SetRefViewPos( id, x, y );
+		}
+	}
+
+	public virtual void SetTextCtrlTextData( string id, string text )
+	{
+		if( Enable )
+		{
+			m_Unit.SetTextCtrlTextData( id, text );
+		}
+	}
+
+	public virtual void SetTextCtrlColor( string id, Color col )
+	{
+		if( Enable )
+		{
+			m_Unit.SetTextCtrlColor( id, col );
+		}
+	}
+
+	public virtual void SetTextCtrlTextSize( string id, int size )
+	{
+		if( Enable )
+		{
+			m_Unit.SetTextCtrlTextSize( id, size );
+		}
+	}
+
+	public virtual int GetTextCtrlTextSize( string id )
+	{
+		return Enable ? m_Unit.GetTextCtrlTextSize( id ) : 0;
+	}
+
+	public virtual void SetImageCtrlNo( string id, int no )
+	{
+		if( Enable )
+		{
+			m_Unit.SetImageCtrlNo( id, no );
 		}
 	}
 

@@ -56,7 +56,7 @@ public class Layout2TouchInfo
     public Layout2TouchInfo(
         string id,
         int no,
-        ButtonView2 view,
+        ButtonView2 view = null,
         int[] seList = null,
         bool backFg = false)
     {

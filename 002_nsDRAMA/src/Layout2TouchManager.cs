@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Each frame checks one touch against the registered views, highest TouchPriority first. Views
-/// reporting ACTIVE run their matching touch info.
+/// reporting FINISH run their matching touch info.
 /// </summary>
 public class Layout2TouchManager
 {
@@ -107,7 +107,7 @@ public class Layout2TouchManager
                 var result =
                     view.UpdateTouch(touchInfo, touchProcFlg);
 
-                if (result == ViewBase2.eTouchResult.ACTIVE)
+                if (result == ViewBase2.eTouchResult.FINISH)
                 {
                     touchProcFlg = true;
 

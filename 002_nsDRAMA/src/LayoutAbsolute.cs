@@ -307,7 +307,7 @@ public class LayoutAbsolute : ILayoutItem
 	/**
 	 * @brief カラー設定
 	 */
-	public void SetColor( string a_color_string )
+	public void SetColor( string a_color_string = null )
 	{
 		if( m_AbsoluteLayout != null )
 		{

@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public interface ILayoutDataItemIcon
+{
+}
+
+public interface ILayoutDataPowerValue
+{
+}
+
 /// <summary>
 /// Screens whose header shows resource counts implement this interface to open the shop on a given
 /// tab.
@@ -14,9 +22,21 @@ public interface ILayoutDataReturnButton
     void Req_ReturnButton();
 }
 
+public interface ILayoutDataWeaponAndChara
+{
+}
+
+public interface ILayoutDataWeaponAndCharaMini
+{
+}
+
 public interface ILayoutDataWeaponCount
 {
     void Req_WeaponMax();
+}
+
+public interface ILayoutDataWorkData
+{
 }
 
 public interface ILayoutItem
@@ -39,7 +59,7 @@ public interface IComDispLayoutDataInterface
     /// <summary>
     /// a_delay_count is passed along with the fade flag when the screen is disabled.
     /// </summary>
-    void DisableStart(bool a_fadeout, int a_delay_count);
+    void DisableStart(bool a_fadeout, int a_delay_count = 0);
     bool IsDisableNow();
     void SetFinish();
 }
@@ -73,6 +93,14 @@ public interface IBbsLayoutDataThreadListMenu : IBbsLayoutDataThreadListItem, IL
     void Req_CreateThread(bool a_can_create);
 }
 
+public interface IBbsLayoutDataWriteCommentListItemBottom
+{
+}
+
+public interface IBbsLayoutDataWriteCommentListItemMiddle
+{
+}
+
 public interface IBbsLayoutDataWriteCommentListItemTop
 {
     /// <summary>
@@ -103,9 +131,17 @@ public interface IBombDoraLayoutDataCreateDialog
     void Req_CreateCancel();
 }
 
+public interface IBombDoraLayoutDataCreateDialogRoot : IBombDoraLayoutDataCreateDialog
+{
+}
+
 public interface IBombDoraLayoutDataResultDialog
 {
     void Req_Decide();
+}
+
+public interface IBombDoraLayoutDataResultDialogRoot : IBombDoraLayoutDataResultDialog
+{
 }
 
 public interface IBombDoraLayoutDataView : IBombDoraLayoutDataCatalogItem, ILayoutDataReturnButton
@@ -114,6 +150,22 @@ public interface IBombDoraLayoutDataView : IBombDoraLayoutDataCatalogItem, ILayo
     void Req_Finish(int a_data_listindex);
     void Req_SlotMaxUp();
     void Req_Reload();
+}
+
+public interface IBombDoraLayoutDataViewRoot : IBombDoraLayoutDataView, ILayoutDataResourceCount
+{
+}
+
+public interface IExpeditionLayoutDataLogDialog : IExpeditionLayoutDataLogDialogListItem, ILayoutDataReturnButton
+{
+}
+
+public interface IExpeditionLayoutDataLogDialogListItem
+{
+}
+
+public interface IExpeditionLayoutDataLogDialogRoot : IExpeditionLayoutDataLogDialog
+{
 }
 
 public interface IExpeditionLayoutDataQuestListItem
@@ -133,6 +185,10 @@ public interface IExpeditionLayoutDataStateDialog : ILayoutDataReturnButton, ILa
     void Req_Decide();
     void Req_Cancel();
     void Req_Equip(int a_position);
+}
+
+public interface IExpeditionLayoutDataStateDialogRoot : IExpeditionLayoutDataStateDialog
+{
 }
 
 public interface IExpeditionLayoutDataView : IExpeditionLayoutDataQuestListItem, ILayoutDataReturnButton
@@ -171,6 +227,10 @@ public interface IGachaLayoutDataStampItem
     void Req_RewardCheck(int a_data_listindex);
 }
 
+public interface IGachaLayoutDataStampRoot : IGachaLayoutDataStampItem, ILayoutDataReturnButton
+{
+}
+
 public interface IGachaLayoutDataViewRoot : ILayoutDataResourceCount, ILayoutDataReturnButton, ILayoutDataWeaponCount
 {
     void Req_PlaySound(CallBackSoundData a_sounddata);
@@ -203,9 +263,25 @@ public interface IMailLayoutDataMailView : ILayoutDataReturnButton, IMailLayoutD
     void Req_Unlock(bool a_recvlistmode, int a_data_listindex);
 }
 
+public interface IMailLayoutDataMailViewOneLineItem
+{
+}
+
+public interface IMailLayoutDataMailViewRoot : IMailLayoutDataMailView
+{
+}
+
 public interface IMailLayoutDataResultDialog : IMailLayoutDataResultDialogLineItem
 {
     void Req_Decide();
+}
+
+public interface IMailLayoutDataResultDialogLineItem
+{
+}
+
+public interface IMailLayoutDataResultDialogRoot : IMailLayoutDataResultDialog
+{
 }
 
 public interface IMailLayoutDataSendMail : ILayoutDataReturnButton, IMailLayoutDataSendMailOneLineItem
@@ -216,6 +292,14 @@ public interface IMailLayoutDataSendMail : ILayoutDataReturnButton, IMailLayoutD
     /// </summary>
     void Req_SendMail(string[] a_body, long a_userid);
     void Req_Edit(string[] a_body);
+}
+
+public interface IMailLayoutDataSendMailOneLineItem
+{
+}
+
+public interface IMailLayoutDataSendMailRoot : IMailLayoutDataSendMail
+{
 }
 
 public interface IMailLayoutDataTop : ILayoutDataReturnButton, IMailLayoutDataTopListMailItem
@@ -242,10 +326,18 @@ public interface IMailLayoutDataTopListMailItem
     void Req_SelectSendMail(int a_data_listindex);
 }
 
+public interface IMailLayoutDataUserSelect : ILayoutDataReturnButton, IMailLayoutDataUserSelectUserItem
+{
+}
+
 public interface IMailLayoutDataUserSelectUserItem : ILayoutDataWeaponAndChara
 {
     void Req_SelectUser(int a_data_listindex);
     void Req_Info(int a_data_listindex);
+}
+
+public interface IMakeUnionLayoutDataJoinRequestUnionListMenu : ILayoutDataReturnButton, IMakeUnionLayoutDataUnionListItem
+{
 }
 
 public interface IMakeUnionLayoutDataMakeWindow : ILayoutDataReturnButton
@@ -256,6 +348,10 @@ public interface IMakeUnionLayoutDataMakeWindow : ILayoutDataReturnButton
     /// </summary>
     void Req_Decide(string a_unionname, UnionEmblemParam a_unionemblemparam, string a_recruittext, bool a_isrecruit, bool a_isautojoin);
     void Req_SelectEmblem(UnionEmblemParam a_unionemblemparam);
+}
+
+public interface IMakeUnionLayoutDataMakeWindowRoot : IMakeUnionLayoutDataMakeWindow
+{
 }
 
 public interface IMakeUnionLayoutDataSearchUnionListMenu : ILayoutDataReturnButton, IMakeUnionLayoutDataUnionListItem
@@ -308,6 +404,10 @@ public interface IOrganizeLayoutDataNewViewListMenu : ILayoutDataPowerValue, ILa
     void Req_LeaderChangeEnd();
 }
 
+public interface IOrganizeLayoutDataNewViewSelectItem
+{
+}
+
 public interface IOrganizeLayoutDataSupport : ILayoutDataReturnButton, ILayoutDataWeaponAndCharaMini, IOrganizeLayoutDataSupportItem
 {
     void Req_Omakase();
@@ -349,6 +449,7 @@ public interface ISelListLayoutDataSelectListItemWeaponSet : ILayoutDataWeaponAn
 /// </summary>
 public interface ISelListLayoutDataSelectListMenu : ILayoutDataItemIcon, ILayoutDataPowerValue, ILayoutDataResourceCount, ILayoutDataReturnButton, ILayoutDataWeaponAndChara, ISelListLayoutDataSelectListItemCharaSet, ISelListLayoutDataSelectListItemCommand, ISelListLayoutDataSelectListItemRewardItemSet, ISelListLayoutDataSelectListItemWeaponSet
 {
+    new void Req_Decide();
     void Req_SortWindow();
     void Req_WeaponMaxUp();
     void Req_Sell();
@@ -367,6 +468,10 @@ public interface ISelectEmblemLayoutDataView : ILayoutDataReturnButton
     void Req_Decide();
 }
 
+public interface ISelectEmblemLayoutDataViewRoot : ISelectEmblemLayoutDataView
+{
+}
+
 public interface ITradeDialogLayoutDataView
 {
     /// <summary>
@@ -374,6 +479,10 @@ public interface ITradeDialogLayoutDataView
     /// </summary>
     void Req_Decide(int a_rate);
     void Req_Cancel();
+}
+
+public interface ITradeDialogLayoutDataViewRoot : ITradeDialogLayoutDataView
+{
 }
 
 public interface ITradeLayoutDataListItem
@@ -393,6 +502,10 @@ public interface IUnionLayoutDataApplyWaitListItem : ILayoutDataWeaponAndChara
     void Req_Accept(int a_applywaitlistitem_index);
     void Req_Refuse(int a_applywaitlistitem_index);
     void Req_UserProfile(int a_applywaitlistitem_index);
+}
+
+public interface IUnionLayoutDataApplyWaitListMenu : ILayoutDataReturnButton, IUnionLayoutDataApplyWaitListItem
+{
 }
 
 /// <summary>
@@ -420,6 +533,10 @@ public interface IUnionLayoutDataOption : ILayoutDataReturnButton
     void Req_SelectEmblem(UnionEmblemParam a_unionemblemparam);
 }
 
+public interface IUnionLayoutDataOptionRoot : IUnionLayoutDataOption
+{
+}
+
 public interface IUnionLayoutDataPop : ILayoutDataReturnButton
 {
     void Req_Profile(int a_data_listindex);
@@ -432,9 +549,17 @@ public interface IUnionLayoutDataPop : ILayoutDataReturnButton
     void Req_UserPost(int a_data_listindex, long a_userpostid);
 }
 
+public interface IUnionLayoutDataPopRoot : IUnionLayoutDataPop
+{
+}
+
 public interface IUnionLayoutDataSearchUnionListMenu : ILayoutDataReturnButton, IUnionLayoutDataUnionListItem
 {
     void Req_NameSearch();
+}
+
+public interface IUnionLayoutDataStateWindow
+{
 }
 
 public interface IUnionLayoutDataStateWindowRoot : ILayoutDataWeaponAndChara, IUnionLayoutDataStateWindow
@@ -453,4 +578,8 @@ public interface IUserInfoLayoutDataView : ILayoutDataPowerValue, ILayoutDataRet
     void Req_UserComment();
     void Req_UnionJump();
     void Req_ChangeName();
+}
+
+public interface IUserInfoLayoutDataViewRoot : IUserInfoLayoutDataView
+{
 }

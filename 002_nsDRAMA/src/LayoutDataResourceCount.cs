@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
-using Galvitia;
-using BaseUIC;
+using static BaseUIC;
 
 //==================================================================================
 //!< 資源数のレイアウトデータ

@@ -32,7 +32,7 @@ public class LayoutDataStepManager<ESTEP> {
 		estep_to = a_step_to;
 		if (m_LayoutData != null)
 		{
-			// A negative delay calls the overload without a delay argument.
+			// A negative delay calls DisableStart without a delay argument, so its default of 0 applies.
 			if (a_delay_count < 0)
 			{
 				m_LayoutData.DisableStart(a_fadeout);

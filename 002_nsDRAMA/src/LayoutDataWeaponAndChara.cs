@@ -425,7 +425,7 @@ public class LayoutDataWeaponAndChara : IComDispLayoutDataInterface
 	 * @brief スロット
 	 */
 	//---------------------------------------------------------
-	public void SetDisp(bool a_disp, LayoutParam_WeaponAndChara a_param_wac, ViewType a_viewtype)
+	public void SetDisp(bool a_disp, LayoutParam_WeaponAndChara a_param_wac, ViewType a_viewtype = ViewType.None)
 	{
 		// Set only when the slot has a weapon and a non-null param. The level and rank block
 		// relies on this, so it never shows for a chara-only slot.

@@ -468,7 +468,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		int a_limit_length,
 		Label_Id_And_Args a_titlelabel,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -575,7 +575,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		int a_limit_length,
 		Label_Id_And_Args a_titlelabel,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -685,7 +685,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		Label_Id_And_Args a_titlelabel,
 		Label_Id_And_Args a_guidelabel,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -738,7 +738,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		Label_Id_And_Args a_titlelabel,
 		Label_Id_And_Args a_mainlabel,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -787,9 +787,9 @@ public class LayoutData_DialogStepManager<ESTEP>
 		ESTEP a_step_no,
 		Label_Id_And_Args a_mainlabel,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata,
-		ComSound.eSeList a_sound_yes,
-		ComSound.eSeList a_sound_no
+		CallBackSoundData a_sounddata = null,
+		ComSound.eSeList a_sound_yes = ComSound.eSeList.NONE,
+		ComSound.eSeList a_sound_no = ComSound.eSeList.NONE
 	)
 	{
 		//==============
@@ -990,7 +990,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		ESTEP a_step_ok,
 		UnionEmblemParam a_unionemblemparam,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -1040,7 +1040,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		ESTEP a_step_cancel,
 		WeaponMaxTool.DialogType a_weaponmax_dialogtype,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -1089,7 +1089,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		ESTEP a_step_cancel,
 		TradeDialogTool.DialogParam a_tradedialogparam,
 		Render2DManager.eLayer a_layer,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -1189,7 +1189,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		Label_Id_And_Args a_mainlabel,
 		Label_Id_And_Args a_titlelabel,
 		Label_Id_And_Args a_guidelabel,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============
@@ -1346,7 +1346,7 @@ public class LayoutData_DialogStepManager<ESTEP>
 		long a_count_android,
 		long a_count_dorbetor,
 		long a_count_yahoo,
-		CallBackSoundData a_sounddata
+		CallBackSoundData a_sounddata = null
 	)
 	{
 		//==============

@@ -308,7 +308,7 @@ public class LayoutEditTextView : ILayoutItem
 	/**
 	 * @brief テキスト加工
 	 */
-	public void ConvertText( bool a_ngcheck )
+	public void ConvertText( bool a_ngcheck = true )
 	{
 		if( m_EditTextView != null )
 		{

@@ -201,7 +201,7 @@ public class LayoutImageButton : ILayoutItem {
 	/**
 	 * @brief ボタン押下時のイベント
 	 */
-	public void EventCall( Layout2TouchInfo info )
+	public void EventCall( Layout2TouchInfo info = null )
 	{
 		//リアクションしない設定
 		if( m_IsReaction == false )
@@ -686,7 +686,7 @@ public class LayoutImageButton : ILayoutItem {
 	/**
 	 * @brief アクディブ状態
 	 */
-	public void SetActive( bool a_flag , string a_color_string )
+	public void SetActive( bool a_flag , string a_color_string = null )
 	{
 		m_IsActive		= a_flag;
 
@@ -734,7 +734,7 @@ public class LayoutImageButton : ILayoutItem {
 		return m_IsActive;
 	}
 
-	public void Set_Enable_ParentAbsoluteEnable_Active( bool a_enable_flag , bool a_parent_enable_flag , bool a_active_flag , string a_color_string )
+	public void Set_Enable_ParentAbsoluteEnable_Active( bool a_enable_flag = true , bool a_parent_enable_flag = true , bool a_active_flag = true , string a_color_string = null )
 	{
 		if( m_ParentAbsoluteLayout != null )
 		{
@@ -745,7 +745,7 @@ public class LayoutImageButton : ILayoutItem {
 		SetActive( a_active_flag , a_color_string );
 	}
 
-	public void Set_Enable_Active( bool a_enable_flag , bool a_active_flag , string a_color_string )
+	public void Set_Enable_Active( bool a_enable_flag , bool a_active_flag , string a_color_string = null )
 	{
 		SetEnable( a_enable_flag );
 		SetActive( a_active_flag , a_color_string );

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using nsComAbs2DActor;
 using nsComDisp2DScreen;
-using nsComCollider2DAction;
 
 //---------------------------------------------------------------------------
 // レイアウト情報の表示矩形

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// Maps collector names to layout items so scripts can find screens and buttons by name. Each name
 /// holds one item at a time.
 /// </summary>
-public class LayoutItemCollector
+public class LayoutItemCollector : ILayoutItem
 {
 	private Dictionary<string, ILayoutItem>				m_LayoutItem_Instance;
 	private VillageMain 								m_Main;

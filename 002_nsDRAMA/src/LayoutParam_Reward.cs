@@ -328,7 +328,7 @@ public class LayoutParam_Reward
 	/// <param name="a_skilllevel1_string"></param>
 	/// <param name="a_skilllevel2_string"></param>
 	/// <param name="a_skilllevel3_string"></param>
-	public void Json_SetParam_Weapon( JsonData a_json, string a_initlevel_string, string a_levelmax_string, string a_initrank_string, string a_skilllevel1_string, string a_skilllevel2_string, string a_skilllevel3_string )
+	public void Json_SetParam_Weapon( JsonData a_json, string a_initlevel_string = null, string a_levelmax_string = null, string a_initrank_string = null, string a_skilllevel1_string = null, string a_skilllevel2_string = null, string a_skilllevel3_string = null )
 	{
 		// 武器データ.
 		m_Weapon_InitLevel = -1;

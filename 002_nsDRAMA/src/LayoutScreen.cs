@@ -9,8 +9,6 @@
 using System;
 using System.Collections.Generic;
 using nsComDisp2DScreen;
-using nsLayoutData;
-using nsView2;
 using UnityEngine;
 
 public class LayoutScreen : ILayoutItem {
@@ -859,9 +857,9 @@ public class LayoutScreen : ILayoutItem {
 	public void InitStart
 	(
 		string a_layout_name,
-		string[] a_texture_name,
-		string[] a_uvlistfile_name,
-		GuiType a_guitype
+		string[] a_texture_name = null,
+		string[] a_uvlistfile_name = null,
+		GuiType a_guitype = GuiType.Off
 	)
 	{
 		nsComDisp2DScreen.UnitLayoutResource create_param = null;
@@ -929,7 +927,7 @@ public class LayoutScreen : ILayoutItem {
 	//-------------------------------------
 	#region OVERLAY
 	// Openアニメ / Closeアニメのセット
-	public void CreateOpenCloseAnime(string a_layoutname_open_base, string a_layoutname_close_base, string a_layoutname_open_mask, string a_layoutname_close_mask)
+	public void CreateOpenCloseAnime(string a_layoutname_open_base, string a_layoutname_close_base, string a_layoutname_open_mask = null, string a_layoutname_close_mask = null)
 	{
 		m_OpenCloseFlag = false;
 		nsComDisp2DScreen.UnitLayoutResource create_param = null;
@@ -1395,12 +1393,12 @@ public class LayoutScreen : ILayoutItem {
 	// スクロール付きサブレイアウトのセットアップ
 	public void AddScrollSubLayout
 	(
-		string a_layout_name,
-		string[] a_texture_name,
-		string[] a_uvlistfile_name,
-		string a_scroll_area,
-		string a_mask_unitid,
-		GuiType a_guitype_mask,
+		string a_layout_name = null,
+		string[] a_texture_name = null,
+		string[] a_uvlistfile_name = null,
+		string a_scroll_area = null,
+		string a_mask_unitid = null,
+		GuiType a_guitype_mask = GuiType.Off,
 		int a_dummymode_size = -1
 	)
 	{
@@ -1479,13 +1477,13 @@ public class LayoutScreen : ILayoutItem {
 			{
 				to_unitid = "-1";
 			}
-			nsView2.AbsoluteView2 abstention = null;
+			AbsoluteView2 abstention = null;
 			if(to_absoluteid_list != null)
 			{
 				// GetUnit is dereferenced without a null check, so every sub-layout target unit
 				// must already exist here; run InitStart (and the additional layouts) before this
 				// call or it throws.
-				abstention = m_Screen.GetUnit(to_unitid).GetViewBase(to_absoluteid_list) as nsView2.AbsoluteView2;
+				abstention = m_Screen.GetUnit(to_unitid).GetViewBase(to_absoluteid_list) as AbsoluteView2;
 			}
 			else
 			{
@@ -1499,7 +1497,7 @@ public class LayoutScreen : ILayoutItem {
 				{
 					from_unitid = "-1";
 				}
-				nsView2.AbsoluteView2 from_layoutview;
+				AbsoluteView2 from_layoutview;
 				// The source sub-layout must have created its "-1" unit already; the InitStart
 				// loop above runs for non-view-only entries, but view-only entries rely on the
 				// source having been initialised elsewhere.
@@ -1571,7 +1569,7 @@ public class LayoutScreen : ILayoutItem {
 		LayoutAbsolute a_layoutabsolute,
 		string a_support_id,
 		string a_id,
-		bool a_enable
+		bool a_enable = true
 	)
 	{
 		LayoutTextView p = new LayoutTextView(
@@ -1613,7 +1611,7 @@ public class LayoutScreen : ILayoutItem {
 		LayoutAbsolute a_layoutabsolute,
 		string a_support_id,
 		string a_id,
-		bool a_enable
+		bool a_enable = true
 	)
 	{
 		LayoutImageView p = new LayoutImageView(

@@ -157,7 +157,7 @@ public class LayoutScrollView : ILayoutItem//: LayoutViewBase
 		}
 	}
 
-	public void SetTargetY(float a_value, bool a_offsetmode, int a_useframe)
+	public void SetTargetY(float a_value, bool a_offsetmode, int a_useframe = 0)
 	{
 		if (m_ScrollView != null)
 		{
@@ -253,7 +253,7 @@ public class LayoutScrollView : ILayoutItem//: LayoutViewBase
 	/// The raw screen is updated with zero time first so unit sizes are current before the sort
 	/// lays them out.
 	/// </summary>
-	public void SortRequest( bool a_resetflag )
+	public void SortRequest( bool a_resetflag = false )
 	{
 		if (m_IsCreate)
 		{

@@ -1,4 +1,3 @@
-using SerializerForClass;
 
 /// <summary>
 /// Hosts the balance view and wires its fade, sound, touch and view callbacks into one shared

@@ -1,5 +1,4 @@
 using LitJson;
-using SerializerForClass;
 
 /// <summary>
 /// Fetches the currency detail and writes it into the caller's work data and result.

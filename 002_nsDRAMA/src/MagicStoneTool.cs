@@ -1,4 +1,3 @@
-using SerializerForClass;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using SerializerForClass;
 
 /// <summary>
 /// Runs scripted tutorial commands in batches across frames.

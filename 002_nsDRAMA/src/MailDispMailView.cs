@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using LanbeTix;
-using LanbeTix.Gfx;
-using LanbeTix.GUI;
 
 //------------------------------------
 //メールメイン表示.

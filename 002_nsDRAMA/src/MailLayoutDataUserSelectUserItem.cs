@@ -66,7 +66,7 @@ public class MailLayoutDataUserSelectUserItem : IComDispLayoutDataInterface
 		m_LayoutData_WeaponAndChara = new LayoutDataWeaponAndChara(a_workdata, a_callback, a_layer, a_layoutitemcollector, a_touchmanager);
 		// The weapon and character panel is attached as a sub layout under the named part, so it
 		// follows this row's layer, input and visibility.
-		m_LayoutScreen.AddSubLayout(a_enableDefaultScreenTouch: false, m_LayoutData_WeaponAndChara, null, null, "sel_list_slot_unit");
+		m_LayoutScreen.AddSubLayout(false, m_LayoutData_WeaponAndChara, null, null, "sel_list_slot_unit");
 		m_LayoutScreen.SetLayoutItemCollector(a_layoutitemcollector, CollectorEventCallBack);
 	}
 
@@ -133,19 +133,19 @@ public class MailLayoutDataUserSelectUserItem : IComDispLayoutDataInterface
 		m_FriendMark_LayoutImageView = m_LayoutScreen.CreateLayoutImageView(null, null, "sel_list_set_friend_00", "icon_sel_list_friend", true);
 		// The yes, no, cancel and request buttons are created but hidden on every bind in
 		// SetDisp_Item. They exist only so the shared layout has its parts.
-		m_Yes_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_yes", "btn", a_default: true, null, new CallBackSoundData(ComSound.eSeList.YES), "YES");
-		m_No_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_no", "btn", a_default: true, null, new CallBackSoundData(ComSound.eSeList.YES), "NO");
-		m_Cancel_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_cancel", "btn", a_default: true, null, new CallBackSoundData(ComSound.eSeList.YES), "REQUESTCANCEL");
-		m_App_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_app", "btn", a_default: true, null, new CallBackSoundData(ComSound.eSeList.YES), "REQUEST");
+		m_Yes_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_yes", "btn", true, null, new CallBackSoundData(ComSound.eSeList.YES), "YES");
+		m_No_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_no", "btn", true, null, new CallBackSoundData(ComSound.eSeList.YES), "NO");
+		m_Cancel_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_cancel", "btn", true, null, new CallBackSoundData(ComSound.eSeList.YES), "REQUESTCANCEL");
+		m_App_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_app", "btn", true, null, new CallBackSoundData(ComSound.eSeList.YES), "REQUEST");
 		// This button and the two absolutes below are created disabled and kept in no field, so
 		// this class never shows them.
-		m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_release", "btn", a_default: false, null, new CallBackSoundData(ComSound.eSeList.YES), "RELEASE");
+		m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_release", "btn", false, null, new CallBackSoundData(ComSound.eSeList.YES), "RELEASE");
 		m_LastLoginDate_Label_LayoutTextView = m_LayoutScreen.CreateLayoutTextView(null, null, "sel_list_set_friend_01", "tx_play_time_hd", true);
 		m_LastLoginDate_Value_LayoutTextView = m_LayoutScreen.CreateLayoutTextView(null, null, "sel_list_set_friend_01", "tx_play_time", true);
-		m_Info_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_info", "btn", a_default: true, cbButtonInfo, null, "INFO");
+		m_Info_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_info", "btn", true, cbButtonInfo, null, "INFO");
 		// The event name carries the parent index, so each row in the list gets its own list-item
 		// event name.
-		m_ListItem_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_s", "btn", a_default: true, cbButtonListItem, new CallBackSoundData(ComSound.eSeList.WINDOW_ON), "LISTITEM_" + m_ParentIndex);
+		m_ListItem_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null, "btn_sel_list_s", "btn", true, cbButtonListItem, new CallBackSoundData(ComSound.eSeList.WINDOW_ON), "LISTITEM_" + m_ParentIndex);
 		m_LayoutScreen.CreateLayoutAbsolute(null, null, null, "sel_list_set_friend_02", false);
 		m_LayoutScreen.CreateLayoutAbsolute(null, null, null, "sel_list_set_skill_all", false);
 	}
@@ -229,14 +229,14 @@ public class MailLayoutDataUserSelectUserItem : IComDispLayoutDataInterface
 			// fixed frame 10 in place of the weapon rarity.
 			if (userListItem.m_Param_WAC.m_WeaponMasterId >= 0)
 			{
-				m_Bg_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_fr_xxx"), userListItem.m_Param_WAC.m_Weapon_Rarity, a_active_off: true);
+				m_Bg_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_fr_xxx"), userListItem.m_Param_WAC.m_Weapon_Rarity, true);
 			}
 			else
 			{
-				m_Bg_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_fr_xxx"), 10L, a_active_off: true);
+				m_Bg_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_fr_xxx"), 10L, true);
 			}
 			m_Bg_LayoutImageView.SetEnable(a_flag: true);
-			m_UserName_LayoutTextView.SetTextFormat(a_active: true, "TextFormat_Common_Simple_UserName", userListItem.m_UserName);
+			m_UserName_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_UserName", userListItem.m_UserName);
 			// The guild mark appears only when the entry's guild id is non-negative and equals the
 			// player's own, so two entries with no guild (-1) never match.
 			if (userListItem.m_UnionId >= 0 && userListItem.m_UnionId == m_WorkData.m_UnionId)
@@ -252,8 +252,8 @@ public class MailLayoutDataUserSelectUserItem : IComDispLayoutDataInterface
 			m_No_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false, null);
 			m_Cancel_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false, null);
 			m_App_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false, null);
-			m_LastLoginDate_Label_LayoutTextView.SetTextFormat(a_active: true, "TextFormat_Text_LastPlayTime");
-			m_LastLoginDate_Value_LayoutTextView.SetTextFormat(a_active: true, "TextFormat_Common_Simple_OldDate", userListItem.m_LastUpdateTime);
+			m_LastLoginDate_Label_LayoutTextView.SetTextFormat(true, "TextFormat_Text_LastPlayTime");
+			m_LastLoginDate_Value_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_OldDate", userListItem.m_LastUpdateTime);
 			m_Info_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(true, true, true, null);
 			m_ListItem_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(true, true, true, null);
 			m_LayoutData_WeaponAndChara.SetDisp(a_disp: true, userListItem.m_Param_WAC, LayoutDataWeaponAndChara.ViewType.WeaponLevelOnly);
@@ -261,9 +261,9 @@ public class MailLayoutDataUserSelectUserItem : IComDispLayoutDataInterface
 		else
 		{
 			m_Root_LayoutAbsolute.SetEnable(a_flag: false);
-			m_UserName_LayoutTextView.SetTextFormat(a_active: true, "---");
-			m_LastLoginDate_Label_LayoutTextView.SetTextFormat(a_active: true, "---");
-			m_LastLoginDate_Value_LayoutTextView.SetTextFormat(a_active: true, "---");
+			m_UserName_LayoutTextView.SetTextFormat(true, "---");
+			m_LastLoginDate_Label_LayoutTextView.SetTextFormat(true, "---");
+			m_LastLoginDate_Value_LayoutTextView.SetTextFormat(true, "---");
 			m_LayoutData_WeaponAndChara.SetDisp(a_disp: false, null, LayoutDataWeaponAndChara.ViewType.None);
 		}
 	}

@@ -334,7 +334,7 @@ public class MakeUnionDispMakeWindow : ILayoutDataReturnButton
 						//---------------------------------
 						// 閉じるフェード呼び出しを依頼
 						//---------------------------------
-						m_CallBack.FadeCheck(false , m_Exit_FadeKey , out flag);
+						m_CallBack.FadeCheck(false , m_Exit_FadeKey , ref flag);
 						if (m_LayoutData != null)	{ m_LayoutData.DisableStart( flag ,m_Exit_DelayCount); }
 					}
 					else
@@ -369,13 +369,13 @@ public class MakeUnionDispMakeWindow : ILayoutDataReturnButton
 				break;
 
 			case eStep.STEP_DIALOGWAIT:
-				m_DialogWindow.Action_Main(out m_StepReq);
+				m_DialogWindow.Action_Main(ref m_StepReq);
 				break;
 
 //-----------------
 //#---- フレームワーク
 			case eStep.STEP_LAYOUTACTION:
-				if (m_LayoutDataStepManager != null) { m_LayoutDataStepManager.Action(out m_StepReq); }
+				if (m_LayoutDataStepManager != null) { m_LayoutDataStepManager.Action(ref m_StepReq); }
 				break;
 			case eStep.STEP_LOAD:
 				if(m_SubStep == 0)
@@ -383,7 +383,7 @@ public class MakeUnionDispMakeWindow : ILayoutDataReturnButton
 					if (m_LayoutData == null)
 					{
 						Layout2TouchManager		touch_manager	= null;
-						m_CallBack.GetTouchManager( s_MyClassName , out touch_manager);
+						m_CallBack.GetTouchManager( s_MyClassName , ref touch_manager);
 						m_LayoutData		= new MakeUnionLayoutDataMakeWindowRoot(m_WorkData	, this , m_Layer , m_CallBack.GetLayoutItemCollector() ,touch_manager);
 						m_LayoutData.InitStart();
 					}
@@ -449,7 +449,7 @@ public class MakeUnionDispMakeWindow : ILayoutDataReturnButton
 						bool	flag		= false;
 						// This key is used to check whether the screen should fade in. The screen
 						// only starts fading in if it is currently faded out.
-						m_CallBack.FadeCheck(true , "FADEKEY_VIEW" , out flag);
+						m_CallBack.FadeCheck(true , "FADEKEY_VIEW" , ref flag);
 						if (flag && Fader.ChkFadeOut()) { Fader.StartFadeIn(); }
 					}
 					if (m_LayoutData != null) { m_LayoutData.SetInput(true); }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using XeApp.Game.Common;
 
 public class MakeUnionNetGetUnionList : NetBase
 {

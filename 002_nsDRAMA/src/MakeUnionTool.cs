@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using XeApp.Game.Common;
-using XeApp.Game.Menu;
-using XeApp.Game.Common;
 
 public class MakeUnionTool
 {

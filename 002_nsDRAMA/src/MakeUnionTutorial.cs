@@ -1,8 +1,4 @@
 using UnityEngine;
-using XeApp;
-using XeApp.Editor.Menu;
-using XeApp.Game.Common;
-using XeApp.Game.Menu;
 
 public class MakeUnionTutorial
 {

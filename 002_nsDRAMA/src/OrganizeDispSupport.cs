@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using OrganizeTool;
-using TableProp.CachePtr;
 
 
 /* ----------------------------------------

@@ -1,6 +1,5 @@
 using System;
 
-using nsGUI_CALLBACK_STRING;
 
 /// <summary>
 /// One slot of the organize list. It draws the weapon and character stored at
@@ -571,10 +570,10 @@ public class OrganizeLayoutDataNewViewListItemSet : IComDispLayoutDataInterface
 		// 武器アセットバンドルの依頼処理
 		if (m_AssetBundle_LoadItem != null)
 		{
-			// Any result other than Still_Loading ends the request. Only Success places an icon.
+			// Any result other than None ends the request. Only Success places an icon.
 			// On failure the icon simply stays disabled, because Set_ErrorPageRequest(false) asked
 			// for no error page.
-			if (m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.Still_Loading)
+			if (m_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 			{
 				if (m_AssetBundle_LoadItem.Get_Result() == DataReferenceAssetBundle.eResult.Success)
 				{

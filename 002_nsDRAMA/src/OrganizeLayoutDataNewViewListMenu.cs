@@ -74,7 +74,7 @@ public class OrganizeLayoutDataNewViewListMenu : IComDispLayoutDataInterface
 
 		//touchを置いて動かそうとすると出てくる下に出る同じキャラ
 		m_LayoutData_SelectItem = new OrganizeLayoutDataNewViewSelectItem( a_workdata, a_callback, (Render2DManager.eLayer)((int)a_layer + 2), a_layoutitemcollector, a_touchmanager );
-		m_LayoutScreen.AddSubLayout( false, m_LayoutData_SelectItem, null, null, null );
+		m_LayoutScreen.AddSubLayout( false, m_LayoutData_SelectItem, null, null, (string)null );
 
 		m_LayoutScreen.SetLayoutItemCollector( a_layoutitemcollector, CollectorEventCallBack );
 	}

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using AssetFormats;
-using SelListTool.PanelDatas;
 
 public class OrganizeMainView
 {

@@ -465,7 +465,7 @@ public class ParamWeapon {
 	/// used as given, which lets a preview or another player's level be passed in. A negative
 	/// a_support_custom_attack likewise means the player's own support value is read.
 	/// </summary>
-	public static long CalcAttack_FacAndSupport(long a_default_attack,int a_weapon_kind,bool a_use_fac,bool a_use_support,long a_fac_custom_level,long a_support_custom_attack)
+	public static long CalcAttack_FacAndSupport(long a_default_attack,int a_weapon_kind,bool a_use_fac = true,bool a_use_support = true,long a_fac_custom_level = -1,long a_support_custom_attack = -1)
 	{
 		long tmp_attack = a_default_attack;
 		
@@ -538,7 +538,7 @@ public class ParamWeapon {
 		return tmp_attack;
 	}
 
-	public static long CalcDefence_FacAndSupport(long a_default_defence, int a_weapon_kind, bool a_use_fac, bool a_use_support, long a_fac_custom_level, long a_support_custom_defence)
+	public static long CalcDefence_FacAndSupport(long a_default_defence, int a_weapon_kind, bool a_use_fac = true, bool a_use_support = true, long a_fac_custom_level = -1, long a_support_custom_defence = -1)
 	{
 		long tmp_defence = a_default_defence;
 		
@@ -604,7 +604,7 @@ public class ParamWeapon {
 		
 		return tmp_defence;
 	}
-	public static long CalcHp_FacAndSupport(long a_default_hp,int a_weapon_kind,bool a_use_fac,bool a_use_support,long a_fac_custom_level,long a_support_custom_hp)
+	public static long CalcHp_FacAndSupport(long a_default_hp,int a_weapon_kind,bool a_use_fac = true,bool a_use_support = true,long a_fac_custom_level = -1,long a_support_custom_hp = -1)
 	{
 		long tmp_hp = a_default_hp;
 		
@@ -670,7 +670,7 @@ public class ParamWeapon {
 		
 		return tmp_hp;
 	}
-	public static long CalcRecover_FacAndSupport(long a_default_recover,int a_weapon_kind,bool a_use_fac,bool a_use_support,long a_fac_custom_level,long a_support_custom_recover)
+	public static long CalcRecover_FacAndSupport(long a_default_recover,int a_weapon_kind,bool a_use_fac = true,bool a_use_support = true,long a_fac_custom_level = -1,long a_support_custom_recover = -1)
 	{
 		long tmp_recover = a_default_recover;
 		

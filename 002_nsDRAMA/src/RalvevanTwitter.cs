@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using LitJson;
-using UnityTool;
 
 /// <summary>
 /// Twitterとの連携処理.

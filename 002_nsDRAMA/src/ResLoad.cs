@@ -166,7 +166,7 @@ public static class ResLoad {
 	/// <param name="loop_num"></param>
 	/// <param name="header"></param>
 	/// <returns></returns>
-	public static bool ContDataLoad( ref int[,] adr, string path, int param_num, ResLoad.eType data_type, int top, int loop_num, int header)
+	public static bool ContDataLoad( ref int[,] adr, string path, int param_num, ResLoad.eType data_type = ResLoad.eType.INT, int top = 0, int loop_num = -1, int header = 0)
 	{
 		//-------------------------------
 		// データ読み込み

@@ -271,7 +271,7 @@ public class SceneBase : MonoBehaviour
 	{
 		ComDisp2DJumpSceneRequest.ErrorPage_JumpWaitRequest();
 		
-		if( m_NextSceneName == SceneDef.m_SceneTbl[ (int)SceneDef.eSceneId.ERROR ].m_Name )
+		if( m_NextSceneName == SceneDef.m_SceneTbl[ (int)SceneDef.eSceneId.MODE_ERROR_PAGE ].m_Name )
 		{
 			return false;
 		}

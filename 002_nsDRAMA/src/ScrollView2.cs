@@ -452,7 +452,7 @@ public class ScrollView2 : AbsoluteView2
     /// </summary>
     /// <param name="fitFg">true:スクロールビュー内でフィットする false:フィットしない</param>
 	/// <param name="resetFg">true:スクロールを0,0にリセットする</param>
-    public void SortViewV(bool fitFg, bool resetFg)
+    public void SortViewV(bool fitFg = true, bool resetFg = true)
     {
         float offset_x = m_Margin1.left + m_Margin2.left;
         float offset_y = m_Margin1.top + m_Margin2.top;
@@ -752,7 +752,7 @@ public class ScrollView2 : AbsoluteView2
         switch(TouchState)
         {
         case eTouchState.TOUCH:
-            if (MyTouchInfo.eState.BEGAN == info.state)
+            if (global::eTouchState.BEGAN == info.state)
             {
                 m_Speed.Set(0, 0);
             }

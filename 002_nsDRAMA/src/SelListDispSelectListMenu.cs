@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ServerDataDefine;
 
 /// <summary>
 /// SelListSceneの表示基本クラス：キャラ,武器リスト.

@@ -362,12 +362,12 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 		if (a_eventname == "GetCommand_01_01_280_B_GrayLock")
 		{
 			m_Root_LayoutAbsolute.SetColor("GRAY");
-			m_ListItem_LayoutImageButton.SetGrayLockMode(flag: true);
-			m_Info_LayoutImageButton.SetGrayLockMode(flag: true);
+			m_ListItem_LayoutImageButton.SetGrayLockMode(true);
+			m_Info_LayoutImageButton.SetGrayLockMode(true);
 		}
 		else if (a_eventname == "GetCommand_01_01_280_D_GrayLock")
 		{
-			m_Info_LayoutImageButton.SetGrayLockMode(flag: true);
+			m_Info_LayoutImageButton.SetGrayLockMode(true);
 		}
 		return true;
 	}
@@ -384,29 +384,29 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 	/// </summary>
 	public void SetDisp_StateChange()
 	{
-		m_SkillA_Bg.SetEnable(a_switch: false);
-		m_SkillA_LayoutAbsolute.SetEnable(a_switch: false);
-		m_SkillB_LayoutAbsolute.SetEnable(a_switch: false);
-		m_SkillC_LayoutAbsolute.SetEnable(a_switch: false);
-		m_StateA_LayoutAbsolute.SetEnable(a_switch: false);
-		m_StateB_LayoutAbsolute.SetEnable(a_switch: false);
-		m_StateC_LayoutAbsolute.SetEnable(a_switch: false);
-		m_Info_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, a_enable_parent: false, a_active_parent: false);
+		m_SkillA_Bg.SetEnable(false);
+		m_SkillA_LayoutAbsolute.SetEnable(false);
+		m_SkillB_LayoutAbsolute.SetEnable(false);
+		m_SkillC_LayoutAbsolute.SetEnable(false);
+		m_StateA_LayoutAbsolute.SetEnable(false);
+		m_StateB_LayoutAbsolute.SetEnable(false);
+		m_StateC_LayoutAbsolute.SetEnable(false);
+		m_Info_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false);
 		if (m_WorkData.m_PanelData != null)
 		{
 			switch (m_WorkData.m_PanelState)
 			{
 			case 0:
-				m_StateA_LayoutAbsolute.SetEnable(a_switch: true);
-				m_StateB_LayoutAbsolute.SetEnable(a_switch: true);
-				m_StateC_LayoutAbsolute.SetEnable(a_switch: true);
+				m_StateA_LayoutAbsolute.SetEnable(true);
+				m_StateB_LayoutAbsolute.SetEnable(true);
+				m_StateC_LayoutAbsolute.SetEnable(true);
 				m_Info_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active();
 				break;
 			case 1:
-				m_SkillA_Bg.SetEnable(a_switch: true);
-				m_SkillA_LayoutAbsolute.SetEnable(a_switch: true);
-				m_SkillB_LayoutAbsolute.SetEnable(a_switch: true);
-				m_SkillC_LayoutAbsolute.SetEnable(a_switch: true);
+				m_SkillA_Bg.SetEnable(true);
+				m_SkillA_LayoutAbsolute.SetEnable(true);
+				m_SkillB_LayoutAbsolute.SetEnable(true);
+				m_SkillC_LayoutAbsolute.SetEnable(true);
 				break;
 			}
 		}
@@ -443,10 +443,10 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 		{
 			m_Data_ListIndex = a_data_listindex;
 			LayoutParam_WeaponAndChara param_WAC = m_WorkData.m_PanelData.m_PanelDataList[m_Data_ListIndex].m_WeaponPanel.m_Param_WAC;
-			m_Root_LayoutAbsolute.SetEnable(a_switch: true);
+			m_Root_LayoutAbsolute.SetEnable(true);
 			// The background frame is picked by rarity from the frame strip.
 			m_Bg_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_fr_xxx"), param_WAC.m_Weapon_Rarity);
-			m_Bg_LayoutImageView.SetEnable(a_switch: true);
+			m_Bg_LayoutImageView.SetEnable(true);
 			// Stars 0 to rarity are shown. Rarity 0 shows one star, rarity 3 shows four, and
 			// rarity 6 or more shows all seven.
 			int num = (int)param_WAC.m_Weapon_Rarity;
@@ -454,31 +454,31 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			{
 				if (i <= num)
 				{
-					m_StateA_Star_LayoutImageView[i].SetEnable(a_switch: true);
+					m_StateA_Star_LayoutImageView[i].SetEnable(true);
 				}
 				else
 				{
-					m_StateA_Star_LayoutImageView[i].SetEnable(a_switch: false);
+					m_StateA_Star_LayoutImageView[i].SetEnable(false);
 				}
 			}
 			m_StateA_WeaponKind_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("icon_common_unit_kind_s_xxx"), param_WAC.m_Weapon_Kind);
-			m_StateA_WeaponName_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponName", param_WAC.m_Weapon_Name, param_WAC.m_Weapon_RankPoint);
-			m_StateA_WeaponLevel_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponLevel", param_WAC.m_Weapon_Level);
+			m_StateA_WeaponName_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponName", param_WAC.m_Weapon_Name, param_WAC.m_Weapon_RankPoint);
+			m_StateA_WeaponLevel_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponLevel", param_WAC.m_Weapon_Level);
 			// In mode 4 both lock icons are hidden whatever the lock flag is.
 			if (m_WorkData.m_ModeType == 4)
 			{
-				m_StateA_LockIcon_LayoutImageView[0].SetEnable(a_switch: false);
-				m_StateA_LockIcon_LayoutImageView[1].SetEnable(a_switch: false);
+				m_StateA_LockIcon_LayoutImageView[0].SetEnable(false);
+				m_StateA_LockIcon_LayoutImageView[1].SetEnable(false);
 			}
 			else if (param_WAC.m_Weapon_LockFlag)
 			{
-				m_StateA_LockIcon_LayoutImageView[0].SetEnable(a_switch: false);
-				m_StateA_LockIcon_LayoutImageView[1].SetEnable(a_switch: true);
+				m_StateA_LockIcon_LayoutImageView[0].SetEnable(false);
+				m_StateA_LockIcon_LayoutImageView[1].SetEnable(true);
 			}
 			else
 			{
-				m_StateA_LockIcon_LayoutImageView[0].SetEnable(a_switch: true);
-				m_StateA_LockIcon_LayoutImageView[1].SetEnable(a_switch: false);
+				m_StateA_LockIcon_LayoutImageView[0].SetEnable(true);
+				m_StateA_LockIcon_LayoutImageView[1].SetEnable(false);
 			}
 			// num2 is -1 for no skill, 0 for unlearned and 1 for learned. With no skill, the empty
 			// name, level -1 and type -1 defaults hide both learn icons and the type icon and show
@@ -504,19 +504,19 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 					num2 = 0;
 				}
 			}
-			m_StateB_LearnIcon_LayoutImageView[0].SetEnable(a_switch: false);
-			m_StateB_LearnIcon_LayoutImageView[1].SetEnable(a_switch: false);
+			m_StateB_LearnIcon_LayoutImageView[0].SetEnable(false);
+			m_StateB_LearnIcon_LayoutImageView[1].SetEnable(false);
 			if (num2 == 0)
 			{
-				m_StateB_LearnIcon_LayoutImageView[0].SetEnable(a_switch: true);
+				m_StateB_LearnIcon_LayoutImageView[0].SetEnable(true);
 			}
 			else if (num2 == 1)
 			{
-				m_StateB_LearnIcon_LayoutImageView[1].SetEnable(a_switch: true);
+				m_StateB_LearnIcon_LayoutImageView[1].SetEnable(true);
 			}
 			if (a_view_type < 0)
 			{
-				m_StateB_SkillTypeIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_StateB_SkillTypeIcon_LayoutImageView.SetEnable(false);
 			}
 			else if (a_view_flag)
 			{
@@ -526,20 +526,20 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			{
 				m_StateB_SkillTypeIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("icon_common_unit_skill_xxx"), 20 + a_view_type);
 			}
-			m_StateB_SkillName_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillName", a_txt);
+			m_StateB_SkillName_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillName", a_txt);
 			if (a_view_level >= 0)
 			{
-				m_StateB_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level);
-				m_StateB_LevelIcon_LayoutImageView.SetEnable(a_switch: true);
+				m_StateB_SkillLevel_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level);
+				m_StateB_LevelIcon_LayoutImageView.SetEnable(true);
 			}
 			else
 			{
-				m_StateB_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "---");
-				m_StateB_LevelIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_StateB_SkillLevel_LayoutTextView.SetTextFormat(true, "---");
+				m_StateB_LevelIcon_LayoutImageView.SetEnable(false);
 			}
-			m_StateC_Attack_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponAttack", param_WAC.m_Weapon_Attack);
-			m_StateC_Hp_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponHp", param_WAC.m_Weapon_Hp);
-			m_StateC_Defence_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponHp", param_WAC.m_Weapon_Defense);
+			m_StateC_Attack_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponAttack", param_WAC.m_Weapon_Attack);
+			m_StateC_Hp_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponHp", param_WAC.m_Weapon_Hp);
+			m_StateC_Defence_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponHp", param_WAC.m_Weapon_Defense);
 			int num3 = -1;
 			string a_txt2 = string.Empty;
 			long a_view_level2 = -1L;
@@ -560,19 +560,19 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 					num3 = 0;
 				}
 			}
-			m_SkillA_LearnIcon_LayoutImageView[0].SetEnable(a_switch: false);
-			m_SkillA_LearnIcon_LayoutImageView[1].SetEnable(a_switch: false);
+			m_SkillA_LearnIcon_LayoutImageView[0].SetEnable(false);
+			m_SkillA_LearnIcon_LayoutImageView[1].SetEnable(false);
 			if (num3 == 0)
 			{
-				m_SkillA_LearnIcon_LayoutImageView[0].SetEnable(a_switch: true);
+				m_SkillA_LearnIcon_LayoutImageView[0].SetEnable(true);
 			}
 			else if (num3 == 1)
 			{
-				m_SkillA_LearnIcon_LayoutImageView[1].SetEnable(a_switch: true);
+				m_SkillA_LearnIcon_LayoutImageView[1].SetEnable(true);
 			}
 			if (a_view_type2 < 0)
 			{
-				m_SkillA_SkillTypeIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_SkillA_SkillTypeIcon_LayoutImageView.SetEnable(false);
 			}
 			else if (a_view_flag2)
 			{
@@ -582,16 +582,16 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			{
 				m_SkillA_SkillTypeIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("icon_common_unit_skill_xxx"), 20 + a_view_type2);
 			}
-			m_SkillA_SkillName_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillName", a_txt2);
+			m_SkillA_SkillName_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillName", a_txt2);
 			if (a_view_level2 >= 0)
 			{
-				m_SkillA_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level2);
-				m_SkillA_LevelIcon_LayoutImageView.SetEnable(a_switch: true);
+				m_SkillA_SkillLevel_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level2);
+				m_SkillA_LevelIcon_LayoutImageView.SetEnable(true);
 			}
 			else
 			{
-				m_SkillA_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "---");
-				m_SkillA_LevelIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_SkillA_SkillLevel_LayoutTextView.SetTextFormat(true, "---");
+				m_SkillA_LevelIcon_LayoutImageView.SetEnable(false);
 			}
 			int num4 = -1;
 			string a_txt3 = string.Empty;
@@ -614,19 +614,19 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 					num4 = 0;
 				}
 			}
-			m_SkillB_LearnIcon_LayoutImageView[0].SetEnable(a_switch: false);
-			m_SkillB_LearnIcon_LayoutImageView[1].SetEnable(a_switch: false);
+			m_SkillB_LearnIcon_LayoutImageView[0].SetEnable(false);
+			m_SkillB_LearnIcon_LayoutImageView[1].SetEnable(false);
 			if (num4 == 0)
 			{
-				m_SkillB_LearnIcon_LayoutImageView[0].SetEnable(a_switch: true);
+				m_SkillB_LearnIcon_LayoutImageView[0].SetEnable(true);
 			}
 			else if (num4 == 1)
 			{
-				m_SkillB_LearnIcon_LayoutImageView[1].SetEnable(a_switch: true);
+				m_SkillB_LearnIcon_LayoutImageView[1].SetEnable(true);
 			}
 			if (a_view_type3 < 0)
 			{
-				m_SkillB_SkillTypeIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_SkillB_SkillTypeIcon_LayoutImageView.SetEnable(false);
 			}
 			else if (a_view_flag3)
 			{
@@ -636,16 +636,16 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			{
 				m_SkillB_SkillTypeIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("icon_common_unit_skill_xxx"), 20 + a_view_type3);
 			}
-			m_SkillB_SkillName_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillName", a_txt3);
+			m_SkillB_SkillName_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillName", a_txt3);
 			if (a_view_level3 >= 0)
 			{
-				m_SkillB_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level3);
-				m_SkillB_LevelIcon_LayoutImageView.SetEnable(a_switch: true);
+				m_SkillB_SkillLevel_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level3);
+				m_SkillB_LevelIcon_LayoutImageView.SetEnable(true);
 			}
 			else
 			{
-				m_SkillB_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "---");
-				m_SkillB_LevelIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_SkillB_SkillLevel_LayoutTextView.SetTextFormat(true, "---");
+				m_SkillB_LevelIcon_LayoutImageView.SetEnable(false);
 			}
 			int num5 = -1;
 			string a_txt4 = string.Empty;
@@ -667,19 +667,19 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 					num5 = 0;
 				}
 			}
-			m_SkillC_LearnIcon_LayoutImageView[0].SetEnable(a_switch: false);
-			m_SkillC_LearnIcon_LayoutImageView[1].SetEnable(a_switch: false);
+			m_SkillC_LearnIcon_LayoutImageView[0].SetEnable(false);
+			m_SkillC_LearnIcon_LayoutImageView[1].SetEnable(false);
 			if (num5 == 0)
 			{
-				m_SkillC_LearnIcon_LayoutImageView[0].SetEnable(a_switch: true);
+				m_SkillC_LearnIcon_LayoutImageView[0].SetEnable(true);
 			}
 			else if (num5 == 1)
 			{
-				m_SkillC_LearnIcon_LayoutImageView[1].SetEnable(a_switch: true);
+				m_SkillC_LearnIcon_LayoutImageView[1].SetEnable(true);
 			}
 			if (a_view_type4 < 0)
 			{
-				m_SkillC_SkillTypeIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_SkillC_SkillTypeIcon_LayoutImageView.SetEnable(false);
 			}
 			else if (a_view_flag4)
 			{
@@ -689,18 +689,18 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			{
 				m_SkillC_SkillTypeIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("icon_common_unit_skill_xxx"), 20 + a_view_type4);
 			}
-			m_SkillC_SkillName_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillName", a_txt4);
+			m_SkillC_SkillName_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillName", a_txt4);
 			if (a_view_level4 >= 0)
 			{
-				m_SkillC_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level4);
-				m_SkillC_LevelIcon_LayoutImageView.SetEnable(a_switch: true);
+				m_SkillC_SkillLevel_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_WeaponSkillLevel", a_view_level4);
+				m_SkillC_LevelIcon_LayoutImageView.SetEnable(true);
 			}
 			else
 			{
-				m_SkillC_SkillLevel_LayoutTextView.SetTextFormat(a_enable: true, "---");
-				m_SkillC_LevelIcon_LayoutImageView.SetEnable(a_switch: false);
+				m_SkillC_SkillLevel_LayoutTextView.SetTextFormat(true, "---");
+				m_SkillC_LevelIcon_LayoutImageView.SetEnable(false);
 			}
-			m_Info_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, a_enable_parent: false, a_active_parent: false);
+			m_Info_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false);
 			// Each row starts disabled, not gray, with no icon and no state. The mode switch below
 			// raises only what applies. Modes with no case keep these defaults.
 			int a_state = -1;
@@ -1000,7 +1000,7 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			{
 				// A disabled entry stays enabled and its parent stays enabled, but it is not
 				// active. It remains visible and drawn but does not run the handler.
-				m_ListItem_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(true, a_enable_parent: true, a_active_parent: false);
+				m_ListItem_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(true, true, false);
 			}
 			if (a_ca_gray)
 			{
@@ -1015,22 +1015,22 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 			if (a_icon >= 0)
 			{
 				m_StateIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_cur_set_self_x"), a_icon);
-				m_StateIcon_Waku_LayoutImageView.SetEnable(a_switch: true);
+				m_StateIcon_Waku_LayoutImageView.SetEnable(true);
 			}
 			else if (a_state >= 0)
 			{
 				m_StateIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_cur_set_x"), a_state);
-				m_StateIcon_Waku_LayoutImageView.SetEnable(a_switch: false);
+				m_StateIcon_Waku_LayoutImageView.SetEnable(false);
 			}
 			else if (a_touch >= 0)
 			{
 				m_StateIcon_LayoutImageView.SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("parts_sel_list_cur_set_x"), a_touch);
-				m_StateIcon_Waku_LayoutImageView.SetEnable(a_switch: false);
+				m_StateIcon_Waku_LayoutImageView.SetEnable(false);
 			}
 			else
 			{
-				m_StateIcon_LayoutImageView.SetEnable(a_switch: false);
-				m_StateIcon_Waku_LayoutImageView.SetEnable(a_switch: false);
+				m_StateIcon_LayoutImageView.SetEnable(false);
+				m_StateIcon_Waku_LayoutImageView.SetEnable(false);
 			}
 			// The sub layout only shows the cost for this weapon.
 			m_LayoutData_WeaponAndChara.SetDisp(a_disp: true, param_WAC, LayoutDataWeaponAndChara.ViewType.CostOnly);
@@ -1038,7 +1038,7 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 		else
 		{
 			m_Data_ListIndex = -1;
-			m_Root_LayoutAbsolute.SetEnable(a_switch: false);
+			m_Root_LayoutAbsolute.SetEnable(false);
 			m_LayoutData_WeaponAndChara.SetDisp(a_disp: false, null);
 		}
 	}

@@ -338,7 +338,7 @@ public class SelListTool  {
 				public bool rarity_only = false;
 				public long masterid = -1;
 
-				public LimitParam(int a_kind,int a_rarity_value,bool a_rarity_only,long a_masterid)
+				public LimitParam(int a_kind,int a_rarity_value = -1,bool a_rarity_only = false,long a_masterid = -1)
 				{
 					kind = a_kind;
 					rarity_value = a_rarity_value;

@@ -137,7 +137,7 @@ public class SwfView : ViewBase
 
         public override void Draw()
         {
-            if (enabled == false || DrawMode != eDrawMode.Normal)
+            if (enabled == false || DrawMode != EDrawMode.d3)
                 return;
 
             if (SpAnime != null)

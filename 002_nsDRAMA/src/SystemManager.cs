@@ -517,7 +517,7 @@ public class SystemManager : MonoBehaviour {
 	/// <summary>
 	/// A negative type turns the letterbox off; the scaling is rebuilt at once.
 	/// </summary>
-	public void SetLetterBoxUse( int type, Color col, string top, string bottom, string left, string right )
+	public void SetLetterBoxUse( int type, Color col, string top, string bottom, string left = null, string right = null )
 	{
 		m_LetterBoxType = type;
 		Render2DManager.Instance.SetLetterBoxUse( m_LetterBoxType, col, top, bottom, left, right );

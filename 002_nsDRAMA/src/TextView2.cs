@@ -261,7 +261,7 @@ public class TextView2 : ViewBase2
 		{
 			disenable = !this.Enable;
 		}
-		if (!disenable && !this.IsOutScreen && this.DrawMode == ViewBase2.eDrawMode.RENDER)
+		if (!disenable && !this.IsOutScreen && this.DrawMode == ViewBase2.eDrawMode.SPRITE)
 		{
 			// The labels are fed TextData, not RenderText.
 			this.TextCustomLabel(this.m_TextData);

@@ -274,6 +274,11 @@ public class TextureChain
         return null;
     }
 
+    public Texture2D GetTexture_2D()
+    {
+        return texture_2d;
+    }
+
     /// <summary>
     /// テクスチャーを破棄する
     /// </summary>

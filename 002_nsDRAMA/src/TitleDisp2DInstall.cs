@@ -1,4 +1,3 @@
-using ExtensionsModule;
 using UnityEngine;
 using nsTIPS;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using nsTitleRomVer = CustomerRomVer.title_romver_data;
-using nsTITLE = title_anm_data;
-using nsTUTORIAL = tutorial_anm_data;
+using nsTITLE;
 
 
 /// <summary>

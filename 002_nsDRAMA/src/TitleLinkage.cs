@@ -1,5 +1,4 @@
 using System;
-using MaiNetwork;
 using UnityEngine;
 
 /// <summary>

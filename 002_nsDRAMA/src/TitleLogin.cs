@@ -1,6 +1,4 @@
 using System;
-using MaiNetwork;
-using XeApp.Game.Common;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zalnerex.File;
 
 /// <summary>
 /// Frame-driven title sequence. Each eMainStep is handled by one Cont* method that is polled once

@@ -7,7 +7,7 @@ public class TitleNetVerChk : NetBase
 {
 	private TitleMain m_TitleMain;
 
-	public TitleNetVerChk(TitleMain title_main)
+	public TitleNetVerChk(TitleMain title_main = null)
 	{
 		m_TitleMain = title_main;
 	}

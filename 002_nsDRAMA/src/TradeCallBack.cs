@@ -1,5 +1,4 @@
 using UnityEngine;
-using XeApp.Core;
 
 public class TradeCallBack {
 

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using XeApp.Core;
-using XeApp.Game.Local;
-using XeApp.Game.Menu;
-using XeApp.Game.Network;
 
 public class TradeNetGetTradeList : NetBase {
 

@@ -68,6 +68,13 @@ public static class TutoDef
 		/// NUM equals the count of steps including NONE, so it can serve as an array size.
 		/// </summary>
 		NUM,
+
+		// バトルのチュートリアル(ComTutorial.TutoList の行番号)
+		BASIC = 0,			// 基本(1-1)
+		BOSS = 1,			// ボス(1-10)
+		ARENA = 6,			// アリーナ(2-5)
+		BOSS_BATTLE2 = 11,	// 巨神兵(敗北)
+		BOSS_SUCCESS = 12,	// 巨神兵(勝利)
 	}
 	
 	/// <summary>

@@ -149,7 +149,7 @@ public bool Req_UnionDisp_ApplyWaitListMenu(CallBackResultData a_resultdata)
 	return false;
 }
 
-public bool IsBusy_UnionDisp_ApplyWaitListMenu( bool a_complete_stop )
+public bool IsBusy_UnionDisp_ApplyWaitListMenu( bool a_complete_stop = true )
 {
 	if( m_UnionDisp_ApplyWaitListMenu != null )
 	{

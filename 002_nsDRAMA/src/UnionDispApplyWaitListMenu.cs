@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using XeApp.Game.Common;
-using XeApp.GameRule;
 using LanbeTix;
 
 public class UnionDispApplyWaitListMenu : ILayoutDataReturnButton, ILayoutDataWeaponAndChara, IUnionLayoutDataApplyWaitListItem, IUnionLayoutDataApplyWaitListMenu

@@ -464,7 +464,7 @@ public class UnionDispPop : ILayoutDataReturnButton,
 				bool fade = false;
 				if (m_Exit_FadeKey != null)
 				{
-					m_CallBack.FadeCheck(false, m_Exit_FadeKey, out fade);
+					m_CallBack.FadeCheck(false, m_Exit_FadeKey, ref fade);
 					
 					if (m_LayoutData != null)
 					{
@@ -526,7 +526,7 @@ public class UnionDispPop : ILayoutDataReturnButton,
 				if (m_LayoutData == null)
 				{
 					Layout2TouchManager touchmanager = null;
-					m_CallBack.GetTouchManager(s_MyClassName, out touchmanager);
+					m_CallBack.GetTouchManager(s_MyClassName, ref touchmanager);
 					m_LayoutData = new UnionLayoutDataPopRoot(m_WorkData,
 															  this,
 															  m_Layer,
@@ -602,8 +602,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 		case eStep.VIEW_ACTION:
 			if (m_SubStep == 0)
 			{
-				bool fade;
-				m_CallBack.FadeCheck(true, "FADEKEY_VIEW", out fade);
+				bool fade = false;
+				m_CallBack.FadeCheck(true, "FADEKEY_VIEW", ref fade);
 				if (fade == true)
 				{
 					if (Fader.ChkFadeOut() == true)
@@ -698,8 +698,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 		// popup so it draws on top.
 		case eStep.REQ_PROFILE:
 			{
-				bool fade;
-				m_CallBack.FadeCheck(false, "FADEKEY_NONE", out fade);
+				bool fade = false;
+				m_CallBack.FadeCheck(false, "FADEKEY_NONE", ref fade);
 				m_StepReq = m_LayoutDataStepManager.StartDisable(eStep.REQ_PROFILE_VIEW, fade, -1, false);
 			}
 			break;
@@ -721,8 +721,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 //--------------------------------
 		case eStep.REQ_EXPULSION:
 			{
-				bool fade;
-				m_CallBack.FadeCheck(false, "FADEKEY_NONE", out fade);
+				bool fade = false;
+				m_CallBack.FadeCheck(false, "FADEKEY_NONE", ref fade);
 				m_StepReq = m_LayoutDataStepManager.StartDisable(eStep.REQ_EXPULSION_VIEW, fade, -1, false);
 			}
 			break;
@@ -811,8 +811,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 //--------------------------------
 		case eStep.REQ_RETIRE:
 			{
-				bool fade;
-				m_CallBack.FadeCheck(false, "FADEKEY_NONE", out fade);
+				bool fade = false;
+				m_CallBack.FadeCheck(false, "FADEKEY_NONE", ref fade);
 				m_StepReq = m_LayoutDataStepManager.StartDisable(eStep.REQ_RETIRE_VIEW, fade, -1, false);
 			}
 			break;
@@ -895,8 +895,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 //--------------------------------
 		case eStep.REQ_BREAK:
 			{
-				bool fade;
-				m_CallBack.FadeCheck(false, "FADEKEY_NONE", out fade);
+				bool fade = false;
+				m_CallBack.FadeCheck(false, "FADEKEY_NONE", ref fade);
 				m_StepReq = m_LayoutDataStepManager.StartDisable(eStep.REQ_BREAK_VIEW, fade, -1, false);
 			}
 			break;

@@ -1,8 +1,6 @@
 using System;
 
-using nsLC2TouchMgr;
 using nsComDisp2DScreen;
-using gu2TouchLayout;
 
 
 public class UnionLayoutDataApplyWaitListMenu : IComDispLayoutDataInterface

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Village.Union;
-using XeApp.Game.Common;
 
 /// <summary>
 /// One row of the applied-team list: owns its own LayoutScreen and fills it from the work data

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Village.Union;
-using XeApp.Game.Common;
 
 /// <summary>
 /// Scene that shows the list of teams the player has applied to. It loads assets, runs the list
@@ -82,34 +80,34 @@ public class UnionMainApplyWaitList
 		this.m_DataReferenceItem = new DataReferenceItem(this.ToString());
 		// Caution：必要なリストを追加して
 		// [BANK]
-		this.m_DataReferenceItem.Add("union_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("union_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_emb_ico_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_emb_ico_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_unit_base_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_unit_base_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_list_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_list_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_unit_slot_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_unit_slot_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_aigis_a01_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_aigis_a01_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_aigis_a02_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_aigis_a02_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_chr_a01_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_chr_a01_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_chr_a02_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("ico_chr_a02_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_unit_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_unit_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_hd_pack", DataReferenceItem.Type.AssetBundle_Texture, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_hd_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, isPermanent:true);
+		this.m_DataReferenceItem.Add("union_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("union_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("common_emb_ico_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("common_emb_ico_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("sel_unit_base_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("sel_unit_base_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("sel_list_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("sel_list_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("sel_unit_slot_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("sel_unit_slot_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("ico_aigis_a01_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("ico_aigis_a01_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("ico_aigis_a02_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("ico_aigis_a02_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("ico_chr_a01_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("ico_chr_a01_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("ico_chr_a02_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("ico_chr_a02_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("common_unit_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("common_unit_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
+		this.m_DataReferenceItem.Add("common_hd_pack", DataReferenceItem.Type.AssetBundle_Texture, true);
+		this.m_DataReferenceItem.Add("common_hd_pack_uvlist", DataReferenceItem.Type.AssetBundle_UvListFile, true);
 		// [RESOURCE]
-		this.m_DataReferenceItem.Add("sel_list_sub_friend_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_unit_base_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, isPermanent:true);
-		this.m_DataReferenceItem.Add("list_mask_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, isPermanent:true);
-		this.m_DataReferenceItem.Add("common_hd_bt_back_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, isPermanent:true);
-		this.m_DataReferenceItem.Add("sel_list_slot_unit_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, isPermanent:true);
+		this.m_DataReferenceItem.Add("sel_list_sub_friend_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, true);
+		this.m_DataReferenceItem.Add("sel_unit_base_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, true);
+		this.m_DataReferenceItem.Add("list_mask_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, true);
+		this.m_DataReferenceItem.Add("common_hd_bt_back_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, true);
+		this.m_DataReferenceItem.Add("sel_list_slot_unit_layout", DataReferenceItem.Type.Resource_ViewTemplateItem, true);
 		this.m_SceneId = a_sceneid;
 		this.m_CallBack = new UnionCallBack(UnionCallBack.eMode.Scene);
 		this.m_LayoutItemCollector = null;
@@ -376,15 +374,15 @@ public class UnionMainApplyWaitList
 				}
 				else if(ComDisp2DJumpSceneRequest.IsRequest())
 				{
-					this.m_Main.SetVilSceneReq(ComDisp2DJumpSceneRequest.GetRequestSceneNo(), is_push_resume:true, a_resume:this.m_MyResume);
+					this.m_Main.SetVilSceneReq(ComDisp2DJumpSceneRequest.GetRequestSceneNo(), true, this.m_MyResume);
 				}
 				else if(this.m_Go_Return)
 				{
-					this.m_Main.SetVilSceneReq(this.m_MyResume.m_ReturnScene, is_push_resume:false, a_resume:null);
+					this.m_Main.SetVilSceneReq(this.m_MyResume.m_ReturnScene, false, null);
 				}
 				else if(this.m_Go_Kicked)
 				{
-					this.m_Main.SetVilSceneReq(this.m_MyResume.m_ReturnScene, is_push_resume:false, a_resume:null);
+					this.m_Main.SetVilSceneReq(this.m_MyResume.m_ReturnScene, false, null);
 				}
 				AssetBundleData.SetDeleteAll();
 				ResourceManager.Instance.UnloadUnusedAssets();

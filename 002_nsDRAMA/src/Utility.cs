@@ -65,7 +65,7 @@ public sealed class Utility
 		fs.Close();
 	}
 
-	public static void AddCount(ref int num , int add)
+	public static void AddCount(ref int num , int add = 1)
 	{
 		// Saturates instead of wrapping: clamps high to int.MaxValue and low to int.MinValue+1.
 		if(num > int.MaxValue-add) {

@@ -77,7 +77,7 @@ public class ViewBase2
 	//描画制御
 	private Render2DManager.eLayer    m_DrawLayer           = Render2DManager.eLayer.BOTTOM;        //何枚目に描くか
 	
-	Render2D.SpriteGroupType       m_DrawGroup            = Render2D.SpriteGroupType.SIMPLE;   //どのグループに属するか
+	Render2D.SpriteGroupType       m_DrawGroup            = Render2D.SpriteGroupType.Default;   //どのグループに属するか
 
 	bool                           m_OutScreenFg          = false;                             //画面外フラグ 	
 	

@@ -3,10 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using TsKeyPair = System.Collections.Generic.KeyValuePair<System.String, System.Int32>;
-using RsResTbl = TsResourceLoadTbl2.ResourceTable;
-using RsResLoadReq = TsResourceLoadTbl2.ResourceLoadRequest;
-using RsResLoadDataTbl = System.Collections.Generic.List<TsResourceLoadTbl2.ResourceData>;
-using RsResDbgDataTbl = System.Collections.Generic.List<TsResourceLoadTbl2.DebugNoResourceData>;
 
 using nsComDisp2DScreen;
 

@@ -501,7 +501,7 @@ public class VillageArenaMain
 				m_DispConfirm.SetBattlePoint(true, powerVal);
 
 				m_DispConfirm.SetMyOrganizeData(ComUser.GetOrgData((int)s_ArenaTopWorkData.current_organize_pageindex),
-					(int)s_ArenaTopWorkData.current_organize_pageindex, ComConstant.ORG_MAX);
+					(int)s_ArenaTopWorkData.current_organize_pageindex, ComUser.ORG_MAX);
 
 				//開く開始
 				m_DispConfirm.WindowOpen(WIN_OPEN_TIME, /*isOption*/true);
@@ -558,7 +558,7 @@ public class VillageArenaMain
 				// into the shared work data, so the team the player settles on here is the one the
 				// battle uses.
 				page = (int)s_ArenaTopWorkData.current_organize_pageindex + 1;
-				if (page >= ComConstant.ORG_MAX)
+				if (page >= ComUser.ORG_MAX)
 				{
 					page = 0;
 				}
@@ -568,7 +568,7 @@ public class VillageArenaMain
 				m_DispConfirm.SetBattlePoint(true, powerVal);
 
 				m_DispConfirm.SetMyOrganizeData(ComUser.GetOrgData((int)s_ArenaTopWorkData.current_organize_pageindex),
-					(int)s_ArenaTopWorkData.current_organize_pageindex, ComConstant.ORG_MAX);
+					(int)s_ArenaTopWorkData.current_organize_pageindex, ComUser.ORG_MAX);
 
 				m_DispConfirm.ResetButtonInfo();
 				m_DispConfirm.TouchEnable = true;
@@ -578,7 +578,7 @@ public class VillageArenaMain
 				page = (int)s_ArenaTopWorkData.current_organize_pageindex - 1;
 				if (page < 0)
 				{
-					page = ComConstant.ORG_MAX - 1;
+					page = ComUser.ORG_MAX - 1;
 				}
 				s_ArenaTopWorkData.current_organize_pageindex = page;
 
@@ -586,7 +586,7 @@ public class VillageArenaMain
 				m_DispConfirm.SetBattlePoint(true, powerVal);
 
 				m_DispConfirm.SetMyOrganizeData(ComUser.GetOrgData((int)s_ArenaTopWorkData.current_organize_pageindex),
-					(int)s_ArenaTopWorkData.current_organize_pageindex, ComConstant.ORG_MAX);
+					(int)s_ArenaTopWorkData.current_organize_pageindex, ComUser.ORG_MAX);
 
 				m_DispConfirm.ResetButtonInfo();
 				m_DispConfirm.TouchEnable = true;

@@ -1,10 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Network;
-using CallbackDefs;
-using ProjectCommon;
-using Master;
-using Gsc.App;
 
 /// <summary>
 /// Sends the user character id under uCharaId to the same endpoint that VillageBarNetRelease calls

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Corps3DPerformActor;
 
 /// <summary>
 /// Popup that lists ranking-bracket prizes in the "scr_reward" scroll list and marks the bracket

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Corps3DPerformActor;
 
 /// <summary>
 /// Popup showing a damage log in the "scr_log" scroll list, newest entry first, with an empty-list

@@ -1,5 +1,4 @@
 using LitJson;
-using GameDataUtility;
 
 /// <summary>
 /// One raid event entry; m_EventId of -1 marks an unused slot.
@@ -69,7 +68,7 @@ public class CorpsEventData
 	/// True only while the server clock is before the end date; with chkStartDateFg the start date
 	/// must also have been reached (start inclusive, end exclusive).
 	/// </summary>
-	public bool IsEventPeriod( bool chkStartDateFg )
+	public bool IsEventPeriod( bool chkStartDateFg = true )
 	{
 		if( IsEventEnable() )
 		{
@@ -168,7 +167,7 @@ public class CorpsArrivalEventData
 		return false;
 	}
 
-	public bool IsEventPeriod( bool chkStartDateFg )
+	public bool IsEventPeriod( bool chkStartDateFg = true )
 	{
 		if( IsEventEnable() )
 		{

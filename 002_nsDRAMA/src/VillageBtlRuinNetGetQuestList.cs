@@ -1,5 +1,4 @@
 using LitJson;
-using GameDataUtility;
 
 /// <summary>
 /// One raid quest found by a player, reused from a preallocated pool.

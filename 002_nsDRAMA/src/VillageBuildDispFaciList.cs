@@ -1,4 +1,3 @@
-using SMVarious;
 using System;
 using UnityEngine;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using XeApp.Core;
-using Network;
-using XeApp.Game.Common;
 
 /// <summary>
 /// Build menu controller for the village screen: steps through INIT_START, CONT_MENU_MAIN and
@@ -148,8 +145,8 @@ public class VillageBuildMain {
     m_DevelopFg = false;
 
     for(i = 0 ; i < (int)eBuildType.NUM ; i++) {
-      // Types below BDTP_SECTION_SYSTEM are never offered for building.
-      if(i < (int)eBuildType.BDTP_SECTION_SYSTEM) {
+      // Types below FAC_START are never offered for building.
+      if(i < (int)eBuildType.FAC_START) {
         _make_num[i] = 0;
       }
       else {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Network;
-using XeApp.Core;
-using XeApp.Game.Common;
 
 /// <summary>
 /// Completion flow for a build, level-up or reposition: confirms with the server, clears tutorials
@@ -281,7 +278,7 @@ public class VillageCompleteMain {
     _param.m_ExplainTextNo = 114 + (int)m_BuildType;
 
     // ウィンドウ初期化
-    ComDisp2DInfoConst.eLayoutType _type = ((m_Type == eType.BUILD) ? ComDisp2DInfoConst.eLayoutType.BUILD_COMPLETE : ComDisp2DInfoConst.eLayoutType.LEVELUP_COMPLETE);
+    ComDisp2DInfoConst.eLayoutType _type = ((m_Type == eType.BUILD) ? ComDisp2DInfoConst.eLayoutType.CONST_COMP : ComDisp2DInfoConst.eLayoutType.LEVELUP_COMP);
     ComDisp2DMain.Window.SetInfoConstDisp(_type, _param, Render2DManager.eLayer.BOT_CEN_B);
   }
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using nsEventChara;
-using nsChara;
 
 /// <summary>
 /// ランキング報酬データ取得クラス

@@ -1,6 +1,4 @@
 using UnityEngine;
-using nsEventChara;
-using nsChara;
 
 /// <summary>
 /// 団ランキングデータ

@@ -37,7 +37,7 @@ public class VillageCorpsRewardListDisp
 		NUM
 	}
 
-	private Render2DManager.eLayer m_DrawLayer = Render2DManager.eLayer.BASE_1A;
+	private Render2DManager.eLayer m_DrawLayer = Render2DManager.eLayer.NUM;
 	private Render2DManager.eLayer m_DrawLayerMax;		// 制御スクリーンの中で一番手前のレイヤー
 	private int						m_StepCnt = -1;			// ステップの経過フレーム管理
 	private Layout2TouchManager m_TouchMgr = null;

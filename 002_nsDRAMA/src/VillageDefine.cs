@@ -2,11 +2,7 @@ using System.Net.Security;
 using System.Security;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Dbg = LanbeTix.Dbg; using CTW = LanbeTix.CTW;
 using LanbeTix;
-using XeApp.Game;
-using XeApp.Game.Menu;
-using XeApp.Game.Common;
 
 
 /// <summary>

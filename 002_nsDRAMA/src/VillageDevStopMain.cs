@@ -204,8 +204,8 @@ public class VillageDevStopMain
 		
 		// ウィンドウ起動
 		ComDisp2DInfoConst.eLayoutType	LayoutType = (m_DevStat == eDevStat.NOW_LEVELUP)
-					? ComDisp2DInfoConst.eLayoutType.BALLOON_YESNO_USEonVILLAGE
-					: ComDisp2DInfoConst.eLayoutType.BALLOON_YES_USEonVILLAGE;
+					? ComDisp2DInfoConst.eLayoutType.LEVELUP_STOP
+					: ComDisp2DInfoConst.eLayoutType.CONST_STOP;
 		ComDisp2DMain.Window.SetInfoConstDisp( LayoutType, initParam, Render2DManager.eLayer.CENTER_B );
 	}
 

@@ -69,7 +69,7 @@ public class VillageDevelopMain {
 	private eStep		  m_StepReq = eStep.INIT_START;
 
 	// 入力タイプ.
-	private eBuildKind	  m_SelKind = eBuildKind.NONE;				// 建物の種類.
+	private eBuildKind	  m_SelKind = eBuildKind.NONE1;				// 建物の種類.
 	private eBuildType	  m_SelType = eBuildType.NONE;				// 建物のタイプ.
 	private eInputType    m_InputType = eInputType.NONE;			// 入力タイプ.
 	private int[,]		  m_GetRewardList = null;					// 報酬アイテムリスト.

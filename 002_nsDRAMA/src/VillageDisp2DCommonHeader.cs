@@ -694,7 +694,7 @@ public class VillageDisp2DCommonHeader
 
 	public bool ChkHitRealTime(float posx, float posy, string name = null)
 	{
-		return this.m_Screen.IsHitLayoutImage(null, posx, posy, null);
+		return this.m_Screen.IsHitLayoutImage(null, posx, posy, (ViewBase2[])null);
 	}
 
 	public void SetLayer(Render2DManager.eLayer layer)

@@ -1,5 +1,4 @@
 using nsComDisp2DScreen;
-using nsXml;
 using nsMUKURO_MOVE;
 using nsMUKURO;
 

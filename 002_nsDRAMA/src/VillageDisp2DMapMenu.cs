@@ -232,7 +232,7 @@ public class VillageDisp2DMapMenu {
 			if( btn_list[i] == VillageOtherMain.eInputType.DEVELOP )
 			{
 				m_DevelopButtonFg = true;
-				if( m_DevStat == eDevStat.NONE )
+				if( m_DevStat == eDevStat.UNREASON )
 				{
 					int placement = ComUser.ChkFacPlacement(eBuildType.FAC_SEARCH_DEVELOP);
 					if( placement > 0 )
@@ -615,9 +615,9 @@ public class VillageDisp2DMapMenu {
 			unknown = true;
 			isSet = true;
 
-			if( m_BuildKind >= eBuildKind.TENT_1x1 && m_BuildKind <= eBuildKind.HOTEL_3x3 )
+			if( m_BuildKind >= eBuildKind.WOOD_1x1 && m_BuildKind <= eBuildKind.WATER_3x3 )
 			{
-				// TENT_1x1 through HOTEL_3x3 are assumed to be laid out in enum order in groups of
+				// WOOD_1x1 through WATER_3x3 are assumed to be laid out in enum order in groups of
 				// three sizes, offset by 3. The value cycles through 0, 1, 2 as the model index.
 				// Reordering eBuildKind changes which model shows.
 				modelIndex = ( ( (int)m_BuildKind - 3 ) % 3 );
@@ -634,7 +634,7 @@ public class VillageDisp2DMapMenu {
 			// 開発詳細による不明判定
 			if( m_DevelopButtonFg )
 			{
-				if( m_DevStat == eDevStat.NONE )
+				if( m_DevStat == eDevStat.UNREASON )
 				{
 					if( m_DevelopDetailFg )
 					{
@@ -1009,7 +1009,7 @@ public class VillageDisp2DMapMenu {
 		string info2 = string.Empty;
 		if( m_DevelopButtonFg == true )
 		{
-			if( m_DevStat == eDevStat.NONE )
+			if( m_DevStat == eDevStat.UNREASON )
 			{
 				info = ComMessage.GetText(ComMessage.eMesData.COMMON, 260);
 				if( m_DevelopDetailFg == true )

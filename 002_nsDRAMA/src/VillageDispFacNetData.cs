@@ -1,9 +1,4 @@
 using UnityEngine;
-using Network;
-using CallbackDefs;
-using ProjectCommon;
-using Master;
-using Gsc.App;
 
 /// <summary>
 /// 村 マップ　施設　建設申請.

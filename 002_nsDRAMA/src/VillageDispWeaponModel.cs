@@ -451,7 +451,7 @@ public class VillageDispWeaponModel {
 	{
 		GameObject obj;
 		int model_index;
-		int weapon_type = (int)ParamManager.ITEM_TYPE.SWORD;
+		int weapon_type = (int)eWeaponKind.SWORD;
 		if (m_ParamChara == null){
 			return(true);
 		}
@@ -502,7 +502,7 @@ public class VillageDispWeaponModel {
 		GameObject chara2obj;
 		string resource_name;
 		string anime_name;
-		int weapon_type = (int)ParamManager.ITEM_TYPE.SWORD;
+		int weapon_type = (int)eWeaponKind.SWORD;
 		int chara_ok_flag = 0;		// charaモデル
 		int rot_scale_index = 0;
 		
@@ -727,7 +727,7 @@ public class VillageDispWeaponModel {
 	// モデル更新
 	private void ContModelUpdate()
 	{
-		int weapon_type = (int)ParamManager.ITEM_TYPE.SWORD;
+		int weapon_type = (int)eWeaponKind.SWORD;
 		
 		if( m_ParamWeapon != null ){
 			weapon_type = m_ParamWeapon.GetParam( (int)ParamWeapon.eParam.TYPE );

@@ -39,8 +39,8 @@ public class VillageEnhanceSkillAddDispMenu {
     // variable.
     //------------------------------------------------------------------------
     // 2D画面.
-    private Render2DManager.eLayer m_Layer          = Render2DManager.eLayer.NONE;
-    private Render2DManager.eLayer m_LayerMax       = Render2DManager.eLayer.NONE;
+    private Render2DManager.eLayer m_Layer          = Render2DManager.eLayer.NUM;
+    private Render2DManager.eLayer m_LayerMax       = Render2DManager.eLayer.NUM;
     private Layout2TouchManager    m_TouchMgr       = null;                                 // タッチ管理.
     private nsComDisp2DScreen.Disp2DScreen2 m_Screen = null;
 

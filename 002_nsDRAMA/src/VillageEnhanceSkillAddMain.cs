@@ -1,6 +1,3 @@
-using XeApp.Game.Common;
-using XeApp.Game.Menu;
-using XeApp.Game.Common.Tutorial;
 
 /*---------------------------------------------------------------------------------------------
 	村強化画面　スキル付与管理クラス

@@ -45,8 +45,8 @@ public class VillageEnhanceWepEvoDispMenu {
     /// </summary>
     private int m_StepCnt = -1;
 
-    private Render2DManager.eLayer m_Layer = Render2DManager.eLayer.NONE;
-    private Render2DManager.eLayer m_LayerMax = Render2DManager.eLayer.NONE;
+    private Render2DManager.eLayer m_Layer = Render2DManager.eLayer.NUM;
+    private Render2DManager.eLayer m_LayerMax = Render2DManager.eLayer.NUM;
 
     private Layout2TouchManager m_TouchMgr = null;
     private Disp2DScreen2 m_Screen = null;
@@ -582,7 +582,7 @@ public class VillageEnhanceWepEvoDispMenu {
         {
             for (int i = 0; i < list.Length; i++)
             {
-                if (list[i] != null && list[i].DataType != eDataType.NONE)
+                if (list[i] != null && list[i].DataType != ComSortData.eDataType.NONE)
                 {
                     wkData.SetData(list[i]);
                     wkData.ListNo = i;

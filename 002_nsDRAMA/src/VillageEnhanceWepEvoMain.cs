@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using nsComDisp2DScreen;
-using nsComDisp2DScreenWindow;
 
 public class VillageEnhanceWepEvoMain
 {

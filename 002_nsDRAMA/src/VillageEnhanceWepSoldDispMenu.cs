@@ -1,7 +1,4 @@
-using nsComCostMenuObject2;
 using nsComDisp2DScreen;
-using nsWeaponPowerUpMenuObject2;
-using nsWeaponSoldMenuObject2;
 
 public class VillageEnhanceWepSoldDispMenu
 {
@@ -416,7 +413,7 @@ public class VillageEnhanceWepSoldDispMenu
 
     /// <summary>
     /// Panel i shows entry i of the list, and its ListNo keeps that position. Null entries and
-    /// NO_TYPE entries leave their panel hidden, which can leave gaps that the scroll sort closes
+    /// NONE-type entries leave their panel hidden, which can leave gaps that the scroll sort closes
     /// up.
     /// </summary>
     public void SetSoldWeaponList(ComSortUnitData[] list)
@@ -430,7 +427,7 @@ public class VillageEnhanceWepSoldDispMenu
       {
         for (int index = 0; index < list.Length; ++index)
         {
-          if (list[index] != null && list[index].DataType != eSort.NO_TYPE)
+          if (list[index] != null && list[index].DataType != ComSortData.eDataType.NONE)
           {
             comSortUnitData.SetData((ComSortData) list[index]);
             comSortUnitData.ListNo = index;

@@ -679,7 +679,7 @@ public class VillageEnhanceWepUpDispMenu
 			for (int i = 0; i < list.Length; i++)
 			{
 				// ないブロック
-				if ( list[i] == null || list[i].DataType == SortData.eTYPE.NONE )
+				if ( list[i] == null || list[i].DataType == ComSortData.eDataType.NONE )
 				{
 					continue;
 				}

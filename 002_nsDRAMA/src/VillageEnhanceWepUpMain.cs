@@ -1,7 +1,4 @@
 using System;
-using CommonDefine;
-using Talbevex;
-using Net;
 
 public class VillageEnhanceWepUpMain
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SaveDataDef;
 
 /// <summary>
 /// Draws the finish effect after a weapon is enhanced: name texts, the timed logo sprite, its sound

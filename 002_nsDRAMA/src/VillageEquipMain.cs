@@ -1,5 +1,4 @@
 using UnityEngine;
-using SaveDataDef;
 
 /// <summary>
 /// Controls the weapon enhance finish screen. The flow is asset load, then screen init, then effect

@@ -781,7 +781,7 @@ public class VillageHomeDisp2DNews
 			m_Screen.SetTouchCheck(false);
 			if(!ComAlart.ChkWindowDisp())
 			{
-				if(ComAlart.GetInputButton() == ComAlart.eInputButton.YES)
+				if(ComAlart.GetInputButton() == ComAlart.ANSWER_YES)
 				{
 					ShowWindow(false);
 					m_JumpFlag = true;

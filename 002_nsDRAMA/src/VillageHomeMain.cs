@@ -226,8 +226,8 @@ public class VillageHomeMain
 		}
 		
 		m_Main.SetModelDisp( true);
-		m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.MAIN, false);
-		m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false);
+		m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.MAIN, false);
+		m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false);
 		
 		// 街の進化表示.
 		m_Main.MapModel.EvolveTown();
@@ -543,7 +543,7 @@ public class VillageHomeMain
 				{
 					// The highest power among organisations 0 to 4 is sent only when it exceeds
 					// the last value sent to the server.
-					TownQuest.ParamOrganize org = ComUser.GetOrgData( i );
+					ParamOrganize org = ComUser.GetOrgData( i );
 					long power = org.CalcPowerValue();
 					if( power > maxPower )
 					{

@@ -861,8 +861,8 @@ public class VillageInfoListMain
 				switch(m_NetChargeWepMax.ResultCode)
 				{
 					// ダイアログ表示(ジュエル不足)
-					case (int)ComNetBase.eResultCode.API_ERROR_STP_NOT_RECEIPT://エラー番号-20107
-					case (int)ComNetBase.eResultCode.API_ERROR_NOT_ENOUGH:    //エラー番号-20102
+					case ComNetErrorCode.ERROR_20107://エラー番号-20107
+					case ComNetErrorCode.ERROR_20102:    //エラー番号-20102
 					{
 						int MesNo = 0;
 						ComAlart.SetNormalMWindowOk(MesNo, "ERROR\n\n" + m_NetChargeWepMax.ErrorMessage);

@@ -218,7 +218,7 @@ public class VillageInnDispBase
             SwfView2 swfView = ul.GetViewBase(new string[] { "chr_bust_solo" }, true) as SwfView2;
             swfView.Sprite = m_SwfAnime;
             swfView.SetDisp(false);
-            m_SwfAnime.SetAnime(0, nsKAIWA.kaiwa_anm_data.AnmList, null);
+            m_SwfAnime.SetAnime(0, nsKAIWA.kaiwa_anm_data.AnmList, (TextureChain)null);
             m_SwfAnime.UseAnimeMatrix = true;
             // The bust sprite is prepared but hidden with SetDisp(false), so this animation plays
             // out of sight.

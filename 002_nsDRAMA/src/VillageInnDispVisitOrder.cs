@@ -1,8 +1,4 @@
 using UnityEngine;
-using Network;
-using CallbackDefs;
-using ProjectCommon;
-using Master;
 
 /// <summary>
 /// 訪問者的な。
@@ -432,14 +428,14 @@ public class VillageInnDispVisitOrder
 		// another visitor keeps its earlier icons when the new ids are zero.
 		if(data.m_CharaId>0)
 		{
-            MasterDataParamChara charParam1 = ParamCommon.GetCharaFromDataNo(data.m_CharaId);
+            ParamChara charParam1 = ParamCommon.GetCharaFromDataNo(data.m_CharaId);
             layout = "list_ico_chr" + charParam1.GetCharaTextureId();
             SetTexture(UNIT_FRIEND, "P_CHARA", layout);
 		}
 
         if (data.m_WeaponId > 0)
         {
-            MasterDataParamWeapon wep = ParamCommon.GetWeapon(data.m_WeaponId);
+            ParamWeapon wep = ParamCommon.GetWeapon(data.m_WeaponId);
             int aegis_id = wep.GetParam(5);
             if (aegis_id > 0)
             {

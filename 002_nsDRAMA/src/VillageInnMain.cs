@@ -173,7 +173,7 @@ public class VillageInnMain
 		m_GetItems = 0;
 		for( int i = 0; i < VisitorListNum; i ++ )
 		{
-			if( m_VisitorList[ i ].m_RewardKind != (int)VillageDefine.eRewardKind.MONEY )
+			if( m_VisitorList[ i ].m_RewardKind != (int)eNetRewardKind.MONEY )
 			{
 				m_GetItems += m_VisitorList[ i ].m_RewardCount;
 			}

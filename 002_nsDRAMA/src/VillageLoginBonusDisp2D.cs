@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using nsNetCommon;
 
 public class VillageLoginBonusDisp2DMain
 {
@@ -250,14 +249,14 @@ public class VillageLoginBonusDisp2DMain
 		m_SwfView[(int)eAnime.GET] = null; 	
 		unit_layout.AddButtonEvent("btn_ok",0,new string[]{"btn_bonus_ok","btn"},ViewBase2.eTouchState.TOUCH_UP,OnButtonOk ,nsComDisp2DScreen.UnitLayout2.eDISP.GLAYOUT,nsComDisp2DScreen.UnitLayout2Define.ePresetSE.NORMAL,false,true);
 		unit_layout.AddTextCtrl("txt_guide",new string[]{"tx_bonus_guide"},ComMessage.GetText(ComMessage.eMesData.COMMON,1223));
-		m_SpriteAnime[(int)eAnime.GET].SetAnime((int)eAnime.GET, nsBONUS.bonus_anm_data.AnmList, (int)ePartsState.BONUS);
+		m_SpriteAnime[(int)eAnime.GET].SetAnime((int)eAnime.GET, nsBONUS.bonus_anm_data.AnmList, (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_BONUS_SWF_PACK);
 		m_SpriteAnime[(int)eAnime.GET].UseAnimeMatrix = true;
 
 		// The day unit sits one layer above the base layout so the counter draws over the reward
 		// list.
 		unit_layout = m_InfoView.CreateUnit(DAYS_NAME,new nsComDisp2DScreen.UnitLayoutResource(unit_layoutpath2),0,m_Layer+1);
 		unit_layout.SetRootDisp(true);
-		m_SpriteAnime[(int)eAnime.DAY].SetAnime((int)eAnime.DAY, nsBONUS.bonus_anm_data.AnmList, (int)ePartsState.BONUS);
+		m_SpriteAnime[(int)eAnime.DAY].SetAnime((int)eAnime.DAY, nsBONUS.bonus_anm_data.AnmList, (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_BONUS_SWF_PACK);
 		m_SpriteAnime[(int)eAnime.DAY].UseAnimeMatrix = true;
 		var swf = unit_layout.GetViewBase(new string[]{"bonus_get_scr"}, true) as  SwfView2;
 		if(null != swf)
@@ -331,14 +330,14 @@ public class VillageLoginBonusDisp2DMain
 					itemno = m_Bonus.BonusData[i].itemId;
 					{
 						ParamItem work = ParamCommon.GetItemFromItemId(m_Bonus.BonusData[i].itemId);
-						iconid = work.GetParam((int)eParamItemCmnData.ICON_ID) - 1;
+						iconid = work.GetParam(ParamItem.ICON_NO) - 1;
 					}
 					break;
 				case eItemKind.WEAPON:	//KIND2	武器
 					itemno = m_Bonus.BonusData[i].itemId;
 					{
 						ParamWeapon work = ParamCommon.GetWeapon(m_Bonus.BonusData[i].itemId);
-						eWeaponKind kind = (eWeaponKind)work.GetParam((int)eParamWeaponCmnData.WEAPON_KIND);
+						eWeaponKind kind = (eWeaponKind)work.GetParam(ParamWeapon.KIND);
 						switch(kind)
 						{
 						case eWeaponKind.AXE:		iconid = (int)eTYPE_ICON.AXE;		break;
@@ -350,7 +349,7 @@ public class VillageLoginBonusDisp2DMain
 						default:					iconid = (int)eTYPE_ICON.AXE;		break;
 						}
 					}
-					// Weapon icons come from the type-icon enum, which is one-based like ICON_ID,
+					// Weapon icons come from the type-icon enum, which is one-based like ICON_NO,
 					// so one is subtracted to index the icon table.
 					iconid = iconid - 1;
 					break;
@@ -366,7 +365,7 @@ public class VillageLoginBonusDisp2DMain
 						int mag_stone_id = ParamCommon.GetItemIdFromItemNo(10001); 
 						ParamItem work = ParamCommon.GetItemFromItemId(mag_stone_id);
 						itemno = mag_stone_id;
-						iconid = work.GetParam((int)eParamItemCmnData.ICON_ID) - 1;
+						iconid = work.GetParam(ParamItem.ICON_NO) - 1;
 					}
 					break;
 				case eItemKind.MATERIAL:	//KIND8	強化素材
@@ -374,7 +373,7 @@ public class VillageLoginBonusDisp2DMain
 						int mag_stone_id = ParamCommon.GetItemIdFromItemNo(110001);
 						ParamItem work = ParamCommon.GetItemFromItemId(mag_stone_id);
 						itemno = mag_stone_id;
-						iconid = work.GetParam((int)eParamItemCmnData.ICON_ID) - 1;
+						iconid = work.GetParam(ParamItem.ICON_NO) - 1;
 					}
 					break;
 				case eItemKind.MONEY:	//特殊対応 お金
@@ -382,7 +381,7 @@ public class VillageLoginBonusDisp2DMain
 						int mag_stone_id = ParamCommon.GetItemIdFromItemNo(100001);
 						ParamItem work = ParamCommon.GetItemFromItemId(mag_stone_id);
 						itemno = mag_stone_id;
-						iconid = work.GetParam((int)eParamItemCmnData.ICON_ID) - 1;
+						iconid = work.GetParam(ParamItem.ICON_NO) - 1;
 					}
 					break;
 				case eItemKind.BLACK:	//ブラックチケット
@@ -390,7 +389,7 @@ public class VillageLoginBonusDisp2DMain
 						int mag_stone_id = ParamCommon.GetItemIdFromItemNo(29001);
 						ParamItem work = ParamCommon.GetItemFromItemId(mag_stone_id);
 						itemno = mag_stone_id;
-						iconid = work.GetParam((int)eParamItemCmnData.ICON_ID) - 1;
+						iconid = work.GetParam(ParamItem.ICON_NO) - 1;
 					}
 					break;
 				case eItemKind.NONE:

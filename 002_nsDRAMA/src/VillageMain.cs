@@ -1104,7 +1104,7 @@ public class VillageMain
 		SetVilSceneReq(scene, true, null, true);
 	}
 
-	public void SetVilSceneReq(eVilScene scene, bool newmode, ComResume resume, bool clearlist)
+	public void SetVilSceneReq(eVilScene scene, bool newmode, ComResume resume = null, bool clearlist = false)
 	{
 		// A pending jump request overrides the requested scene and is used up here, even when it
 		// names the same scene.
@@ -1396,7 +1396,7 @@ public class VillageMain
                 {
 					//村に戻った時は消しておく
 					VillageMapInput.SelDevPosX = VillageMapInput.SelDevPosY = -1;
-	                m_MapModel.SetCursorModelVisible(VillageMapModel.eCursorType.SUB, false);
+	                m_MapModel.SetCursorModelVisible(VillageMapModelResource.eCursorType.SUB, false);
 	                m_MapMain.MapDisp2D.ResetHeaderText();
 					VillageMapCheck.Instance.ClearDevEnableList();
 					VillageMapCheck.Instance.DevelopInit = false;
@@ -2295,7 +2295,7 @@ public class VillageMain
 		// Skipped while the news texture loads, but only when no asset bundle download is running,
 		// and also under low texture quality. ModelUnitReadChkReq then stays set for a later
 		// frame.
-		if( AssetBundleData.GetDownloadStep() == AssetBundleDownload.eStep.NONE
+		if( AssetBundleData.GetDownloadStep() == AssetBundleData.eDownloadStep.NONE
 			&&  m_MapMain != null && m_MapMain.IsLoadingNewsTexture() ){
 			// NewsLoadの座標補正を行う場合は処理.
 			return;
@@ -2364,7 +2364,7 @@ public class VillageMain
 	   public void SetModelDisp(bool disp)
 	{
 		m_MapModel.DispReq = disp;
-		m_MapModel.SetCursorModelVisible(VillageMapModel.eCursorType.SUB, disp);
+		m_MapModel.SetCursorModelVisible(VillageMapModelResource.eCursorType.SUB, disp);
 	}
 
 	/** 移動リクエスト */

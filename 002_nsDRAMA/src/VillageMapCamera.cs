@@ -184,8 +184,8 @@ public class VillageMapCamera
 		int map_size = 0;
 
 		// 村を作らないマップならマップカメラを初期化する段階で使える（マップを表示しないため、後続の処理で使えない）.
-		if ( mode == VillageDefine.eMapMode.MAP ){
-			map_size = ParamCommon.GetCorpse( ComUser.VillageMapNo ).GetParam( (int)ParamCorpseFieldElement.MAP_SIZE );
+		if ( mode == VillageDefine.eMapMode.DEVELOPMENT ){
+			map_size = ParamCommon.GetCorpse( ComUser.VillageMapNo ).GetParam( ParamCorpse.SIZE );
 		}
 
 		// 制限用情報.
@@ -199,7 +199,7 @@ public class VillageMapCamera
 	
 		//--------------------------------------------------------------
 		// カメラ回転.
-		if( m_MapMode == VillageDefine.eMapMode.MAP ){
+		if( m_MapMode == VillageDefine.eMapMode.DEVELOPMENT ){
 			m_RotateY = -45.0f;
 		}else{
 			m_RotateY = 0.0f;
@@ -692,12 +692,12 @@ public class VillageMapCamera
 	/// </summary>
 	public void RequestSetupCameraLimit()
 	{
-		// Limits are resized only in MAP mode, where the index depends on map size.
-		if( m_MapMode != VillageDefine.eMapMode.MAP ){
+		// Limits are resized only in DEVELOPMENT mode, where the index depends on map size.
+		if( m_MapMode != VillageDefine.eMapMode.DEVELOPMENT ){
 			return;
 		}
 
-		int map_size = ParamCommon.GetCorpse( ComUser.VillageMapNo ).GetParam( (int)ParamCorpseFieldElement.MAP_SIZE );
+		int map_size = ParamCommon.GetCorpse( ComUser.VillageMapNo ).GetParam( ParamCorpse.SIZE );
 
 		// 制限用情報.
 		m_CamLimitIndex = GetDefaultCameraNo( m_MapMode, map_size );
@@ -728,9 +728,9 @@ public class VillageMapCamera
 
 		//--------------------------------------------------------------
 		// カメラ回転.
-		if( mode == VillageDefine.eMapMode.MAP ){
+		if( mode == VillageDefine.eMapMode.DEVELOPMENT ){
 			m_RotateY = -45.0f;
-			map_size = ParamCommon.GetCorpse( ComUser.VillageMapNo ).GetParam( (int)ParamCorpseFieldElement.MAP_SIZE );
+			map_size = ParamCommon.GetCorpse( ComUser.VillageMapNo ).GetParam( ParamCorpse.SIZE );
 
 		}else if( mode == VillageDefine.eMapMode.CONSTRUCT ){
 			m_RotateY = 0.0f;

@@ -95,7 +95,7 @@ public class VillageMapCheck
 		
 		// Only POSS_DEVELOP and SCALE tiles can be developed; the cached flag is cleared first so
 		// a rejected call also leaves it false.
-		if( stat == eDevStat.NONE ){
+		if( stat == eDevStat.UNREASON ){
 			return false;
 		}
 		

@@ -25,7 +25,7 @@ public class VillageMapConst
     private bool        m_CompAccessFg = false;
     private bool        m_NetMapReqFg = false;
     private eStat       m_Stat = eStat.NONE;
-    private eBuildKind  m_BuildKind = eBuildKind.NONE;
+    private eBuildKind  m_BuildKind = eBuildKind.NONE1;
 
     public enum eStat
     {
@@ -200,7 +200,7 @@ public class VillageMapConst
             }
         }
 
-        if (stat == (int)VillageDefine.eDevStat.NOW_LEVELUP)
+        if (stat == (int)eDevStat.NOW_LEVELUP)
         {
             m_Stat = eStat.LEVELUP;
             // A level-up keeps the building where its group stands, so x1/y1 may be any tile
@@ -214,7 +214,7 @@ public class VillageMapConst
             m_MapData.SetLevelUpStart(x1, y1);
             m_TotalSeconds = VillageDefine.GetFacLevelParam(kind, level, VillageDefine.eFacLevelItem.TIME);
         }
-        else if (stat == (int)VillageDefine.eDevStat.REPOSITION)
+        else if (stat == (int)eDevStat.REPOSITION)
         {
             m_Stat = eStat.REPOSITION;
             m_PosX = x1;
@@ -225,7 +225,7 @@ public class VillageMapConst
             // A relocation has no timed duration.
             m_TotalSeconds = 0;
         }
-        else if (stat == (int)VillageDefine.eDevStat.NOW_BUILD)
+        else if (stat == (int)eDevStat.NOW_BUILD)
         {
             m_Stat = eStat.BUILD;
             m_PosX = x1;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Utage;
 using LanbeTix;
-using LanbeTix.Gfx;
 
 //=========================================================
 //村マップコントロールベース.
@@ -290,11 +288,11 @@ public class VillageMapContBase
 		{
 			case eDevStat.UNREASON: //開発不可.
 				// While a tutorial runs, the tap is refused unless the cell matches the required
-				// kind and position. m_TutoKind NONE and a position of -1 mean no constraint on
+				// kind and position. m_TutoKind NONE1 and a position of -1 mean no constraint on
 				// that axis.
 				if (m_TutoPlay)
 				{
-					if (m_TutoKind != eBuildKind.NONE && m_TutoKind != m_MapData.GetBuildKind(m_SubInputPosX, m_SubInputPosY))
+					if (m_TutoKind != eBuildKind.NONE1 && m_TutoKind != m_MapData.GetBuildKind(m_SubInputPosX, m_SubInputPosY))
 					{
 						m_SetConst = 0;
 						break;
@@ -314,9 +312,9 @@ public class VillageMapContBase
 					//いつでも開発できるようにしたいので処理を施設作成処理に入れ込んでる.
 					eBuildKind eKind = m_MapData.GetBuildKind(x1, y1);
 					// An undevelopable cell can still open the development screen when its build
-					// kind has a develop parameter other than NONE or POSS_BUILD.
+					// kind has a develop parameter other than UNREASON or POSS_BUILD.
 					eDevStat eStat = (eDevStat)VillageDefine.GetBuildParam(eKind, VillageDefine.eBuildItem.DEVELOP);
-					if (eStat != eDevStat.NONE && eStat != eDevStat.POSS_BUILD)
+					if (eStat != eDevStat.UNREASON && eStat != eDevStat.POSS_BUILD)
 					{
 						m_SetConst = 1;
 						//.開発画面へ.
@@ -361,7 +359,7 @@ public class VillageMapContBase
 				m_SetConst = 1;
 				if (m_TutoPlay)
 				{
-					if (m_TutoKind != eBuildKind.NONE && m_TutoKind != m_MapData.GetBuildKind(m_SubInputPosX, m_SubInputPosY))
+					if (m_TutoKind != eBuildKind.NONE1 && m_TutoKind != m_MapData.GetBuildKind(m_SubInputPosX, m_SubInputPosY))
 					{
 						m_SetConst = 0;
 						break;
@@ -434,7 +432,7 @@ public class VillageMapContBase
 
 				if (m_TutoPlay)
 				{
-					if (m_TutoKind != eBuildKind.NONE && m_TutoKind != m_MapData.GetBuildKind(m_SubInputPosX, m_SubInputPosY))
+					if (m_TutoKind != eBuildKind.NONE1 && m_TutoKind != m_MapData.GetBuildKind(m_SubInputPosX, m_SubInputPosY))
 					{
 						m_SetConst = 0;
 						break;
@@ -1039,8 +1037,8 @@ public class VillageMapContBase
 	{
 		eBuildKind knd = m_MapData.GetBuildKind(x1, y1);
 		eBuildType type = (eBuildType)VillageDefine.GetBuildParam(knd, VillageDefine.eBuildItem.TYPE);
-		// Build types ordered below COMMAND are not facilities and never count as working.
-		if (type < eBuildType.COMMAND) return (false);    //施設以外.
+		// Build types ordered below FAC_START are not facilities and never count as working.
+		if (type < eBuildType.FAC_START) return (false);    //施設以外.
 
 		//レベルアップがあるか.
 		if (GetLevelUpData(x1, y1) >= 0) return (true);

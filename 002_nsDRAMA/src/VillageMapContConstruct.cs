@@ -487,7 +487,7 @@ public class VillageMapContConstruct : VillageMapContBase {
         // HUB表示.
         m_HubDisp = true;
 
-        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
         switch ( m_TutoStep ) {
 
@@ -674,7 +674,7 @@ public class VillageMapContConstruct : VillageMapContBase {
 
                 if ( VillageMapInput.SelGroupNo >= 0 ) {
                     if ( m_Main.GetGroup( VillageMapInput.SelGroupNo ).BuildKind == m_TutoKind ) {
-                        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+                        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
                         ContNextVilSceneChange();
                         ComDrama.DramaWakeup();
                         m_TutoStep++;
@@ -685,7 +685,7 @@ public class VillageMapContConstruct : VillageMapContBase {
 
         // 終了.
         case 3:
-            m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+            m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
             ContConstUpdate();
 
@@ -786,7 +786,7 @@ public class VillageMapContConstruct : VillageMapContBase {
 
                 if ( VillageMapInput.SelGroupNo >= 0 ) {
                     if ( m_Main.GetGroup( VillageMapInput.SelGroupNo ).BuildKind == m_TutoKind ) {
-                        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+                        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
                         ContNextVilSceneChange();
                         ComDrama.DramaWakeup();
                         m_TutoStep++;
@@ -797,7 +797,7 @@ public class VillageMapContConstruct : VillageMapContBase {
 
         // 終了.
         case 3:
-            m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+            m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
             ContConstUpdate();
 
@@ -943,7 +943,7 @@ public class VillageMapContConstruct : VillageMapContBase {
         // HUB表示.
         m_HubDisp = true;
 
-        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
         switch ( m_TutoStep ) {
 
@@ -1202,7 +1202,7 @@ public class VillageMapContConstruct : VillageMapContBase {
                     // on other buildings are read and ignored.
                     if ( m_Main.GetGroup( VillageMapInput.SelGroupNo ).BuildKind == kind ) {
                         ContNextVilSceneChange();
-                        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+                        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
                         ComDrama.DramaWakeup();
                         m_TutoStep++;
                     }
@@ -1213,7 +1213,7 @@ public class VillageMapContConstruct : VillageMapContBase {
         // ずっと... .
         case 31:
             m_Main.MapModel.ForbidInput = true;
-            m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+            m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
             // すぐ遷移したい時は待たない　待つと次が処理されないので.. 
             if ( m_StepReq == eStep.EXIT )
@@ -1240,7 +1240,7 @@ public class VillageMapContConstruct : VillageMapContBase {
         // 忙しい.
         case 60:
              m_Main.MapModel.ForbidInput = true;
-            m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+            m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
             
             if ( ComDrama.IsDramaSleep() == true ) {
 
@@ -1261,7 +1261,7 @@ public class VillageMapContConstruct : VillageMapContBase {
         // Each pass hides the sub cursor, turns off map-menu touch and advances by one. Step 60 is
         // then reached 29 frames after step 31.
         default:
-            m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+            m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
             m_Main.FacOtherMain.Disp2DMapMenu.SetTouchEnable( false );
             m_TutoStep++;
@@ -1366,8 +1366,8 @@ public class VillageMapContConstruct : VillageMapContBase {
         // 表示オブジェクト整理.
         m_Main.MapMain.ForceSetMapMode( VillageDefine.eMapMode.CONSTRUCT );
         m_Main.SetModelDisp( true );
-        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.MAIN, false );
-        m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.MAIN, false );
+        m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
         m_Main.MapModel.ForbidInput = true;
         m_Main.MapModel.ForbidZoom = true;
 

@@ -392,7 +392,7 @@ public class VillageMapData
             return (-1);
         }
 
-        if (m_Group[group_no].BuildKind != eBuildKind.NONE)
+        if (m_Group[group_no].BuildKind != eBuildKind.NONE1)
         {
             ox1 = m_Group[group_no].PosX;
             oy1 = m_Group[group_no].PosY;
@@ -641,7 +641,7 @@ public class VillageMapData
         {
             for (int xx = 0; xx < m_ArraySizeX; xx++)
             {
-                if ((int)m_Parts.GetBuildKind(yy, xx) == (int)eBuildKind.NONE)
+                if ((int)m_Parts.GetBuildKind(yy, xx) == (int)eBuildKind.NONE1)
                 {
                     continue;
                 }

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using nsComDisp2DScreen;
-using nsComDisp2DUnit;
-using nsComDisp2DBase;
 using nsMURA;
 using nsCOMMON_MARK;
 using nsVILLE;
@@ -1682,8 +1680,8 @@ public class VillageMapDisp2DMain {
 			l				= (int)eSwfViewType.TAG_LOGO + i;
 			m				= (int)eSwfViewType.TAG_METER + i;
 			
-			// Works in the NOW state get no meter, and their slot is hidden.
-			if ( iStat != VillageMapConst.eStat.NOW ) {
+			// Works in the NONE state get no meter, and their slot is hidden.
+			if ( iStat != VillageMapConst.eStat.NONE ) {
 				if ( !amc.CompAccessFg ) {
 					// 残り時間
 					amc.GetRestTime( out k, out iTmp0, out iTmp1 );

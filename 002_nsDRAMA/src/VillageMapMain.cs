@@ -1,7 +1,5 @@
 using UnityEngine;
 using LanbeTix;
-using XeApp.Game.Common;
-using XeApp.Game.Menu;
 
 /// <summary>
 /// 村マップメイン

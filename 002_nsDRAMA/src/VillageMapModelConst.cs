@@ -247,7 +247,7 @@ public class VillageMapModelConst : VillageMapModelBase
 		int moveType = TouchManager.Instance.GetObjTouchMovePos(out sx, out sy);		// タップ位置の情報
 
 		// 施設側の入力中は初期化する
-		if (m_FacMoveMain.InputType != TouchManager.TouchType.NONE) {
+		if (m_FacMoveMain.InputType != VillageMoveMain.eInputType.NONE) {
 			m_TouchPosX = -1;
 			m_TouchPosY = -1;
 			m_CntTouchPos = -1;

@@ -238,7 +238,7 @@ public class VillageMoveMain
 		m_MapMain.ContTutoUpdate();
 
 		// カーソルモデルNo表示OFF
-		m_Main.MapModel.SetCursorModelVisible( VillageMapModel.eCursorType.SUB, false );
+		m_Main.MapModel.SetCursorModelVisible( VillageMapModelResource.eCursorType.SUB, false );
 
 		// 2Dアイコン処理
 		m_MapMain.MapDisp2D.ContMain( true );

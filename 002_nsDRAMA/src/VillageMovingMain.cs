@@ -1,7 +1,4 @@
 using LanbeTix;
-using XeApp.Game.Common;
-using XeApp.Game.Menu;
-using XeUI;
 
 /// <summary>
 /// 村マップ移動メイン.
@@ -182,11 +179,11 @@ public class VillageMovingMain
 			UtilClock.ConvDateTimeSplit( out year, out month, out day, out hour, out min, out sec, rest );
 
 			if( m_AllDevelop == true  ) {
-				ComAlart.SetNormalSSWindowOk( (int)eMESSAGE_ID.MAP_MOVE_REST_TIME_ALL, hour.ToString(), min.ToString(), sec.ToString() );
+				ComAlart.SetNormalSSWindowOk( (int)ComMessage.eMessageIndex.MAP_MOVE_REST_TIME_ALL, hour.ToString(), min.ToString(), sec.ToString() );
 			} else if( day >= 1 ) {
-				ComAlart.SetNormalSSWindowOk( (int)eMESSAGE_ID.MAP_MOVE_REST_TIME_DAY, day.ToString() );
+				ComAlart.SetNormalSSWindowOk( (int)ComMessage.eMessageIndex.MAP_MOVE_REST_TIME_DAY, day.ToString() );
 			} else {
-				ComAlart.SetNormalSSWindowOk( (int)eMESSAGE_ID.MAP_MOVE_REST_TIME_TIME, hour.ToString(), min.ToString(), sec.ToString() );
+				ComAlart.SetNormalSSWindowOk( (int)ComMessage.eMessageIndex.MAP_MOVE_REST_TIME_TIME, hour.ToString(), min.ToString(), sec.ToString() );
 			}
 
 			ComSound.PlaySe( ComSound.eSeList.WINDOW_LACK );			// フェイル音	
@@ -195,11 +192,11 @@ public class VillageMovingMain
 			// Money is checked only after the time limit has passed. m_Enable records whether the
 			// Yes/No confirmation was offered.
 			if( ComUser.MoneyRest < ComUser.MapMoveCost ) {				// 支払い不可な場合
-				ComAlart.SetNormalSSWindowOk( (int)eMESSAGE_ID.MAP_MOVE_NOT_ENOUGH, ComUser.MapMoveCost );
+				ComAlart.SetNormalSSWindowOk( (int)ComMessage.eMessageIndex.MAP_MOVE_NOT_ENOUGH, ComUser.MapMoveCost );
 				ComSound.PlaySe( ComSound.eSeList.WINDOW_LACK );		// フェイル音	
 				m_Enable = false;
 			}else{
-				ComAlart.SetNormalSSWindowYesNo( (int)eMESSAGE_ID.MAP_MOVE_CONFIRM, ComUser.MapMoveCost.ToString() );
+				ComAlart.SetNormalSSWindowYesNo( (int)ComMessage.eMessageIndex.MAP_MOVE_CONFIRM, ComUser.MapMoveCost.ToString() );
 				ComSound.PlaySe( ComSound.eSeList.WINDOW_CONFIRM );		// 選択音	
 				m_Enable = true;
 			}

@@ -1,6 +1,5 @@
 using System;
 using nsOPTION;
-using nsSTATUS;
 
 /// <summary>
 /// Drives the option screen's layout: the three volume sliders, the close, download and push
@@ -235,7 +234,7 @@ public class VillageOptionDisp2DMain
 
 		for (int i = 0; i <= (int)eVolume.VOICE_VOLUME; ++i)
 		{
-			m_SwfAnime[i].SetAnime(0, option_anm_data.AnmList, (int)Anm_option_bar.ePat.eNormal);
+			m_SwfAnime[i].SetAnime(0, option_anm_data.AnmList, (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_OPTION_SWF_PACK);
 			m_SwfView[i].SpAnime = m_SwfAnime[i];
 		}
 

@@ -1,4 +1,3 @@
-using nsSTATUS;
 
 /// <summary>
 /// Step machine for the option scene: load voices, build the 2D screen once its texture has loaded,

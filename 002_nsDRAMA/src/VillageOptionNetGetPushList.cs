@@ -1,4 +1,3 @@
-using LanbeTix.Gfx;
 
 /// <summary>
 /// [通信]Push設定情報取得.

@@ -1,4 +1,3 @@
-using LanbeTix.Gfx;
 
 /// <summary>
 /// [通信]Push通知設定更新.

@@ -547,7 +547,7 @@ public class VillageOtherMain
 		if (m_NextVilSceneReq != m_MapMain.NextVilSceneReq
 		|| (m_MapMain.SubInputPosX >= 0 && m_SubInputPosX != m_MapMain.SubInputPosX || m_MapMain.SubInputPosY >= 0 && m_SubInputPosY != m_MapMain.SubInputPosY)
 		|| m_MapMain.MapModeChangeFlag
-		|| (m_MapMain.MapContCurr.GetConstComplete(m_MapMain.SubInputPosX, m_MapMain.SubInputPosY) != VillageMapContGlobal.eComplete.NONE) && m_Disp2DMapMenu.IsDispFaciInfo == false)
+		|| (m_MapMain.MapContCurr.GetConstComplete(m_MapMain.SubInputPosX, m_MapMain.SubInputPosY) != VillageMapConst.eStat.NONE) && m_Disp2DMapMenu.IsDispFaciInfo == false)
 		{
 			return true;
 		}
@@ -584,7 +584,7 @@ public class VillageOtherMain
 
 			m_Disp2DMapMenu.SetTouchEnable(false);
 
-			if (m_MapMain.MapContCurr.GetConstComplete(m_MapMain.SubInputPosX, m_MapMain.SubInputPosY) != VillageMapContGlobal.eComplete.NONE)
+			if (m_MapMain.MapContCurr.GetConstComplete(m_MapMain.SubInputPosX, m_MapMain.SubInputPosY) != VillageMapConst.eStat.NONE)
 			{
 				StepReq = eStep.EXIT_ALL;
 				m_InputType = eInputType.EXIT;

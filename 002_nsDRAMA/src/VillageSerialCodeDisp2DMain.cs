@@ -85,8 +85,8 @@ public class VillageSerialCodeDisp2DMain
 		m_LayoutBase.ShadowFontPrefab.SetInitLayer(Render2DManager.Instance.Get2DLayerDepth(m_Layer));
 		m_LayoutBase.ReadXmlWithCache("Layout/layout/code_input/code_input_layout");
 		TexUVList texUVList = new TexUVList();
-		UvListFile uvListFile = DataReferenceResource.GetUvListFile("code_input_pack_uvlist", i_exists: true);
-		TextureChain textureChain = DataReferenceResource.GetTexture("code_input_pack", i_exists: true);
+		UvListFile uvListFile = DataReferenceResource.GetUvListFile("code_input_pack_uvlist", true);
+		TextureChain textureChain = DataReferenceResource.GetTexture("code_input_pack", true);
 		texUVList.InitTex(uvListFile, textureChain);
 		m_LayoutBase.SettingTexture(texUVList);
 		m_LayoutBase.SetDrawLayer(m_Layer);

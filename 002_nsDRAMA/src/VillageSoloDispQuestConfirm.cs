@@ -436,7 +436,7 @@ public class VillageSoloDispQuestConfirm
 
     //=========================================================================
     //=========================================================================
-    public void WindowOpen(float time, bool touchEnable)
+    public void WindowOpen(float time, bool touchEnable = true)
     {
         // Display has to be on before the open animation starts, or the animation would run
         // hidden.

@@ -1761,26 +1761,26 @@ public class VillageSoloMain {
 			switch( ComBattle.FirstRewardKind) {
 			// The NONE kind does not skip the refresh. It goes to sub-steps 3 and 4, which refresh
 			// the item list from the server before unloading.
-			case (int)( UserFirstClearReward.eRewardKind.NONE): 
+			case (int)( eNetRewardKind.NONE): 
 				m_StepSub++;
 				return;
 			// Item, character and weapon rewards are not added to any local count here. The
 			// currency kinds are added by the reward count.
-			case (int)( UserFirstClearReward.eRewardKind.ITEM): break;
-			case (int)( UserFirstClearReward.eRewardKind.CHARACTER): break;
-			case (int)( UserFirstClearReward.eRewardKind.MAGSTONE):
+			case (int)( eNetRewardKind.ITEM): break;
+			case (int)( eNetRewardKind.CHARA): break;
+			case (int)( eNetRewardKind.STONE):
 				ComUser.MagStoneRest += ComBattle.FirstRewardCount;
 				break;
-			case (int)( UserFirstClearReward.eRewardKind.MATERIAL):
+			case (int)( eNetRewardKind.MATERIAL):
 				ComUser.MaterialRest += ComBattle.FirstRewardCount;
 				break;
-			case (int)( UserFirstClearReward.eRewardKind.MONEY):
+			case (int)( eNetRewardKind.MONEY):
 				ComUser.MoneyRest += ComBattle.FirstRewardCount;
 				break;
-			case (int)( UserFirstClearReward.eRewardKind.BSTONE):
+			case (int)( eNetRewardKind.BLACK):
 				ComUser.BlackStoneRest += ComBattle.FirstRewardCount;
 				break;
-			case (int)( UserFirstClearReward.eRewardKind.WEAPON): break;
+			case (int)( eNetRewardKind.WEAPON): break;
 			}
 			m_StepReq = eSTEP.ASSETS_UNLOAD;
 		} else if( m_StepSub == 3) {

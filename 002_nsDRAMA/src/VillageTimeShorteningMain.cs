@@ -517,7 +517,7 @@ public class VillageTimeShorteningMain
 		param.m_ExplainTextNo = 114 + (int)ownerFac.BuildType;
 
 		// タイトル窓を開く
-		ComDisp2DInfoConst.eLayoutType cmpType = m_Level == 0 ? ComDisp2DInfoConst.eLayoutType.FACILITY_CMP_MSG2 : ComDisp2DInfoConst.eLayoutType.FACILITY_CMP_MSG1;
+		ComDisp2DInfoConst.eLayoutType cmpType = m_Level == 0 ? ComDisp2DInfoConst.eLayoutType.CONST_COMP : ComDisp2DInfoConst.eLayoutType.LEVELUP_COMP;
 		ComDisp2DMain.Window.SetInfoConstDisp( cmpType, param, Render2DManager.eLayer.BOT_CEN_B );
 	}
 

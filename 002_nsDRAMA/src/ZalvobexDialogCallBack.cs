@@ -1,6 +1,3 @@
-using Scm.Common.GameParameter;
-using Scm.Common.Packet;
-using Scm.Common.XmlConfig;
 
 public class ZalvobexDialogCallBack 
 {

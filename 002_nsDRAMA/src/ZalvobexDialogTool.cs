@@ -1,9 +1,5 @@
 using System;
 
-using Scm.Common.GameParameter;
-using Scm.Common.MasterParameter;
-using Scm.Common.Packet;
-using Scm.Common.XmlConfig;
 
 public class ZalvobexDialogTool
 {

@@ -210,7 +210,7 @@ public class ImageView2 : ViewBase2
 	}
 	
 	
-	public virtual void SetTexture( UvData_And_Texture uvdata, bool must )
+	public virtual void SetTexture( UvData_And_Texture uvdata, bool must = false )
 	{
 		// A null uvdata leaves the current texture and UVs untouched.
 		if( uvdata == null )
@@ -532,7 +532,7 @@ public class ScrollBarView2 : AbsoluteView2
 
 	void CallbackTouchBar( MyTouchInfo info )
 	{
-		if( info.state == eTouchState.MOVED )
+		if( info.state == global::eTouchState.MOVED )
 		{
 			ScrollView2	parent = Parent as ScrollView2;
 			// Only vertical bars respond to dragging.
@@ -561,7 +561,7 @@ public class ScrollBarView2 : AbsoluteView2
 	}
 	void CallbackTouchSlider( MyTouchInfo info )
 	{
-		if( info.state == eTouchState.MOVED )
+		if( info.state == global::eTouchState.MOVED )
 		{
 			ScrollView2	parent = Parent as ScrollView2;
 			if( parent != null && m_ScrollType == eScrollType.BAR_Y )

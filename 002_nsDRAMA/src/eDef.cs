@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 using UnityEngine;
-using XeApp.Game.Common;
-using XeApp.Game.Menu;
 
 /// <summary>
 /// The values are explicit from 0 to 33 and NUM falls after LICENSE, so NUM = 34. A new screen
@@ -263,6 +261,12 @@ public enum eBuildKind
     FIELD_2x3,
     FIELD_3x2,
     TRADE_2x2,
+    FAC_INVALID,
+    TOWN_SCALE,
+    ROAD_VERTICAL,
+    ROAD_BONE,
+    CASTLE_GATE,
+    CASTLE_LEFT_TOP,
     NUM,
 };
 
@@ -333,6 +337,7 @@ public enum eDevStat
     SCALE,
     NOW_LEVELUP,
     REPOSITION,
+    POSS_CLEAR_TREE,
     NUM,
 };
 

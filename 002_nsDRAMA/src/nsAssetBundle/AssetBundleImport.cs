@@ -1,5 +1,4 @@
 using UnityEngine;
-using XeApp.Game;
 
 
 namespace nsAssetBundle

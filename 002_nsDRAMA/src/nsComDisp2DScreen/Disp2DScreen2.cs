@@ -4,7 +4,6 @@ using System.Collections.Generic;
 #if MOF_SMPL	// 2014.1.29
 using StbLmpDef = PartMesForm.LmpDef;
 #else
-using StbLmpDef = MessageTable.LmpDef;
 #endif
 
 namespace nsComDisp2DScreen {

@@ -20,7 +20,7 @@ namespace nsComDisp2DScreen
 
 	public class UnitLayoutResource
 	{
-		public UnitLayoutResource(UnitLayoutPath a_path)
+		public UnitLayoutResource(UnitLayoutPath a_path = null)
 		{
 			this.path = a_path;
 		}
@@ -38,7 +38,7 @@ namespace nsComDisp2DScreen
 
 	public class UnitLayoutPath
 	{
-		public UnitLayoutPath(string layout_path, TexUVPath[] texuv_path = null)
+		public UnitLayoutPath(string layout_path, params TexUVPath[] texuv_path)
 		{
 			this.m_layout_path = layout_path;
 			this.m_texuv_path = texuv_path;

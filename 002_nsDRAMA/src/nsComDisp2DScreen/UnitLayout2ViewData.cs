@@ -1,14 +1,6 @@
 using UnityEngine;
 #if MOF_SMPL	// 2014.1.29
 #else
-using StbAbiSkillSkill	= MasterDataTable.StbAbiSkillSkill;
-using StbAbiWeapon		= MasterDataTable.StbAbiWeapon;
-using StbAbiArmor		= MasterDataTable.StbAbiArmor;
-using StbAbiDepot		= MasterDataTable.StbAbiDepot;
-using StbAbiCharaGroup	= MasterDataTable.StbAbiCharaGroup;
-using StbGachaDrawData	= MasterDataTable.StbGachaDrawData;
-using StbItemTable		= MasterDataTable.StbItemTable;
-using StbStageInfoL2	= MasterDataTable.StbStageInfoL2;
 #endif
 
 namespace nsComDisp2DScreen {
@@ -121,7 +113,7 @@ public class UnitLayout2NumsViewData : UnitLayout2ViewData {
 
 public class UnitLayout2ImageViewData : UnitLayout2ViewData {
 	//--------------------
-	public UnitLayout2ImageViewData( string id, string[] ids, UnitLayout2.eDISP disp, string[] uvList, int no ) {
+	public UnitLayout2ImageViewData( string id, string[] ids, UnitLayout2.eDISP disp, string[] uvList, int no = 0 ) {
 		m_Type = UnitLayout2.eViewType.IMAGE;
 		m_Id = id;
 		m_Ids = ids;
@@ -129,7 +121,7 @@ public class UnitLayout2ImageViewData : UnitLayout2ViewData {
 		m_IdList = uvList;
 		m_No = no;
 	}
-	public UnitLayout2ImageViewData( string[] ids, string id, UnitLayout2.eDISP disp, string[] uvList, int no ) {
+	public UnitLayout2ImageViewData( string[] ids, string id, UnitLayout2.eDISP disp, string[] uvList, int no = 0 ) {
 		m_Type = UnitLayout2.eViewType.IMAGE;
 		m_Id = id;
 		m_Ids = ids;
@@ -173,7 +165,7 @@ public class UnitLayout2ScrollViewData : UnitLayout2ViewData {
 
 public class UnitLayout2ButtonViewData : UnitLayout2ViewData {
 	//--------------------
-	public UnitLayout2ButtonViewData( string id, string[] ids, UnitLayout2.eDISP disp, ViewBase2.eTouchState eventId = ViewBase2.eTouchState.NONE, UnitLayout2Define.ePresetSE eventSe = UnitLayout2Define.ePresetSE.NONE, bool backFg = false ) {
+	public UnitLayout2ButtonViewData( string id, string[] ids, UnitLayout2.eDISP disp = UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState eventId = ViewBase2.eTouchState.NONE, UnitLayout2Define.ePresetSE eventSe = UnitLayout2Define.ePresetSE.NONE, bool backFg = false ) {
 		m_Type = UnitLayout2.eViewType.BUTTON;
 		m_Id = id;
 		m_Ids = ids;

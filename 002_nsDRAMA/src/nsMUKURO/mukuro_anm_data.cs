@@ -32,5 +32,13 @@ namespace nsMUKURO
 			/// </summary>
 			ANM_ID_TERMINAL,
 		}
+
+		/// <summary>
+		/// アニメで使うパック画像ID
+		/// </summary>
+		public enum ANIME_ID
+		{
+			UNIT_mukuro_name = (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_MUKURO_SWF_PACK,
+		}
 	}
 }

@@ -30,5 +30,13 @@ namespace nsMUKURO_MOVE
 			/// </summary>
 			ANM_ID_TERMINAL,
 		}
+
+		/// <summary>
+		/// アニメで使うパック画像ID
+		/// </summary>
+		public enum ANIME_ID
+		{
+			UNIT_mukuro_move = (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_MUKURO_MOVE_PACK,
+		}
 	}
 }

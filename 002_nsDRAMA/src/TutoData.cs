@@ -1,0 +1,33 @@
+/// <summary>
+/// チュートリアルの行（ComTutorial.TutoList の行番号）とサーバーのチュートリアルIDの対応
+/// </summary>
+public static class TutoData
+{
+	/// <summary>
+	/// 名前で呼ばれる行. 行0〜29は呼び出し側が番号で指すので、その後ろに並べる
+	/// </summary>
+	public enum eTutoDef
+	{
+		STEP_BLACKSMITH = 30,		///< 鍛冶屋
+		STEP_BOMB,					///< ボムドラ
+		STEP_ORGANIZATION,			///< 編成
+		STEP_SUPPORT_WEAPON,		///< 支援武器
+		STEP_EXPEDITION,			///< 遠征
+		STEP_GACHA_OUTLINE,			///< ガチャの説明
+		STEP_AREANA1,				///< アリーナ
+		STEP_TRADE,					///< トレード
+	}
+
+	/// <summary>行の数</summary>
+	public const int TUTO_ID_NUM = (int)eTutoDef.STEP_TRADE + 1;
+
+	/// <summary>行ごとのサーバーのチュートリアルID（行番号と同じ）</summary>
+	public static int[] m_TutoIdTbl = new int[TUTO_ID_NUM];
+
+	static TutoData()
+	{
+		for( int i = 0; i < TUTO_ID_NUM; i++ ){
+			m_TutoIdTbl[i] = i;
+		}
+	}
+}

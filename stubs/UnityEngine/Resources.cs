@@ -1,0 +1,106 @@
+// A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath; what is missing comes back as a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] m_Bytes;
+		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
+		public byte[] bytes { get { return m_Bytes; } }
+		public string text
+		{
+			get { string s = Encoding.UTF8.GetString(m_Bytes); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; }
+		}
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Func<Object>> s_Prefabs = new Dictionary<string, Func<Object>>();
+		static readonly string[] s_ImageExt = { ".png", ".jpg", ".jpeg", ".tga", ".psd", ".bmp", ".gif", ".tif", ".tiff" };
+		static readonly string[] s_SoundExt = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
+
+		/// <summary>Host API, not Unity's: gives a Resources path a prefab; each Load calls the factory.</summary>
+		public static void RegisterPrefab(string path, Func<Object> create) { s_Prefabs[path] = create; }
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			Type type = systemTypeInstance ?? typeof(Object);
+			Func<Object> create;
+			if (s_Prefabs.TryGetValue(path, out create))
+			{
+				Engine.s_CreatingAsset++;
+				try { Object o = create(); if (type.IsInstanceOfType(o)) return o; }
+				finally { Engine.s_CreatingAsset--; }
+			}
+			string file = FindFile(path);
+			string ext = file == null ? "" : Path.GetExtension(file).ToLowerInvariant();
+			string name = Path.GetFileName(path);
+			if (file != null)
+			{
+				bool image = Array.IndexOf(s_ImageExt, ext) >= 0, sound = Array.IndexOf(s_SoundExt, ext) >= 0;
+				if (image && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(File.ReadAllBytes(file), name);
+				if (sound && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
+				if (!image && !sound && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file)) { name = name };
+			}
+			// Missing: a blank stand-in of the asked type, except a text (scripts check that for null).
+			if (type == typeof(TextAsset) || type.IsAbstract) return null;
+			if (type == typeof(Object) || type == typeof(GameObject)) return Blank(name);
+			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1) { name = name };
+			if (typeof(Component).IsAssignableFrom(type)) return Blank(name).AddComponent(type);
+			if (type.GetConstructor(Type.EmptyTypes) != null) { Object o = (Object)Activator.CreateInstance(type); o.name = name; return o; }
+			return null;
+		}
+
+		static GameObject Blank(string name)
+		{
+			Engine.s_CreatingAsset++;
+			try { return new GameObject(name); }
+			finally { Engine.s_CreatingAsset--; }
+		}
+
+		static string FindFile(string path)
+		{
+			string full = Path.Combine(Path.Combine(Application.dataPath, "Resources"), path);
+			string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+				if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
+			return null;
+		}
+
+		// The size comes from a PNG or JPEG header; other images are 1x1.
+		internal static Texture2D MakeTexture(byte[] b, string name)
+		{
+			int w = 1, h = 1;
+			if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
+			{
+				w = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
+				h = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
+			}
+			else if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
+			{
+				for (int i = 2; i + 9 < b.Length && b[i] == 0xFF;)
+				{
+					int marker = b[i + 1], len = (b[i + 2] << 8) | b[i + 3];
+					if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
+					{
+						h = (b[i + 5] << 8) | b[i + 6]; w = (b[i + 7] << 8) | b[i + 8];
+						break;
+					}
+					i += 2 + len;
+				}
+			}
+			return new Texture2D(w, h) { name = name };
+		}
+
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
+		public static void UnloadAsset(Object assetToUnload) { }
+	}
+}
