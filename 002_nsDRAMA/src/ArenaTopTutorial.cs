@@ -65,7 +65,7 @@ public class ArenaTopTutorial
 					if( m_LayoutItemCollector != null ){
 						// Starts the drama when the tutorial is not yet cleared or a replay was
 						// requested; otherwise it stays in INIT and returns false.
-						if (!ComTutorial.ChkTutoId(TutoData.eTutoDef.STEP_AREANA1) || s_tutoreq == true)
+						if (!ComTutorial.ChkTutoId((int)TutoData.eTutoDef.STEP_AREANA1) || s_tutoreq == true)
 						{
                 s_tutoreq = false;
                 m_Command_Default = new CollectorCommand(m_LayoutItemCollector);

@@ -2458,7 +2458,7 @@ public class BattleDisp2DResult
 			break;
 
 		default:
-			draw_icon_no = ParamCommon.GetItemFromItemId(item_no).GetParam((int)eItemParam.ICON_NO);
+			draw_icon_no = ParamCommon.GetItemFromItemId(item_no).GetParam(ParamItem.ICON_NO);
 			break;
 		}
 
@@ -3861,7 +3861,7 @@ public class BattleDisp2DResult
 			num = 0;
 			for( int i = 0; i < m_Disp2DMain.BattleMain.TresureData.Length; i++ )
 			{
-				if( m_Disp2DMain.BattleMain.TresureData[i][(int)eTresureData.ACH] != (int)eTresureRare.NONE )
+				if( m_Disp2DMain.BattleMain.TresureData[i][(int)BattleMain.eTresureDataItem.CLEAR] != (int)eTresureRare.NONE )
 				{
 					num++;
 				}
@@ -3889,7 +3889,7 @@ public class BattleDisp2DResult
 			index = num-1;
 			for( int i = 0; i < m_Disp2DMain.BattleMain.TresureData.Length; i++ )
 			{
-				if( m_Disp2DMain.BattleMain.TresureData[i][(int)eTresureData.ACH] != (int)eTresureRare.NONE )
+				if( m_Disp2DMain.BattleMain.TresureData[i][(int)BattleMain.eTresureDataItem.CLEAR] != (int)eTresureRare.NONE )
 				{
 					//-------------------------------------------------
 					//	テキストをセット
@@ -3899,7 +3899,7 @@ public class BattleDisp2DResult
 					//-------------------------------------------------
 					//	アイコン設定
 					//-------------------------------------------------
-					remainder = m_Disp2DMain.BattleMain.TresureData[i][(int)eTresureData.NO];
+					remainder = m_Disp2DMain.BattleMain.TresureData[i][(int)BattleMain.eTresureDataItem.COLOR];
 					// The treasure NO value picks one of the four box textures, so it must be 0–3.
 					m_ViewImage[(int)eViewImage.TREASURE_BOX+index].SetTexture( m_TexUVDataTreasureIcon[remainder], false );
 
@@ -4673,12 +4673,28 @@ public class BattleDisp2DResult
 		NUM = 25,
 	}
 
+	// スプライトアニメのパック画像
+	private enum eAnmFileList : int
+	{
+		ANM_RESULT13 = nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_RSLT_SWF_PACK,
+		ANM_RESULT15 = nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_SORTIE_DTL_SWF_PACK,
+		ANM_TREASURE00 = nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TREATURE_BOX_PACK,
+	}
+
 	private enum eBossHpItem : int
 	{
 		MAX = 0,
 		START = 1,
 		NOW = 2,
 		NUM = 3,
+	}
+
+	// 撃破報酬(ComBattle.CompDropItemNo)の項目
+	private enum eCompItem : int
+	{
+		ITEM_KIND = 0,
+		ITEM_NO = 1,
+		ITEM_FLAG = 2,		// 0:未取得 1:取得済み 2:今回取得
 	}
 
 	private enum eContinueStep : int
@@ -4718,6 +4734,15 @@ public class BattleDisp2DResult
 		NUM = 17,
 	}
 
+	// ドロップ(BattleMain.DropList)の項目(BattleMain.eRewardListItem と同じ並び)
+	private enum eDropItemData : int
+	{
+		ITEM_KIND = 0,
+		ITEM_NO = 1,
+		ITEM_NUM = 2,
+		NUM = 3,
+	}
+
 	private enum eFriendStep : int
 	{
 		NONE = 0,
@@ -4727,6 +4752,17 @@ public class BattleDisp2DResult
 		AFTER = 4,
 		ALREADY_WAIT = 5,
 		NUM = 6,
+	}
+
+	// プレイヤーレベルロゴの数字画像(1桁目、2桁時の1の位、10の位)
+	private enum eGladText : int
+	{
+		BEFOR_1 = 1576,
+		BEFOR_10 = 1577,
+		BEFOR_100 = 1578,
+		AFTER_1 = 1589,
+		AFTER_10 = 1590,
+		AFTER_100 = 1591,
 	}
 
 	public enum eInputType : int
@@ -4746,6 +4782,14 @@ public class BattleDisp2DResult
 		NUM = 3,
 	}
 
+	// m_PlayerLevelPer の並び
+	private enum ePlayerExp : int
+	{
+		PLAYER_EXP_OLD = 0,		// 前回
+		PLAYER_EXP_NOW = 1,		// 今回
+		PLAYER_EXP_SIM = 2,		// 演出中
+	}
+
 	private enum eRetryStep : int
 	{
 		NONE = 0,
@@ -4758,6 +4802,21 @@ public class BattleDisp2DResult
 		WEAPON_POPUP1 = 7,
 		CORPS_LINK = 8,
 		NUM = 9,
+	}
+
+	// 報酬カラーアイコン(0～2:撃破報酬)
+	private enum eReward : int
+	{
+		BASIC = REWARD_COLOR_NUM - 1,
+	}
+
+	// 報酬リストの項目
+	private enum eRewardItemData : int
+	{
+		ITEM_KIND = 0,
+		ITEM_NO = 1,
+		ITEM_NUM = 2,
+		NUM = 3,
 	}
 
 	private enum eSpAnime2 : int
@@ -4773,6 +4832,12 @@ public class BattleDisp2DResult
 		BOX_OPEN_C = 2,
 		BOX_OPEN_D = 3,
 		NUM = 4,
+	}
+
+	// 宝箱の取得状態
+	private enum eTresureRare : int
+	{
+		NONE = 0,
 	}
 
 	private enum eViewButton : int

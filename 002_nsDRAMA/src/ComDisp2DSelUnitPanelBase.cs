@@ -138,7 +138,7 @@ public class ComDisp2DSelUnitPanelBase
 	{
 		get {
 			if(    m_Data != null
-				&& m_Data.SelectState != ComSortData.eSelectState.SELECT_STATE_NONE
+				&& m_Data.SelectState != ComSortData.eSelectState.NONE
 				&& m_Data.SelectNowLockFg ) {
 				return true;
 			}

@@ -308,10 +308,7 @@ public class ComDisp2DWindowAll
 	public void SetComSSelectWindowDispReq1(string text1)
 	{
 		this.SetWindowStartDataClear();
-		this.m_ComSWindow.InitStart(ComDisp2DComSWindow.eLayoutType.SELECT_BUTTON1, new object[]
-		{
-			text1
-		});
+		this.m_ComSWindow.InitStart(ComDisp2DComSWindow.eLayoutType.SELECT_BUTTON1, text1);
 		this.m_ComSWindowReq = true;
 	}
 

@@ -3429,7 +3429,7 @@ static internal class ComLoad
 	    
 	    // vf[^ǂݍ
 	    for ( int i = 0; i < num; i++ ) {
-	        for ( int param = 0; param < ( int )CpuOrgListParam.Param.NUM; param++ ) {
+	        for ( int param = 0; param < CpuOrgListParam.PARAM_ITEM_NUM; param++ ) {
 
 	            int data;
 	            data =  ( int )BitConverter.ToInt32( byte_txt.bytes, counter );
@@ -3440,7 +3440,7 @@ static internal class ComLoad
 	        
 	        // ɒ݂̃f[^
 	        for ( int j = 0; j < 20; j++ ) { //q20l
-	            for ( int param = 0; param < ( int )CpuOrgListParam.UnitParam.NUM; param++ ) {
+	            for ( int param = 0; param < CpuOrgUnitParam.PARAM_ITEM_NUM; param++ ) {
 	            
                     int data;
 	                data =  ( int )BitConverter.ToInt32( byte_txt.bytes, counter );

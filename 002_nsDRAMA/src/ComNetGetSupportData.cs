@@ -22,7 +22,7 @@ public class ComNetGetSupportData : NetBase
 	{
 		// Every support type is cleared before parsing, so a type missing from the reply ends up
 		// empty instead of keeping old entries.
-		for(int i=0; i<(int)ParamSupport.Type.Num; i++){
+		for(int i=0; i<(int)ParamSupport.Type.Max; i++){
 			ComUser.GetSupportData((ParamSupport.Type)i).ClearValue();
 		}
 

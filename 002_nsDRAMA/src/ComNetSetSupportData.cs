@@ -25,7 +25,7 @@ public class ComNetSetSupportData : NetBase
 		long st_beast = 0;
 		long st_insect = 0;
 
-		for(int i_type=0; i_type<(int)ParamSupport.Type.Num; i_type++){
+		for(int i_type=0; i_type<(int)ParamSupport.Type.Max; i_type++){
 			// NUM stays the index for any type not listed in the switch; it matches no case below,
 			// so no supportType is sent for that weapon.
 			int layout_index = ((int)LayoutBattleData.BOARD_SP.NUM);

@@ -23,6 +23,7 @@ public class ComRewardData
 		Clear();
 	}
 
+	public int		RewardValue		{ get { return m_RewardValue; } }		// 種類ごとの番号(武器ならデータ番号).
 	public string	RewardName		{ get { return m_RewardName; } }
 	public int		RewardImageNo	{ get { return m_RewardImageNo; } }		// ImageIdPurser.ItemImgList の番号.
 	public int		RewardCount		{ get { return m_RewardCount; } }		// 表示する個数(出さない時 -1).

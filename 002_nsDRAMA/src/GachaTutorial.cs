@@ -59,7 +59,7 @@ public class GachaTutorial {
 					if ( m_LayoutItemCollector != null ) {
 						// The intro story is queued only if the outline tutorial is not yet
 						// cleared and no story state is set. State B and state D start nothing.
-						if( (ComTutorial.ChkTutoId(TutoData.eTutoDef.STEP_GACHA_OUTLINE) == false) && (CollectorCommand.GetDramaState() == string.Empty) ) {
+						if( (ComTutorial.ChkTutoId((int)TutoData.eTutoDef.STEP_GACHA_OUTLINE) == false) && (CollectorCommand.GetDramaState() == string.Empty) ) {
 							CollectorCommand.SetDramaState( "GetCommand_01_01_230_A" );
 						}
 						if ( CollectorCommand.GetDramaState() == "GetCommand_01_01_230_A" ) {

@@ -11,6 +11,13 @@ public class SelListLayoutDataSelectListMenu : IComDispLayoutDataInterface
 {
 	public const string s_MyClassName = "SelListLayoutDataSelectListMenu";
 
+	//SelListTool.s_SortType_xxx と同じ並び(0はソート無し).
+	public enum eSortType {
+		RARE_UP = SelListTool.s_SortType_WeaponRarity_Up, RARE_DOWN, LEVEL_UP, LEVEL_DOWN, KIND_UP, KIND_DOWN, ORGANIZE_UP, ORGANIZE_DOWN, SKILL_UP, SKILL_DOWN,
+		GET_WEAPONSAVEID_UP, GET_WEAPONSAVEID_DOWN, GET_CHARSAVEID_UP, GET_CHARSAVEID_DOWN, CHAR_LEVEL_UP, CHAR_LEVEL_DOWN, CHAR_TYPE_UP, CHAR_TYPE_DOWN,
+		SUPPORT_HP_DOWN, SUPPORT_ATK_DOWN, SUPPORT_DEF_DOWN, SUPPORT_REC_DOWN, SUPPORT_VS_HUMAN_DOWN, SUPPORT_VS_DRAGON_DOWN, SUPPORT_VS_BEAST_DOWN, SUPPORT_VS_BUG_DOWN,
+	}
+
 	private LayoutScreen m_LayoutScreen = null;
 
 	private ISelListLayoutDataSelectListMenu m_CallBack = null;

@@ -67,6 +67,47 @@ public class SelListTool  {
 	public const int s_ModeType_Support_VsBeast = 14;
 	public const int s_ModeType_Support_VsInsect = 15;
 
+	//s_ModeType_xxx の別名(m_ModeType と比較する).
+	public static class eModeType {
+		public const int SELL = s_ModeType_Organize_Once;
+		public const int STRENGTHEN = s_ModeType_Organize_Multi;
+		public const int EQUIP = s_ModeType_Equip_Weapon;
+		public const int GACHA_RESULT = s_ModeType_Gacha_Result;
+		public const int GACHA_STAMP = s_ModeType_Gacha_Stamp;
+		public const int EXPEDITION_CHARA = s_ModeType_ExpeditionChara;
+		public const int EXPEDITION_WEAPON = s_ModeType_ExpeditionWeapon;
+		public const int TRADE = s_ModeType_TradeWeapon;
+		public const int SUPPORT_HP = s_ModeType_Support_Hp;
+		public const int SUPPORT_ATK = s_ModeType_Support_Attack;
+		public const int SUPPORT_DEF = s_ModeType_Support_Defence;
+		public const int SUPPORT_REC = s_ModeType_Support_Recover;
+		public const int SUPPORT_VS_HUMAN = s_ModeType_Support_VsHuman;
+		public const int SUPPORT_VS_DRAGON = s_ModeType_Support_VsDragon;
+		public const int SUPPORT_VS_BEAST = s_ModeType_Support_VsBeast;
+		public const int SUPPORT_VS_BUG = s_ModeType_Support_VsInsect;
+	}
+
+	public static class SelListWindowParamSet {
+		public static class ModeType {
+			public const int Read_Weapon_Organize_Once = s_ModeType_Organize_Once;
+			public const int Read_Weapon_Organize_Multi = s_ModeType_Organize_Multi;
+			public const int Read_Comand_Organize = s_ModeType_Equip_Weapon;
+			public const int Read_Weapon_Gacha_Result = s_ModeType_Gacha_Result;
+			public const int Read_SelectMenu_Gacha_Stamp = s_ModeType_Gacha_Stamp;
+			public const int Read_Chara_Expedition = s_ModeType_ExpeditionChara;
+			public const int Read_Weapon_Expedition = s_ModeType_ExpeditionWeapon;
+			public const int Read_Weapon_Trade = s_ModeType_TradeWeapon;
+			public const int Read_Support_Hp = s_ModeType_Support_Hp;
+			public const int Read_Support_Attack = s_ModeType_Support_Attack;
+			public const int Read_Support_Defence = s_ModeType_Support_Defence;
+			public const int Read_Support_Recover = s_ModeType_Support_Recover;
+			public const int Read_Support_VsHuman = s_ModeType_Support_VsHuman;
+			public const int Read_Support_VsDragon = s_ModeType_Support_VsDragon;
+			public const int Read_Support_VsBeast = s_ModeType_Support_VsBeast;
+			public const int Read_Support_VsInsect = s_ModeType_Support_VsInsect;
+		}
+	}
+
 
 	[System.Serializable]
 	public class RewardItemPanel {

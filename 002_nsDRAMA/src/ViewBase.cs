@@ -29,8 +29,8 @@ public class ViewBase
 	protected ViewTransformData	m_transformData	= new ViewTransformData();	// 自身の座標遷移情報
 	protected ViewAnimation		viewAnimation	= new ViewAnimation();		// アニメーション
 
-	public Matrix23				m_CurrentMtx	= new Matrix23(0.0f);		// 親と掛け合わせた行列
-	public Color				m_CurrentColor	= Color.white;				// 親と掛け合わせた色
+	protected Matrix23			m_CurrentMtx	= new Matrix23(0.0f);		// 親と掛け合わせた行列
+	protected Color				m_CurrentColor	= Color.white;				// 親と掛け合わせた色
 
 	private Color				m_Color			= Color.white;				// デフォルト色
 	private bool				m_Enabled		= true;
@@ -77,7 +77,6 @@ public class ViewBase
 	public bool IsOutScreen
 	{
 		get { return m_IsOutScreen; }
-		protected set { m_IsOutScreen = value; }
 	}
 
 	public float X
@@ -216,11 +215,18 @@ public class ViewBase
 		m_CurrentColor = a_ref_parentCol * (m_transformData.Col * m_Color);
 
 		//画面外チェック
+		Rect rect = GetLayoutRect();
+		m_IsOutScreen = ( rect.xMax < 0.0f || rect.yMax < 0.0f || rect.xMin > AppEnv.BaseWidth || rect.yMin > AppEnv.BaseHeight );
+	}
+
+	/// <summary>
+	/// 画面上の矩形（拡大がマイナスでも min～max になる）
+	/// </summary>
+	private Rect GetLayoutRect()
+	{
 		float x0 = Mathf.Min(LayoutX, LayoutX + LayoutWidth);
-		float x1 = Mathf.Max(LayoutX, LayoutX + LayoutWidth);
 		float y0 = Mathf.Min(LayoutY, LayoutY + LayoutHeight);
-		float y1 = Mathf.Max(LayoutY, LayoutY + LayoutHeight);
-		m_IsOutScreen = ( x1 < 0.0f || y1 < 0.0f || x0 > AppEnv.BaseWidth || y0 > AppEnv.BaseHeight );
+		return new Rect(x0, y0, Mathf.Abs(LayoutWidth), Mathf.Abs(LayoutHeight));
 	}
 
 	public virtual void Draw()
@@ -236,12 +242,8 @@ public class ViewBase
 	/// </summary>
 	public virtual bool LayoutHitCheck(float x, float y)
 	{
-		float x0 = Mathf.Min(LayoutX, LayoutX + LayoutWidth);
-		float x1 = Mathf.Max(LayoutX, LayoutX + LayoutWidth);
-		float y0 = Mathf.Min(LayoutY, LayoutY + LayoutHeight);
-		float y1 = Mathf.Max(LayoutY, LayoutY + LayoutHeight);
-
-		return ( x0 <= x && x <= x1 && y0 <= y && y <= y1 );
+		Rect rect = GetLayoutRect();
+		return ( rect.xMin <= x && x <= rect.xMax && rect.yMin <= y && y <= rect.yMax );
 	}
 
 	/// <summary>

@@ -146,6 +146,15 @@ public class VillageMapModel
 	{
 		if (!m_ChipLoadFg) {
 			m_ChipLoadFg = m_ModelResource.ContModelLoad();
+			if (m_ChipLoadFg) {
+				// 読み込み前に置いたチップのモデルを作り直す
+				foreach (MapChip chip in m_MapModelConst.Chip) {
+					chip.NewFg = true;
+				}
+				foreach (MapChip chip in m_MapModelDevelop.Chip) {
+					chip.NewFg = true;
+				}
+			}
 		}
 		return m_ChipLoadFg;
 	}

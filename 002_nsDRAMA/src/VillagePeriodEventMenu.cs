@@ -500,7 +500,7 @@ public class VillagePeriodEventMenu
             }
 
             //閉じるボタンは常に表示
-            m_DispMenu.SetButtonDisp(VillagePeriodEventDisp.eBUTTON.BACK, eDISP.VISIBLE);
+            m_DispMenu.SetButtonDisp(VillagePeriodEventDisp.eBUTTON.BACK, UnitLayout2.eDISP.VISIBLE);
         
             //--------------------
             // ここまで初期化処理

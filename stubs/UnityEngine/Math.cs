@@ -67,8 +67,8 @@ namespace UnityEngine
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public float this[int i]
 		{
-			get { switch (i) { case 0: return x; case 1: return y; case 2: return z; case 3: return w; } throw new IndexOutOfRangeException("Invalid Vector4 index!"); }
-			set { switch (i) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; case 3: w = value; break; default: throw new IndexOutOfRangeException("Invalid Vector4 index!"); } }
+			get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
+			set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
 		}
 		public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
 		public void Set(float nx, float ny, float nz, float nw) { x = nx; y = ny; z = nz; w = nw; }
@@ -209,36 +209,17 @@ namespace UnityEngine
 	{
 		public float m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33;
 
-		// index = row + column * 4, as Unity numbers the elements
-		internal float this[int i]
+		// element row + column * 4, as Unity numbers them
+		float[] ToArray() { return new[] { m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33 }; }
+		static Matrix4x4 FromArray(float[] a)
 		{
-			get
-			{
-				switch (i)
-				{
-					case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30;
-					case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
-					case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
-					case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
-				}
-				throw new IndexOutOfRangeException("Invalid matrix index!");
-			}
-			set
-			{
-				switch (i)
-				{
-					case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break;
-					case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
-					case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
-					case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
-				}
-			}
+			return new Matrix4x4 { m00 = a[0], m10 = a[1], m20 = a[2], m30 = a[3], m01 = a[4], m11 = a[5], m21 = a[6], m31 = a[7],
+				m02 = a[8], m12 = a[9], m22 = a[10], m32 = a[11], m03 = a[12], m13 = a[13], m23 = a[14], m33 = a[15] };
 		}
 		public float this[int row, int column]
 		{
-			get { return this[row + column * 4]; }
-			set { this[row + column * 4] = value; }
+			get { return ToArray()[row + column * 4]; }
+			set { float[] a = ToArray(); a[row + column * 4] = value; this = FromArray(a); }
 		}
 
 		public static Matrix4x4 identity
@@ -248,15 +229,11 @@ namespace UnityEngine
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
-			Matrix4x4 r = new Matrix4x4();
+			float[] x = a.ToArray(), y = b.ToArray(), r = new float[16];
 			for (int i = 0; i < 4; i++)
 				for (int j = 0; j < 4; j++)
-				{
-					float s = 0f;
-					for (int k = 0; k < 4; k++) s += a[i, k] * b[k, j];
-					r[i, j] = s;
-				}
-			return r;
+					for (int k = 0; k < 4; k++) r[i + j * 4] += x[i + k * 4] * y[k + j * 4];
+			return FromArray(r);
 		}
 		internal static Vector4 Mul(Matrix4x4 m, Vector4 v)
 		{
@@ -309,9 +286,10 @@ namespace UnityEngine
 			{
 				// Gauss-Jordan elimination with partial pivoting
 				float[,] a = new float[4, 8];
+				float[] e = ToArray();
 				for (int i = 0; i < 4; i++)
 				{
-					for (int j = 0; j < 4; j++) a[i, j] = this[i, j];
+					for (int j = 0; j < 4; j++) a[i, j] = e[i + j * 4];
 					a[i, i + 4] = 1f;
 				}
 				for (int c = 0; c < 4; c++)
@@ -330,9 +308,8 @@ namespace UnityEngine
 						for (int j = 0; j < 8; j++) a[r, j] -= f * a[c, j];
 					}
 				}
-				Matrix4x4 m = new Matrix4x4();
-				for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) m[i, j] = a[i, j + 4];
-				return m;
+				for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) e[i + j * 4] = a[i, j + 4];
+				return FromArray(e);
 			}
 		}
 

@@ -232,14 +232,15 @@ namespace UnityEngine
 		internal static Object Clone(Object original)
 		{
 			if ((object)original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(new RefEq());
 			GameObject srcGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
 			if (srcGo == null)
 			{
 				Object copy = original.CloneShallow();
+				FixReferences(copy, map);
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>(new RefEq());
 			GameObject dst = CloneTree(srcGo, map);
 			dst.name = srcGo.name + "(Clone)";
 			foreach (Object o in new List<Object>(map.Values))
@@ -262,10 +263,8 @@ namespace UnityEngine
 			dst.tag = src.tag;
 			dst.m_ActiveSelf = src.m_ActiveSelf;
 			Transform tr = new Transform();
-			tr.Attach(dst);
 			tr.CopyLocal(src.transform);
 			dst.SetTransform(tr);
-			dst.m_Components.Add(tr);
 			map[src] = dst;
 			map[src.transform] = tr;
 			Register(dst);
@@ -394,7 +393,7 @@ namespace UnityEngine
 			if (w is WaitForEndOfFrame) return endOfFrame && (co.m_LastFrame < Time.frameCount || !co.m_LastEndOfFrame);
 			if (endOfFrame || co.m_LastFrame >= Time.frameCount) return false;
 			if (w is WaitForSeconds) return Time.time >= co.m_WaitUntil;
-			if (w is Coroutine) return false;	// resumed by the one it waits for
+			if (w is Coroutine) return ((Coroutine)w).m_Done;	// one that ends is resumed at once by Finish; this is for one stopped
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			return true;

@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Func<Object>> s_Prefabs = new Dictionary<string, Func<Object>>();
 		static readonly string[] s_ImageExt = { ".png", ".jpg", ".jpeg", ".tga", ".psd", ".bmp", ".gif", ".tif", ".tiff" };
 		static readonly string[] s_SoundExt = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
+		static readonly string[] s_TextExt = { ".txt", ".bytes", ".xml", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt" };
 
 		/// <summary>Host API, not Unity's: gives a Resources path a prefab; each Load calls the factory.</summary>
 		public static void RegisterPrefab(string path, Func<Object> create) { s_Prefabs[path] = create; }
@@ -44,10 +45,9 @@ namespace UnityEngine
 			string name = Path.GetFileName(path);
 			if (file != null)
 			{
-				bool image = Array.IndexOf(s_ImageExt, ext) >= 0, sound = Array.IndexOf(s_SoundExt, ext) >= 0;
-				if (image && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(File.ReadAllBytes(file), name);
-				if (sound && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
-				if (!image && !sound && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file)) { name = name };
+				if (Array.IndexOf(s_ImageExt, ext) >= 0 && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(File.ReadAllBytes(file), name);
+				if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
+				if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file)) { name = name };
 			}
 			// Missing: a blank stand-in of the asked type, except a text (scripts check that for null).
 			if (type == typeof(TextAsset) || type.IsAbstract) return null;
@@ -65,14 +65,20 @@ namespace UnityEngine
 			finally { Engine.s_CreatingAsset--; }
 		}
 
+		// Unity's lookup ignores case; so does this one.
 		static string FindFile(string path)
 		{
-			string full = Path.Combine(Path.Combine(Application.dataPath, "Resources"), path);
-			string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+			string dir = Path.Combine(Application.dataPath, "Resources");
+			string[] parts = path.Split('/');
+			for (int i = 0; i < parts.Length - 1; i++)
+			{
+				if (!Directory.Exists(dir)) return null;
+				dir = Array.Find(Directory.GetDirectories(dir), d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
+				if (dir == null) return null;
+			}
 			if (!Directory.Exists(dir)) return null;
-			foreach (string f in Directory.GetFiles(dir, stem + ".*"))
-				if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
-			return null;
+			string stem = parts[parts.Length - 1];
+			return Array.Find(Directory.GetFiles(dir), f => string.Equals(Path.GetFileNameWithoutExtension(f), stem, StringComparison.OrdinalIgnoreCase) && !f.EndsWith(".meta"));
 		}
 
 		// The size comes from a PNG or JPEG header; other images are 1x1.

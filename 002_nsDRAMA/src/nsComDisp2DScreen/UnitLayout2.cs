@@ -19,6 +19,8 @@ namespace nsComDisp2DScreen {
 			INVALID,			// グレーアウト タッチ無効
 			GRAY,				// グレーアウト タッチ無効
 			DRAW_MIRROR,		// 左右反転 タッチ有効
+			VISIBLE_1,			// 子の1つ目だけ表示 タッチ有効
+			VISIBLE_2,			// 子の2つ目だけ表示 タッチ有効
 		}
 
 		public enum eViewType {
@@ -33,7 +35,7 @@ namespace nsComDisp2DScreen {
 			SWF,
 		}
 
-		public const string ROOT_ID = "ROOT";
+		private const string ROOT_ID = "ROOT";
 
 		private string						m_ID;
 		private Layout2						m_Layout;
@@ -41,6 +43,7 @@ namespace nsComDisp2DScreen {
 		private Layout2TouchManager			m_TouchMgr;
 		private Render2DManager.eLayer		m_Layer;
 		private bool						m_TouchCheck;
+		private bool						m_OwnLayoutFg;
 
 		private Dictionary<string, ViewBase2>			m_RefList		= new Dictionary<string, ViewBase2>();
 		private Dictionary<string, TextView2>			m_TextList		= new Dictionary<string, TextView2>();
@@ -65,15 +68,17 @@ namespace nsComDisp2DScreen {
 			}
 			m_TexUVList = ( texUVList != null ) ? texUVList : CreateTexUVList( path_info );
 			m_Layout.SetTextureManager( m_TexUVList );
-			Init( touchFg ? touchMgr : null, viewDataList );
+			m_OwnLayoutFg = true;
+			Init( touchFg ? touchMgr : null, touchFg && touchMgr != null, viewDataList );
 		}
 
+		// 他で作ったレイアウトを包む. タッチ有効化と破棄はレイアウトの持ち主に任せる.
 		public UnitLayout2( string id, Layout2 layout, Layout2TouchManager touchMgr, Render2DManager.eLayer layer, TexUVList texUVList = null ) {
 			m_ID = id;
 			m_Layer = layer;
 			m_Layout = layout;
 			m_TexUVList = ( texUVList != null ) ? texUVList : new TexUVList();
-			Init( touchMgr, null );
+			Init( touchMgr, false, null );
 		}
 
 		private static TexUVList CreateTexUVList( UnitLayoutResource path_info ) {
@@ -92,9 +97,8 @@ namespace nsComDisp2DScreen {
 			return(list);
 		}
 
-		private void Init( Layout2TouchManager touchMgr, UnitLayout2ViewData[] viewDataList ) {
+		private void Init( Layout2TouchManager touchMgr, bool touchCheck, UnitLayout2ViewData[] viewDataList ) {
 			m_TouchMgr = touchMgr;
-			m_TouchCheck = ( touchMgr != null );
 			m_RefList[ ROOT_ID ] = m_Layout.Root;
 			if ( m_TouchMgr != null ) {
 				m_Layout.SetTouchDelegate( m_TouchMgr.SetTouchDelegate );
@@ -104,7 +108,9 @@ namespace nsComDisp2DScreen {
 					AddViewData( viewDataList[ i ] );
 				}
 			}
-			RefreshTouch();
+			if ( touchCheck ) {
+				SetTouchCheck( true );
+			}
 		}
 
 		private void AddViewData( UnitLayout2ViewData data ) {
@@ -158,7 +164,7 @@ namespace nsComDisp2DScreen {
 			}
 		}
 
-		// Destroy を二度呼んでも良い. layoutFg でレイアウトのViewも破棄する.
+		// Destroy を二度呼んでも良い. layoutFg で自分で作ったレイアウトのViewも破棄する.
 		public void Destroy( bool layoutFg ) {
 			if ( m_Layout == null ) {
 				return;
@@ -175,7 +181,7 @@ namespace nsComDisp2DScreen {
 			m_ButtonList.Clear();
 			m_SwfList.Clear();
 			m_DispList.Clear();
-			if ( layoutFg ) {
+			if ( layoutFg && m_OwnLayoutFg ) {
 				m_Layout.RemoveFromParentLayout();
 				m_Layout.Destroy();
 			}
@@ -504,7 +510,9 @@ namespace nsComDisp2DScreen {
 				m_TouchMgr.AddTouchInfo( info );
 			}
 			ApplyDisp( view, disp );
-			RefreshTouch();
+			if ( m_TouchCheck ) {
+				RefreshTouch();
+			}
 			return(info);
 		}
 
@@ -551,6 +559,8 @@ namespace nsComDisp2DScreen {
 			case eDISP.ALERT :
 			case eDISP.SILHOUETTE :
 			case eDISP.DRAW_MIRROR :
+			case eDISP.VISIBLE_1 :
+			case eDISP.VISIBLE_2 :
 				return(true);
 			default:
 				return(false);
@@ -559,6 +569,11 @@ namespace nsComDisp2DScreen {
 
 		private static bool IsDispActive( eDISP disp ) {
 			return( disp == eDISP.ACTIVE || disp == eDISP.ACTIVE_TOUCH );
+		}
+
+		// VISIBLE_1,VISIBLE_2 で表示する子の番号. それ以外は -1.
+		private static int GetDispChild( eDISP disp ) {
+			return( disp == eDISP.VISIBLE_1 ? 0 : disp == eDISP.VISIBLE_2 ? 1 : -1 );
 		}
 
 		private static bool GetDispColor( eDISP disp, out Color col ) {
@@ -581,7 +596,7 @@ namespace nsComDisp2DScreen {
 			}
 		}
 
-		// 表示/非表示, 色, 押し下げ画像, 反転 を設定する. 前の設定で変えた所は戻す.
+		// 表示/非表示, 色, 押し下げ画像, 表示する子, 反転 を設定する. 前の設定で変えた所は戻す.
 		private void ApplyDisp( ViewBase2 view, eDISP disp ) {
 			if ( view == null || disp == eDISP.NONE ) {
 				return;
@@ -593,8 +608,10 @@ namespace nsComDisp2DScreen {
 			view.SetDisp( disp != eDISP.INVISIBLE );
 
 			Color col;
-			if ( GetDispColor( disp, out col ) || GetDispColor( old, out col ) ) {
+			if ( GetDispColor( disp, out col ) ) {
 				view.OffsetColor = col;
+			} else if ( GetDispColor( old, out col ) ) {
+				view.OffsetColor = Color.white;
 			}
 
 			ButtonView2 button = view as ButtonView2;
@@ -608,6 +625,14 @@ namespace nsComDisp2DScreen {
 					if ( uvdata != null ) {
 						button.SetTexture( uvdata, false );
 					}
+				}
+			}
+
+			AbsoluteView2 group = view as AbsoluteView2;
+			int child = GetDispChild( disp );
+			if ( group != null && ( child >= 0 || GetDispChild( old ) >= 0 ) ) {
+				for ( int i = 0; i < group.ChildNum; i++ ) {
+					group.ChildList[ i ].SetDisp( child < 0 || i == child );
 				}
 			}
 

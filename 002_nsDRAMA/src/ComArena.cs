@@ -1,0 +1,22 @@
+/// <summary>
+/// アリーナ共通処理
+/// </summary>
+public static class ComArena
+{
+	/// <summary>
+	/// 武器の応援(サポート)が有効か(その他の設定 アリーナ区分の項目1、0で無効)
+	/// </summary>
+	public static bool ChkWeaponSupport()
+	{
+		return OtherSettingsData.m_SettingParams[(int)OtherSettingsData.eParamSection.ARENA][1] != 0;
+	}
+
+	/// <summary>
+	/// アリーナ用のスキル説明に置き換える
+	/// (アリーナで応援が無効なら応援で上がる値の説明はしない)
+	/// </summary>
+	public static string ConvSkillInfoArena( string str )
+	{
+		return str;
+	}
+}
