@@ -1219,7 +1219,7 @@ public class BattleAutoCalc
 			m_arena_average_b2 /= count_br2.Length;
 		}
 		// The ally imperial HP percent is stored here. The result needs a nonzero max HP.
-		m_arena_touch_per = (int)((float)m_calc.GetImperialHp (eTeamSide.SIDE_A) / (float)m_calc.GetImperialMaxHp(eTeamSide.SIDE_A)*100);
+		m_arena_touch_per = (int)((float)m_calc.GetImperialHp ((int)eTeamSide.SIDE_A) / (float)m_calc.GetImperialMaxHp((int)eTeamSide.SIDE_A)*100);
 
 
 

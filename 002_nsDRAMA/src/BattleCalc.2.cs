@@ -762,7 +762,7 @@ public partial class BattleCalc
 
             if (m_unitInfo[i].charId != -1)
             {
-                icon = ParamCommon.GetCharaFromCharaId(GetPlayerData(i).charId).GetParam((int)ParamCommon.CharaStatus.ICON_TYPE);
+                icon = ParamCommon.GetCharaFromCharaId(GetPlayerData(i).charId).GetParam(ParamChara.NAME_PTN);
             }
             else
             {

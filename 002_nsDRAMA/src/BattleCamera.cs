@@ -648,8 +648,8 @@ public class BattleCamera
 		if(m_calc.raidFlag && m_calc.GetPlayerData(unit.id).winTargetFlag){
 			camNo=(int)eCamAnim.WIN1_AX;
 		}
-		else if(unit.rane == eTeamSide.SIDE_A){
-			// The lane side picks the L or R set. On the A side line 1 maps to L3 and the numbers
+		else if(unit.rane == eBattleRane.RANE_1){
+			// The lane side picks the L or R set. On lane 1, line 1 maps to L3 and the numbers
 			// run in reverse order; on the other side they match the line.
 			if(unit.GetLine(0) == eBattleLine.LINE_1){
 				camNo=(int)eCamAnim.TORCH_BREAK_L3;

@@ -367,8 +367,8 @@ static class BattleDefine
 	public enum eCompDropItemState { ITEM_ID = 0, NUM = 1, RARE_BOSS_FG = 2 };
 	// 撃破報酬の数
 	public enum eRewardClearNum { NUM = 3 };
-	// キャラデータの列
-	public enum eCharDataColumn { CHARA_KIND = ParamWeapon.CHARA_KIND };
+	// キャラデータの列(キャラの種類 ECharaKind. S_MONSTER_DATA の番号)
+	public enum eCharDataColumn { CHARA_KIND = 2 };
 
 	//レベル上昇関係
 	public enum eScaleLevelUpItem { LEVEL =0, NEED_COST = 1 , COST_MAX = 2 , NUM = 3};

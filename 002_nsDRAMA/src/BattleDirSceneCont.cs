@@ -121,10 +121,10 @@ public class BattleDirSceneCont
 		public static UnityEngine.Vector3 GetModelOffset(int a_charaid)
 		{
 			//ステートとキャラの種類から補正を調整する
-			int state = ParamCommon.GetCharaFromCharaId(a_charaid).GetParam(ParamCommon.eParamCommon.WEAPON);
+			int state = ParamCommon.GetCharaFromCharaId(a_charaid).GetParam(ParamChara.CHARA_SIZE);
 			// The WEAPON parameter gives the model's stance and STATUS gives its kind; together
 			// they pick a vertical (Y) shift, even though the comment above speaks of Z.
-			ECharaKind char_kind = (ECharaKind)ParamCommon.GetCharaFromCharaId(a_charaid).GetParam(ParamCommon.eParamCommon.STATUS);
+			ECharaKind char_kind = (ECharaKind)ParamCommon.GetCharaFromCharaId(a_charaid).GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND);
 
 			// MAN and WOMAN get a separate value for stance 0, stance 1 and every other stance;
 			// PIRATES treat stance 3 on its own; all other kinds get no shift.
@@ -905,7 +905,7 @@ public class BattleDirSceneCont
 							if (info != null)
 							{
 								//キャラ種類によって演出を分別する
-								int char_kind = ParamCommon.GetCharaFromCharaId(info.charId).GetParam(ParamCommon.eParamCommon.STATUS);
+								int char_kind = ParamCommon.GetCharaFromCharaId(info.charId).GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND);
 								dir_no = BattleDirData.GetDirNoFromAppearanceKind((ECharaKind)char_kind);
 							}
 						}

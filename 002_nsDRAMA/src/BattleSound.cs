@@ -124,7 +124,7 @@ public class BattleSound {
                     if (param != null)
                     {	// 存在するキャラのみ
                         // 指揮官が持てるのは戦士なので 戦士に限定
-                        assetNo = param.GetParam ((int)ParamCommon.eCharaIdx.SOLDIER_ID);
+                        assetNo = param.GetParam (ParamChara.CHARA_UNIQUE_ID);
                         assetNo = ParamCommon.GetCharaBodyOffset (-1, assetNo);
                         dataNo = AssetBundleData.GetAssetDataNo(ComResources.GetSoldierAssetBundleKind(), assetNo);    // 見た目とボイスのIDを一致させる必要がある（不一致時は後に設定変更する必要がある）
                     }
@@ -432,7 +432,7 @@ public class BattleSound {
         }
 
         ParamChara chara_prm = ParamCommon.GetCharaFromCharaId(id);
-        ECharaKind cn = (ECharaKind)chara_prm.GetParam((int)ParamChara.eLot.KIND);
+        ECharaKind cn = (ECharaKind)chara_prm.GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND);
 
         // 男女の場合はキャラ限定
         n_ = UnityEngine.Random.Range(0, 100);
@@ -445,7 +445,7 @@ public class BattleSound {
             {
                 return null;
             }
-            int et = chara_prm.GetParam((int)ParamChara.eLot.ENEMY_VOICE_ID);
+            int et = chara_prm.GetParam(ParamChara.VOICE_NO);
             if (et <= 0) {
                 return null;
             }
@@ -466,7 +466,7 @@ public class BattleSound {
 
         if (id >= 0)
         {
-            n__ = ParamCommon.GetCharaFromCharaId(id).GetParam((int)ParamChara.eLot.CV_ID);
+            n__ = ParamCommon.GetCharaFromCharaId(id).GetParam(ParamChara.VOICE_NO);
         }
         else
         {

@@ -265,7 +265,7 @@ public class BombDoraLayoutDataResultDialog : IComDispLayoutDataInterface
                     ParamItem pitem = ParamCommon.GetItemFromItemId((int)itemarr[i].m_ItemId);
                     // Each item's icon is picked by its UV id within the shared "com_item_ico_xxx"
                     // texture.
-                    int uvid = pitem.GetParam(ParamItem.ePARAM.ICON_UV_ID);
+                    int uvid = pitem.GetParam(ParamItem.ICON_NO);
                     m_BombDora_LayoutImageView[i].SetUvTexture(StaticTexturePackage.GetLayoutUvTextureData("com_item_ico_xxx"), uvid, true);
                 }
                 else

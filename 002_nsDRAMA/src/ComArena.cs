@@ -12,8 +12,7 @@ public static class ComArena
 	}
 
 	/// <summary>
-	/// アリーナ用のスキル説明に置き換える
-	/// (アリーナで応援が無効なら応援で上がる値の説明はしない)
+	/// アリーナ用のスキル説明に置き換える(マスターデータにアリーナ用の説明文は無いので、そのまま)
 	/// </summary>
 	public static string ConvSkillInfoArena( string str )
 	{

@@ -56,9 +56,9 @@ public static class ComBattle
 	public enum eFriendStatus
 	{
 		UN_REQUEST = 0,	// 未申請
-		SEND,			// 申請送信中
-		RESERVE,		// 申請受信中
-		FRIEND,			// フレンド
+		FRIEND = 1,		// フレンド
+		SEND = 4,		// 申請送信中
+		RESERVE = 5,	// 申請受信中(番号は UserData.eFriendStatus と同じ)
 	}
 
 	// アリーナのレギュレーション(BattleRegulation の番号)

@@ -40,6 +40,12 @@ internal static class ComDefineData {
 		"magenta",			//COLOR_MAZENTA,	// 紫.
 	};
 
+	// ボタングレーアウト(m_ButtonGrayOut の添字).
+	public enum eButtonColot {
+		IGNORE = 0,		//BUTTON_GRAYOUT_NORMAL
+		GRAY,			//BUTTON_GRAYOUT_GRAY
+	};
+
 	// ボタングレーアウト.
 	public static Color[] m_ButtonGrayOut=new Color[]{
 		new Color(1.0f, 1.0f, 1.0f, 1.0f),	//BUTTON_GRAYOUT_NORMAL			// 通常.

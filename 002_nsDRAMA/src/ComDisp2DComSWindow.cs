@@ -258,7 +258,7 @@ public class ComDisp2DComSWindow
 		
 		// アイコンの設定
 		{
-			int texture_no = ParamCommon.GetItemFromItemId(item_no).GetParam((int)ParamCommon.ITEM_PARAM.ICON_ID) ;
+			int texture_no = ParamCommon.GetItemFromItemId(item_no).GetParam(ParamItem.ICON_NO) ;
 			// Icon ids are 1-based, so id 1 maps to TexUVDataItemIcon[0]. An id of 0 or one past
 			// the table leaves the icon unset rather than throwing.
 			if( 0 <= texture_no -1 && texture_no -1 < ComDisp2DMain.Instance.TexUVDataItemIcon.Length )
@@ -299,7 +299,7 @@ public class ComDisp2DComSWindow
 			int texture_no ;
 			
 			// 種別によってアイコン画像を変更する.
-			eWeaponKind	wepon_type = (eWeaponKind)ParamCommon.GetWeapon(item_no).GetParam((int)ParamCommon.WEAPON_PARAM.TYPE) ;
+			eWeaponKind	wepon_type = (eWeaponKind)ParamCommon.GetWeapon(item_no).GetParam(ParamWeapon.KIND) ;
 			switch( wepon_type )
 			{
 				case eWeaponKind.AXE :		texture_no = 56 ;	break ;

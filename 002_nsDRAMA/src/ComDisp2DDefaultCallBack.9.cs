@@ -364,9 +364,9 @@ public partial class ComDisp2DDefaultCallBack{
 			int errorCode = 0;
 			string msg = null;
 			eNetChkType chk = m_CallBack_StepAction( ref errorCode, ref msg );
-			// RETRY leaves m_Step unchanged, so the same callback is polled again next frame while
+			// ACTION leaves m_Step unchanged, so the same callback is polled again next frame while
 			// the connecting indicator is requested.
-			if( chk == eNetChkType.RETRY ){
+			if( chk == eNetChkType.ACTION ){
 				ComDispIcon.Instance.SetDispConnectReq();
 			} else if (chk == eNetChkType.SUCCESS) {
 				this.m_Step = eStep.REQ_END;

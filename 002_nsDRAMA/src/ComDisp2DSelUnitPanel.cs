@@ -305,7 +305,7 @@ public class ComDisp2DSelUnitPanel : ComDisp2DSelUnitPanelBase
             evInfo = m_UnitBase.UnitLayout.GetButtonEvent("btn_unit_body");
             evInfo.SetEventEnable(ViewBase2.eTouchState.LONG_TOUCH, false);
             evInfo.SetEventEnable(ViewBase2.eTouchState.LONG_TOUCH_UP, true);
-            evInfo.SetEventSe(ViewBase2.eTouchState.TOUCH_UP, (int)ComSound.eSeList.SELECT);
+            evInfo.SetEventSe(ViewBase2.eTouchState.TOUCH_UP, (int)ComSound.eSeList.YES);
 
             evInfo = m_UnitBase.UnitLayout.GetButtonEvent("btn_count_add");
             evInfo.SetEventEnable(ViewBase2.eTouchState.LONG_TOUCH, false);

@@ -125,10 +125,10 @@ public class ComDisp2DSelUnitWepSoldOrder : ComDisp2DSelUnitPanelBase
 			case ComSortData.eSelectState.SEL_8:
 			case ComSortData.eSelectState.SEL_9:
 			case ComSortData.eSelectState.SEL_10:
-				// SEL_1..SEL_10 map by offset onto SET_1 onward, so SEL_4 gives workInt 3 and mark
-				// SET_1+3; both enums must keep these members consecutive and in the same order.
+				// SEL_1..SEL_10 map by offset onto SET_01 onward, so SEL_4 gives workInt 3 and mark
+				// SET_01+3; both enums must keep these members consecutive and in the same order.
 				int workInt = (int)m_UnitData.SelectState-(int)ComSortData.eSelectState.SEL_1;
-				m_UnitBase.SetSelectMark((ComSelListWepSoldUnitLayout2.eSelectMarkId)(ComSelListWepSoldUnitLayout2.eSelectMarkId.SET_1 + workInt));
+				m_UnitBase.SetSelectMark((ComSelListWepSoldUnitLayout2.eSelectMarkId)(ComSelListWepSoldUnitLayout2.eSelectMarkId.SET_01 + workInt));
 				break;
 			default: m_UnitBase.SetSelectMark(ComSelListWepSoldUnitLayout2.eSelectMarkId.NONE);
 				break;

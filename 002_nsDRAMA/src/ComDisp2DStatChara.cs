@@ -406,22 +406,22 @@ public class ComDisp2DStatChara
         unitLayout.SetImageCtrlNo(LABEL_IMAGE_CLASS1, weaponTypePriority);
         unitLayout.SetImageCtrlNo(LABEL_IMAGE_CLASS2, weaponTypePriority);
 
-        // Owned characters show their current level, others show the invalid_level param;
-        // valid_level follows after a slash, e.g. "12/50".
+        // Owned characters show their current level, others show the LEVEL_START param;
+        // LEVEL_MAX follows after a slash, e.g. "12/50".
         if (TmpOwner != null) {
             strWork = TmpOwner.Level.ToString();
         } else {
-            strWork = TmpChara.GetParam((int)ParamChara.eParam.invalid_level).ToString();
+            strWork = TmpChara.GetParam(ParamChara.LEVEL_START).ToString();
         }
 
-        iWork = TmpChara.GetParam((int)ParamChara.eParam.valid_level);
+        iWork = TmpChara.GetParam(ParamChara.LEVEL_MAX);
         strWork += "/" + iWork.ToString();
 
         unitLayout.SetTextCtrlTextData(LABEL_TEXT_LEVEL, strWork);
 
         // A sex param of 1 picks image 0, which is the male icon in sexTexList; any other value
         // picks image 1.
-        iWork = TmpChara.GetParam((int)ParamChara.eParam.sex) == 1 ? 0 : 1;
+        iWork = TmpChara.GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND) == 1 ? 0 : 1;
         unitLayout.SetImageCtrlNo(LABEL_IMAGE_SEX, iWork);
 
         strWork = (iWork == 0) ? "男" : "女";
@@ -436,7 +436,7 @@ public class ComDisp2DStatChara
         unitLayout.SetTextCtrlTextData(LABEL_TEXT_CLASS, ComMessage.GetText(
             ComMessage.eMesData.COMMON, iWork, new object[] { string.Empty }));
 
-        ParamSkill TmpSkill = ParamCommon.GetSkill(TmpChara.GetParam((int)ParamChara.eParam.skill_id));
+        ParamSkill TmpSkill = ParamCommon.GetSkill(TmpChara.GetParam(ParamChara.SKILL_ID));
 
         unitLayout.SetTextCtrlTextData(LABEL_TEXT_CHARA, TmpSkill.GetName());
 

@@ -1184,11 +1184,11 @@ public class ComDisp2DStatUnit
 		// 精霊NO
 		if(m_MyWeaponFg)
 		{
-			m_SpiritNo = ComUser.GetWeaponIdToParamWeapon(m_WeaponId).GetParam(ParamCommon.eWpP_SpNo);
+			m_SpiritNo = ComUser.GetWeaponIdToParamWeapon(m_WeaponId).GetParam(ParamWeapon.SPIRIT_NO);
 		}
 		else
 		{
-			m_SpiritNo = ParamCommon.GetWeapon(m_WeaponNoDisp).GetParam(ParamCommon.eWpP_SpNo);
+			m_SpiritNo = ParamCommon.GetWeapon(m_WeaponNoDisp).GetParam(ParamWeapon.SPIRIT_NO);
 		}
 
 
@@ -1236,7 +1236,7 @@ public class ComDisp2DStatUnit
 		// 各値更新
 
 		// 武器
-		int rarity = weapon.GetParam( ParamCommon.eWpP_Gra );
+		int rarity = weapon.GetParam( ParamWeapon.RARITY );
 
 		// レア度
 		for(int i = 0; i < RARE_MAX; i++)
@@ -1311,7 +1311,7 @@ public class ComDisp2DStatUnit
 		}
 
 		// 武器タイプ
-		int kind = weapon.GetParam( ParamCommon.eWpP_Kind );
+		int kind = weapon.GetParam( ParamWeapon.KIND );
 		u.SetImageCtrlNo( LABEL_IMAGE_UNIT_KIND, kind );
 
 		// お気に入り
@@ -1360,10 +1360,10 @@ public class ComDisp2DStatUnit
 		u.SetTextCtrlTextData( LABEL_TEXT_WEP_LEVEL, lv.ToString() + "/" + owner_weapon.LevelLimit );
 
 		// コスト
-		u.SetTextCtrlTextData( LABEL_TEXT_WEP_COST, weapon.GetParam( ParamCommon.eWpP_Cost ).ToString() );
+		u.SetTextCtrlTextData( LABEL_TEXT_WEP_COST, weapon.GetParam( ParamWeapon.SALLY_COST ).ToString() );
 
 		// 売却0
-		u.SetTextCtrlTextData( LABEL_TEXT_WEP_SELL, weapon.GetParam(ParamCommon.eWpP_SaleVal).ToString() );
+		u.SetTextCtrlTextData( LABEL_TEXT_WEP_SELL, weapon.GetParam(ParamWeapon.SELL_PRICE).ToString() );
 
 		// 売却1
 		u.SetTextCtrlTextData( LABEL_TEXT_WEP_SELL2, VillageDefine.GetSoldGetBlackScaleNum(rarity).ToString() );
@@ -1471,10 +1471,10 @@ public class ComDisp2DStatUnit
                 }
 
 				// コスト表示
-				if (skill.GetParam(ParamCommon.eSkP_Type) == (int)eSkillType.RECOVER)
+				if (skill.GetParam(ParamSkill.CON_TYPE) == (int)eSkillType.RECOVER)
 				{
-					int cost_conv = skill.GetParam(ParamCommon.eSkP_Power);
-					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamCommon.eSkP_UpDataTbl), owner_weapon.PassSkill1_2);
+					int cost_conv = skill.GetParam(ParamSkill.CON_TERM);
+					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamSkill.LVLUP_COST), owner_weapon.PassSkill1_2);
 
 					int cost = (int)(cost_conv * lv_cost_per / 100.0f);
 
@@ -1514,10 +1514,10 @@ public class ComDisp2DStatUnit
                 }
 
 				// コスト表示
-				if (skill.GetParam(ParamCommon.eSkP_Type) == (int)eSkillType.RECOVER)
+				if (skill.GetParam(ParamSkill.CON_TYPE) == (int)eSkillType.RECOVER)
 				{
-					int cost_conv = skill.GetParam(ParamCommon.eSkP_Power);
-					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamCommon.eSkP_UpDataTbl), owner_weapon.PassSkill2_2);
+					int cost_conv = skill.GetParam(ParamSkill.CON_TERM);
+					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamSkill.LVLUP_COST), owner_weapon.PassSkill2_2);
 
 					int cost = (int)(cost_conv * lv_cost_per / 100.0f);
 
@@ -1557,10 +1557,10 @@ public class ComDisp2DStatUnit
                 }
 
 				// コスト表示
-				if (skill.GetParam(ParamCommon.eSkP_Type) == (int)eSkillType.RECOVER)
+				if (skill.GetParam(ParamSkill.CON_TYPE) == (int)eSkillType.RECOVER)
 				{
-					int cost_conv = skill.GetParam(ParamCommon.eSkP_Power);
-					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamCommon.eSkP_UpDataTbl), owner_weapon.PassSkill3_2);
+					int cost_conv = skill.GetParam(ParamSkill.CON_TERM);
+					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamSkill.LVLUP_COST), owner_weapon.PassSkill3_2);
 
 					int cost = (int)(cost_conv * lv_cost_per / 100.0f);
 
@@ -1618,7 +1618,7 @@ public class ComDisp2DStatUnit
 		{
 			// A sex parameter of 1 maps to icon 0 (male). Any other value maps to icon 1 (female),
 			// matching the order of IconSex.
-			sex			= ( chara.GetParam( ParamCommon.eChP_Sex ) == 1 ) ? 0 : 1;
+			sex			= ( chara.GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND ) == 1 ) ? 0 : 1;
 			u.SetImageCtrlNo( LABEL_CHR_SEX, sex );
 			u.SetImageCtrlDisp( LABEL_CHR_SEX, Unit2.eDISP.VISIBLE );
 		}
@@ -1647,7 +1647,7 @@ public class ComDisp2DStatUnit
 		text			+= "/";
 		int				mastar_lv_chara;
 
-		mastar_lv_chara	= ( chara != null ) ? chara.GetParam(ParamCommon.eChP_MasterLv) : 0;
+		mastar_lv_chara	= ( chara != null ) ? chara.GetParam(ParamChara.LEVEL_MAX) : 0;
 
 		text			+= ( chara != null ) ? mastar_lv_chara.ToString() : string.Empty;
 
@@ -1668,7 +1668,7 @@ public class ComDisp2DStatUnit
 		u.SetTextCtrlTextData( LABEL_TEXT_CHR_CLASS, text );
 
 		// スキル
-		skill			= ( chara != null ) ? ParamCommon.GetSkill( chara.GetParam( ParamCommon.eChP_LinkSkillNo ) ) : null;
+		skill			= ( chara != null ) ? ParamCommon.GetSkill( chara.GetParam( ParamChara.SKILL_ID ) ) : null;
 		text			= ( skill != null ) ? skill.GetName() : string.Empty;
 		u.SetTextCtrlTextData( LABEL_TEXT_CHR_CHARA, text );
 
@@ -1756,7 +1756,7 @@ public class ComDisp2DStatUnit
 
 
 		// 精霊NO
-		m_SpiritNo = ParamCommon.GetWeapon(m_WeaponNoDisp).GetParam(ParamCommon.eWpP_SpNo);
+		m_SpiritNo = ParamCommon.GetWeapon(m_WeaponNoDisp).GetParam(ParamWeapon.SPIRIT_NO);
 
 		// 装備画面では対象兵が変わるためパラメータを再取得
 		// 兵士を取得
@@ -1781,7 +1781,7 @@ public class ComDisp2DStatUnit
 		// 各値更新
 
 		// 武器
-		int rarity = param_weapon.GetParam( ParamCommon.eWpP_Gra );
+		int rarity = param_weapon.GetParam( ParamWeapon.RARITY );
 
 		// レア度
 		for(int i = 0; i < RARE_MAX; i++)
@@ -1854,11 +1854,11 @@ public class ComDisp2DStatUnit
 		}
 
 		// 武器タイプ
-		int kind = param_weapon.GetParam( ParamCommon.eWpP_Kind );
+		int kind = param_weapon.GetParam( ParamWeapon.KIND );
 		u.SetImageCtrlNo( LABEL_IMAGE_UNIT_KIND, kind );
 
-		int now_cost = param_weapon_now!=null?param_weapon_now.GetParam(ParamCommon.eWpP_Cost):0;
-		int after_cost = param_weapon.GetParam(ParamCommon.eWpP_Cost);
+		int now_cost = param_weapon_now!=null?param_weapon_now.GetParam(ParamWeapon.SALLY_COST):0;
+		int after_cost = param_weapon.GetParam(ParamWeapon.SALLY_COST);
 
 		// お気に入り
 		int	rock;
@@ -1985,7 +1985,7 @@ public class ComDisp2DStatUnit
 		}
 
 		// 売却0
-		u.SetTextCtrlTextData( LABEL_TEXT_WEP_SELL, param_weapon.GetParam(ParamCommon.eWpP_SaleVal).ToString() );
+		u.SetTextCtrlTextData( LABEL_TEXT_WEP_SELL, param_weapon.GetParam(ParamWeapon.SELL_PRICE).ToString() );
 
 		// 売却1
 		u.SetTextCtrlTextData( LABEL_TEXT_WEP_SELL2, VillageDefine.GetSoldGetBlackScaleNum(rarity).ToString() );
@@ -2072,10 +2072,10 @@ public class ComDisp2DStatUnit
                 }
 
 				// コスト表示
-				if (skill.GetParam(ParamCommon.eSkP_Type) == (int)eSkillType.RECOVER)
+				if (skill.GetParam(ParamSkill.CON_TYPE) == (int)eSkillType.RECOVER)
 				{
-					int cost_conv = skill.GetParam(ParamCommon.eSkP_Power);
-					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamCommon.eSkP_UpDataTbl), owner_weapon.PassSkill1_2);
+					int cost_conv = skill.GetParam(ParamSkill.CON_TERM);
+					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamSkill.LVLUP_COST), owner_weapon.PassSkill1_2);
 
 					int cost = (int)(cost_conv * lv_cost_per / 100.0f);
 
@@ -2115,10 +2115,10 @@ public class ComDisp2DStatUnit
                 }
 
 				// コスト表示
-				if (skill.GetParam(ParamCommon.eSkP_Type) == (int)eSkillType.RECOVER)
+				if (skill.GetParam(ParamSkill.CON_TYPE) == (int)eSkillType.RECOVER)
 				{
-					int cost_conv = skill.GetParam(ParamCommon.eSkP_Power);
-					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamCommon.eSkP_UpDataTbl), owner_weapon.PassSkill2_2);
+					int cost_conv = skill.GetParam(ParamSkill.CON_TERM);
+					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamSkill.LVLUP_COST), owner_weapon.PassSkill2_2);
 
 					int cost = (int)(cost_conv * lv_cost_per / 100.0f);
 
@@ -2158,10 +2158,10 @@ public class ComDisp2DStatUnit
                 }
 
 				// コスト表示
-				if (skill.GetParam(ParamCommon.eSkP_Type) == (int)eSkillType.RECOVER)
+				if (skill.GetParam(ParamSkill.CON_TYPE) == (int)eSkillType.RECOVER)
 				{
-					int cost_conv = skill.GetParam(ParamCommon.eSkP_Power);
-					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamCommon.eSkP_UpDataTbl), owner_weapon.PassSkill3_2);
+					int cost_conv = skill.GetParam(ParamSkill.CON_TERM);
+					int lv_cost_per = ComUser.GetSkillLevelUpDataCostPerTbl(skill.GetParam(ParamSkill.LVLUP_COST), owner_weapon.PassSkill3_2);
 
 					int cost = (int)(cost_conv * lv_cost_per / 100.0f);
 
@@ -2210,7 +2210,7 @@ public class ComDisp2DStatUnit
 		sex				= -1;
 		if( param_chara != null )
 		{
-			sex			= ( param_chara.GetParam( ParamCommon.eChP_Sex ) == 1 ) ? 0 : 1;
+			sex			= ( param_chara.GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND ) == 1 ) ? 0 : 1;
 			u.SetImageCtrlNo( LABEL_CHR_SEX, sex );
 			u.SetImageCtrlDisp( LABEL_CHR_SEX, Unit2.eDISP.VISIBLE );
 		}
@@ -2240,7 +2240,7 @@ public class ComDisp2DStatUnit
 		int				mastar_lv_chara;
 
 		// Unlike SetWeaponParam, this reads param_chara before its null check.
-		mastar_lv_chara	= param_chara.GetParam(ParamCommon.eChP_MasterLv);
+		mastar_lv_chara	= param_chara.GetParam(ParamChara.LEVEL_MAX);
 
 		text			+= ( param_chara != null ) ? mastar_lv_chara.ToString() : string.Empty;
 
@@ -2261,7 +2261,7 @@ public class ComDisp2DStatUnit
 		u.SetTextCtrlTextData( LABEL_TEXT_CHR_CLASS, text );
 
 		// スキル
-		skill			= ( param_chara != null ) ? ParamCommon.GetSkill( param_chara.GetParam( ParamCommon.eChP_LinkSkillNo ) ) : null;
+		skill			= ( param_chara != null ) ? ParamCommon.GetSkill( param_chara.GetParam( ParamChara.SKILL_ID ) ) : null;
 		text			= ( skill != null ) ? skill.GetName() : string.Empty;
 		u.SetTextCtrlTextData( LABEL_TEXT_CHR_CHARA, text );
 
@@ -2437,7 +2437,7 @@ public class ComDisp2DStatUnit
 			Ret = false;
 
 			// 呼び出しの精霊取得
-			int	spirit_id = ParamCommon.GetWeapon( m_WeaponNoDisp ).GetParam(ParamCommon.eWpP_SpNo);
+			int	spirit_id = ParamCommon.GetWeapon( m_WeaponNoDisp ).GetParam(ParamWeapon.SPIRIT_NO);
 			if(spirit_id <= 0)
 			{
 				// 精霊NOがない場合は強制的に空のイメージをセットする
@@ -2475,10 +2475,10 @@ public class ComDisp2DStatUnit
 
 							// パラーメータ取得
 							int x,y,w,h;
-							x = spirit.GetParam(ParamCommon.eSpP_SpiritX);
-							y = spirit.GetParam(ParamCommon.eSpP_SpiritY);
-							w = spirit.GetParam(ParamCommon.eSpP_SpiritW);
-							h = spirit.GetParam(ParamCommon.eSpP_SpiritH);
+							x = spirit.GetParam(ParamSpirit.TEX_INFO_U);
+							y = spirit.GetParam(ParamSpirit.TEX_INFO_V);
+							w = spirit.GetParam(ParamSpirit.TEX_INFO_W);
+							h = spirit.GetParam(ParamSpirit.TEX_INFO_H);
 
 							// A crop is only applied when all four values are nonzero. A crop at x
 							// = 0 or y = 0 is therefore ignored and the whole texture is used.

@@ -415,7 +415,7 @@ public class ComDisp2DStatWeapon
 			Layout2TouchInfo touch_info_2;
 			touch_info_2 = unit.AddButtonEvent("BTN_AEGIS", 0, new string[]{w,"btn_info_model","btn"}, TOUCH_UP, ContCbButtonWeaponModel,
 			                                   DISP_VISIBLE, nsComDisp2DScreen.UnitLayout2Define.ePresetSE.NONE, false, true);
-			touch_info_2.SetEventSe(TOUCH_UP, (int)ComSound.eSeList.WINDOW_OPEN2);
+			touch_info_2.SetEventSe(TOUCH_UP, (int)ComSound.eSeList.WINDOW_OPEN);
 			// 精霊用
 			m_AegisImageView =
 				unit.GetViewBase(new string[] {w,"dummy_info_unit_aegis"}, true) as ImageView2;

@@ -308,7 +308,7 @@ public class ComSort{
                         int	index	= (int)m_SortList[i,(int)eSortElement.LIST_NO];
                         // This uses the list-number lookup rather than GetOwnerChara, unlike the
                         // other keys in this method.
-                        para		= ComUser.GetCharaListNoToParamChara( index ).GetParam( ParamCommon.eChP_Sex );
+                        para		= ComUser.GetCharaListNoToParamChara( index ).GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND );
                         if( m_SortOrder == eSortOrder.DOWN )
                         {
                             m_SortList[i,(int)eSortElement.SORT_DATA]		|= ( Int32.MaxValue - para ) << SORT_SHIFT1;

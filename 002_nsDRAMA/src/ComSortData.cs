@@ -543,9 +543,9 @@ public class ComSortData
 			m_DataId = m_OwnerWeapon.WeaponId;
 			m_DataOwnerFg = true;
 			m_ListNo = no;
-			m_DataNo = m_ParamWeapon.GetParam((int)ParamWeapon.Param.No);
-			m_DataKind = m_ParamWeapon.GetParam((int)ParamWeapon.Param.KindNo);
-			m_DataRare = m_ParamWeapon.GetParam((int)ParamWeapon.Param.Rare);
+			m_DataNo = m_ParamWeapon.GetParam(ParamWeapon.WEAPON_NO);
+			m_DataKind = m_ParamWeapon.GetParam(ParamWeapon.KIND);
+			m_DataRare = m_ParamWeapon.GetParam(ParamWeapon.RARITY);
 			m_DataLevel = m_OwnerWeapon.Level;
 			m_DataGetNo = m_OwnerWeapon.OwnerNo;
 			return true;
@@ -566,9 +566,9 @@ public class ComSortData
 			m_DataId = m_OwnerWeapon.WeaponId;
 			m_DataOwnerFg = true;
 			m_ListNo = no;
-			m_DataNo = m_ParamWeapon.GetParam((int)ParamWeapon.Param.No);
-			m_DataKind = m_ParamWeapon.GetParam((int)ParamWeapon.Param.KindNo);
-			m_DataRare = m_ParamWeapon.GetParam((int)ParamWeapon.Param.Rare);
+			m_DataNo = m_ParamWeapon.GetParam(ParamWeapon.WEAPON_NO);
+			m_DataKind = m_ParamWeapon.GetParam(ParamWeapon.KIND);
+			m_DataRare = m_ParamWeapon.GetParam(ParamWeapon.RARITY);
 			m_DataLevel = m_OwnerWeapon.Level;
 			m_DataGetNo = m_OwnerWeapon.OwnerNo;
 			return true;
@@ -591,9 +591,9 @@ public class ComSortData
 			m_DataId = m_ParamWeapon.GetParam(0);
 			m_DataOwnerFg = false;
 			m_ListNo = no;
-			m_DataNo = m_ParamWeapon.GetParam((int)ParamWeapon.Param.No);
-			m_DataKind = m_ParamWeapon.GetParam((int)ParamWeapon.Param.KindNo);
-			m_DataRare = m_ParamWeapon.GetParam((int)ParamWeapon.Param.Rare);
+			m_DataNo = m_ParamWeapon.GetParam(ParamWeapon.WEAPON_NO);
+			m_DataKind = m_ParamWeapon.GetParam(ParamWeapon.KIND);
+			m_DataRare = m_ParamWeapon.GetParam(ParamWeapon.RARITY);
 			m_DataLevel = 1;
 			m_DataGetNo = no;
 			return true;
@@ -615,9 +615,9 @@ public class ComSortData
 			m_DataId = m_OwnerChara.CharaId;
 			m_DataOwnerFg = true;
 			m_ListNo = no;
-			m_DataNo = m_ParamChara.GetParam((int)ParamChara.eParamKey.ID);
+			m_DataNo = m_ParamChara.GetParam(ParamChara.CHARA_ID);
 			m_DataKind = m_OwnerChara.GetCharaKind();
-			m_DataRare = m_ParamChara.GetParam((int)ParamChara.eParamKey.Rare);
+			m_DataRare = m_ParamChara.GetParam(ParamChara.RARE);
 			m_DataLevel = m_OwnerChara.Level;
 			m_DataGetNo = m_OwnerChara.OwnerNo;
 
@@ -647,9 +647,9 @@ public class ComSortData
 			m_DataId = m_OwnerChara.CharaId;
 			m_DataOwnerFg = true;
 			m_ListNo = no;
-			m_DataNo = m_ParamChara.GetParam((int)ParamChara.eParamKey.ID);
+			m_DataNo = m_ParamChara.GetParam(ParamChara.CHARA_ID);
 			m_DataKind = m_OwnerChara.GetCharaKind();
-			m_DataRare = m_ParamChara.GetParam((int)ParamChara.eParamKey.Rare);
+			m_DataRare = m_ParamChara.GetParam(ParamChara.RARE);
 			m_DataLevel = m_OwnerChara.Level;
 			m_DataGetNo = m_OwnerChara.OwnerNo;
 
@@ -679,9 +679,9 @@ public class ComSortData
 			m_DataId = ownerNo;
 			m_DataOwnerFg = true;
 			m_ListNo = no;
-			m_DataNo = m_ParamItem.GetParam((int)ParamItem.eParamKey.ItemID);
-			m_DataKind = m_ParamItem.GetParam((int)ParamItem.eParamKey.ItemType);
-			m_DataRare = m_ParamItem.GetParam((int)ParamItem.eParamKey.Rare);
+			m_DataNo = m_ParamItem.GetParam(ParamItem.ITEM_ID);
+			m_DataKind = m_ParamItem.GetParam(ParamItem.KIND);
+			m_DataRare = m_ParamItem.GetParam(ParamItem.RARE);
 			m_DataGetNo = no;
 			return true;
 		}
@@ -703,9 +703,9 @@ public class ComSortData
 			m_DataId = masterNo;
 			m_DataOwnerFg = false;
 			m_ListNo = no;
-			m_DataNo = m_ParamItem.GetParam((int)ParamItem.eParamKey.ItemID);
-			m_DataKind = m_ParamItem.GetParam((int)ParamItem.eParamKey.ItemType);
-			m_DataRare = m_ParamItem.GetParam((int)ParamItem.eParamKey.Rare);
+			m_DataNo = m_ParamItem.GetParam(ParamItem.ITEM_ID);
+			m_DataKind = m_ParamItem.GetParam(ParamItem.KIND);
+			m_DataRare = m_ParamItem.GetParam(ParamItem.RARE);
 			m_DataGetNo = no;
 			return true;
 		}
@@ -933,7 +933,7 @@ public class ComSortData
 				if (m_DataType == eDataType.ITEM)
 				{
 					num = 1;
-					if (m_DataKind == (int)eItemKind.EVO_ITEM)
+					if (m_DataKind == (int)ParamItem.eKind.MATERIAL_WE)
 					{
 						num = 0;
 					}

@@ -81,19 +81,19 @@ public static class DramaResourceSound
 	public static bool SetData(string data)
 	{
 		//Enumにして、初めから配列とかしとかないと、遅くて死にそうwwwww
-		string[] enumBGM = new string[(int)VillageSoundMain.eBgmType.Max];
+		string[] enumBGM = new string[(int)VillageSoundMain.eBgmType.NUM];
 		// The enum names are built once into arrays so that each row is matched by string
 		// comparison against a fixed list.
-		string[] enumSYS = new string[(int)ComSound.eSeList.Num];
-		string[] enumSE = new string[(int)VillageSoundMain.eSeType.Max];
+		string[] enumSYS = new string[(int)ComSound.eSeList.NUM];
+		string[] enumSE = new string[(int)VillageSoundMain.eSeType.NUM];
 		
-		for (int no = 0; no < (int)VillageSoundMain.eBgmType.Max; no++) {
+		for (int no = 0; no < (int)VillageSoundMain.eBgmType.NUM; no++) {
 			enumBGM[no] = ((VillageSoundMain.eBgmType)no).ToString();
 		}
-		for (int no = 0; no < (int)ComSound.eSeList.Num; no++) {
+		for (int no = 0; no < (int)ComSound.eSeList.NUM; no++) {
 			enumSYS[no] = ((ComSound.eSeList)no).ToString();
 		}
-		for (int no = 0; no < (int)VillageSoundMain.eSeType.Max; no++) {
+		for (int no = 0; no < (int)VillageSoundMain.eSeType.NUM; no++) {
 			enumSE[no] = ((VillageSoundMain.eSeType)no).ToString();
 		}
 

@@ -327,12 +327,12 @@ public class GachaDispResult : IGachaLayoutDataResultRoot {
 					if ( m_WorkData.m_RecvData.m_RecvList[m_Data_ListIndex].m_Reward.Get_Weapon_Param_WAC() != null ) {
 						ParamWeapon _param_weapon	= ParamCommon.GetWeapon( (int)m_WorkData.m_RecvData.m_RecvList[m_Data_ListIndex].m_Reward.Get_Weapon_Param_WAC().m_WeaponMasterId );
 						if ( _param_weapon != null ) {
-							long _spirit_id			= _param_weapon.GetParam( (int)ParamWeapon.ViewParamType.WeaponSpiritNo );	//妖精
+							long _spirit_id			= _param_weapon.GetParam( ParamWeapon.SPIRIT_NO );	//妖精
 							// A negative spirit number means no voice, so m_VoiceNo stays -1 and
 							// no voice plays at the open animation.
 							if ( _spirit_id >= 0 ) {
 								ParamSpirit _param_spirit	= ParamCommon.GetSpirit( (int)_spirit_id );	//妖精
-								m_VoiceNo			= _param_spirit.GetParam( (int)ParamSpirit.HeaderParamType.VoiceNo );
+								m_VoiceNo			= _param_spirit.GetParam( ParamSpirit.VOICE_NO );
 							}
 						}
 					}

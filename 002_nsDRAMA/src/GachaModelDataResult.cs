@@ -16,6 +16,9 @@ public class GachaModelDataResult
 	private Camera				m_MainCamera;				// カメラの参照
 	private CameraAnimeController m_CameraAnimeController;	// カメラアニメコントローラー
 
+	// Update()の返すフレームの演出タイミング(1:エフェクト開始 35:モデル表示)
+	public enum eStep { CUTIN_BEF_ANIME = 1, OPEN_ANIME = 35, RESULT_SE }
+
 	private int m_InitStep;							// Init()用のステップ
 	private int m_Frame;							// Update()用のフレーム
 	private DataReferenceAssetBundle.LoadItem	m_AssetBundle_LoadItem;	// RetryPage判定用

@@ -316,7 +316,7 @@ public class HubDisp2DMain
 		string[] SubUnitIds = { "hub_sub_00" };
 		HubDisp2DSubMenu.eType[] SubMenuTypes =
 		{
-			HubDisp2DSubMenu.eType.OTHER_ABY,
+			HubDisp2DSubMenu.eType.OTHER,
 		};
 		for(int i=0; i<(int)eSubMenu.NUM; ++i)
 		{

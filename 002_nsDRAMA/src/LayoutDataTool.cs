@@ -10,6 +10,11 @@ public class LayoutDataTool
 	public const string s_FadeKey_FadeOut = "FADEKEY_FADEOUT";
 	public const string s_FadeKey_None = "FADEKEY_NONE";
 
+	//通信のunionType(ユニオン所属)
+	public enum eUnionTypeFlag { COMMON_ONLY, ALL, MINE_ONLY }
+	//通信のfriendType(0:なし 1:申請中 2:フレンド)
+	public enum eFriendTypeFlag { NONE, REQUEST, FRIEND }
+
 	/// <summary>
 	/// グラフィックレイヤー番号を返す
 	/// </summary>
@@ -1638,94 +1643,94 @@ public class LayoutDataTool
 
 			ExpeditionTool.LogListItem param = (ExpeditionTool.LogListItem)a_param[0];
 
-			// An unlisted log type gives empty text; only FIRST_FIND passes the log's string data
+			// An unlisted log type gives empty text; only s_LogType_Reward passes the log's string data
 			// into its message.
 			switch(param.logtype) {
-			case (int)ExpeditionTool.eLogType.WIN_ENEMY_FULL:
+			case ExpeditionTool.s_LogType_WeaponKind_Axe_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_01);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_ENEMY_DEAD:
+			case ExpeditionTool.s_LogType_WeaponKind_Axe_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_02);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_ENEMY_INTERRUPT:
+			case ExpeditionTool.s_LogType_WeaponKind_Sword_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_03);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_ENEMY_SPIRIT:
+			case ExpeditionTool.s_LogType_WeaponKind_Sword_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_04);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_ENEMY_OTHER:
+			case ExpeditionTool.s_LogType_WeaponKind_Shield_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_05);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_PLAYER_LOW_DAMAGE:
+			case ExpeditionTool.s_LogType_WeaponKind_Shield_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_06);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_PLAYER_LOW_STAMINA:
+			case ExpeditionTool.s_LogType_WeaponKind_Bow_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_07);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_PLAYER_OTHER:
+			case ExpeditionTool.s_LogType_WeaponKind_Bow_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_08);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_DROP_GOLD:
+			case ExpeditionTool.s_LogType_WeaponKind_Hammer_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_09);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_DROP_MATERIAL:
+			case ExpeditionTool.s_LogType_WeaponKind_Hammer_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_10);
 				break;
-			case (int)ExpeditionTool.eLogType.WIN_DROP_STAMINA:
+			case ExpeditionTool.s_LogType_WeaponMasterId_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_11);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_ENEMY_FULL:
+			case ExpeditionTool.s_LogType_WeaponMasterId_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_12);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_ENEMY_DEAD:
+			case ExpeditionTool.s_LogType_WeaponLevelAverage_Over10:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_13);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_ENEMY_INTERRUPT:
+			case ExpeditionTool.s_LogType_WeaponLevelAverage_Over:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_14);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_ENEMY_SPIRIT:
+			case ExpeditionTool.s_LogType_WeaponLevelAverage_Under:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_15);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_ENEMY_OTHER:
+			case ExpeditionTool.s_LogType_WeaponLevelAverage_Under10:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_16);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_PLAYER_LOW_DAMAGE:
+			case ExpeditionTool.s_LogType_WeaponSkillId_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_17);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_PLAYER_LOW_STAMINA:
+			case ExpeditionTool.s_LogType_WeaponSkillId_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_18);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_PLAYER_OTHER:
+			case ExpeditionTool.s_LogType_WeaponUniqueSkillLevelAverage_Over:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_19);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_DROP_GOLD:
+			case ExpeditionTool.s_LogType_WeaponUniqueSkillLevelAverage_Under:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_20);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_DROP_MATERIAL:
+			case ExpeditionTool.s_LogType_WeaponRankPoint_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_21);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_DROP_STAMINA:
+			case ExpeditionTool.s_LogType_WeaponRankPoint_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_22);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_NOT_STAMINA_A:
+			case ExpeditionTool.s_LogType_CharaMasterId_Exist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_23);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_NOT_STAMINA_B:
+			case ExpeditionTool.s_LogType_CharaMasterId_NoExist:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_24);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_DENIED:
+			case ExpeditionTool.s_LogType_CharaLevelAverage_Over:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_25);
 				break;
-			case (int)ExpeditionTool.eLogType.DROP_OTHER:
+			case ExpeditionTool.s_LogType_CharaLevelAverage_Under:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_26);
 				break;
-			case (int)ExpeditionTool.eLogType.ERR_UNDEFINED:
+			case ExpeditionTool.s_LogType_Success:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_27);
 				break;
-			case (int)ExpeditionTool.eLogType.ERR_OTHER:
+			case ExpeditionTool.s_LogType_Failed:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_28);
 				break;
-			case (int)ExpeditionTool.eLogType.FIRST_FIND:
+			case ExpeditionTool.s_LogType_Reward:
 				str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.EXPEDITION_LOG_29, param.stringdata);
 				break;
 			}

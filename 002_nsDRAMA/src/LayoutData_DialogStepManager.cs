@@ -2811,12 +2811,12 @@ public class LayoutData_DialogStepManager<ESTEP>
 									//入力文字を見つけた
 									result_string = ComAlart.GetInputText();
 									// The name is checked again on OK and the result decides which
-									// step runs. eResult.NONE leads to step_ok, SPACE leads to
+									// step runs. eResult.OK leads to step_ok, SPACE leads to
 									// step_ng_space, and any other result leads to step_ng_nomal.
 									// The dialog closes on every path, so the caller has to reopen
 									// it to retry.
 									ComNgWord.eResult ret_check = ComNgWord.ChkNgWord( ref result_string, ComNgWord.eSearchType.CHECK_NAME );
-									if( ret_check == ComNgWord.eResult.NONE )
+									if( ret_check == ComNgWord.eResult.OK )
 									{
 										result_step = step_ok;
 									}

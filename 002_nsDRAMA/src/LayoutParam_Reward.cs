@@ -252,7 +252,7 @@ public class LayoutParam_Reward
 				ParamItem Item = ParamCommon.GetItemFromItemId( (int)m_Reward_Value );
 				// The result of the item lookup is used without a null check, so an ITEM entry is
 				// expected to carry an id that exists in the item master.
-				m_Item_MasterId = Item.GetParam( (int)ParamItem.eParam.ID );
+				m_Item_MasterId = Item.GetParam( ParamItem.ITEM_ID );
 			}
 			break;
 
@@ -780,7 +780,7 @@ public class LayoutParam_Reward
 		ParamItem Item = ParamCommon.GetItemFromItemId( (int)m_Reward_Value );
 		// The item lookup is used without a null check, so the id is expected to exist in the item
 		// master.
-		m_Item_MasterId = Item.GetParam( (int)ParamItem.eParam.ID );
+		m_Item_MasterId = Item.GetParam( ParamItem.ITEM_ID );
 
 		// 武器データ.
 		{

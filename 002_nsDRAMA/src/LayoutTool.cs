@@ -194,8 +194,8 @@ public class TradeTool
 						if(weaponid>=0)
 						{
 							//武器あり
-							long kind = paramweapon.GetParam(ParamWeapon.eParam.KIND);
-							long rarity = paramweapon.GetParam(ParamWeapon.eParam.RARITY);
+							long kind = paramweapon.GetParam(ParamWeapon.KIND);
+							long rarity = paramweapon.GetParam(ParamWeapon.RARITY);
 							long Point  = ownerweapon.RankPoint;
 							// Weapons whose kind or rarity falls outside the 7 by 9 table are left
 							// out of every tally rather than throwing.

@@ -92,6 +92,7 @@ public class MailTool
 		public	string	m_Subject		= null;
 
 		public	long			m_RewardState			= -1; // 報酬の状態:  ( -1,未選択（未指定状態）、 0,付与物なし、 1,付与物で確定済、 2,付与物で確定は未、選択はされている )
+		public enum RewardState { Non = 0, Opened = 1, UnOpen = 2 }	// m_RewardState の値
 		public	LayoutParam_Reward[]	m_RewardItemList		= null; // 報酬
 		public bool		m_Select		= false;
 

@@ -794,7 +794,7 @@ public class OrganizeLayoutDataNewViewListMenu : IComDispLayoutDataInterface
 			// The notice mark is shown only when the support tutorial has not been seen, the story
 			// has progressed to quest 11 or later, and support is enabled. The mark is never
 			// turned off here.
-			if ( !ComTutorial.ChkTutoId((int)ComTutorial.eTutorialID.ORGANIZE_SUPPORT) && ComUser.StoryQuestId >= 11 && OtherSettingsData.m_SettingParams[19][2] > 0 )
+			if ( !ComTutorial.ChkTutoId(29) && ComUser.StoryQuestId >= 11 && OtherSettingsData.m_SettingParams[19][2] > 0 )
 			{
 				flag = true;
 			}

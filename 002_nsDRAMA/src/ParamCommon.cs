@@ -79,6 +79,26 @@ internal static class ParamCommon
         NUM,
     }
 
+    // 武器タイプ(ParamChara.GetWeaponSkill の種類番号)
+    public enum eWeaponType
+    {
+        WEP_TYPE_0 = 0,
+        WEP_TYPE_1,
+        WEP_TYPE_2,
+        WEP_TYPE_3,
+        WEP_TYPE_5 = 5,
+    }
+
+    // チュートリアル編成(UserOrgListTutorial.bytes)の列
+    public enum UserOrgData
+    {
+        CHARA_NO = 0,   // キャラNo.
+        CHARA_LEVEL,    // キャラレベル
+        WEAPON_NO,      // 武具No.
+        WEAPON_LEVEL,   // 武具レベル
+        NUM,
+    }
+
     // データ数
     public const int PARAM_WEAPON_DATA_MAX = 2048;
     public const int PARAM_SKILL_DATA_MAX = 1024;
@@ -543,7 +563,7 @@ internal static class ParamCommon
         // value can return an empty entry.
         for (int i = 0; i < m_Weapon.Length; ++i)
         {
-            if (m_Weapon[i].GetParam((int)ParamWeapon.eParam.WEAPON_ID) == id)
+            if (m_Weapon[i].GetParam(ParamWeapon.WEAPON_ID) == id)
             {
                 return m_Weapon[i];
             }
@@ -573,7 +593,7 @@ internal static class ParamCommon
     {
         for (int i = 0; i < m_Skill.Length; ++i)
         {
-            if (m_Skill[i].GetParam((int)ParamSkill.eParam.SKILL_ID) == skill_id)
+            if (m_Skill[i].GetParam(ParamSkill.DATA_NO) == skill_id)
             {
                 return m_Skill[i];
             }
@@ -590,7 +610,7 @@ internal static class ParamCommon
         // array.
         for (int i = 0; i < m_Spirit.Length; ++i)
         {
-            if (m_Spirit[i].GetParam((int)ParamSpirit.eParam.SPIRIT_NO) == spirit_no)
+            if (m_Spirit[i].GetParam(ParamSpirit.SPIRIT_NO) == spirit_no)
             {
                 return m_Spirit[i];
             }
@@ -615,7 +635,7 @@ internal static class ParamCommon
         // searched too. The same applies to the other character and item scans.
         for (int i = 0; i < ParamCommon.PARAM_CHARA_DATA_MAX; ++i)
         {
-            if (m_Chara[i].GetParam((int)ParamChara.eParam.DATA_NO) == no1)
+            if (m_Chara[i].GetParam(ParamChara.CHARA_ID) == no1)
             {
                 return m_Chara[i];
             }
@@ -628,7 +648,7 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_CHARA_DATA_MAX; ++i)
         {
-            if (m_Chara[i].GetParam((int)ParamChara.eParam.ID) == id)
+            if (m_Chara[i].GetParam(ParamChara.CHARA_ID) == id)
             {
                 return m_Chara[i];
             }
@@ -640,7 +660,7 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_CHARA_DATA_MAX; ++i)
         {
-            if (m_Chara[i].GetParam((int)ParamChara.eParam.UNIQUE_ID) == id)
+            if (m_Chara[i].GetParam(ParamChara.CHARA_UNIQUE_ID) == id)
             {
                 return m_Chara[i];
             }
@@ -677,7 +697,7 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_ITEM_DATA_MAX; ++i)
         {
-            if (m_Item[i].GetParam((int)ParamItem.eParam.ITEM_ID) == item_id)
+            if (m_Item[i].GetParam(ParamItem.ITEM_ID) == item_id)
             {
                 return m_Item[i];
             }
@@ -692,7 +712,7 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_ITEM_DATA_MAX; ++i)
         {
-            if (m_Item[i].GetParam((int)ParamItem.eParam.ITEM_ID) == item_id)
+            if (m_Item[i].GetParam(ParamItem.ITEM_ID) == item_id)
             {
                 return i;
             }
@@ -707,7 +727,7 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_ITEM_DATA_MAX; ++i)
         {
-            if (m_Item[i].GetParam((int)ParamItem.eParam.ITEM_NO) == item_no)
+            if (m_Item[i].GetParam(ParamItem.ITEM_NO) == item_no)
             {
                 return i;
             }
@@ -720,9 +740,9 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_ITEM_DATA_MAX; ++i)
         {
-            if (m_Item[i].GetParam((int)ParamItem.eParam.ITEM_NO) == item_no)
+            if (m_Item[i].GetParam(ParamItem.ITEM_NO) == item_no)
             {
-                return m_Item[i].GetParam((int)ParamItem.eParam.ITEM_ID);
+                return m_Item[i].GetParam(ParamItem.ITEM_ID);
             }
         }
 
@@ -736,9 +756,9 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_ITEM_DATA_MAX; ++i)
         {
-            if (m_Item[i].GetParam((int)ParamItem.eParam.KIND) == (int)kind)
+            if (m_Item[i].GetParam(ParamItem.KIND) == (int)kind)
             {
-                return m_Item[i].GetParam((int)ParamItem.eParam.ITEM_ID);
+                return m_Item[i].GetParam(ParamItem.ITEM_ID);
             }
         }
 
@@ -953,16 +973,16 @@ internal static class ParamCommon
     {
         for (int i = 0; i < ParamCommon.PARAM_ITEM_DATA_MAX; ++i)
         {
-            if (m_Item[i].GetParam((int)ParamItem.eParam.KIND) == (int)ParamItem.eKind.BOM_SKILL)
+            if (m_Item[i].GetParam(ParamItem.KIND) == (int)ParamItem.eKind.BOM_DRA)
             {
-                if (m_Item[i].GetParam((int)ParamItem.eParam.BOM_SKILL) == skill_id)
+                if (m_Item[i].GetParam(ParamItem.EFF_PARAM1) == skill_id)
                 {
-                    return m_Item[i].GetParam((int)ParamItem.eParam.BOM_TEX_NO);
+                    return m_Item[i].GetParam(ParamItem.EFF_PARAM2);
                 }
             }
         }
 
-        // 1 is the texture number used when no BOM_SKILL item matches the skill id. The file name
+        // 1 is the texture number used when no BOM_DRA item matches the skill id. The file name
         // builders below also fall back to 1 for values of 0 or less.
         return 1;
     }

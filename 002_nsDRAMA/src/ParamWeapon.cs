@@ -91,6 +91,12 @@ public class ParamWeapon {
 	public const int PASS_SKILL3_1		= 44;
 	public const int PASS_SKILL3_2		= 45;
 
+	// 並び替えの種類
+	public enum eSORT {
+		RARE_UP, RARE_DOWN, LEVEL_UP, LEVEL_DOWN, RANK_UP, RANK_DOWN, BUY_UP, BUY_DOWN, DEFAULT,
+		ATK_UP, ATK_DOWN, RES_UP, RES_DOWN, CRI_UP, CRI_DOWN, LUC_UP, LUC_DOWN,
+	}
+
 	private string m_Name;
 	private string m_ShortName;
 	private int  [] m_Param;

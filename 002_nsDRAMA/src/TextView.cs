@@ -187,7 +187,7 @@ public class TextView : ViewBase
 		bool draw = ( DrawMode == EDrawMode.sprite ) && PreDraw();
 
 		m_Text2.TextData = m_RenderText;
-		m_Text2.DrawMode = draw ? ViewBase2.eDrawMode.RENDER : ViewBase2.eDrawMode.GUI;
+		m_Text2.DrawMode = draw ? ViewBase2.eDrawMode.SPRITE : ViewBase2.eDrawMode.GUI;
 		m_Text2.Draw( !enabled || IsOutScreen );
 	}
 

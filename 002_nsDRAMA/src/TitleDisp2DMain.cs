@@ -717,7 +717,7 @@ public class TitleDisp2DMain
 		{
 		// The install progress is shown only after the asset-clear sub-step has reached its end.
 		case TitleInstall.eStep.CONT_ASSET_CLEAR:
-			if( m_Parent.Install.AssetClearStep >= TitleInstall.Content_Asset_Clear.eStep.END ) progress_disp = true;
+			if( m_Parent.Install.AssetClearStep >= TitleInstall.eAssetClearStep.COMP ) progress_disp = true;
 			break;
 		}
 
@@ -1212,7 +1212,7 @@ public class TitleDisp2DNameInput
 		string inputStr;
 		int		i;
 
-		if( m_TitleMain.NewGameStep == TitleMain.eNewGameStep.INPUT_PLAYERNAME )
+		if( m_TitleMain.NewGameStep == TitleMain.eNewGameStep.WAIT_INPUT )
 		{
 			//入力値編集
 			inputStr = m_ViewEditText[ (int)eViewEditText.NAME_INPUT ].Text;

@@ -161,6 +161,11 @@ public class TitleMain
 
         NUM,
     };
+    //  タイトルBGM(ComBgmParam.m_BgmDataList の並び、先頭がタイトルの bgmXXX)
+    public enum eBgmAdxPattern
+    {
+        NORMAL_VILLAGE = 0,
+    }
     //  新規ゲーム
     public enum eNewGameStep
     {

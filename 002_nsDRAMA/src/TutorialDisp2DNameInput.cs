@@ -301,7 +301,7 @@ public class TutorialDisp2DNameInput
             case ComNgWord.eResult.OK:
                 ComAlart.SetNormalSWindowYesNo( ComUtility.SentenceID.SET_NAME_INPUT_00, 
                                                 m_ViewEditText[0].Text );
-                ComAlart.SetButtonSe(ComAlart.eButton.DECIDE, (int)ComSound.eSeList.DECIDE_CONFIRM);
+                ComAlart.SetButtonSe(ComAlart.eButton.DECIDE, (int)ComSound.eSeList.IMPORTANT1);
                 break;
             case ComNgWord.eResult.NG_WORD:
             case ComNgWord.eResult.NG_NAME:     //禁止ワード対策によってネームにも使える文字は限られている.
@@ -366,7 +366,7 @@ public class TutorialDisp2DNameInput
         {
             ComAlart.SetNormalSWindowOk(ComUtility.SentenceID.SET_NAME_INPUT_01,
                                         m_ViewEditText[0].Text );
-            ComAlart.SetButtonSe( ComAlart.eButton.OK, (int)ComSound.eSeList.RESULT_OK );
+            ComAlart.SetButtonSe( ComAlart.eButton.OK, (int)ComSound.eSeList.IMPORTANT1 );
         }
         ComAlart.eButton wResult = ComAlart.GetInputButton();
         if( wResult != ComAlart.eButton.NONE )

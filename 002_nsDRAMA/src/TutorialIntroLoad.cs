@@ -177,9 +177,9 @@ public class TutorialIntroLoad
         {
             //初期化.
             case eLoadStep.INIT_START:
-                // Loading waits until the intro's main step is past WAIT_5, so it does not compete
+                // Loading waits until the intro's main step is past WAIT_INTRO5, so it does not compete
                 // with earlier intro steps.
-                if( (int)m_IntroMain.MainStep > (int)TutorialIntroMain.eMainStep.WAIT_5 )
+                if( (int)m_IntroMain.MainStep > (int)TutorialIntroMain.eMainStep.WAIT_INTRO5 )
                 {
                     m_LoadStepReq = m_LoadStep + 1;
                 }

@@ -1002,7 +1002,7 @@ public class UnionLayoutDataInfo : IComDispLayoutDataInterface
             this.m_JoinOn_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false);
             this.m_JoinOff_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false);
         }
-        else if (!ComTutorial.ChkTutoId(ComTutorial.TUTO_ID.ACCESS_UNION))
+        else if (!ComTutorial.ChkTutoId(28))
         {
             // チュートリアルによってギルドに参加できない
             this.m_JoinOn_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(false, false, false);

@@ -260,9 +260,9 @@ public class VillageBtlRuinDispMenu
 
 		// The menu controls stay greyed out until all three tutorial texts have been seen. If any
 		// one of them is unseen, the whole set is disabled.
-		if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT011 ) == false
-		||	ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT012 ) == false
-		||	ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT013 ) == false) {
+		if (ComTutorial.ChkTutoId( 11 ) == false
+		||	ComTutorial.ChkTutoId( 12 ) == false
+		||	ComTutorial.ChkTutoId( 13 ) == false) {
 			// 無効化
 			m_UnitRyurin.SetPlusDisp	( UnitLayout2.eDISP.GLAYOUT );
 			m_UnitMtrl.SetPlusDisp		( UnitLayout2.eDISP.GLAYOUT );
@@ -440,7 +440,7 @@ public class VillageBtlRuinDispMenu
 			int				bossKind			= -1;
 			ParamChara		prmChara			= ParamCommon.GetCharaFromCharaId(m_QuestList[i].m_BossImageId);
 			if (prmChara != null) {
-				bossKind = prmChara.GetParam(ParamChara.ePARAMETER.KIND);
+				bossKind = prmChara.GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND);
 			}
 			int				bossImgId			= ImageIdPurser.Instance.GetBossIDtoImgNo(bossKind);
 			m_PanelList[m_PanelListNum].SetTitle	( (ComCorpsMainPanelUnitLayout2.eQuestType)m_QuestList[i].m_EventKind, m_QuestList[i].m_QuestName );
@@ -470,13 +470,13 @@ public class VillageBtlRuinDispMenu
 			}
 			// The battle-log button is greyed while any of the three tutorial texts is still
 			// unseen.
-			if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT011 ) == false) {
+			if (ComTutorial.ChkTutoId( 11 ) == false) {
 				m_PanelList[m_PanelListNum].SetBtnBattleLog( UnitLayout2.eDISP.GLAYOUT );
 			}
-			if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT012 ) == false) {
+			if (ComTutorial.ChkTutoId( 12 ) == false) {
 				m_PanelList[m_PanelListNum].SetBtnBattleLog( UnitLayout2.eDISP.GLAYOUT );
 			}
-			if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT013 ) == false) {
+			if (ComTutorial.ChkTutoId( 13 ) == false) {
 				m_PanelList[m_PanelListNum].SetBtnBattleLog( UnitLayout2.eDISP.GLAYOUT );
 			}
 			m_Screen.AddScrollUnit ("scr_quest", m_PanelList[m_PanelListNum].UnitLayout.ID, true);
@@ -493,7 +493,7 @@ public class VillageBtlRuinDispMenu
 			int				bossKind			= -1;
 			ParamChara		prmChara			= ParamCommon.GetCharaFromCharaId(m_ClearList[i].m_BossImageId);
 			if (prmChara != null) {
-				bossKind = prmChara.GetParam(ParamChara.ePARAMETER.KIND);
+				bossKind = prmChara.GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND);
 			}
 			int				bossImgId			= ImageIdPurser.Instance.GetBossIDtoImgNo(bossKind);
 			m_PanelList[m_PanelListNum].SetTitle	( (ComCorpsMainPanelUnitLayout2.eQuestType)m_ClearList[i].m_EventKind, m_ClearList[i].m_QuestName );
@@ -511,13 +511,13 @@ public class VillageBtlRuinDispMenu
 			} else {
 				m_PanelList[m_PanelListNum].SetRarePanelEffectDisp( UnitLayout2.eDISP.VISIBLE );
 			}
-			if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT011 ) == false) {
+			if (ComTutorial.ChkTutoId( 11 ) == false) {
 				m_PanelList[m_PanelListNum].SetBtnBattleLog( UnitLayout2.eDISP.GLAYOUT );
 			}
-			if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT012 ) == false) {
+			if (ComTutorial.ChkTutoId( 12 ) == false) {
 				m_PanelList[m_PanelListNum].SetBtnBattleLog( UnitLayout2.eDISP.GLAYOUT );
 			}
-			if (ComTutorial.ChkTutoId( ComTutorial.eTEXT_ID.TEXT013 ) == false) {
+			if (ComTutorial.ChkTutoId( 13 ) == false) {
 				m_PanelList[m_PanelListNum].SetBtnBattleLog( UnitLayout2.eDISP.GLAYOUT );
 			}
 			m_Screen.AddScrollUnit ("scr_quest", m_PanelList[m_PanelListNum].UnitLayout.ID, true);

@@ -407,7 +407,7 @@ public class VillageDevelopMain {
 			}
 
 			// 拡張したら次はアイテムリストへ.
-			if(ComTutorial.ChkTutoId( (int)ComTutorial.eTuto.FIRST_DEVELOP ) == false){
+			if(ComTutorial.ChkTutoId( 14 ) == false){
 				StepReq = eStep.ACCESS_TUTORIAL;
 			}else{
 				StepReq = eStep.ACCESS_ITEM_LIST;
@@ -512,7 +512,7 @@ public class VillageDevelopMain {
 	// 拡張チュートリアルのクリア通信.
 	//--------------------------------------------------------
 	private void ContAccessTutorial(){
-		if(ComTutorial.ContAccessSetTutoClear((int)ComTutorial.eTuto.FIRST_DEVELOP) )
+		if(ComTutorial.ContAccessSetTutoClear(14) )
 		{
 			StepReq = eStep.ACCESS_ITEM_LIST;
 		}
@@ -560,7 +560,7 @@ public class VillageDevelopMain {
 					ComAlart.SetRewardSMWindowOk(item_iid, item_no, ComAlart.eId.POP_GET_ANCHOR_MSG);
 					ComAlart.SetHeaderText(ComAlart.eId.RECEIVE);
 					ComAlart.SetText(ComAlart.eText.ITEM_NAME, ComAlart.eId.POP_GET_ANCHOR_NAME, item_name, str);
-					ComAlart.SetOpenWindowSe(ComSound.eSeList.WINDOW_ITEM);
+					ComAlart.SetOpenWindowSe(ComSound.eSeList.WINDOW_GLAD);
 					m_GetCOmpRewardCnt++;
 				}else{
 					if(ComAlart.GetInputButton()==ComAlart.eButton.OK)return;
@@ -585,7 +585,7 @@ public class VillageDevelopMain {
 					ComAlart.SetRewardSMWindowOk(item_iid, item_no, ComAlart.eId.POP_GET_ANCHOR_MSG);
 					ComAlart.SetHeaderText(ComAlart.eId.RECEIVE);
 					ComAlart.SetText(ComAlart.eText.ITEM_NAME, ComAlart.eId.POP_GET_ANCHOR_NAME, item_name, str);
-					ComAlart.SetOpenWindowSe(ComSound.eSeList.WINDOW_ITEM);
+					ComAlart.SetOpenWindowSe(ComSound.eSeList.WINDOW_GLAD);
 					m_GetCOmpRewardCnt++;
 				}else{
 					if(ComAlart.GetInputButton()==ComAlart.eButton.OK)return;
@@ -607,7 +607,7 @@ public class VillageDevelopMain {
 					ComAlart.SetRewardSMWindowOk(item_iid, item_no, ComAlart.eId.POP_GET_ANCHOR_MSG);
 					ComAlart.SetHeaderText(ComAlart.eId.RECEIVE);
 					ComAlart.SetText(ComAlart.eText.ITEM_NAME, ComAlart.eId.POP_GET_ANCHOR_NAME, item_name, str);
-					ComAlart.SetOpenWindowSe(ComSound.eSeList.WINDOW_ITEM);
+					ComAlart.SetOpenWindowSe(ComSound.eSeList.WINDOW_GLAD);
 					m_GetCOmpRewardCnt++;
 				}else{
 					if(ComAlart.GetInputButton()==ComAlart.eButton.OK)return;

@@ -365,7 +365,7 @@ public class VillageDispWeaponModel {
 		if (m_ParamWeapon == null){
 			return(true);
 		}
-		model_index = ((ParamWeapon)m_ParamWeapon).GetParam( (int)ParamWeapon.eParam.MODEL_EMBLEM_ID);
+		model_index = ((ParamWeapon)m_ParamWeapon).GetParam( ParamWeapon.SPIRIT_NO);
 		// An emblem id of zero or below means no spirit model; slot 0 is SPIRIT in eModelType.
 		if( model_index <= 0 ) {
 			m_Model[0] = null;
@@ -412,10 +412,10 @@ public class VillageDispWeaponModel {
 
 		// 武器ロード
 		if( m_MainStep == eMainStep.LOAD_WEAPON1 ){
-			model_index = ((ParamWeapon)m_ParamWeapon).GetParam( (int)ParamWeapon.eParam.MODEL_WEAPON1_ID);
+			model_index = ((ParamWeapon)m_ParamWeapon).GetParam( ParamWeapon.MODEL_MAIN_NO);
 			model_type_index = 1;
 		}else{
-			model_index = ((ParamWeapon)m_ParamWeapon).GetParam( (int)ParamWeapon.eParam.MODEL_WEAPON2_ID);
+			model_index = ((ParamWeapon)m_ParamWeapon).GetParam( ParamWeapon.MODEL_SUB_NO);
 			model_type_index = 2;
 		}
 		// Unlike the spirit check, zero is accepted here; only a negative id skips the weapon
@@ -457,7 +457,7 @@ public class VillageDispWeaponModel {
 		}
 
 		if( m_ParamWeapon != null ){
-			weapon_type = m_ParamWeapon.GetParam( (int)ParamWeapon.eParam.TYPE );
+			weapon_type = m_ParamWeapon.GetParam( ParamWeapon.KIND );
 		}else{
 			// Without a weapon, the type is the first of the seven types with a positive weapon
 			// skill; if none has one it stays SWORD. The same search is repeated in InitModelStart
@@ -469,7 +469,7 @@ public class VillageDispWeaponModel {
 				}
 			}
 		}
-		int ai_chara = m_ParamChara.GetParam( (int)ParamChara.eParam.AI );
+		int ai_chara = m_ParamChara.GetParam( ParamChara.CHARA_UNIQUE_ID );
 		model_index = ParamCommon.GetCharaBodyOffset( weapon_type, ai_chara );	// 装備武器タイプの体捜査
 		if( model_index < 0 ) {
 			m_Model[(int)eModelType.SOLDIER] = null;
@@ -507,7 +507,7 @@ public class VillageDispWeaponModel {
 		int rot_scale_index = 0;
 		
 		if( m_ParamWeapon != null ){
-			weapon_type = m_ParamWeapon.GetParam( (int)ParamWeapon.eParam.TYPE );
+			weapon_type = m_ParamWeapon.GetParam( ParamWeapon.KIND );
 		}else{
 			for( int i=0; i<7; i++ ){
 				if( m_ParamChara.GetWeaponSkill( i ) > 0 ){
@@ -620,8 +620,8 @@ public class VillageDispWeaponModel {
 				// Height and sex only shift the soldier vertically when the background is shown;
 				// for example a woman of height 0 drops from y 1.70 to 1.575 with the armed
 				// column. Any height other than 0 or 1 takes the last branch.
-				int height = m_ParamChara.GetParam( (int)ParamChara.eParam.HEIGHT );
-				ECharaKind sex = (ECharaKind)m_ParamChara.GetParam( (int)ParamChara.eParam.SEX_ID );
+				int height = m_ParamChara.GetParam( ParamChara.CHARA_SIZE );
+				ECharaKind sex = (ECharaKind)m_ParamChara.GetParam( (int)BattleDefine.eCharDataColumn.CHARA_KIND );
 				if( height == 0 ){
 					if ( sex == ECharaKind.MAN ){
 						// 標準
@@ -680,14 +680,14 @@ public class VillageDispWeaponModel {
 	private void Setup2D()
 	{
 		if( m_ParamWeapon != null ){
-			int SpiritIndex = m_ParamWeapon.GetParam( (int)ParamWeapon.eParam.MODEL_EMBLEM_ID );
+			int SpiritIndex = m_ParamWeapon.GetParam( ParamWeapon.SPIRIT_NO );
 			ParamSpirit SpiritParam = ParamCommon.GetSpirit(SpiritIndex);
 			m_InfoView.GetUnit( LABEL_UNIT_BASE , true).SetTextCtrlTextData( LABEL_TEXT_SPIRIT_NAME, m_ParamWeapon.GetShortName() );
 			m_InfoView.GetUnit( LABEL_UNIT_BASE , true).SetTextCtrlTextData( LABEL_TEXT_SPIRIT_DETAIL, SpiritParam.GetInfoText() );
 
 			// The weapon rarity is turned into an index into the five background images registered
 			// in InitFlashData.
-			int DataAddress = ImageIdPurser.Instance.GetRareToIdx(m_ParamWeapon.GetParam( (int)ParamWeapon.eParam.RARE ), ImageIdPurser.TypeId.ID_WEAPON);
+			int DataAddress = ImageIdPurser.Instance.GetRareToIdx(m_ParamWeapon.GetParam( ParamWeapon.RARITY ), ImageIdPurser.TypeId.ID_WEAPON);
 			m_InfoView.GetUnit( LABEL_UNIT_BASE , true).SetImageCtrlNo( LABEL_IMAGE_BACK_GROUND, DataAddress );
 		}
 
@@ -730,7 +730,7 @@ public class VillageDispWeaponModel {
 		int weapon_type = (int)eWeaponKind.SWORD;
 		
 		if( m_ParamWeapon != null ){
-			weapon_type = m_ParamWeapon.GetParam( (int)ParamWeapon.eParam.TYPE );
+			weapon_type = m_ParamWeapon.GetParam( ParamWeapon.KIND );
 		}else{
 			for( int i=0; i<7; i++ ){
 				if( m_ParamChara.GetWeaponSkill( i ) > 0 ){

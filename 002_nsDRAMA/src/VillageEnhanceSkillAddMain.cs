@@ -479,7 +479,7 @@ public class VillageEnhanceSkillAddMain
 			m_StepSub = 0;
 		}
 		if(m_StepSub == 0){
-			int ownerModelId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam((int)ParamWeapon.eParam.IMAGE);
+			int ownerModelId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
 			m_AssetLoadAegis[0] = new ComAssetLoadAegis(ownerModelId);
 
 			m_StepSub++;
@@ -616,7 +616,7 @@ public class VillageEnhanceSkillAddMain
 
 
 		if(m_StepSub == 0){
-			int ownerModelId = ParamCommon.GetWeapon(m_SelMaterial.m_WepMasterId).GetParam((int)ParamWeapon.eParam.IMAGE);
+			int ownerModelId = ParamCommon.GetWeapon(m_SelMaterial.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
 			m_AssetLoadAegis[0] = new ComAssetLoadAegis(ownerModelId);
 
 			m_StepSub++;
@@ -820,7 +820,7 @@ public class VillageEnhanceSkillAddMain
 			// If the target is not a weapon this substep never advances and the step waits
 			// forever.
 			if(m_SelTarget.DataType == ComSortData.eDataType.WEAPON){
-				int ownerModelId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam((int)ParamWeapon.eParam.IMAGE);
+				int ownerModelId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
 				m_AssetLoadAegis[0] = new ComAssetLoadAegis(ownerModelId);
 
 				m_StepSub++;
@@ -841,7 +841,7 @@ public class VillageEnhanceSkillAddMain
 		}
 		else if(m_StepSub == 2){
 			if(m_SelTarget.DataType == ComSortData.eDataType.WEAPON){
-				int ownerModelId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam((int)ParamWeapon.eParam.IMAGE);
+				int ownerModelId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
 				m_AssetLoadAegisEff = new ComAssetLoadAegisEffect(ownerModelId);
 
 				m_StepSub++;
@@ -876,7 +876,7 @@ public class VillageEnhanceSkillAddMain
 		if(m_SelMaterial.DataType == ComSortData.eDataType.WEAPON){
 			// モデルをロード
 			if(m_AssetLoadAegis[1] == null){
-				int ownerModelId = ParamCommon.GetWeapon(m_SelMaterial.m_WepMasterId).GetParam((int)ParamWeapon.eParam.IMAGE);
+				int ownerModelId = ParamCommon.GetWeapon(m_SelMaterial.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
 				m_AssetLoadAegis[1] = new ComAssetLoadAegis(ownerModelId);
 			}
 			// 素材武器のモデルをロード
@@ -898,7 +898,7 @@ public class VillageEnhanceSkillAddMain
 			ParamItem item = ParamCommon.GetItemFromItemId(m_SelMaterial .m_ItemMasterId);
 			if(item != null){
 				// アイテム画像例外判定
-				int item_id = item.GetParam((int)ParamItem.ePARAM.EXP_ICON_ERR_CHG);
+				int item_id = item.GetParam(ParamItem.ICON_NO);
 				// The icon parameter is used as an index into the enhancement item image list.
 				string itemImg = ImageIdPurser.Instance.ItemImgList4Enh[item_id];
 

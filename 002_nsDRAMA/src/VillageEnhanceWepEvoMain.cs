@@ -426,7 +426,7 @@ public class VillageEnhanceWepEvoMain
 		//----
 		// アセット読み込み
 		if( m_StepSub == 0 ) {
-			int	wep_id			= m_SelTarget.DataParamWeapon.GetParam( ParamWeapon.eWEP_PARAM_IDX.AEGIS );
+			int	wep_id			= m_SelTarget.DataParamWeapon.GetParam( ParamWeapon.SPIRIT_NO );
 			
 			m_AssetLoadAegis[0]	= new ComAssetLoadAegis( wep_id );
 			m_StepSub ++;
@@ -630,7 +630,7 @@ public class VillageEnhanceWepEvoMain
 
 		if( m_StepSub == 0 ){
 			if( m_SelTarget.DataType == ComSortData.eDataType.WEAPON ){
-				int wep_id							= ParamCommon.GetWeapon( m_SelTarget.m_WepMasterId ).GetParam( ParamWeapon.eWEP_PARAM_IDX.AEGIS );
+				int wep_id							= ParamCommon.GetWeapon( m_SelTarget.m_WepMasterId ).GetParam( ParamWeapon.SPIRIT_NO );
 				m_AssetLoadAegis[0]	= new ComAssetLoadAegis( wep_id );
 				m_StepSub ++;
 			}
@@ -653,7 +653,7 @@ public class VillageEnhanceWepEvoMain
 		else if( m_StepSub == 2 ){
 
 			if( m_SelTarget.DataType == ComSortData.eDataType.WEAPON ){
-				int wep_id		= ParamCommon.GetWeapon( m_SelTarget.m_WepMasterId ).GetParam( ParamWeapon.eWEP_PARAM_IDX.AEGIS );
+				int wep_id		= ParamCommon.GetWeapon( m_SelTarget.m_WepMasterId ).GetParam( ParamWeapon.SPIRIT_NO );
 				m_AssetLoadAegisEff	= new ComAssetLoadAegisEffect( wep_id );
 				m_StepSub ++;
 			}
@@ -687,7 +687,7 @@ public class VillageEnhanceWepEvoMain
 		else if( m_SelMaterialList[mtr_idx].DataType == ComSortData.eDataType.WEAPON ) {
 
 			if( m_AssetLoadAegis[ mtr_idx + 1 ] == null ){
-				int			wep_id		= ParamCommon.GetWeapon( m_SelMaterialList[mtr_idx].m_WepMasterId ).GetParam( ParamWeapon.eWEP_PARAM_IDX.AEGIS );
+				int			wep_id		= ParamCommon.GetWeapon( m_SelMaterialList[mtr_idx].m_WepMasterId ).GetParam( ParamWeapon.SPIRIT_NO );
 				m_AssetLoadAegis[ mtr_idx + 1 ]		= new ComAssetLoadAegis( wep_id );
 			}
 			if( m_AssetLoadAegis[ mtr_idx + 1 ].AssetLoad() == true ){
@@ -709,7 +709,7 @@ public class VillageEnhanceWepEvoMain
 		else if( m_SelMaterialList[mtr_idx].DataType == ComSortData.eDataType.ITEM ){
 			ParamItem		param	= ParamCommon.GetItemFromItemId(m_SelMaterialList[mtr_idx].m_ItemMasterId);
 			if( param != null ){
-				int			img_num			= param.GetParam( (int)ParamItem.eITEM_PARAM_IDX.IMG_KIND );
+				int			img_num			= param.GetParam( ParamItem.ICON_NO );
 				string		img_name		= ImageIdPurser.Instance.ItemImgList4Enh[ img_num ];
 				m_AnimeData.item_uvlist[ m_AnimeData.item_count ]				= new TexUVList();
 				TextureChain item1			= DataReferenceResource.GetTexture( "common_item_ico_1_pack", true, false, true );

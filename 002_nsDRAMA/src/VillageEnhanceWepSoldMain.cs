@@ -310,7 +310,7 @@ public class VillageEnhanceWepSoldMain
 			default:
 				// Any other button press is consumed and touch is turned back on, so unhandled
 				// buttons do not lock the menu.
-				if( m_DispMenu.SelectButtonId != VillageEnhanceWepSoldDispMenu.eBUTTON.NON )
+				if( m_DispMenu.SelectButtonId != VillageEnhanceWepSoldDispMenu.eBUTTON.NONE )
 				{
 					m_DispMenu.ResetButtonInfo();
 					m_DispMenu.TouchEnable = true;
@@ -473,7 +473,7 @@ public class VillageEnhanceWepSoldMain
 					break;
 
 				default:
-					if( SelUnitWindow.SelectButtonId != ComDisp2DSelUnitWindow.eBUTTON.NON )
+					if( SelUnitWindow.SelectButtonId != ComDisp2DSelUnitWindow.eBUTTON.NONE )
 					{
 						SelUnitWindow.TouchEnable = true;
 					}

@@ -235,7 +235,7 @@ public class VillageEnhanceWepUpMain
 		{
             // The tutorial drama plays only while the WEPUP_01 tutorial point is not yet recorded
             // as cleared.
-            m_TutoDramaFg = !ComTutorial.ChkTutoId(ComTutorial.ePoint.WEPUP_01);
+            m_TutoDramaFg = !ComTutorial.ChkTutoId(19);
 
 			m_Step    = eSTEP.INIT;
 			m_StepReq = eSTEP.INIT;
@@ -546,8 +546,8 @@ public class VillageEnhanceWepUpMain
         // 装備の読込
         else if ( m_StepSub == 0 )
         {
-			// This uses the weapon model number as the Aegis UV list id.
-			int aegisUvListId = m_SelTarget.DataParamWeapon.GetParam(ParamWeapon.ePARAM.MODEL_NO);
+			// The Aegis UV list id is the weapon's spirit number.
+			int aegisUvListId = m_SelTarget.DataParamWeapon.GetParam(ParamWeapon.SPIRIT_NO);
 			m_AssetLoadAegis[0] = new ComAssetLoadAegis( aegisUvListId );
             m_StepSub++;
         }
@@ -1266,7 +1266,7 @@ public class VillageEnhanceWepUpMain
         {
             if ( m_SelTarget.DataType == ComSortData.eDataType.WEAPON )
             {
-                int aegisUvListId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.ePARAM.MODEL_NO);
+                int aegisUvListId = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
                 m_AssetLoadAegis[0] = new ComAssetLoadAegis( aegisUvListId );
                 m_StepSub++;
             }
@@ -1295,7 +1295,7 @@ public class VillageEnhanceWepUpMain
         {
             if (m_SelTarget.DataType == ComSortData.eDataType.WEAPON)
             {
-                int pakLat = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.ePARAM.MODEL_NO);
+                int pakLat = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
                 m_AssetLoadAegisEff = new ComAssetLoadAegisEffect( pakLat );
                 m_StepSub++;
             }
@@ -1342,7 +1342,7 @@ public class VillageEnhanceWepUpMain
 			// until AssetLoad returns true.
 			if ( m_AssetLoadAegis[count+1] == null )
 			{
-				int aegisUvListId = ParamCommon.GetWeapon(m_SelMaterialList[count].m_WepMasterId).GetParam(ParamWeapon.ePARAM.MODEL_NO);
+				int aegisUvListId = ParamCommon.GetWeapon(m_SelMaterialList[count].m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
 				m_AssetLoadAegis[count+1] = new ComAssetLoadAegis( aegisUvListId );
 			}
 
@@ -1377,7 +1377,7 @@ public class VillageEnhanceWepUpMain
 			ParamItem dtItem = ParamCommon.GetItemFromItemId(m_SelMaterialList[count].m_ItemMasterId);
 			if ( dtItem != null )
 			{
-				int iconType      = dtItem.GetParam(ParamItem.ePARAM.ICON_TYPE);
+				int iconType      = dtItem.GetParam(ParamItem.ICON_NO);
 				string imgKey     = ImageIdPurser.Instance.ItemImgList4Enh[iconType];
 				
 				// 素材テクスチャをロード.
@@ -1711,7 +1711,7 @@ public class VillageEnhanceWepUpMain
         {
             // This is polled every frame until the tutorial-clear access reports completion, and
             // only then is the menu shown again.
-            if (ComTutorial.ContAccessSetTutoClear(ComTutorial.ePoint.WEPUP_01) == true)
+            if (ComTutorial.ContAccessSetTutoClear(19) == true)
             {
                 m_DispMenu.SetRootDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
                 m_StepReq = eSTEP.MAIN;

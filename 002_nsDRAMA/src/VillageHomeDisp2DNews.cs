@@ -641,7 +641,7 @@ public class VillageHomeDisp2DNews
 
 			if(a_chk_but != ComTutorial.eButLimit.NUM)
 			{
-				if(ComTutorial.ChkButLimit(a_chk_but) == ComTutorial.eButLimit.ACTIVE)
+				if(ComTutorial.ChkButLimit(a_chk_but) == ComTutorial.eLimitType.NONE)
 				{
 					if(!m_BannerDic[m_BannerSelect].m_Enable)
 					{
@@ -902,7 +902,7 @@ public class VillageHomeDisp2DNews
 						}
 					}
 
-					if(m_BannerDic[m_BannerSelect].m_Action == VillageHomeBannerData.eAction.NON)
+					if(m_BannerDic[m_BannerSelect].m_Action == VillageHomeBannerData.eAction.NONE)
 					{
 						// ノンリンクはなにもしない。
 					}

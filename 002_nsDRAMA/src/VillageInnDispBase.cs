@@ -438,7 +438,7 @@ public class VillageInnDispBase
     * in_01画面への遷移
     */
     public void ReqInfoUser(int index) {
-		if ( ComTutorial.ChkButLimit(ComTutorial.eButLimit.INN_BUTTON_ALL) != ComTutorial.eRESULT.INIT ) {
+		if ( ComTutorial.ChkButLimit(ComTutorial.eButLimit.INN_BUTTON_ALL) != ComTutorial.eLimitType.NONE ) {
 			return;
 		}
         //ScrollClick退避対策

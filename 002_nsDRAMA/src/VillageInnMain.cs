@@ -199,7 +199,7 @@ public class VillageInnMain
 
 		// If the inn tutorial is already cleared, go straight to the menu; otherwise start the
 		// story and follow it in ContTutorial.
-		if( ComTutorial.ChkTutoId( (int)ComTutorial.eTutoId.INN ) == true )
+		if( ComTutorial.ChkTutoId( 9 ) == true )
 		{
 			m_TutoNow = -1;
 		}
@@ -406,7 +406,7 @@ public class VillageInnMain
 		}
 		else if( m_TutoNow == 1 )
 		{
-			if( ComTutorial.ContAccessSetTutoClear( (int)ComTutorial.eTutoId.INN ) == true )
+			if( ComTutorial.ContAccessSetTutoClear( 9 ) == true )
 			{
 				m_TutoNow = 2;
 			}

@@ -474,7 +474,7 @@ public class VillageSoloDispQuestDetail
 			// Stays -1 when the character is not found, and is still passed to the image lookup.
 			int bossId = -1;
 			ParamChara pCharaP = ParamCommon.GetCharaFromCharaId(data.m_BossImageId);
-			if (pCharaP != null) bossId = pCharaP.GetParam((int)ParamChara.eParam.bossId);
+			if (pCharaP != null) bossId = pCharaP.GetParam((int)BattleDefine.eCharDataColumn.CHARA_KIND);
 
 			int imgNo = ImageIdPurser.Instance.GetBossIDtoImgNo(bossId);
 			// Before the quest is started the boss is drawn as a silhouette only.
@@ -603,8 +603,8 @@ public class VillageSoloDispQuestDetail
 				if (weaponId >= 0) weapon = ComUser.GetWeaponIdToOwnerWeapon(weaponId);
 				if (weapon != null) paramW = weapon.GetParamWeapon();
 
-				int rarity = paramW.GetParam((int)ParamWeapon.eParam.rarity);
-				int kind = paramW.GetParam((int)ParamWeapon.eParam.category);
+				int rarity = paramW.GetParam(ParamWeapon.RARITY);
+				int kind = paramW.GetParam(ParamWeapon.KIND);
 
 				float[] exp = new float[2];
 				weapon.AddExp(0, exp);

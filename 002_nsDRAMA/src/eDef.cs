@@ -151,7 +151,9 @@ public enum eItemKind
     MATERIAL, // 精錬素材
     MONEY,
     BLACK,
-    NUM
+    NUM,
+    PIECE,          // 欠片(NUM の外、アイコン無し)
+    PIECE_SEIRYU,
 }
 
 public enum eNetRewardKind

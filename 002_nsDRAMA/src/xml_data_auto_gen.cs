@@ -437,7 +437,7 @@ public class ParamSpirit
 //---------------------------------------
 // *ParamChara* of キャラクターデータ
 //---------------------------------------
-public class ParamChara
+public class ParamChara : ISerialParamReader
 {
 	public const int					CHARA_ID		= 0;								// キャラクター共通ID
 	public const int					CHARA_NO		= 1;								// キャラクター頭としてのファイル管理ナンバー

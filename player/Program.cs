@@ -1,0 +1,26 @@
+// The start (host's part): as Unity's player, registers the scenes, loads the first one and runs frames until
+// Application.Quit or the frame count of --frames. The rest of the command line is the game's own (StartUpScene reads
+// _L, _T, _H, _S and _W itself and passes over this option).
+using System;
+using UnityEngine;
+
+namespace Player
+{
+	static class Program
+	{
+		static int Main(string[] args)
+		{
+			int frames = int.MaxValue;
+			int at = Array.IndexOf(args, "--frames");
+			if (at >= 0 && (at + 1 >= args.Length || !int.TryParse(args[at + 1], out frames)))
+			{
+				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p]");
+				return 2;
+			}
+			Scenes.RegisterAll();
+			Application.LoadLevel(SceneDef.m_SceneTbl[(int)SceneDef.eSceneId.START_UP].m_Name);
+			Application.RunFrames(frames);
+			return 0;
+		}
+	}
+}

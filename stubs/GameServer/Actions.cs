@@ -1,0 +1,336 @@
+// A plain stand-in for the game's server: the actions the client sends (HttpAdrData's paths), answered from a small
+// state of users kept in memory and, when given, in a JSON file. Numbers go out as strings, as the client reads them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using LitJson;
+
+namespace GameServer
+{
+	public class User
+	{
+		public long UserId;
+		public string LoginId, Uuid, HashKey, DevelopPass, LoginKey, Sid;
+		public string Name = "";
+		public bool Started;				// game data made (Login/createGameData)
+		public string CustomerCode, CustomerPass;
+		public int Funds = 3000, Material = 3000, MagicStone = 0, BlackDragonScale = 0;
+		public long CorpsForce;
+		public int LoginDays;
+		public string LastLoginDate;
+		public List<int> Tutorials = new List<int>();
+	}
+
+	public class State
+	{
+		public long NextUserId = 1001;
+		public long Seq = 1;
+		public List<User> Users = new List<User>();
+	}
+
+	static class Actions
+	{
+		// An answer with this code and message instead of success, as the server's own errors come.
+		class Fail : Exception
+		{
+			public readonly int Code;
+			public Fail(int code, string message) : base(message) { Code = code; }
+		}
+
+		delegate void Handler(JsonData q, JsonData r);
+
+		static readonly object s_Lock = new object();
+		static State s_State = new State();
+		static string s_File;
+		static readonly Random s_Random = new Random();
+
+		static readonly Dictionary<string, Handler> s_Actions = new Dictionary<string, Handler>
+		{
+			// Title: version, maintenance, login (TitleNetVerChk, TitleNetMenteChk, TitleNetLoginStart, TitleNetDorbetorLogin).
+			{ "system/getFileVersion", (q, r) => { } },					// fv goes with every answer
+			{ "system/getMaintenance", (q, r) => { } },					// never in maintenance (that would be sc -19005)
+			{ "Debug/login", (q, r) => LoginReply(Login(q, "loginId", null), r) },
+			{ "login/LoginSp", (q, r) => LoginReply(Login(q, "uid", null), r) },
+			{ "Login/loginSecret", (q, r) => LoginReply(Login(q, "loginId", Str(q, "pass")), r) },
+			{ "login/loginPc", LoginPc },
+			{ "login/registUserNamePc", RegistUserName },
+			{ "login/RegistUserNameSp", RegistUserName },
+			{ "Login/createGameData", (q, r) => Me(q).Started = true },
+			{ "login/getCustomerCd", CustomerCode },
+			// Village entry load (VillageMain.ContAccessAll).
+			{ "system/getSystemParam", SystemParam },
+			{ "village/getVillageData", VillageData },
+			{ "village/getVillageMap", VillageMap },
+			{ "union/getMyUnionInfo", (q, r) => { Me(q); r["unionId"] = "-1"; } },
+			{ "userItem/getUserItemList", ItemList },
+			{ "weapon/getWeaponList", (q, r) => { Me(q); r["weaponList"] = Arr(); } },
+			{ "character/getUserCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); } },
+			{ "Support/getSupportList", (q, r) => { Me(q); r["supportList"] = Arr(); } },
+			{ "corps/getCorpsList", (q, r) => { Me(q); r["activeNo"] = "0"; r["corpsList"] = Arr(); } },
+			{ "Conquest/getConquestUnderList", (q, r) => { Me(q); r["conquestUnderList"] = Arr(); } },
+			{ "user/getUserData", UserData },
+			{ "user/getTutorialList", TutorialList },
+			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
+			// Home screen (VillageHomeMain) and the village's polls.
+			{ "Corps/changeCorpsForce", (q, r) => Me(q).CorpsForce = long.Parse(Need(q, "corpsForce")) },
+			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },
+			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
+			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
+			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
+			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
+			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
+			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },
+			{ "home/getEventList", (q, r) => Me(q) },					// no eventList: no period event
+			{ "village/getVillageUpdateData", (q, r) => { Me(q); r["findRaidFlag"] = "0"; r["findRaidRewardFlag"] = "0"; } },
+			{ "Review/registReview", (q, r) => Me(q) },
+		};
+
+		public static void Load(string file)
+		{
+			s_File = file;
+			if (file != null && File.Exists(file)) s_State = JsonMapper.ToObject<State>(File.ReadAllText(file));
+		}
+
+		// The "param" object of the answer: sc, the action's fields (or em), fv, st and seq.
+		public static JsonData Run(string action, JsonData q, int sc, string em)
+		{
+			lock (s_Lock)
+			{
+				JsonData r = new JsonData();
+				r.SetJsonType(JsonType.Object);
+				try
+				{
+					Handler handler;
+					if (sc != 0) throw new Fail(sc, em);
+					if (!s_Actions.TryGetValue(action, out handler)) throw new Fail(-21203, "unknown action: " + action);
+					r["sc"] = "0";
+					handler(q, r);
+				}
+				catch (Exception e)
+				{
+					Fail f = e as Fail;
+					r.Clear();
+					r["sc"] = (f != null ? f.Code : -5).ToString();
+					r["em"] = f != null ? f.Message : e.GetType().Name + ": " + e.Message;
+				}
+				r["fv"] = Program.DATA_VER.ToString();
+				r["st"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+				// The client sends back the seq it was given plus one (NetBase.DidSuccess); the answer carries the one it sent.
+				long seq;
+				if (long.TryParse(Str(q, "seq"), out seq)) s_State.Seq = seq;
+				r["seq"] = s_State.Seq.ToString();
+				if (s_File != null) File.WriteAllText(s_File, JsonMapper.ToJson(s_State));
+				return r;
+			}
+		}
+
+		static string Str(JsonData q, string key)
+		{
+			return q.IsObject && q.ContainsKey(key) && q[key] != null ? q[key].ToString() : null;
+		}
+
+		static string Need(JsonData q, string key)
+		{
+			string v = Str(q, key);
+			if (string.IsNullOrEmpty(v)) throw new Fail(-20300, "no " + key);
+			return v;
+		}
+
+		static JsonData Arr()
+		{
+			JsonData a = new JsonData();
+			a.SetJsonType(JsonType.Array);
+			return a;
+		}
+
+		static string NewKey(int length, string chars)
+		{
+			char[] c = new char[length];
+			for (int i = 0; i < length; i++) c[i] = chars[s_Random.Next(chars.Length)];
+			return new string(c);
+		}
+
+		// The user of the session id the client sends after login.
+		static User Me(JsonData q)
+		{
+			string sid = Str(q, "sid");
+			User u = sid == null ? null : s_State.Users.Find(x => x.Sid == sid);
+			if (u == null) throw new Fail(-20816, "session expired");
+			return u;
+		}
+
+		// Finds the user by the login id the request names ("loginId", "uid" or "hashKey"); the first login makes the user,
+		// with no name and no game data. Each login opens a new session.
+		static User Login(JsonData q, string kind, string pass)
+		{
+			string id = Need(q, kind);
+			User u = s_State.Users.Find(x => IdOf(x, kind, id));
+			if (u == null)
+			{
+				u = new User { UserId = s_State.NextUserId++, DevelopPass = pass };
+				if (kind == "uid") u.Uuid = id; else if (kind == "hashKey") u.HashKey = id; else u.LoginId = id;
+				s_State.Users.Add(u);
+			}
+			if (pass != null && u.DevelopPass != pass) throw new Fail(-20300, "wrong password");
+			u.Sid = NewKey(32, "0123456789abcdef");
+			string today = DateTime.Now.ToString("yyyyMMdd");
+			if (u.LastLoginDate != today) { u.LastLoginDate = today; u.LoginDays++; }
+			return u;
+		}
+
+		// A "loginId" (debug login) may also be the user id of a user made by another login.
+		static bool IdOf(User u, string kind, string id)
+		{
+			return kind == "uid" ? u.Uuid == id : kind == "hashKey" ? u.HashKey == id : u.LoginId == id || u.UserId.ToString() == id;
+		}
+
+		// TitleNetLoginStart: a user with a name gets userId/userName/sid; start "0" asks for Login/createGameData.
+		static void LoginReply(User u, JsonData r)
+		{
+			r["userId"] = u.UserId.ToString();
+			r["userName"] = u.Name;
+			r["sid"] = u.Sid;
+			r["start"] = u.Started ? "1" : "0";
+			r["reviewCheck"] = "1";
+			r["yKbn"] = "0";
+		}
+
+		// TitleNetDorbetorLogin: a user with no name yet gets a loginKey (a new game) to register the name with.
+		static void LoginPc(JsonData q, JsonData r)
+		{
+			User u = Login(q, "hashKey", null);
+			r["start"] = u.Started ? "1" : "0";
+			if (u.Name == "")
+			{
+				r["loginKey"] = u.LoginKey = u.LoginKey ?? NewKey(32, "0123456789abcdef");
+				return;
+			}
+			r["userId"] = u.UserId.ToString();
+			r["userName"] = u.Name;
+			r["sid"] = u.Sid;
+		}
+
+		// TitleNetRegistUserName: the user comes by loginKey (PC) or uid (phone), or by session.
+		static void RegistUserName(JsonData q, JsonData r)
+		{
+			string key = Str(q, "loginKey"), uid = Str(q, "uid"), sid = Str(q, "sid");
+			User u = s_State.Users.Find(x => (key != null && x.LoginKey == key) || (uid != null && x.Uuid == uid) || (sid != null && x.Sid == sid));
+			if (u == null) throw new Fail(-20300, "unknown user");
+			u.Name = Need(q, "userName");
+			u.Sid = u.Sid ?? NewKey(32, "0123456789abcdef");
+			r["userId"] = u.UserId.ToString();
+			r["userName"] = u.Name;
+			r["sid"] = u.Sid;
+		}
+
+		static void CustomerCode(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			r["code"] = u.CustomerCode = u.CustomerCode ?? NewKey(9, "0123456789");
+			r["pass"] = u.CustomerPass = u.CustomerPass ?? NewKey(8, "abcdefghijkmnpqrstuvwxyz23456789");
+		}
+
+		// ComNetGetSystemParam reads the first five without a fallback.
+		static void SystemParam(JsonData q, JsonData r)
+		{
+			r["weaponLevelUpCorrection"] = "1";
+			r["retryNeedMagicStone"] = "5";
+			r["weaponNeedMagicStone"] = "5";
+			r["weaponCountMax"] = "50";
+			r["bombNeedMagicStone"] = "5";
+		}
+
+		static JsonData Material(User u)
+		{
+			JsonData m = new JsonData();
+			m["funds"] = u.Funds.ToString();
+			m["material"] = u.Material.ToString();
+			m["magicStone"] = u.MagicStone.ToString();
+			m["blackDragonScale"] = u.BlackDragonScale.ToString();
+			return m;
+		}
+
+		// VillageMapNetLoadVillageData: resources, sortie points (full, so no refill time), no event.
+		static void VillageData(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			r["material"] = Material(u);
+			r["materialMax"] = "10000";
+			r["workPoint"] = "3";
+			r["workPointMax"] = "3";
+			foreach (string s in new[] { "sallyQuestPoint", "sallyFindPoint", "sallyArenaPoint" })
+			{
+				r[s] = "100";
+				r[s + "Max"] = "100";
+				r[s + "UpdDt"] = "";
+			}
+			r["movingMapFunds"] = "0";
+			r["movingMapDate"] = "";
+			r["lastQuestClearId"] = "0";
+			r["timeLoginBonusFlg"] = "0";
+			r["friendListNoticeFlg"] = "1";
+			r["peddlerInfo"] = "0";
+			r["snsFlg"] = "0";
+			r["bombDoraFlg"] = "0";
+			r["achieveRewardCount"] = "0";
+		}
+
+		// VillageMapNetLoadMap: map 0, no facility or developed land beyond the default layouts.
+		static void VillageMap(JsonData q, JsonData r)
+		{
+			Me(q);
+			r["mapNo"] = "0";
+			r["facilityMapNo"] = "0";
+			r["facilityList"] = Arr();
+			r["developmentList"] = Arr();
+		}
+
+		static void ItemList(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			r["userItemList"] = Arr();
+			r["magicStone"] = u.MagicStone.ToString();
+			r["funds"] = u.Funds.ToString();
+			r["blackDragonScale"] = u.BlackDragonScale.ToString();
+			r["sallyQuestPoint"] = "100";
+			r["sallyFindPoint"] = "100";
+			r["sallyArenaPoint"] = "100";
+		}
+
+		// ComNetGetUserDataAll: the profile of targetUserId (the player's own on the village load).
+		static void UserData(JsonData q, JsonData r)
+		{
+			Me(q);
+			string id = Need(q, "targetUserId");
+			User t = s_State.Users.Find(x => x.UserId.ToString() == id);
+			if (t == null) throw new Fail(-20901, "no user " + id);
+			r["userName"] = t.Name;
+			r["openId"] = t.UserId.ToString();
+			r["profile"] = "";
+			r["weaponCount"] = "0";
+			r["maxWeaponCount"] = "50";
+			r["charaCount"] = "0";
+			r["maxCharaCount"] = "50";
+			r["friendCount"] = "0";
+			r["maxFriendCount"] = "30";
+			r["sendReqCount"] = "0";
+			r["maxSendReqCount"] = "30";
+			r["rcvReqCount"] = "0";
+			r["maxRcvReqCount"] = "30";
+			r["playerExpPoint"] = "0";
+			r["friendStatus"] = "0";
+		}
+
+		static void TutorialList(JsonData q, JsonData r)
+		{
+			JsonData list = Arr();
+			foreach (int id in Me(q).Tutorials)
+			{
+				JsonData t = new JsonData();
+				t["tutorialId"] = id.ToString();
+				list.Add(t);
+			}
+			r["tutorialList"] = list;
+		}
+	}
+}
