@@ -381,9 +381,9 @@ public class ArenaTopLayoutDataView : IComDispLayoutDataInterface{//此処から
 															, typeof(nsGACHA2.gacha2_anm_data.eGACHA2_ANM_DATA) , nsGACHA2.gacha2_anm_data.AnmList
 															, nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_GACHA2_SWF_PACK
 															);
-		m_Banner_LayoutSwfView.SetLabel_Once((int)nsGACHA2.gacha2_anm_data.eGACHA2_ANM_DATA.BANNER00_ANM_ONCE_0, (int)nsGACHA2.gacha2_anm_data.eGACHA2_ANM_DATA.BANNER00_ANM_ONCE_1);
+		m_Banner_LayoutSwfView.SetLabel_Once((int)nsGACHA2.gacha2_label_data.eGACHA2_LABEL_DATA.LABEL_GACHA2_BANNER_00S, (int)nsGACHA2.gacha2_label_data.eGACHA2_LABEL_DATA.LABEL_GACHA2_BANNER_00E);
 																																		//再生ラベルを入れておいてください　　Once再生です
-		m_Banner_LayoutSwfView.SetLabel_Loop((int)nsGACHA2.gacha2_anm_data.eGACHA2_ANM_DATA.BANNER00_ANM_LOOP_0, (int)nsGACHA2.gacha2_anm_data.eGACHA2_ANM_DATA.BANNER00_ANM_LOOP_1); 
+		m_Banner_LayoutSwfView.SetLabel_Loop((int)nsGACHA2.gacha2_label_data.eGACHA2_LABEL_DATA.LABEL_GACHA2_BANNER_01S, (int)nsGACHA2.gacha2_label_data.eGACHA2_LABEL_DATA.LABEL_GACHA2_BANNER_01E); 
 																																		//再生ラベルを入れておいてください　　Loop再生です
 		m_Banner_LayoutSwfView.SetCustomPlayStep(0);
 		m_Banner_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton(null, null,	"btn_banner"				,									"btn",
@@ -617,7 +617,7 @@ public class ArenaTopLayoutDataView : IComDispLayoutDataInterface{//此処から
 							bool PushOk = false;
 							if ((0 <= m_Data_ListIndex) && (m_Data_ListIndex < m_WorkData.arena_list.Count))
 							{
-								if (m_WorkData.arena_list[m_Data_ListIndex].banner_trantype == (int)GlobalDefine.eGachaAnimationType.NONE)
+								if (m_WorkData.arena_list[m_Data_ListIndex].banner_trantype == ArenaTopTool.s_TranType_None)
 								{
 									PushOk = false;
 								}
@@ -650,7 +650,7 @@ public class ArenaTopLayoutDataView : IComDispLayoutDataInterface{//此処から
 						// The id is padded to four digits with "d4", so a banner_id of 7 ends the
 						// URL with "Image/b10007.png". Loc_ArenaWorkData is not null here because
 						// of the outer check.
-						string BannerURL = HttpAdrData.GetAssetBundleUrl((int)Gacha_Layout.GLOBAL_BUNDLE_DIR.DIR_BANNER, EnJResource) + "Image/" + "b1" + Loc_ArenaWorkData.banner_id.ToString("d4") + ".png";
+						string BannerURL = HttpAdrData.GetAssetBundleUrl(-2, EnJResource) + "Image/" + "b1" + Loc_ArenaWorkData.banner_id.ToString("d4") + ".png";
 						//別のバナーを読んでいたら作り直す
 						if (m_Banner_AssetBundle_LoadItem != null)
 						{
@@ -671,9 +671,9 @@ public class ArenaTopLayoutDataView : IComDispLayoutDataInterface{//此処から
 
 						if (m_Banner_AssetBundle_LoadItem != null)
 						{
-							// Any result other than OBTAINING ends the wait, including an error.
+							// Any result other than None ends the wait, including an error.
 							// The texture is read from the image slot in either case.
-							if (m_Banner_AssetBundle_LoadItem.Get_Result() != DataReferenceBase.RESULTCODE.OBTAINING)
+							if (m_Banner_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None)
 							{
 								//データを取ってきている　or　エラー
 								int Data_ListIndex = m_Banner_AssetBundle_LoadItem.GetDataListIndex();

@@ -445,9 +445,9 @@ public class BattleCamera
 			m_camera.transform.rotation = MathUtil.QuaternionFromVector(sp_rot);
 			m_camera.transform.localRotation = MathUtil.QuaternionFromVector(sp_rot);
 			m_rootRotNow = m_camera.transform.rotation;
-			// Between APPEAR and WIN the camera snaps to its target with blend 1, so no lag is
-			// shown during scripted states.
-			if(m_calc.GameState >= BattleCalc.EStateType.APPEAR && m_calc.GameState <= BattleCalc.EStateType.WIN){
+			// In WIN the camera snaps to its target with blend 1, so no lag is shown during the
+			// scripted victory.
+			if(m_calc.GameState == BattleCalc.EStateType.WIN){
 				blend = 1.0f;
 			}else{
 				// A larger horizontal drag gives a smaller blend, so the camera follows more

@@ -338,7 +338,7 @@ public class BattleImageView {
 		}
 	}
 
-	public void SetTexture(BattleTextureList a_texturelist, int a_index, bool must) {
+	public void SetTexture(BattleTextureList a_texturelist, int a_index, bool must = false) {
 		// The last index is remembered, so asking for the same index again does nothing, even if a
 		// different texture list is passed.
 		if(index != a_index) {

@@ -367,7 +367,7 @@ public class BombDoraDispSlotMaxUp
                 break;
             case eStep.REQ_AUTO_MAGICSTONE_SHOP_VIEW_END:
                 {
-                    CallBackComShop.BeforeShopState last_state = m_DialogWindow.GetBeforeShopState();
+                    LayoutData_DialogStepManager<eStep>.ShopState last_state = m_DialogWindow.GetBeforeShopState();
                     // Returns to the confirm dialog only if the stone balance changed while the
                     // shop was open. Any change counts, not only an increase; if it did not
                     // change, the flow ends.

@@ -1454,7 +1454,7 @@ static internal class ComLoad
 			}
 			SkillLevelUpData.m_CostPerTbl = new int[num_j, max];
 
-			for ( int j = 0; j < num_i; j++ ) {
+			for ( int j = 0; j < num_j; j++ ) {
 				for ( int level = 0; level < max; level++ ) {
 					int data;
 					data = ( int )BitConverter.ToInt32( res.m_Bytes, counter );

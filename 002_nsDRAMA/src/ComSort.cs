@@ -209,7 +209,7 @@ public class ComSort{
             {
                 int	list_no				= (int)m_SortList[i,(int)eSortElement.LIST_NO];
                 int	life				= ComUser.GetOwnerWeapon( list_no ).GetParamWeapon().GetParam( ParamWeapon.WEAPON_ID );
-                // The id key is 262143 minus the id, an 18-bit field, so lower ids sort first. Ids
+                // The id key is 262143 minus the id, an 18-bit field, so higher ids sort first. Ids
                 // above 262143 go negative and corrupt the higher bits.
                 m_SortList[i,(int)eSortElement.SORT_DATA]	|= (long)( 262143 - life ) << SORT_SHIFT_CARD_NO;
             }
@@ -228,11 +228,11 @@ public class ComSort{
         }
 
 
-        // After the sort, row i holds the i-th list index. Rows beyond m_ListNum still hold -1, so
-        // they are read back as -1 into the trailing slots.
-        UtilMath.GetSort( ref m_SortList,(int)eSortElement.NUM );
+        // The packed keys are sorted ascending. After the sort, row i holds the i-th list index.
+        // Rows beyond m_ListNum still hold -1, so they sort ahead of the filled rows.
+        UtilMath.GetSort( ref m_SortList,(int)eSortElement.NUM, true );
 
-        // This writes list.Length values, so negative slots end up at the tail as -1.
+        // This writes list.Length values, so negative slots come first as -1.
         for( int i=0; i<list.Length; i++ )
         {
             list[i]		= (int)m_SortList[i,(int)eSortElement.LIST_NO];
@@ -345,7 +345,7 @@ public class ComSort{
         }
 
 
-        UtilMath.GetSort( ref m_SortList,(int)eSortElement.NUM );
+        UtilMath.GetSort( ref m_SortList,(int)eSortElement.NUM, true );
 
         for( int i=0; i<list.Length; i++ )
         {

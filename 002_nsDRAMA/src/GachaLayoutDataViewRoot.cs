@@ -757,10 +757,10 @@ public class GachaLayoutDataViewRoot : IComDispLayoutDataInterface {
                 m_Banner_AssetBundle_LoadItem.SetParam_GachaBanner(url, load_num);
               }
               if (m_Banner_AssetBundle_LoadItem != null) {
-                // Any result other than LOADING finishes this index. The texture found at the
+                // Any result other than None finishes this index. The texture found at the
                 // returned list index is registered under that index and the loader moves on; the
                 // index is never requested again.
-                if (m_Banner_AssetBundle_LoadItem.Get_Result() != DataReferenceChain.eLoadResult.LOADING) {
+                if (m_Banner_AssetBundle_LoadItem.Get_Result() != DataReferenceAssetBundle.eResult.None) {
                   int sprite_data_listindex = m_Banner_AssetBundle_LoadItem.GetDataListIndex();
                   TextureChain texture_chain = ComDisp2DMain.ImageLoad[sprite_data_listindex].GetTexture();
                   m_Banner_LayoutUvTextureData.AddItem(sprite_data_listindex, texture_chain);

@@ -371,28 +371,28 @@ if(m_Model_Bg != null)
 						// This range check keeps the cast to eWeaponKind within the seven handled
 						// kinds. Kinds outside it leave the animation set but play no motion.
 						if(0 <= weapon_kind && weapon_kind <= 6) {
-							switch( (CharaInfoWeapon.eWeaponKind)weapon_kind ) {
-							case CharaInfoWeapon.eWeaponKind.BOW:			// 弓
+							switch( (eWeaponKind)weapon_kind ) {
+							case eWeaponKind.BOW:			// 弓
 								m_Model_Weapon_Main.PlayMotion( "cw_wp03", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.AX:			// 斧
+							case eWeaponKind.AXE:			// 斧
 								m_Model_Weapon_Main.PlayMotion( "cw_wp02", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.GUN:			// 銃
-								// For the main model a gun uses motion cw_wp11, while the sub
-								// model's gun case uses cw_wp01.
+							case eWeaponKind.HAMMER:			// 鎚
+								// For the main model a hammer uses motion cw_wp11, while the sub
+								// model's hammer case uses cw_wp01.
 								m_Model_Weapon_Main.PlayMotion( "cw_wp11", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.WAND:			// 杖
+							case eWeaponKind.CANE:			// 杖
 								m_Model_Weapon_Main.PlayMotion( "cw_wp06", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.SWORD:			// 剣
+							case eWeaponKind.SWORD:			// 剣
 								m_Model_Weapon_Main.PlayMotion( "cw_wp01", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.SPEAR:			// 槍
+							case eWeaponKind.SPEAR:			// 槍
 								m_Model_Weapon_Main.PlayMotion( "cw_wp04", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.SHIELD:		// 盾
+							case eWeaponKind.SHIELD:		// 盾
 								m_Model_Weapon_Main.PlayMotion( "cw_wp01", 0.0f, true, false );
 								break;
 							}
@@ -411,26 +411,26 @@ if(m_Model_Bg != null)
 					if(m_Reward.Get_Weapon_Param_WAC() != null) {
 						long weapon_kind = m_Reward.Get_Weapon_Param_WAC().m_Weapon_Kind;
 						if(0 <= weapon_kind && weapon_kind <= 6) {
-							switch( (CharaInfoWeapon.eWeaponKind)weapon_kind ) {
-							case CharaInfoWeapon.eWeaponKind.BOW:			// 弓
+							switch( (eWeaponKind)weapon_kind ) {
+							case eWeaponKind.BOW:			// 弓
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp03", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.AX:			// 斧
+							case eWeaponKind.AXE:			// 斧
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp02", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.GUN:			// 銃
+							case eWeaponKind.HAMMER:			// 鎚
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp01", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.WAND:			// 杖
+							case eWeaponKind.CANE:			// 杖
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp06", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.SWORD:			// 剣
+							case eWeaponKind.SWORD:			// 剣
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp01", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.SPEAR:			// 槍
+							case eWeaponKind.SPEAR:			// 槍
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp04", 0.0f, true, false );
 								break;
-							case CharaInfoWeapon.eWeaponKind.SHIELD:		// 盾
+							case eWeaponKind.SHIELD:		// 盾
 								m_Model_Weapon_Sub.PlayMotion( "cw_wp01", 0.0f, true, false );
 								break;
 							}

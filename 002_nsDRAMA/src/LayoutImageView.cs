@@ -151,7 +151,7 @@ public class LayoutImageView : ILayoutItem
 	}
 
 	// Uv-Texture の設定
-    public bool SetUvTexture( LayoutUvTextureData a_uvtexturedata , long a_index , bool a_auto_enable_disable )
+    public bool SetUvTexture( LayoutUvTextureData a_uvtexturedata , long a_index , bool a_auto_enable_disable = true )
     {
     	if( m_ImageView != null && a_uvtexturedata != null )
         {

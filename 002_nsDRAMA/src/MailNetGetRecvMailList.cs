@@ -306,7 +306,7 @@ public class MailNetGetRecvMailList : NetBase
 
 								string messageid = LayoutDataTool.Json_GetStringValue(item_json, "messageId");
 
-								mailbody_all += ComMessage.GetText(messageid
+								mailbody_all += ComMessage.GetText(ComMessage.eMesData.SYSTEM_MAIL, messageid
 								                                   , mailbody_add_reward
 								                                   , LayoutDataTool.Json_GetStringValue(item_json, "param1")
 								                                   , LayoutDataTool.Json_GetStringValue(item_json, "param2")

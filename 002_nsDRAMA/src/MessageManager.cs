@@ -631,7 +631,7 @@ public class MessageManager {
 		{
 			m_AssetBundleUrl = asset_url;
 			m_AssetLoadFailureFg = false;
-			AssetBundleManager.Instance.Request( m_AssetBundleUrl, 0, 0, new DidDownloadSuccess( AssetLoadSuccess ), new DidDownloadFailure( AssetLoadFailure ), false );
+			AssetBundleManager.Instance.Request( m_AssetBundleUrl, 0, 0, new AssetBundleRequest.DidDownloadSuccess( AssetLoadSuccess ), new AssetBundleRequest.DidDownloadFailure( AssetLoadFailure ), false );
 		}
 	}
 
@@ -656,7 +656,7 @@ public class MessageManager {
 			// uses m_AssetBundleUrl.
 			SetUnloadAssetBundle();
 			m_AssetBundleUrl = asset_url;
-			AssetBundleManager.Instance.Request(m_AssetBundleUrl, 0, 0, new DidDownloadSuccess(UpdateAssetLoadSuccess), new DidDownloadFailure(UpdateAssetLoadFailure), false);
+			AssetBundleManager.Instance.Request(m_AssetBundleUrl, 0, 0, new AssetBundleRequest.DidDownloadSuccess(UpdateAssetLoadSuccess), new AssetBundleRequest.DidDownloadFailure(UpdateAssetLoadFailure), false);
 		}
 	}
 

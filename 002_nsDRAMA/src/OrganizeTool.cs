@@ -336,7 +336,7 @@ public class OrganizeTool
 				}
 				{
 					//遠征中のキャラは除外したい
-					ExpeditionData		expedition_data				= ComUser.GetExpeditionData();
+					ParamExpedition		expedition_data				= ComUser.GetExpeditionData();
 					// Characters on an expedition are removed. Find removes only the first
 					// candidate carrying that character.
 					for( int ii=0; ii<expedition_data.m_ExecuteList.Count; ii++ )

@@ -791,7 +791,7 @@ internal static class ParamCommon
         //装備解除の場合は有効な武器を自動選択
         if (kind < 0)
         {
-            for (int i = 0; i < (int)eWID.NUM; i++)
+            for (int i = 0; i < (int)eWeaponKind.NUM; i++)
             {
                 int def_model_data_no = ComResources.m_ConvWeaponKindToModelId[i];
                 if (def_model_data_no <= 0)

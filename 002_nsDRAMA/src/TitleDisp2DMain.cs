@@ -305,7 +305,7 @@ public class TitleDisp2DMain
 		};
 
 		//スワフ追加
-		FlashResourceManager.Instance.LoadPackTextureFromAssetBundle( "title_swf_pack" , -1 , null );
+		FlashResourceManager.Instance.LoadPackTextureFromAssetBundle( (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TITLE_SWF_PACK , -1 , null );
 
 
 		//注意！必ずタイトルレイアウトに関係するリソースを先にロードしておくこと！
@@ -320,7 +320,7 @@ public class TitleDisp2DMain
 		m_LayoutTitleBase.SetDrawLayer( Render2DManager.eLayer.BOTTOM );
 
 		//ベース画面スワフ設定
-		m_SpManager.InitSwf( typeof( nsTITLE.title_anm_data.eTITLE_ANM_DATA ) , nsTITLE.title_anm_data.AnmList , "title_swf_pack" );
+		m_SpManager.InitSwf( typeof( nsTITLE.title_anm_data.eTITLE_ANM_DATA ) , nsTITLE.title_anm_data.AnmList , (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TITLE_SWF_PACK );
 		m_LayoutTitleBase.SettingSwf( m_SpManager );
 		
 		//ＴＯＰ画面の背景

@@ -438,6 +438,7 @@ public class TouchManager : MonoBehaviour{
 		m_pos_x *= ( 1.0f / SystemManager.AdjustScale );
 		m_pos_y *= ( 1.0f / SystemManager.AdjustScale );
 
+		{
 		MyTouchInfo m_info;
 		// The mouse has no deltaPosition, so the previous position is passed instead, and
 		// start_pos is carried over.
@@ -479,6 +480,7 @@ public class TouchManager : MonoBehaviour{
 			}
 		}
 		mTouchArray.Add( m_info );
+		}
 	}
 	
 	//エラー中のマウス操作
@@ -524,6 +526,7 @@ public class TouchManager : MonoBehaviour{
 		m_pos_x *= ( 1.0f / SystemManager.AdjustScale );
 		m_pos_y *= ( 1.0f / SystemManager.AdjustScale );
 		
+		{
 		MyTouchInfo m_info;
 		if( 0 < mErrorPrevTouchArray.Count ){
 			MyTouchInfo m_prev_info = (MyTouchInfo)mErrorPrevTouchArray[0];
@@ -551,6 +554,7 @@ public class TouchManager : MonoBehaviour{
 			}
 		}
 		mErrorTouchArray.Add( m_info );
+		}
 	}
 	
 	//マウスホイールでズーム 

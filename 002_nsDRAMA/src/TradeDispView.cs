@@ -1027,7 +1027,8 @@ public class TradeDispView :
 						m_StepReq = m_DialogWindow.StartDialog_Shop(
 							TradeDispView.eStep.REQ_SHOP_VIEW_END,
                             ComShop.eShopType.ALL,
-                            m_Req_Shop_Param.m_ShopTabType
+                            m_Req_Shop_Param.m_ShopTabType,
+                            null
                             );
 					}
 					break;

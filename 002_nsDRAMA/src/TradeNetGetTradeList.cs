@@ -137,8 +137,8 @@ public class TradeNetGetTradeList : NetBase {
 									
 									// Server codes 0 to 6 limit the trade to exactly that rarity,
 									// and codes 7 to 13 map to the same rarities without the
-									// "only" flag. For example, 2 gives RARE_3_0 only, and 9 gives
-									// RARE_3_0 without it. -1 and any unknown code mean any
+									// "only" flag. For example, 2 gives R only, and 9 gives
+									// R without it. -1 and any unknown code mean any
 									// rarity.
 									switch( t_rarity_value ){
 										case -1:
@@ -147,59 +147,59 @@ public class TradeNetGetTradeList : NetBase {
 											break;
 										case 0:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_1;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.C;
 											break;
 										case 1:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_2;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.UC;
 											break;
 										case 2:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_3_0;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.R;
 											break;
 										case 3:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_3_1;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.SR;
 											break;
 										case 4:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_4_0;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.UR;
 											break;
 										case 5:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_4_1;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.L;
 											break;
 										case 6:
 											f_item.m_Limit_Weapon_Rarity_Only = true;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.GOLD;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.SP;
 											break;
 										case 7:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_1;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.C;
 											break;
 										case 8:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_2;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.UC;
 											break;
 										case 9:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_3_0;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.R;
 											break;
 										case 10:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_3_1;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.SR;
 											break;
 										case 11:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_4_0;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.UR;
 											break;
 										case 12:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.RARE_4_1;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.L;
 											break;
 										case 13:
 											f_item.m_Limit_Weapon_Rarity_Only = false;
-											f_item.m_Limit_Weapon_Rarity_Value = (int)eRarityType.GOLD;
+											f_item.m_Limit_Weapon_Rarity_Value = (int)eRare.SP;
 											break;
 									}
 									

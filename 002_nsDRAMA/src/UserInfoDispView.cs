@@ -754,7 +754,7 @@ public class UserInfoDispView
 
 				UnionMainInfo.SetInitParam( null, null, work, false );
 
-				VillageMain.PreLoadRequest( VillageMain.eVilScene.UNION_INFO );
+				VillageDefine.VillageMain.PreLoadRequest( VillageMain.eVilScene.UNION_INFO );
 				ComDisp2DJumpSceneRequest.SetRequestSceneNo( VillageMain.eVilScene.UNION_INFO );
 
 				m_Exit_FadeKey = "FADEKEY_FADEOUT";

@@ -304,7 +304,7 @@ public class VillageBuildDispFaciList
         };
         // The empty scroll is created on this base unit. The order units are later added to it by
         // element name in SortFaci.
-        nsComDisp2DScreen.UnitLayout2 base_ulb = m_Screen.CreateUnit(UNIT_BASE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 5, m_Layer);
+        nsComDisp2DScreen.UnitLayout2 base_ulb = m_Screen.CreateUnit(UNIT_BASE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 5, m_Layer);
         base_ulb.SetRootDisp (true);
         base_ulb.SetTouchCheck (true);
 
@@ -320,7 +320,7 @@ public class VillageBuildDispFaciList
                 new nsComDisp2DScreen.TexUVPath[]{
                 new nsComDisp2DScreen.TexUVPath("sel_list_pack", "sel_list_pack_uvlist")}),
         };
-        nsComDisp2DScreen.UnitLayout2 cover_ulb = m_Screen.CreateUnit(UNIT_COVER, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 5, m_Layer + 1);
+        nsComDisp2DScreen.UnitLayout2 cover_ulb = m_Screen.CreateUnit(UNIT_COVER, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 5, m_Layer + 1);
         cover_ulb.SetRootDisp (true);
         cover_ulb.SetTouchCheck (true);
         cover_ulb.AddRefView("VIEW_GUIDE", new string[]{ "parts_sel_list_guide" }, nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE);
@@ -352,19 +352,19 @@ public class VillageBuildDispFaciList
         // The base unit, the open unit and the close unit share one animated window. The open and
         // close units load only their layout, with no textures, because they serve purely as
         // animation targets for SetAnime.
-        nsComDisp2DScreen.UnitLayout2 win_base_ulb = m_Screen.CreateUnit(ANIM_WIN_BASE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 4, m_Layer);
+        nsComDisp2DScreen.UnitLayout2 win_base_ulb = m_Screen.CreateUnit(ANIM_WIN_BASE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 4, m_Layer);
 
         ulp_list = new nsComDisp2DScreen.UnitLayoutPath[]{
             new nsComDisp2DScreen.UnitLayoutPath (PATH_LAYOUT + "sel_list_win_on_layout",
                 null),
         };
-        m_Screen.CreateUnit(ANIM_WIN_OPEN, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 0, Render2DManager.eLayer.BOTTOM);
+        m_Screen.CreateUnit(ANIM_WIN_OPEN, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 0, Render2DManager.eLayer.BOTTOM);
 
         ulp_list = new nsComDisp2DScreen.UnitLayoutPath[]{
             new nsComDisp2DScreen.UnitLayoutPath (PATH_LAYOUT + "sel_list_win_off_layout",
                 null),
         };
-        m_Screen.CreateUnit(ANIM_WIN_CLOSE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 0, Render2DManager.eLayer.BOTTOM);
+        m_Screen.CreateUnit(ANIM_WIN_CLOSE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 0, Render2DManager.eLayer.BOTTOM);
 
         win_base_ulb.SetRootDisp (true);
         win_base_ulb.SetTouchCheck (true);
@@ -378,19 +378,19 @@ public class VillageBuildDispFaciList
                 new nsComDisp2DScreen.TexUVPath("sel_list_pack", "sel_list_pack_uvlist"),
             }),
         };
-        nsComDisp2DScreen.UnitLayout2 win_cover_ulb = m_Screen.CreateUnit(ANIM_COVER_BASE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 4, m_Layer);
+        nsComDisp2DScreen.UnitLayout2 win_cover_ulb = m_Screen.CreateUnit(ANIM_COVER_BASE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 4, m_Layer);
 
         ulp_list = new nsComDisp2DScreen.UnitLayoutPath[]{
             new nsComDisp2DScreen.UnitLayoutPath ("Layout/layout/sel_list/sel_list_win_cover_on_layout",
                 null),
         };
-        m_Screen.CreateUnit(ANIM_COVER_OPEN, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 0, Render2DManager.eLayer.BOTTOM);
+        m_Screen.CreateUnit(ANIM_COVER_OPEN, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 0, Render2DManager.eLayer.BOTTOM);
 
         ulp_list = new nsComDisp2DScreen.UnitLayoutPath[]{
             new nsComDisp2DScreen.UnitLayoutPath ("Layout/layout/sel_list/sel_list_win_cover_off_layout",
                 null),
         };
-        m_Screen.CreateUnit(ANIM_COVER_CLOSE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list), 0, Render2DManager.eLayer.BOTTOM);
+        m_Screen.CreateUnit(ANIM_COVER_CLOSE, new nsComDisp2DScreen.UnitLayoutResource(ulp_list[0]), 0, Render2DManager.eLayer.BOTTOM);
 
         win_cover_ulb.SetRootDisp (true);
         win_cover_ulb.SetTouchCheck (true);

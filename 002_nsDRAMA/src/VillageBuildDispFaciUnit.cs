@@ -338,7 +338,7 @@ public class VillageBuildDispFaciUnit
 		string item_name;
 		if(data.m_item > 0)
 		{
-			ItemData item_data;
+			ParamItem item_data;
 			// Item ids above zero are looked up by id; zero or a negative value shows "なし" and
 			// skips the lookup.
 			item_data = ParamCommon.GetItemFromItemId(data.m_item);

@@ -922,7 +922,7 @@ public class VillageDisp2DMapMenu {
 		// flags back to true, so re-enabling rests with SetButtonUseFg.
 		for( i = 0; i < limit.Length; i++ )
 		{
-			if( ComTutorial.ChkButLimit( limit[i] ) == true )
+			if( ComTutorial.ChkButLimit( limit[i] ) != ComTutorial.eLimitType.NONE )
 			{
 				// 現状使用禁止ボタンにして、次フレームでは戻る
 				for( j = 0; j < cnt; j++ )

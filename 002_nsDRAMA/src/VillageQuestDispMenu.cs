@@ -533,7 +533,7 @@ public class VillageQuestDispMenu
 					SetButtonDisp(eBUTTON.GROUP_UNIT, i, UnitLayout2.eDISP.GLAYOUT);		// 使用不可
 				}
 				// 武器Lvチェック
-				else if (m_GroupList[i].m_LimitWepLvType != VillageSoloMain.eLimitWepLvType.ALL) {
+				else if (m_GroupList[i].m_LimitWepLvType != VillageSoloMain.eLimitWepLvType.NONE) {
 					// 装備レベル以上
 					if ((m_GroupList[i].m_LimitWepLvType == VillageSoloMain.eLimitWepLvType.AND_OVER_ONE) && (m_GroupList[i].m_LimitWepLv > ComUser.GetOrgCurrentData().GetWeaponTopLevel())) {
 						string mes = ComMessage.GetText(ComMessage.eMesData.COMMON, 736, m_GroupList[i].m_LimitWepLv);
@@ -762,7 +762,7 @@ public class VillageQuestDispMenu
 
 				// The NEW mark outranks CLEAR and COMP. A cleared quest shows COMP only when every
 				// drop is flagged.
-				if (quest.m_ReadStatus == VillageSoloMain.eQuestRead.NOT_READ) {
+				if (quest.m_ReadStatus == VillageSoloMain.eQuestRead.UNREAD) {
 					m_UnitQuestPanel[i].SetStateMark(ComQuestMainQuestPanelUnitLayout2.eStateMark.NEW, markFrame, UnitLayout2.eDISP.VISIBLE);
 				} else if (quest.m_QuestStatus == VillageSoloMain.eQuestStat.CLEAR) {
 					if (addReward == donation) {
@@ -790,7 +790,7 @@ public class VillageQuestDispMenu
 						SetButtonDisp(eBUTTON.QUEST_UNIT, i, UnitLayout2.eDISP.GLAYOUT);		// 使用不可
 					}
 					// 武器Lvチェック
-					else if (m_QuestList[i].m_LimitWepLvType != VillageSoloMain.eLimitWepLvType.ALL) {
+					else if (m_QuestList[i].m_LimitWepLvType != VillageSoloMain.eLimitWepLvType.NONE) {
 						// 装備レベル以上
 						if ((m_QuestList[i].m_LimitWepLvType == VillageSoloMain.eLimitWepLvType.AND_OVER_ONE) && (m_QuestList[i].m_LimitWepLv > ComUser.GetOrgCurrentData().GetWeaponTopLevel())) {
 							string mes = ComMessage.GetText(ComMessage.eMesData.COMMON, 736, m_QuestList[i].m_LimitWepLv);

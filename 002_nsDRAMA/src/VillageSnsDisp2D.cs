@@ -557,6 +557,13 @@ public class VillageSnsDisp2DSend {
 		NUM,
 	}
 
+	// SetButtonType の種類(IMG_OK の画像番号)
+	public enum eButtonType
+	{
+		ONE = 0,
+		TWO,
+	}
+
 	// 状態
 	private enum eState
 	{

@@ -478,7 +478,7 @@ public class VillageSoloDispQuestDetail
 
 			int imgNo = ImageIdPurser.Instance.GetBossIDtoImgNo(bossId);
 			// Before the quest is started the boss is drawn as a silhouette only.
-			if(data.m_QuestStatus == VillageSoloMain.eQuestStat.BEFORE)
+			if(data.m_QuestStatus == VillageSoloMain.eQuestStat.NEW)
 			{
 				m_UnitMask.SetBossImageNo(imgNo, nsComDisp2DScreen.UnitLayout2.eDISP.SILHOUETTE);
 			}

@@ -32,7 +32,7 @@ public class VillageSoloQuestNetGetQuestList : NetBase
 	public bool IsNewQuest{
 		get{
 			for(int i = 0; i < m_Num; i++){
-				if(m_List[i].m_ReadStatus == VillageSoloMain.eQuestRead.NEW){
+				if(m_List[i].m_ReadStatus == VillageSoloMain.eQuestRead.UNREAD){
 					return true;
 				}
 			}

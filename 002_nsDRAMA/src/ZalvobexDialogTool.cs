@@ -935,9 +935,9 @@ public class ZalvobexDialogLayoutDataViewRoot : IComDispLayoutDataInterface
 		m_LayoutScreen.CreateOpenCloseAnime( "shop_zalvobex_on_layout" , "shop_zalvobex_off_layout" , null , null );
 		m_LayoutScreen.RegToLayoutItemCollector( s_MyClassName );
 		m_Zalvobex_LayoutSwfView = m_LayoutScreen.CreateLayoutSwfView( null , null , null , "shop_zalvobex" , "SHOP_ZALVOBEX" , true , typeof( nsSHOP.shop_anm_data.eSHOP_ANM_DATA ) , nsSHOP.shop_anm_data.AnmList , nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_SHOP_ZALVOBEX_PACK );
-		m_Zalvobex_LayoutSwfView.SetLabel_Loop( (int)nsSHOP.shop_anm_data.eSHOP_ANM_DATA.ZALVOBEX_LOOP_START , (int)nsSHOP.shop_anm_data.eSHOP_ANM_DATA.ZALVOBEX_LOOP_END );
-		m_Zalvobex_LayoutSwfView.SetLabel_Once( (int)nsSHOP.shop_anm_data.eSHOP_ANM_DATA.ZALVOBEX_START , (int)nsSHOP.shop_anm_data.eSHOP_ANM_DATA.ZALVOBEX_END );
-		m_Zalvobex_LayoutSwfView.SetLabel_Stop( (int)nsSHOP.shop_anm_data.eSHOP_ANM_DATA.ZALVOBEX_STANDBY_START , (int)nsSHOP.shop_anm_data.eSHOP_ANM_DATA.ZALVOBEX_STANDBY_END );
+		m_Zalvobex_LayoutSwfView.SetLabel_Loop( (int)nsSHOP.shop_label_data.eSHOP_LABEL_DATA.LABEL_SHOP_ZALVOBEX_01S , (int)nsSHOP.shop_label_data.eSHOP_LABEL_DATA.LABEL_SHOP_ZALVOBEX_01E );
+		m_Zalvobex_LayoutSwfView.SetLabel_Once( (int)nsSHOP.shop_label_data.eSHOP_LABEL_DATA.LABEL_SHOP_ZALVOBEX_00S , (int)nsSHOP.shop_label_data.eSHOP_LABEL_DATA.LABEL_SHOP_ZALVOBEX_00E );
+		m_Zalvobex_LayoutSwfView.SetLabel_Stop( (int)nsSHOP.shop_label_data.eSHOP_LABEL_DATA.LABEL_SHOP_ZALVOBEX_02S , (int)nsSHOP.shop_label_data.eSHOP_LABEL_DATA.LABEL_SHOP_ZALVOBEX_02E );
 		// The button plays no sound of its own here; its press reaches the view only through
 		// Req_Close.
 		m_Close_LayoutImageButton = m_LayoutScreen.CreateLayoutImageButton( null , null , "btn_all_scr" , "btn_shop_scr" , true , cbButtonClose , new CallBackSoundData( ComSound.eSeList.NO ) , "CLOSE" );

@@ -131,13 +131,12 @@ namespace GameServer
 			Write(ns, body);
 		}
 
-		// asset/SystemParam/system_param_<fv>.bytes is the version list; asset/<DATA_VER>/Com/<name> is GameData/<name>;
-		// any other asset/<path> (bundles "Assets/Web/web_<name>.assetbundle", banner images) is GameData/<path>.
+		// asset/SystemParam/system_param_<fv>.bytes is the version list; any other asset/<path> (data files
+		// "<DATA_VER>/Com/<name>", bundles "Assets/Web/web_<name>.assetbundle", banner images) is GameData/<path>.
 		static byte[] Asset(string rest)
 		{
 			if (rest == "SystemParam/system_param_" + DATA_VER + ".bytes") return Encoding.UTF8.GetBytes(VersionList());
-			string com = DATA_VER + "/Com/";
-			string file = Path.GetFullPath(Path.Combine(s_DataDir, rest.StartsWith(com) ? rest.Substring(com.Length) : rest));
+			string file = Path.GetFullPath(Path.Combine(s_DataDir, rest));
 			return file.StartsWith(s_DataDir + Path.DirectorySeparatorChar) && File.Exists(file) ? File.ReadAllBytes(file) : null;
 		}
 

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: input and device services of a standalone player with no touch screen; Android calls do nothing.
+// A plain stand-in for the Unity engine: input and device services of a standalone player with no touch screen; Android calls reach only a registered plugin stand-in.
 using System;
 
 namespace UnityEngine
@@ -33,14 +33,37 @@ namespace UnityEngine
 		public static bool visible { get { return false; } }
 	}
 
+	// A Java class answers only through the stand-in registered for its simple name (its public methods take
+	// the calls of the same name); any other Java class draws on nothing.
 	public class AndroidJavaObject
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		// ---- host API: not Unity's; used by the start program and by tests ----
+		/// <summary>Registers the stand-in of a plugin's Java class, found by the stand-in's class name.</summary>
+		public static void RegisterJavaClass(object standIn) { s_StandIns[standIn.GetType().Name] = standIn; }
+		static readonly System.Collections.Generic.Dictionary<string, object> s_StandIns = new System.Collections.Generic.Dictionary<string, object>();
+
+		object m_Target;
+
+		public AndroidJavaObject(string className, params object[] args) { s_StandIns.TryGetValue(className.Substring(className.LastIndexOf('.') + 1), out m_Target); }
+		public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
+		public T Call<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, args)); }
+		public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }
+		public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, args)); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
+
+		object Invoke(string methodName, object[] args)
+		{
+			System.Reflection.MethodInfo method = m_Target == null ? null : m_Target.GetType().GetMethod(methodName);
+			return method == null ? null : method.Invoke(method.IsStatic ? null : m_Target, args);
+		}
+		static T Result<T>(object value)
+		{
+			if (value == null) return default(T);
+			if (typeof(T) != typeof(AndroidJavaObject)) return (T)value;
+			AndroidJavaObject obj = new AndroidJavaObject("");
+			obj.m_Target = value;
+			return (T)(object)obj;
+		}
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

@@ -236,6 +236,7 @@ namespace UnityEngine
 		public static void PopMatrix() { }
 		public static void LoadIdentity() { }
 		public static void LoadPixelMatrix() { }
+		public static void LoadPixelMatrix(float left, float right, float bottom, float top) { }
 	}
 
 	public sealed class Graphics

@@ -36,5 +36,13 @@ namespace nsCOMMON_UNIT
 			/// </summary>
 			ANM_ID_TERMINAL,
 		}
+
+		/// <summary>
+		/// アニメで使うパック画像ID
+		/// </summary>
+		public enum eAnime
+		{
+			ANM_BAR2LINE = (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_COMMON_UNIT_SWF_PACK,
+		}
 	}
 }
