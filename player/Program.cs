@@ -1,6 +1,6 @@
-// The start (host's part): as Unity's player, registers the scenes, loads the first one and runs frames until
-// Application.Quit or the frame count of --frames. The rest of the command line is the game's own (StartUpScene reads
-// _L, _T, _H, _S and _W itself and passes over this option).
+// The start (host's part): as Unity's player, registers the scenes, takes the user's taps from standard input
+// (ConsoleInput), loads the first scene and runs frames until Application.Quit or the frame count of --frames. The rest
+// of the command line is the game's own (StartUpScene reads _L, _T, _H, _S and _W itself and passes over this option).
 using System;
 using UnityEngine;
 
@@ -14,10 +14,13 @@ namespace Player
 			int at = Array.IndexOf(args, "--frames");
 			if (at >= 0 && (at + 1 >= args.Length || !int.TryParse(args[at + 1], out frames)))
 			{
-				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p]");
+				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p] < taps (lines \"tap X Y\", \"wait FRAMES\")");
 				return 2;
 			}
+			// The store's billing plugin, which LanbeTix.PurchaseAndroid reaches through AndroidJavaClass: it answers unpaid.
+			AndroidJavaObject.RegisterJavaClass(new Billing.BillingManager());
 			Scenes.RegisterAll();
+			ConsoleInput.Begin();
 			Application.LoadLevel(SceneDef.m_SceneTbl[(int)SceneDef.eSceneId.START_UP].m_Name);
 			Application.RunFrames(frames);
 			return 0;

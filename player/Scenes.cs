@@ -8,9 +8,10 @@ namespace Player
 {
 	public static class Scenes
 	{
-		// What the fast swap creates and the code looks for (by name, Camera.main or FindObjectOfType), in its order.
-		static readonly string[] VILLAGE = { "Main Camera", "ModelViewCamera", "ObjSceneVillage", "EquipCharaCamera" };
-		static readonly string[] BATTLE = { "BillboardRenderer", "ObjSceneBattle", "Main Camera", "Main Camera 2" };
+		// What the fast swap creates and the code looks for (by name, Camera.main or FindObjectOfType); the scene script last,
+		// as its Awake finds the others.
+		static readonly string[] VILLAGE = { "Main Camera", "EquipCharaCamera", "ObjSceneVillage" };
+		static readonly string[] BATTLE = { "BillboardRenderer", "Main Camera", "Main Camera 2", "ObjSceneBattle" };
 
 		public static void RegisterAll()
 		{
@@ -18,22 +19,30 @@ namespace Player
 			Action[] roots =
 			{
 				StartUp,
-				() => Obj("ObjSceneTitle", go => go.AddComponent<TitleScene>()),
-				TutorialIntro,
-				() => { foreach (string name in VILLAGE) Village(name); },
-				() => { foreach (string name in BATTLE) Battle(name); },
-				() => Obj("ObjSceneErrorPage", go => go.AddComponent<ErrorPageScene>()),
+				// TitleSound puts its AudioSources on "Main Camera".
+				() => Wake(CameraObj("Main Camera"), Obj("ObjSceneTitle", go => go.AddComponent<TitleScene>())),
+				// TutorialIntroMain turns on the Animator of "Main Camera".
+				() => Wake(Obj("Main Camera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); go.AddComponent<Animator>(); }),
+					Obj("ObjSceneTutorialIntro", go => go.AddComponent<TutorialIntroScene>())),
+				() => Wake(Array.ConvertAll(VILLAGE, Village)),
+				() => Wake(Array.ConvertAll(BATTLE, Battle)),
+				() => Wake(Obj("ObjSceneErrorPage", go => go.AddComponent<ErrorPageScene>())),
 			};
-			for (int i = 0; i < SceneDef.m_SceneTbl.Length; i++) Application.RegisterScene(SceneDef.m_SceneTbl[i].m_Name, roots[i]);
-			foreach (string name in VILLAGE) Resources.RegisterPrefab("LoadLevel/Village/" + name, () => Village(name));
-			foreach (string name in BATTLE) Resources.RegisterPrefab("LoadLevel/Battle/" + name, () => Battle(name));
+			for (int i = 0; i < SceneDef.m_SceneTbl.Length; i++)
+			{
+				string name = SceneDef.m_SceneTbl[i].m_Name;
+				Action create = roots[i];
+				Application.RegisterScene(name, () => { Debug.Log("Player: frame " + Time.frameCount + ", loading level " + name); create(); });
+			}
+			foreach (string name in VILLAGE) Resources.RegisterPrefab("LoadLevel/Village/" + name, () => Wake(Village(name))[0]);
+			foreach (string name in BATTLE) Resources.RegisterPrefab("LoadLevel/Battle/" + name, () => Wake(Battle(name))[0]);
 		}
 
 		// SystemManager first: every scene script's Awake asks for SystemManager.Instance. StartUpScene before ComUpdate,
 		// so that its Start loads the keys before ComUpdate.Start uses them.
 		static void StartUp()
 		{
-			Obj("SystemManager", go =>
+			Wake(Obj("SystemManager", go =>
 			{
 				SystemManager sm = go.AddComponent<SystemManager>();
 				sm.m_URLRequestManager = Prefab("URLRequestManager", p => p.AddComponent<URLRequestManager>());
@@ -48,22 +57,15 @@ namespace Player
 				// The CRIWARE stand-in's Create takes the objects and needs nothing on them.
 				sm.m_CriErrorHandler = Prefab("CriWareErrorHandler", p => { });
 				sm.m_CriInitializer = Prefab("CriWareInitializer", p => { });
-			});
-			Obj("ObjSceneStartUp", go => go.AddComponent<StartUpScene>());
+			}),
+			Obj("ObjSceneStartUp", go => go.AddComponent<StartUpScene>()),
 			// SysSound finds this object by name and puts its AudioSources on it.
 			Obj("ObjComUpdate", go => go.AddComponent<ComUpdate>().m_ComDispIcon = Prefab("ComDispIcon", p =>
 			{
 				ComDispIcon icon = p.AddComponent<ComDispIcon>();
 				icon.m_LoadingIcon = Child(p, "LoadingIcon");
 				icon.m_ConnectIcon = Child(p, "ConnectIcon");
-			}));
-		}
-
-		// TutorialIntroMain turns on the Animator of "Main Camera".
-		static void TutorialIntro()
-		{
-			Obj("Main Camera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); go.AddComponent<Animator>(); });
-			Obj("ObjSceneTutorialIntro", go => go.AddComponent<TutorialIntroScene>());
+			})));
 		}
 
 		static GameObject Village(string name)
@@ -109,8 +111,14 @@ namespace Player
 			GameObject go = new GameObject(name);
 			go.SetActive(false);
 			fill(go);
-			go.SetActive(true);
 			return go;
+		}
+
+		// A scene's roots all exist before the first wakes; they wake in this order.
+		static GameObject[] Wake(params GameObject[] roots)
+		{
+			foreach (GameObject go in roots) go.SetActive(true);
+			return roots;
 		}
 
 		// A prefab that a scene object's field names: the engine stand-in keeps what a Resources prefab factory builds
@@ -118,7 +126,7 @@ namespace Player
 		static GameObject Prefab(string name, Action<GameObject> fill)
 		{
 			string path = "StartUp/" + name;
-			Resources.RegisterPrefab(path, () => Obj(name, fill));
+			Resources.RegisterPrefab(path, () => Wake(Obj(name, fill))[0]);
 			return (GameObject)Resources.Load(path);
 		}
 

@@ -88,7 +88,7 @@ public class BattleData
 			motion = BattleDefine.S_MONSTER_DATA[(int)player.charaKind].motionFile;
 		}
 		if( motion != null ){
-			body.SetAnimation( AssetBundleData.InitData( motion, AssetBundleDef.eKind.MOD_ANIME, ComUpdate.Instance.LowTextureFg ? 1 : 0 ) as GameObject );
+			body.SetAnimation( GetPrefab( AssetBundleData.InitData( motion, AssetBundleDef.eKind.MOD_ANIME, ComUpdate.Instance.LowTextureFg ? 1 : 0 ) ) );
 		}
 		Model weapon_r = null;
 		Model weapon_l = null;
@@ -102,13 +102,14 @@ public class BattleData
 		return eLoadStat.SUCCESS;
 	}
 
-	// アセットが無いときは空のモデルにする
+	// アセットが無いときは空のモデルにする(モーションの無い Animation だけを持つ)
 	private GameObject GetPrefab( Object prefab )
 	{
 		GameObject obj = prefab as GameObject;
 		if( obj == null ){
 			if( m_emptyPrefab == null ){
 				m_emptyPrefab = new GameObject( "empty_model" );
+				m_emptyPrefab.AddComponent<Animation>();
 				m_emptyPrefab.SetActive( false );
 			}
 			obj = m_emptyPrefab;

@@ -38,6 +38,7 @@ public static class BattleSeList
 		{ 13, 1, 100,  50 },	// FINISH
 		{ 14, 2, 100,  50 },	// WIN
 		{ 15, 1, 100,  50 },	// LOSE
+		{ 16, 0,   0, 100 },	// DUMMY3
 	};
 
 	// 敵ボイス [敵ボイスID][BattleSound.eCharaVoice] のバリエーション数

@@ -120,7 +120,7 @@ public class URLRequestManager : MonoBehaviour
 				break;
 			default:
 				// 定型メッセージ表示OFF、他のシステムアラートがリクエストされている場合は、一旦取り消す
-				if( ComDisp2DRetryAlart.DispFg == false ){
+				if( ComDisp2DRetryAlart.DispFg == false && ComDisp2DRetryAlart.DispReq == false ){
 					if( ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() ){
 						SetRetryWaitClear( false );
 						mRetryRequest.Result_Cancel();

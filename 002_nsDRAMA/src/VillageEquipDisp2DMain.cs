@@ -139,9 +139,7 @@ public class VillageEquipDisp2DMain
     // デストラクタ.
     ~VillageEquipDisp2DMain()
     {
-        // Throws if InitStart was never called, because m_LayoutEngage is still null at that
-        // point.
-        for (int i = 0; i < m_LayoutEngage.Length; i++) { m_LayoutEngage[i] = null; }
+        for (int i = 0; m_LayoutEngage != null && i < m_LayoutEngage.Length; i++) { m_LayoutEngage[i] = null; }
         m_LayoutEngage = null;
         m_TextView = null;
         m_ImageButton = null;

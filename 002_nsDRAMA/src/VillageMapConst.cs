@@ -155,8 +155,8 @@ public class VillageMapConst
     }
 
     /// <summary>
-    /// Fills the entry from server data. stat picks the branch; any value other than NOW_LEVELUP,
-    /// REPOSITION or NOW_BUILD leaves Stat, position, size and TotalSeconds unchanged from before.
+    /// Fills the entry from server data. stat is the server's status (1 build, 2 level-up, 3
+    /// reposition, as eStat); any other value leaves Stat, position, size and TotalSeconds unchanged.
     /// </summary>
     public void SetDevelopBuildStart(int x1, int y1,
                                      eBuildKind kind, int stat, long fac_id, int level,
@@ -200,7 +200,7 @@ public class VillageMapConst
             }
         }
 
-        if (stat == (int)eDevStat.NOW_LEVELUP)
+        if (stat == (int)eStat.LEVELUP)
         {
             m_Stat = eStat.LEVELUP;
             // A level-up keeps the building where its group stands, so x1/y1 may be any tile
@@ -214,7 +214,7 @@ public class VillageMapConst
             m_MapData.SetLevelUpStart(x1, y1);
             m_TotalSeconds = VillageDefine.GetFacLevelParam(kind, level, VillageDefine.eFacLevelItem.TIME);
         }
-        else if (stat == (int)eDevStat.REPOSITION)
+        else if (stat == (int)eStat.REPOSITION)
         {
             m_Stat = eStat.REPOSITION;
             m_PosX = x1;
@@ -225,7 +225,7 @@ public class VillageMapConst
             // A relocation has no timed duration.
             m_TotalSeconds = 0;
         }
-        else if (stat == (int)eDevStat.NOW_BUILD)
+        else if (stat == (int)eStat.BUILD)
         {
             m_Stat = eStat.BUILD;
             m_PosX = x1;

@@ -89,7 +89,6 @@ public class VillageMapModel
 		m_ChipLoadFg = false;
 		m_TownLoadFg = false;
 		m_DevelopLoadFg = false;
-		m_MapCamera.Initialize(m_MapMode);
 	}
 
 	// シーンの移動時の解放
@@ -202,9 +201,10 @@ public class VillageMapModel
 		}
 	}
 
-	// 地面を読んだ後のカメラと表示
+	// 地面を読んだ後のカメラと表示（開拓モードのカメラはマップ番号を読むので、マップを読んだ後に初期化する）
 	private void InitGround()
 	{
+		m_MapCamera.Initialize(m_MapMode);
 		m_MapCamera.InitializeAfterMapLoad(Vector3.zero);
 		SetModelVisible();
 	}

@@ -63,8 +63,9 @@ namespace UnityEngine
 				if (s_PersistentDataPath == null)
 				{
 					string p = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+					// As Unity's Linux standalone player: ~/.config/unity3d/<company>/<product> (Unity's default company name).
 					if (string.IsNullOrEmpty(p))
-						p = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local/share"), "unity3d-player");
+						p = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config/unity3d/DefaultCompany/Game");
 					Directory.CreateDirectory(p);
 					s_PersistentDataPath = p;
 				}

@@ -14,16 +14,29 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// No mouse or keys reach the player loop here; the mouse rests at the origin.
+	// No keys reach the player loop here; the mouse rests at the origin with its buttons up unless the host moves it.
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		static Vector3 s_MousePosition;
+		static bool s_MouseDown;
+		static int s_MouseChangeFrame = -1;
+
+		// ---- host API: not Unity's; used by tests ----
+		/// <summary>Moves the mouse to a screen point (origin bottom left) and holds or lets go of the left button, from the next frame on.</summary>
+		public static void SetMouse(Vector3 position, bool down)
+		{
+			s_MousePosition = position;
+			if (down != s_MouseDown) s_MouseChangeFrame = Time.frameCount;
+			s_MouseDown = down;
+		}
+
+		public static Vector3 mousePosition { get { return s_MousePosition; } }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetMouseButton(int button) { return button == 0 && s_MouseDown; }
+		public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && s_MouseChangeFrame == Time.frameCount; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && !s_MouseDown && s_MouseChangeFrame == Time.frameCount; }
 		public static float GetAxis(string axisName) { return 0f; }
 		public static bool GetKey(KeyCode key) { return false; }
 	}

@@ -151,7 +151,19 @@ namespace UnityEngine
 			}
 		}
 		public Texture2D texture { get { return Resources.MakeTexture(bytes, ""); } }
-		public AssetBundle assetBundle { get { return m_Done && m_Error == null ? new AssetBundle { name = m_Url } : null; } }
+		AssetBundle m_Bundle;
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (m_Bundle == null && m_Done && m_Error == null)
+				{
+					if (Ionic.Zip.ZipFile.IsZipFile(new MemoryStream(m_Bytes), false)) m_Bundle = new AssetBundle { name = m_Url, m_Bytes = m_Bytes };
+					else Debug.LogError("The AssetBundle '" + m_Url + "' can't be loaded: not a bundle file.");
+				}
+				return m_Bundle;
+			}
+		}
 
 		public void Dispose()
 		{
@@ -175,10 +187,24 @@ namespace UnityEngine
 		}
 	}
 
-	// A bundle's contents are engine data that nothing here can read: it holds no assets.
+	// A bundle file here is a zip whose entries are its assets by file name (the plainest container; the data generator
+	// writes them): an entry loads as Resources.Load reads a file of its extension (text/bytes a TextAsset, an image a
+	// Texture2D, ".prefab" a blank GameObject). Load finds an asset by its name without extension, as Unity does.
 	public class AssetBundle : Object
 	{
-		public Object Load(string name) { return null; }
+		internal byte[] m_Bytes;
+		public Object Load(string name)
+		{
+			using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(new MemoryStream(m_Bytes)))
+				foreach (Ionic.Zip.ZipEntry e in zip)
+				{
+					if (e.IsDirectory || !string.Equals(Path.GetFileNameWithoutExtension(e.FileName), name, StringComparison.OrdinalIgnoreCase)) continue;
+					MemoryStream ms = new MemoryStream();
+					e.Extract(ms);
+					return Resources.FromBytes(Path.GetExtension(e.FileName).ToLowerInvariant(), ms.ToArray(), name, typeof(Object));
+				}
+			return null;
+		}
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}
 

@@ -59,7 +59,14 @@ namespace UnityEngine
 			return found.Count == 0 ? null : found[0];
 		}
 
-		internal Object CloneShallow() { Object o = (Object)MemberwiseClone(); o.m_IsAsset = Engine.s_CreatingAsset > 0; o.m_DontDestroy = false; return o; }
+		// A script's copy is made as the engine makes one: its constructor and field initializers run, and the engine then
+		// gives it the original's serialized fields (Engine.CopySerialized); other objects are copied whole.
+		internal Object CloneShallow()
+		{
+			Object o = this is MonoBehaviour ? (Object)Activator.CreateInstance(GetType(), true) : (Object)MemberwiseClone();
+			if (this is MonoBehaviour) ((Behaviour)o).m_Enabled = ((Behaviour)this).m_Enabled;
+			o.m_IsAsset = Engine.s_CreatingAsset > 0; o.m_DontDestroy = false; return o;
+		}
 	}
 
 	public class GameObject : Object

@@ -243,8 +243,11 @@ namespace UnityEngine
 			}
 			GameObject dst = CloneTree(srcGo, map);
 			dst.name = srcGo.name + "(Clone)";
-			foreach (Object o in new List<Object>(map.Values))
-				if (o is Component && !(o is Transform)) FixReferences(o, map);
+			foreach (KeyValuePair<Object, Object> kv in new List<KeyValuePair<Object, Object>>(map))
+			{
+				if (kv.Key is MonoBehaviour) CopySerialized(kv.Key, kv.Value, kv.Key.GetType(), typeof(MonoBehaviour), map, 0);
+				else if (kv.Value is Component && !(kv.Value is Transform)) FixReferences(kv.Value, map);
+			}
 			if (!dst.m_IsAsset) WakeTree(dst);
 			return map[original];
 		}
@@ -324,6 +327,52 @@ namespace UnityEngine
 						}
 					}
 				}
+		}
+
+		// Unity's rule for a script's copy: only serialized fields come over (public or [SerializeField]; not static, readonly
+		// or [NonSerialized]; of a serializable type), by value, with references into the copied tree pointed at the copies.
+		static void CopySerialized(object src, object dst, Type type, Type stop, Dictionary<Object, Object> map, int depth)
+		{
+			for (Type t = type; t != null && t != stop; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType, true))
+						f.SetValue(dst, SerialCopy(f.GetValue(src), f.FieldType, map, depth));
+		}
+
+		// Unity objects, primitives, enums, strings, the engine's value types, [Serializable] classes and structs of the
+		// game, and one-dimensional arrays and List<T> of those.
+		static bool Serializable(Type t, bool collection)
+		{
+			if (typeof(Object).IsAssignableFrom(t) || t.IsPrimitive || t.IsEnum || t == typeof(string)) return true;
+			if (t.IsArray) return collection && t.GetArrayRank() == 1 && Serializable(t.GetElementType(), false);
+			if (t.IsGenericType) return collection && t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0], false);
+			if (t.Assembly == typeof(Object).Assembly) return t.IsValueType;
+			return t.Assembly != typeof(object).Assembly && t.IsSerializable && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t);
+		}
+
+		static object SerialCopy(object v, Type t, Dictionary<Object, Object> map, int depth)
+		{
+			Object uo = v as Object;
+			Object mapped;
+			if (v == null || t.IsPrimitive || t.IsEnum || v is string) return v;
+			if (uo != null) return map.TryGetValue(uo, out mapped) ? mapped : uo;
+			if (t.IsArray)
+			{
+				Array a = (Array)v, copy = Array.CreateInstance(t.GetElementType(), a.Length);
+				for (int i = 0; i < a.Length; i++) copy.SetValue(SerialCopy(a.GetValue(i), t.GetElementType(), map, depth), i);
+				return copy;
+			}
+			if (t.IsGenericType)
+			{
+				IList list = (IList)Activator.CreateInstance(t);
+				foreach (object e in (IList)v) list.Add(SerialCopy(e, t.GetGenericArguments()[0], map, depth));
+				return list;
+			}
+			if (t.Assembly == typeof(Object).Assembly) return v;
+			if (depth >= 7) return null;	// Unity's depth limit for nested serialized classes
+			object n = Activator.CreateInstance(t, true);
+			CopySerialized(v, n, t, typeof(object), map, depth + 1);
+			return n;
 		}
 
 		static void WakeTree(GameObject go)

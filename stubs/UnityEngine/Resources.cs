@@ -1,4 +1,6 @@
-// A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath; what is missing comes back as a blank placeholder.
+// A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath. An untyped load
+// of a missing path gives null, as in Unity; a typed load of missing art gives a blank placeholder. A file "<path>.prefab"
+// (its content is not read; empty is the plainest) is a blank GameObject prefab: a placeholder for art a job needs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,18 +45,24 @@ namespace UnityEngine
 			string file = FindFile(path);
 			string ext = file == null ? "" : Path.GetExtension(file).ToLowerInvariant();
 			string name = Path.GetFileName(path);
-			if (file != null)
-			{
-				if (Array.IndexOf(s_ImageExt, ext) >= 0 && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(File.ReadAllBytes(file), name);
-				if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
-				if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file)) { name = name };
-			}
-			// Missing: a blank stand-in of the asked type, except a text (scripts check that for null).
-			if (type == typeof(TextAsset) || type.IsAbstract) return null;
-			if (type == typeof(Object) || type == typeof(GameObject)) return Blank(name);
+			Object found = file == null ? null : FromBytes(ext, File.ReadAllBytes(file), name, type);
+			if (found != null) return found;
+			// Missing: null when untyped or a text (scripts check those for null), else a blank stand-in of the asked type.
+			if (type == typeof(Object) || type == typeof(TextAsset) || type.IsAbstract) return null;
+			if (type == typeof(GameObject)) return Blank(name);
 			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1) { name = name };
 			if (typeof(Component).IsAssignableFrom(type)) return Blank(name).AddComponent(type);
 			if (type.GetConstructor(Type.EmptyTypes) != null) { Object o = (Object)Activator.CreateInstance(type); o.name = name; return o; }
+			return null;
+		}
+
+		// An asset file's contents as the asked type, by its extension (also a bundle's entries); null when it is not of that type.
+		internal static Object FromBytes(string ext, byte[] bytes, string name, Type type)
+		{
+			if (Array.IndexOf(s_ImageExt, ext) >= 0 && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(bytes, name);
+			if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
+			if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes) { name = name };
+			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Blank(name);
 			return null;
 		}
 

@@ -1,0 +1,46 @@
+// The start (host's part): the user's taps, as this windowless player takes them: lines on standard input, typed
+// while it runs or given as a file. "tap X Y" touches a point of the 960x640 screen (origin top left, as in the
+// layouts) for two frames; "wait N" holds the next line back N frames; "#" starts a comment.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+	public class ConsoleInput : MonoBehaviour
+	{
+		static readonly Queue<string> s_Lines = new Queue<string>();
+		int m_Wait, m_Hold;
+		Vector3 m_At;
+
+		// Made before the first scene, so each frame it moves the mouse before the game's scripts read it.
+		public static void Begin()
+		{
+			new Thread(() => { for (string l; (l = Console.ReadLine()) != null;) lock (s_Lines) s_Lines.Enqueue(l); }) { IsBackground = true }.Start();
+			GameObject go = new GameObject("ConsoleInput");
+			go.AddComponent<ConsoleInput>();
+			DontDestroyOnLoad(go);
+		}
+
+		void Update()
+		{
+			if (m_Hold > 0) { if (--m_Hold == 0) Input.SetMouse(m_At, false); return; }
+			if (m_Wait > 0) { m_Wait--; return; }
+			string line;
+			lock (s_Lines) { if (s_Lines.Count == 0) return; line = s_Lines.Dequeue(); }
+			string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			float x, y;
+			if (w.Length == 0 || w[0].StartsWith("#")) return;
+			if (w.Length >= 3 && w[0] == "tap" && float.TryParse(w[1], out x) && float.TryParse(w[2], out y))
+			{
+				Debug.Log("Player: frame " + Time.frameCount + ", tap " + x + " " + y);
+				m_At = new Vector3(x, Screen.height - y, 0f);
+				Input.SetMouse(m_At, true);
+				m_Hold = 2;
+			}
+			else if (w.Length >= 2 && w[0] == "wait" && int.TryParse(w[1], out m_Wait)) { }
+			else Console.Error.WriteLine("Player: an input line is \"tap X Y\" or \"wait FRAMES\", not \"" + line + "\"");
+		}
+	}
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The common dialogs (issue 7): ComAlart and ComRetryAlart as a screen polls them, each button pressed through
+// the path a touch takes (mouse → TouchManager → UICManager → BaseUIC → ComDisp2DAlart / ComDisp2DRetryAlart).
+public class DialogTests : IClassFixture<ViewTests.Engine>
+{
+	// Where the shipped window layouts (Resources/Layout/layout/win_alart) put the buttons.
+	const float NO_X = 340, YES_X = 620, OK_X = 480, BUTTON_Y = 455;
+
+	// A screen's frame: the common 2D screen runs as ComUpdate runs it (unless a ComUpdate is up), then the screen
+	// polls the dialog.
+	public class PollingScreen : MonoBehaviour
+	{
+		public readonly List<ComAlart.eButton> Answers = new List<ComAlart.eButton>();
+		public bool OpenWhenAnswered;
+
+		void Update()
+		{
+			if (ComUpdate.Instance == null) ComDisp2DMain.Instance.ContMain();
+			ComAlart.eButton button = ComAlart.GetInputButton();
+			if (button == ComAlart.eButton.NONE) return;
+			Answers.Add(button);
+			OpenWhenAnswered |= ComAlart.ChkWindowDisp();
+		}
+	}
+
+	static void WithScreen(Action<PollingScreen> test)
+	{
+		if (ComDisp2DMain.Instance == null) new ComDisp2DMain();
+		PollingScreen screen = new GameObject("DialogTests").AddComponent<PollingScreen>();
+		// A window another test left closes, and an answer it left is polled away.
+		ComAlart.SetWindowClose();
+		ComDisp2DRetryAlart.DispReq = false;
+		Application.RunFrames(10);
+		screen.Answers.Clear();
+		try {
+			test(screen);
+		} finally {
+			ComAlart.SetWindowClose();
+			ComDisp2DRetryAlart.DispReq = false;
+			Application.RunFrames(10);
+			UnityEngine.Object.Destroy(screen.gameObject);
+			Application.RunFrames(1);
+		}
+	}
+
+	[Fact]
+	public void YesNoWindow_CountsAsOpenUntilClosedAndGivesTheTappedButtonOnceAfter()
+	{
+		WithScreen(screen =>
+		{
+			ComAlart.SetNormalSWindowYesNo(-1, "question");
+			Assert.True(ComAlart.ChkWindowDisp());
+			Application.RunFrames(2);
+			Assert.True(ComAlart.ChkWindowDisp());
+
+			ViewTests.Tap(NO_X, BUTTON_Y);
+			Application.RunFrames(20);
+
+			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.CANCEL }, screen.Answers);
+			Assert.False(screen.OpenWhenAnswered);
+			Assert.False(ComAlart.ChkWindowDisp());
+		});
+	}
+
+	[Fact]
+	public void YesNoWindow_OnlyItsShownUngreyedButtonsAnswer()
+	{
+		WithScreen(screen =>
+		{
+			ComAlart.SetNormalSWindowYesNo(-1, "question");
+			ComAlart.SetNormalSWindowOk(-1, "ignored while the first is open");
+			Application.RunFrames(2);
+			ComAlart.SetButtonGrayOut(ComAlart.eButton.DECIDE, true);
+
+			ViewTests.Tap(OK_X, BUTTON_Y);
+			ViewTests.Tap(OK_X, 280);
+			ViewTests.Tap(YES_X, BUTTON_Y);
+			Application.RunFrames(20);
+			Assert.Empty(screen.Answers);
+			Assert.True(ComAlart.ChkWindowDisp());
+
+			ComAlart.SetButtonGrayOut(ComAlart.eButton.DECIDE, false);
+			ViewTests.Tap(YES_X, BUTTON_Y);
+			Application.RunFrames(20);
+			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE }, screen.Answers);
+		});
+	}
+
+	// The error page's maintenance window: "web page" (DECIDE) answers at once and leaves the window open.
+	[Fact]
+	public void ClearOffButton_AnswersAtOnceAndLeavesTheWindowOpen()
+	{
+		WithScreen(screen =>
+		{
+			ComAlart.SetNormalSMWindowYesNo(-1, "maintenance");
+			ComAlart.SetButtonClearOffReq(ComAlart.eButton.DECIDE);
+			Application.RunFrames(2);
+
+			ViewTests.Tap(YES_X, BUTTON_Y);
+			Application.RunFrames(20);
+			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE }, screen.Answers);
+			Assert.True(screen.OpenWhenAnswered);
+			Assert.True(ComAlart.ChkWindowDisp());
+
+			ViewTests.Tap(NO_X, BUTTON_Y);
+			Application.RunFrames(20);
+			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE, ComAlart.eButton.CANCEL }, screen.Answers);
+			Assert.False(ComAlart.ChkWindowDisp());
+		});
+	}
+
+	// URLRequestManager's retry dialog (a request whose body never came): the request waits for the answer; Retry
+	// sends it again, Cancel fails it and asks for the error page.
+	[Fact]
+	public void RetryWindow_HoldsTheRequestUntilRetrySendsItAgainOrCancelFailsIt()
+	{
+		WithScreen(screen =>
+		{
+			int sent = 0, failed = 0;
+			URLRequest request = new URLRequest("http://127.0.0.1/", (www, encrypt) => sent++, (www, encrypt, timeOut) => failed++) { Emulation = true };
+			try {
+				URLRequestManager.Instance.RequestRetryWait(request);
+				Application.RunFrames(30);
+				Assert.True(ComDisp2DRetryAlart.DispFg);
+				Assert.Equal(0, sent);
+				ViewTests.Tap(YES_X, BUTTON_Y);
+				Application.RunFrames(40);
+				Assert.Equal(1, sent);
+				Assert.False(ComDisp2DRetryAlart.DispFg);
+
+				URLRequestManager.Instance.RequestRetryWait(request);
+				Application.RunFrames(2);
+				ViewTests.Tap(NO_X, BUTTON_Y);
+				Application.RunFrames(20);
+				Assert.Equal(1, failed);
+				Assert.Equal(1, sent);
+				Assert.True(ComDisp2DJumpSceneRequest.ErrorPage_IsRequest());
+			} finally {
+				// No scene here takes the error page up (ErrorPageScene would): drop the request wherever it got to.
+				typeof(ComDisp2DJumpSceneRequest).GetField("s_errorpage_request", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+				typeof(SceneGame).GetField("m_ErrorReq", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+				SceneGame.ErrorType = eErrorType.NONE;
+			}
+		});
+	}
+}

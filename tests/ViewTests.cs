@@ -1,0 +1,265 @@
+using System;
+using System.IO;
+using System.Reflection;
+using nsComDisp2DScreen;
+using UnityEngine;
+using Xunit;
+
+// The 2D view framework (issue 6): a view tree's world matrix and hit test, a layout read from XML, and
+// UnitLayout2's display switches as a screen sets them.
+public class ViewTests : IClassFixture<ViewTests.Engine>
+{
+	// The StartUp scene's SystemManager with the manager prefabs its fields name, built the way the start
+	// (player/Scenes.cs) builds it; taken down again after the class when this fixture made it. One that another test
+	// made is used as it is, with the start's fonts where it has none.
+	public sealed class Engine : IDisposable
+	{
+		readonly bool m_Made;
+
+		public Engine()
+		{
+			SoundEffects();
+			if (SystemManager.Instance)
+			{
+				if (SystemManager.Instance.FontPrefab.GetGameObject() == null)
+				{
+					SystemManager.Instance.m_FontPrefab = new FontObject.PrefabObject(Prefab("FontPrefab", FontPrefab));
+					SystemManager.Instance.m_ShadowFontPrefab = new FontObject.PrefabObject(Prefab("ShadowFontPrefab", FontPrefab));
+				}
+				return;
+			}
+			m_Made = true;
+			Obj("SystemManager", go =>
+			{
+				SystemManager sm = go.AddComponent<SystemManager>();
+				sm.m_URLRequestManager = Prefab("URLRequestManager", p => p.AddComponent<URLRequestManager>());
+				sm.m_TouchManager = Prefab("TouchManager", p => p.AddComponent<TouchManager>());
+				sm.m_ResourceManager = Prefab("ResourceManager", p => p.AddComponent<ResourceManager>());
+				sm.m_AssetBundleManager = Prefab("AssetBundleManager", p => p.AddComponent<AssetBundleManager>());
+				sm.m_Render2DManager = Prefab("Render2DManager", p => p.AddComponent<Render2DManager>().m_Prefab =
+					Prefab("Render2D", r => { r.AddComponent<Camera>(); r.AddComponent<GUILayer>(); r.AddComponent<Render2D>(); }).GetComponent<Render2D>());
+				sm.m_Fader = Prefab("Fader", p => p.AddComponent<Fader>());
+				Set(sm, "m_FontPrefab_Impl", Prefab("FontPrefab", FontPrefab));
+				Set(sm, "m_ShadowFontPrefab_Impl", Prefab("ShadowFontPrefab", FontPrefab));
+			});
+			Application.RunFrames(1);
+		}
+
+		public void Dispose()
+		{
+			if (!m_Made) return;
+			Component[] made = { SystemManager.Instance, URLRequestManager.Instance, TouchManager.Instance, ResourceManager.Instance,
+				AssetBundleManager.Instance, Render2DManager.Instance, Fader.Instance, Pnote.Instance };
+			foreach (Component c in made) if (c) UnityEngine.Object.Destroy(c.gameObject);
+			Application.RunFrames(1);
+		}
+
+		// What ComUpdate.Awake does for sound: SysSound (ComSound's first use, once a process) puts its channels on the
+		// StartUp scene's "ObjComUpdate" and keeps them, so that object stays; then the system sound effects load
+		// (ComSound.ContDataLoad, which loads them once a process: a ComUpdate may have done so already, finding none).
+		// Resources ships none of them: each comes as the clip the build ships, by the names ComSound lists.
+		static void SoundEffects()
+		{
+			if (!GameObject.Find("ObjComUpdate")) UnityEngine.Object.DontDestroyOnLoad(new GameObject("ObjComUpdate"));
+			string[] list = (string[])typeof(ComSound).GetField("m_SeList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			foreach (string se in list)
+			{
+				string name = se;
+				Resources.RegisterPrefab("Sound/Se/System/" + name, () => new AudioClip { name = name });
+			}
+			SysSound.Instance.LoadSe(list);
+		}
+
+		static void FontPrefab(GameObject go)
+		{
+			Font font = new Font { name = go.name, material = new Material(Shader.Find("GUI/Text Shader")) };
+			GUIText text = go.AddComponent<GUIText>();
+			text.font = font;
+			text.material = font.material;
+			go.AddComponent<FontObject>().m_FontA = font;
+		}
+
+		static GameObject Obj(string name, Action<GameObject> fill)
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			fill(go);
+			go.SetActive(true);
+			return go;
+		}
+
+		static GameObject Prefab(string name, Action<GameObject> fill)
+		{
+			string path = "Tests/" + name;
+			Resources.RegisterPrefab(path, () => Obj(name, fill));
+			return (GameObject)Resources.Load(path);
+		}
+
+		static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+	}
+
+	// A tap as the player's mouse gives it: down for one frame, then up (layout coordinates, origin top left).
+	public static void Tap(float x, float y)
+	{
+		Vector3 at = new Vector3(x, SystemManager.ScreenSize.y - y, 0f);
+		Input.SetMouse(at, true);
+		Application.RunFrames(1);
+		Input.SetMouse(at, false);
+		Application.RunFrames(1);
+	}
+
+	static string Xml(string name) { return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name)); }
+
+	// As TitleInstall puts an installed layout in the cache and a screen then reads it by path.
+	static Layout ReadTestLayout()
+	{
+		const string PATH = "Layout/layout/tests/t2_view_layout";
+		Layout.AddXmlDataCache(PATH, Xml("t2_view_layout.xml"));
+		Layout layout = new Layout();
+		Assert.True(layout.ReadXmlWithCache(PATH));
+		return layout;
+	}
+
+	static ViewBase Hit(Layout layout, float x, float y)
+	{
+		return layout.TouchUpdateGetView(new MyTouchInfo(0, x, y, x, y, eTouchState.BEGAN, new Vector2(x, y)));
+	}
+
+	[Fact]
+	public void ReadXmlWithCache_BuildsTheViewTreeOfTheXmlForEachLayout()
+	{
+		Layout layout = ReadTestLayout();
+
+		Assert.Equal("t2_root", layout.Root.ID);
+		Assert.Equal(3, layout.Root.GetList.Count);
+		ImageView back = Assert.IsType<ImageView>(layout.FindViewFromId("back"));
+		Assert.Equal("parts_back", back.ImageName);
+		Assert.Equal(new Color(1f, 0f, 0f, 128f / 255f), back.col);
+		ImageButton btn = Assert.IsType<ImageButton>(layout.FindViewFromId("panel", "btn"));
+		Assert.Equal(new[] { 20f, 30f, 100f, 40f }, new[] { btn.X, btn.Y, btn.Width, btn.Height });
+		Assert.Same(btn, layout.FindViewFromId("btn"));
+		Assert.NotSame(btn, layout.FindViewFromId("cover", "btn"));
+		Assert.Equal("OK", Assert.IsType<TextView>(layout.FindViewFromId("label")).Text);
+
+		Layout again = new Layout();
+		Assert.True(again.ReadXmlWithCache("Layout/layout/tests/t2_view_layout"));
+		Assert.NotSame(btn, again.FindViewFromId("panel", "btn"));
+		Assert.False(new Layout().ReadXmlWithCache("Layout/layout/tests/not_installed_layout"));
+	}
+
+	[Fact]
+	public void UpdateAll_PlacesAndColoursEachViewThroughItsParents()
+	{
+		Layout layout = ReadTestLayout();
+		AbsoluteLayout panel = (AbsoluteLayout)layout.FindViewFromId("panel");
+		panel.X = 200;
+		panel.ScaleX = 2;
+		panel.ScaleY = 2;
+		panel.Col = new Color(0.5f, 0.5f, 0.5f, 1f);
+		ViewBase cover = layout.FindViewFromId("cover");
+		cover.X = 1000;
+
+		layout.UpdateAll();
+
+		ViewBase btn = layout.FindViewFromId("panel", "btn");
+		Assert.Equal(new[] { 240f, 110f, 200f, 80f }, new[] { btn.LayoutX, btn.LayoutY, btn.LayoutWidth, btn.LayoutHeight });
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1f), btn.currentCol);
+		ViewBase label = layout.FindViewFromId("label");
+		Assert.Equal(new[] { 240f, 250f }, new[] { label.LayoutX, label.LayoutY });
+		Assert.Equal(new Color(1f, 0f, 0f, 128f / 255f), layout.FindViewFromId("back").currentCol);
+		Assert.True(cover.IsOutScreen);
+		Assert.False(panel.IsOutScreen);
+	}
+
+	[Fact]
+	public void TouchUpdateGetView_GivesTheTopmostHitViewOfWhatIsShown()
+	{
+		Layout layout = ReadTestLayout();
+		layout.UpdateAll();
+		ViewBase panelBtn = layout.FindViewFromId("panel", "btn"), coverBtn = layout.FindViewFromId("cover", "btn");
+		ViewBase back = layout.FindViewFromId("back");
+
+		Assert.Same(coverBtn, Hit(layout, 150, 100));
+		Assert.Same(panelBtn, Hit(layout, 200, 100));
+		Assert.Same(back, Hit(layout, 600, 400));
+
+		layout.FindViewFromId("cover").enabled = false;
+		Assert.Same(panelBtn, Hit(layout, 150, 100));
+		back.Col = new Color(1f, 1f, 1f, 0f);
+		Assert.Null(Hit(layout, 600, 400));
+		layout.SetDisp(false);
+		Assert.Null(Hit(layout, 200, 100));
+	}
+
+	// A screen's frame for a UnitLayout2 screen (as VillageLoginBonusDisp2D runs its units).
+	public class UnitScreen : MonoBehaviour
+	{
+		public Layout2TouchManager TouchMgr;
+		public Disp2DScreen2 Screen;
+
+		void Update()
+		{
+			TouchMgr.TouchCheckListClear();
+			Screen.Update(AppEnv.GetFrameSec());
+			Screen.Draw();
+			TouchMgr.Update();
+		}
+	}
+
+	// The back button's unit (ComCommBtnBackUnitLayout2 with its layout from the reference data): each display
+	// switch decides whether the button is shown, in which colour, and whether a tap reaches the screen.
+	[Fact]
+	public void UnitLayout2_DisplaySwitchDecidesWhatIsShownGreyedAndTouchable()
+	{
+		const string KEY = "common_hd_bt_back_layout";
+		System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+		doc.LoadXml(Xml("t2_unit_layout.xml"));
+		DataReferenceResource.AddViewTemplateItem(KEY, new ViewTemplateItem(doc));
+		UnitScreen frame = new GameObject("ViewTests").AddComponent<UnitScreen>();
+		frame.TouchMgr = new Layout2TouchManager { Enable = true };
+		frame.Screen = new Disp2DScreen2(frame.TouchMgr);
+		frame.Screen.SetDisp(true);
+		frame.Screen.SetTouchCheck(true);
+		ComCommBtnBackUnitLayout2 back = new ComCommBtnBackUnitLayout2(true, frame.Screen);
+		int pressed = 0;
+		try {
+			UnitLayout2 unit = back.CreateUnit("unit_back", -1, Render2DManager.eLayer.BOTTOM, true, frame.TouchMgr, info => pressed++);
+			const string BTN = ComCommBtnBackUnitLayout2.ID_BTN_BACK;
+			ButtonView2 view = unit.GetButtonEvent(BTN).ButtonView;
+			Application.RunFrames(1);
+
+			Tap(100, 550);
+			Assert.Equal(1, pressed);
+
+			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.VISIBLE_NOTTOUCH);
+			Tap(100, 550);
+			Assert.True(view.IsDisp());
+			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.GLAYOUT);
+			Tap(100, 550);
+			Assert.True(view.IsDisp());
+			Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), view.OffsetColor);
+			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.INVISIBLE);
+			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.NONE);
+			Tap(100, 550);
+			Assert.False(view.IsDisp());
+			Assert.Equal(1, pressed);
+
+			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.VISIBLE);
+			Assert.Equal(Color.white, view.OffsetColor);
+			unit.AddRefView("grp", new[] { "grp" }, UnitLayout2.eDISP.VISIBLE_NOTTOUCH);
+			Tap(100, 550);
+			Assert.Equal(1, pressed);
+			unit.SetRefViewDisp("grp", UnitLayout2.eDISP.VISIBLE);
+			Tap(100, 550);
+			Assert.Equal(2, pressed);
+		} finally {
+			back.DeleteUnit();
+			DataReferenceResource.RemoveViewTemplateItem(KEY);
+			UnityEngine.Object.Destroy(frame.gameObject);
+			Application.RunFrames(1);
+		}
+	}
+}
