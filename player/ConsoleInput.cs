@@ -1,6 +1,7 @@
-// The start (host's part): the user's taps, as this windowless player takes them: lines on standard input, typed
-// while it runs or given as a file. "tap X Y" touches a point of the 960x640 screen (origin top left, as in the
-// layouts) for two frames; "wait N" holds the next line back N frames; "#" starts a comment.
+// The start (host's part): the user's taps and keys, as this windowless player takes them: lines on standard input,
+// typed while it runs or given as a file. "tap X Y" touches a point of the 960x640 screen (origin top left, as in the
+// layouts) for two frames; "type TEXT" types TEXT on the keyboard; "wait N" holds the next line back N frames; "#"
+// starts a comment.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -15,12 +16,13 @@ namespace Player
 		Vector3 m_At;
 
 		// Made before the first scene, so each frame it moves the mouse before the game's scripts read it.
-		public static void Begin()
+		public static GameObject Begin()
 		{
 			new Thread(() => { for (string l; (l = Console.ReadLine()) != null;) lock (s_Lines) s_Lines.Enqueue(l); }) { IsBackground = true }.Start();
 			GameObject go = new GameObject("ConsoleInput");
 			go.AddComponent<ConsoleInput>();
 			DontDestroyOnLoad(go);
+			return go;
 		}
 
 		void Update()
@@ -39,8 +41,14 @@ namespace Player
 				Input.SetMouse(m_At, true);
 				m_Hold = 2;
 			}
+			else if (w.Length >= 2 && w[0] == "type")
+			{
+				string text = line.Substring(line.IndexOf("type") + 5);
+				Debug.Log("Player: frame " + Time.frameCount + ", type " + text);
+				Input.SetInputString(text);
+			}
 			else if (w.Length >= 2 && w[0] == "wait" && int.TryParse(w[1], out m_Wait)) { }
-			else Console.Error.WriteLine("Player: an input line is \"tap X Y\" or \"wait FRAMES\", not \"" + line + "\"");
+			else Console.Error.WriteLine("Player: an input line is \"tap X Y\", \"type TEXT\" or \"wait FRAMES\", not \"" + line + "\"");
 		}
 	}
 }

@@ -78,13 +78,14 @@ namespace Player
 			switch (name)
 			{
 			case "ObjSceneBattle": return Obj(name, go => go.AddComponent<BattleScene>());
-			// BattleBillboardModel finds it by type; a scene's serialized arrays are empty, not null.
+			// BattleBillboardModel finds it by type and puts its HP, damage and third billboards on materials 0 to 2 (blank
+			// here); the scene's prefab array is empty, not null.
 			case "BillboardRenderer":
 				return Obj(name, go =>
 				{
 					BillboardModelRenderer r = go.AddComponent<BillboardModelRenderer>();
 					Set(r, "m_basePrefab", new GameObject[0]);
-					Set(r, "m_material", new Material[0]);
+					Set(r, "m_material", Array.ConvertAll(new int[3], i => new Material(Shader.Find("Unlit/Transparent"))));
 				});
 			}
 			return CameraObj(name);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,56 +8,7 @@ using Xunit;
 // CONT_DATA_INIT and model steps); BattleMain.ContBattleMain then runs BattleCalc.DoUpdate once a frame.
 public class BattleTests
 {
-	static readonly Assembly Game = typeof(BattleMain).Assembly;
 	static readonly List<GameObject> s_Made = new List<GameObject>();
-
-	// ParamCommon, ComTutorial and EffectManager are internal to the game's assembly.
-	static object Call(string type, string method, params object[] args)
-	{
-		foreach (MethodInfo m in Game.GetType(type).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			if (m.Name == method && m.GetParameters().Length == args.Length) return m.Invoke(null, args);
-		throw new MissingMethodException(type, method);
-	}
-
-	static GameObject Obj(string name, Action<GameObject> fill)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		fill(go);
-		go.SetActive(true);
-		return go;
-	}
-
-	static GameObject Prefab(string name, Action<GameObject> fill)
-	{
-		Resources.RegisterPrefab("T3/" + name, () => Obj(name, fill));
-		return (GameObject)Resources.Load("T3/" + name);
-	}
-
-	// What the StartUp scene holds and the battle uses: SystemManager (fonts, touch, sound) and ComUpdate.
-	static void Engine()
-	{
-		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "t3battle" + Guid.NewGuid().ToString("N"), "p/a/b/c"));
-		NetSystem.InitAll("Net/public", "Net/private");
-		if (SystemManager.Instance == null)
-		{
-			Obj("SystemManager", go =>
-			{
-				SystemManager sm = go.AddComponent<SystemManager>();
-				sm.m_URLRequestManager = Prefab("URLRequestManager", p => p.AddComponent<URLRequestManager>());
-				sm.m_TouchManager = Prefab("TouchManager", p => p.AddComponent<TouchManager>());
-				sm.m_ResourceManager = Prefab("ResourceManager", p => p.AddComponent<ResourceManager>());
-				sm.m_AssetBundleManager = Prefab("AssetBundleManager", p => p.AddComponent<AssetBundleManager>());
-				sm.m_Render2DManager = Prefab("Render2DManager", p => p.AddComponent<Render2DManager>().m_Prefab =
-					Prefab("Render2D", r => { r.AddComponent<Camera>(); r.AddComponent<GUILayer>(); r.AddComponent<Render2D>(); }).GetComponent<Render2D>());
-				sm.m_Fader = Prefab("Fader", p => p.AddComponent<Fader>());
-			});
-		}
-		if (ComUpdate.Instance == null)
-			Obj("ObjComUpdate", go => go.AddComponent<ComUpdate>().m_ComDispIcon = Prefab("ComDispIcon", p => p.AddComponent<ComDispIcon>()));
-		Application.targetFrameRate = -1;
-	}
 
 	// A model as its art holds it: a root with an Animation and the named bones.
 	static GameObject Art(string name, params string[] bones)
@@ -76,20 +25,20 @@ public class BattleTests
 	// torch tables and the other settings.
 	static void Master(int allyAtk, int enemyAtk)
 	{
-		int[,,] up = (int[,,])Call("ParamCommon", "get_WeaponRareParamUpTbl");
+		int[,,] up = ParamCommon.WeaponRareParamUpTbl;
 		for (int stat = 0; stat < 5; stat++) { up[0, 0, stat * 8 + 1] = 100; up[0, 0, stat * 8 + 3] = 100; }
 		Weapon(1, 101, allyAtk);
 		Weapon(2, 102, enemyAtk);
 		Weapon(3, TutorialFriendWeapon, allyAtk);
 		foreach (int id in new[] { 1, 2, 43 })
 		{
-			ParamChara c = (ParamChara)Call("ParamCommon", "GetCharaFromDataNo", id);
+			ParamChara c = ParamCommon.GetCharaFromDataNo(id);
 			for (int i = 0; i < ParamChara.PARAM_ITEM_NUM; i++) c.SetParam(i, 0);
 			c.SetParam(ParamChara.CHARA_ID, id);
 			c.SetParam(ParamChara.LEVEL_MAX, 99);
 		}
 		// Skill 7: when its unit's HP is at or below half, heal that unit by 100.
-		ParamSkill heal = (ParamSkill)Call("ParamCommon", "GetSkill", 7);
+		ParamSkill heal = ParamCommon.GetSkill(7);
 		heal.SetParam(ParamSkill.DATA_NO, 7);
 		heal.SetParam(ParamSkill.CON_TYPE, 3);
 		heal.SetParam(ParamSkill.CON_TERM, 50);
@@ -98,7 +47,7 @@ public class BattleTests
 		heal.SetParam(ParamSkill.EFF_A_PARAM_LV01, 100);
 		SkillLevelUpData.m_CostPerTbl = new int[,] { { 100 } };
 		SkillLevelUpData.m_ChargeTimePerTbl = new int[,] { { 100 } };
-		Game.GetType("ComUser").GetField("m_SkillLevelUpData_Length_Level").SetValue(null, 1);
+		ComUser.m_SkillLevelUpData_Length_Level = 1;
 		TorchLevelData.TORCH_LEVEL_MAX = 3;
 		TorchLevelData.m_ListTbl = new int[,] { { 0, 0, 1 }, { 10, 50, 10 }, { 20, 100, 10 }, { 30, 150, 10 } };
 		OtherSettingsData.m_SettingParams = new int[20][];
@@ -110,7 +59,7 @@ public class BattleTests
 
 	static void Weapon(int no, int id, int atk)
 	{
-		ParamWeapon w = (ParamWeapon)Call("ParamCommon", "GetWeapon", no);
+		ParamWeapon w = ParamCommon.GetWeapon(no);
 		w.SetParam(ParamWeapon.WEAPON_ID, id);
 		w.SetParam(ParamWeapon.WEAPON_NO, no);
 		w.SetParam(ParamWeapon.LIFE_LOW, 300); w.SetParam(ParamWeapon.LIFE_HIGH, 300);
@@ -130,41 +79,24 @@ public class BattleTests
 ""cpuCorpsList"":[{""unitId"":""5"",""mCharacterId"":""2"",""mCharacterLevel"":""1"",""mWeaponId"":""102"",""mWeaponLevel"":""1"",""lineNo"":""1"",""winTarget"":""0"",
 ""eclipseFlag"":""0"",""triggerCondition"":""1"",""triggerParam"":""0"",""triggerTime"":""0"",""hpCorrection"":""20"",""dropRewardKind"":""-1"",""dropRewardValue"":""-1""}]}}";
 
-	// A finished response as URLRequestManager hands it to NetBase.DidSuccess.
-	static UnityTool.WWWEx Reply(string json)
-	{
-		string file = Path.Combine(Path.GetTempPath(), "t3reply" + Guid.NewGuid().ToString("N") + ".json");
-		File.WriteAllText(file, json);
-		UnityTool.WWWEx www = new UnityTool.WWWEx(new Uri(file).AbsoluteUri);
-		while (!www.IsDone()) System.Threading.Thread.Sleep(1);
-		File.Delete(file);
-		return www;
-	}
-
 	// The Battle scene's objects the battle finds by name or type, then the BattleMain as BattleScene.InitStart makes it.
 	static BattleMain NewBattle(ComBattle.eBattleType type, int allyAtk, int enemyAtk)
 	{
-		Engine();
+		GameStart.Ensure();
 		Master(allyAtk, enemyAtk);
 		ComBattle.Reset();
 		// No facility bonus: the player has no buildings.
-		Call("ComUser", "SetOwnerFacClear");
+		ComUser.SetOwnerFacClear();
 		ComBattle.BattleType = type;
-		s_Made.Add(Obj("BillboardRenderer", go =>
-		{
-			BillboardModelRenderer r = go.AddComponent<BillboardModelRenderer>();
-			typeof(BillboardModelRenderer).GetField("m_basePrefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, new GameObject[0]);
-			typeof(BillboardModelRenderer).GetField("m_material", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) });
-		}));
-		s_Made.Add(Obj("Main Camera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); }));
-		s_Made.Add(Obj("Main Camera 2", go => go.AddComponent<Camera>()));
+		foreach (string name in new[] { "BillboardRenderer", "Main Camera", "Main Camera 2" })
+			s_Made.Add(GameStart.SceneObject("Battle/" + name));
 		foreach (string hp in new[] { "rt_hp_t", "rt_hp_et" })
 			Resources.RegisterPrefab("3D/RenderTexture/rt_hp/" + hp, () => Art(hp, "HPscale", "damage_add"));
 		// The effect art is not in the repo either: the battle runs in the game's low-texture mode, which plays none.
 		ComUpdate.Instance.LowTextureFg = true;
 		BattleMain main = new BattleMain(null);
 		s_Made.Add(new GameObject("EffectManager"));
-		s_Made[s_Made.Count - 1].AddComponent(Game.GetType("EffectManager"));
+		s_Made[s_Made.Count - 1].AddComponent<EffectManager>();
 		s_Made.Add(GameObject.Find("Effect Root"));
 		main.Sound.InitStart();
 		return main;
@@ -224,7 +156,7 @@ public class BattleTests
 	static BattleMain Quest(int allyAtk, int enemyAtk, int allySkill = 0)
 	{
 		BattleMain main = NewBattle(ComBattle.eBattleType.SOLO, allyAtk, enemyAtk);
-		new BattleNetStoryQuestInitParam(main).DidSuccess(Reply(START.Replace("SKILL", allySkill.ToString())), false);
+		new BattleNetStoryQuestInitParam(main).DidSuccess(Responder.Reply(START.Replace("SKILL", allySkill.ToString())), false);
 		Load(main);
 		return main;
 	}
@@ -236,12 +168,6 @@ public class BattleTests
 		return b;
 	}
 
-	// A bundled text asset under Resources, as the player ships it.
-	static void Bundled(string path, byte[] bytes)
-	{
-		Resources.RegisterPrefab(path, () => (TextAsset)Activator.CreateInstance(typeof(TextAsset), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { bytes }, null));
-	}
-
 	[Fact]
 	public void QuestStartReply_SetsUpTheFieldAndBothCorps()
 	{
@@ -249,7 +175,7 @@ public class BattleTests
 		try
 		{
 			BattleNetStoryQuestInitParam net = new BattleNetStoryQuestInitParam(main);
-			net.DidSuccess(Reply(START.Replace("SKILL", "7")), false);
+			net.DidSuccess(Responder.Reply(START.Replace("SKILL", "7")), false);
 
 			Assert.True(net.ChkSuccess());
 			Assert.Equal(77, main.BattleId);
@@ -285,21 +211,21 @@ public class BattleTests
 		// UserOrgListTutorial: 4 rows [chara, chara level, weapon id, weapon level], then the skill tutorial's 4 rows.
 		List<int> user = new List<int> { 1, 3, 101, 2 };
 		for (int i = 0; i < 7; i++) user.AddRange(new[] { 0, 0, 0, 0 });
-		Bundled("Param/UserOrgListTutorial", Ints(user.ToArray()));
+		GameStart.Bundled("Param/UserOrgListTutorial", Ints(user.ToArray()));
 		// CpuOrgListTutorial: one org [id, map, limit, lane distance, win terms, fortress HP, boss unit, loop x3] and its
 		// 20 units [id, chara, level, weapon, weapon level, lane, win target, corps, trigger x3, drop x2, HP correction].
 		List<int> cpu = new List<int> { 1, 1, 4, 60, 1200, 0, 700, 2, 999, 0, 0 };
 		cpu.AddRange(new[] { 1, 2, 1, 102, 1, 2, 0, 0, 1, 0, 0, 0, 0, 0 });
 		cpu.AddRange(new[] { 2, 2, 1, 102, 1, 1, 1, 0, 1, 0, 0, 0, 0, 50 });
 		for (int j = 2; j < 20; j++) cpu.AddRange(new int[14]);
-		Bundled("Param/CpuOrgListTutorial", Ints(cpu.ToArray()));
+		GameStart.Bundled("Param/CpuOrgListTutorial", Ints(cpu.ToArray()));
 
 		BattleMain main = NewBattle(ComBattle.eBattleType.TUTORIAL, 40, 40);
 		try
 		{
 			// What BattleMain.ContStartAccess does for the tutorial in place of a server start.
-			Call("ComLoad", "ContTutoUserOrgListLoad");
-			Call("ComLoad", "ContTutoCpuOrgListLoad");
+			ComLoad.ContTutoUserOrgListLoad();
+			ComLoad.ContTutoCpuOrgListLoad();
 			main.Calc.btlParamSet.SetUnitDataUnitParamTest(true);
 
 			BattleDataInfo info = main.Calc.btlDataInfo;
@@ -324,7 +250,13 @@ public class BattleTests
 			Assert.True(units[2].winTargetFlag);
 			Assert.Equal(350, units[2].life);
 		}
-		finally { Leave(main); ComBattle.Reset(); }
+		finally
+		{
+			Leave(main);
+			ComBattle.Reset();
+			GameStart.Bundled("Param/UserOrgListTutorial", null);
+			GameStart.Bundled("Param/CpuOrgListTutorial", null);
+		}
 	}
 
 	[Fact]
@@ -365,11 +297,11 @@ public class BattleTests
 			ComBattle.TutoBattleReqFg = true;
 			ComBattle.QuestNo = 1001001;
 			// With the raid tutorial (11) cleared, the reply's time limit stands (else a raid gets 60 s).
-			Call("ComTutorial", "SetTutoClearFg", 11, 1);
+			ComTutorial.SetTutoClearFg(11, 1);
 			string raid = START.Replace("SKILL", "0").Replace("\"winCondition\":\"0\"", "\"winCondition\":\"1\"")
 				.Replace("\"winTarget\":\"0\"", "\"winTarget\":\"1\"").Replace("\"limitTime\":\"180\"", "\"limitTime\":\"0\"")
 				.Replace("\"reserveUnitData\"", "\"raidTotalHp\":\"5000\",\"totalDamage\":\"1000\",\"noReserve\"");
-			new BattleNetRaidStart(main).DidSuccess(Reply(raid), false);
+			new BattleNetRaidStart(main).DidSuccess(Responder.Reply(raid), false);
 			Load(main);
 			Fight(main);
 
@@ -410,7 +342,7 @@ public class BattleTests
 		BattleMain main = NewBattle(ComBattle.eBattleType.SOLO, 40, 40);
 		try
 		{
-			new BattleNetResult(main).DidSuccess(Reply(@"{""param"":{""sc"":""0"",""playerExp"":""120"",""eventPoint"":""15"",""eventType"":""2"",
+			new BattleNetResult(main).DidSuccess(Responder.Reply(@"{""param"":{""sc"":""0"",""playerExp"":""120"",""eventPoint"":""15"",""eventType"":""2"",
 ""rewardList"":[{""rewardKind"":""5"",""rewardValue"":""0"",""rewardCount"":""300""}],
 ""dropList"":[{""rewardKind"":""1"",""rewardValue"":""101"",""rewardCount"":""1""},{""rewardKind"":""3"",""rewardValue"":""8"",""rewardCount"":""2""}],
 ""completeRewardKind"":""3"",""completeRewardValue"":""9"",""completeRewardCount"":""1"",

@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The common dialogs (issue 7): ComAlart and ComRetryAlart as a screen polls them, each button pressed through
 // the path a touch takes (mouse → TouchManager → UICManager → BaseUIC → ComDisp2DAlart / ComDisp2DRetryAlart).
-public class DialogTests : IClassFixture<ViewTests.Engine>
+public class DialogTests
 {
 	// Where the shipped window layouts (Resources/Layout/layout/win_alart) put the buttons.
 	const float NO_X = 340, YES_X = 620, OK_X = 480, BUTTON_Y = 455;
 
-	// A screen's frame: the common 2D screen runs as ComUpdate runs it (unless a ComUpdate is up), then the screen
-	// polls the dialog.
+	// A screen's frame: ComUpdate has run the common 2D screen, then the screen polls the dialog.
 	public class PollingScreen : MonoBehaviour
 	{
 		public readonly List<ComAlart.eButton> Answers = new List<ComAlart.eButton>();
@@ -20,7 +18,6 @@ public class DialogTests : IClassFixture<ViewTests.Engine>
 
 		void Update()
 		{
-			if (ComUpdate.Instance == null) ComDisp2DMain.Instance.ContMain();
 			ComAlart.eButton button = ComAlart.GetInputButton();
 			if (button == ComAlart.eButton.NONE) return;
 			Answers.Add(button);
@@ -30,7 +27,7 @@ public class DialogTests : IClassFixture<ViewTests.Engine>
 
 	static void WithScreen(Action<PollingScreen> test)
 	{
-		if (ComDisp2DMain.Instance == null) new ComDisp2DMain();
+		GameStart.Ensure();
 		PollingScreen screen = new GameObject("DialogTests").AddComponent<PollingScreen>();
 		// A window another test left closes, and an answer it left is polled away.
 		ComAlart.SetWindowClose();
@@ -58,7 +55,7 @@ public class DialogTests : IClassFixture<ViewTests.Engine>
 			Application.RunFrames(2);
 			Assert.True(ComAlart.ChkWindowDisp());
 
-			ViewTests.Tap(NO_X, BUTTON_Y);
+			GameStart.Tap(NO_X, BUTTON_Y);
 			Application.RunFrames(20);
 
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.CANCEL }, screen.Answers);
@@ -77,15 +74,15 @@ public class DialogTests : IClassFixture<ViewTests.Engine>
 			Application.RunFrames(2);
 			ComAlart.SetButtonGrayOut(ComAlart.eButton.DECIDE, true);
 
-			ViewTests.Tap(OK_X, BUTTON_Y);
-			ViewTests.Tap(OK_X, 280);
-			ViewTests.Tap(YES_X, BUTTON_Y);
+			GameStart.Tap(OK_X, BUTTON_Y);
+			GameStart.Tap(OK_X, 280);
+			GameStart.Tap(YES_X, BUTTON_Y);
 			Application.RunFrames(20);
 			Assert.Empty(screen.Answers);
 			Assert.True(ComAlart.ChkWindowDisp());
 
 			ComAlart.SetButtonGrayOut(ComAlart.eButton.DECIDE, false);
-			ViewTests.Tap(YES_X, BUTTON_Y);
+			GameStart.Tap(YES_X, BUTTON_Y);
 			Application.RunFrames(20);
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE }, screen.Answers);
 		});
@@ -101,13 +98,13 @@ public class DialogTests : IClassFixture<ViewTests.Engine>
 			ComAlart.SetButtonClearOffReq(ComAlart.eButton.DECIDE);
 			Application.RunFrames(2);
 
-			ViewTests.Tap(YES_X, BUTTON_Y);
+			GameStart.Tap(YES_X, BUTTON_Y);
 			Application.RunFrames(20);
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE }, screen.Answers);
 			Assert.True(screen.OpenWhenAnswered);
 			Assert.True(ComAlart.ChkWindowDisp());
 
-			ViewTests.Tap(NO_X, BUTTON_Y);
+			GameStart.Tap(NO_X, BUTTON_Y);
 			Application.RunFrames(20);
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE, ComAlart.eButton.CANCEL }, screen.Answers);
 			Assert.False(ComAlart.ChkWindowDisp());
@@ -128,23 +125,20 @@ public class DialogTests : IClassFixture<ViewTests.Engine>
 				Application.RunFrames(30);
 				Assert.True(ComDisp2DRetryAlart.DispFg);
 				Assert.Equal(0, sent);
-				ViewTests.Tap(YES_X, BUTTON_Y);
+				GameStart.Tap(YES_X, BUTTON_Y);
 				Application.RunFrames(40);
 				Assert.Equal(1, sent);
 				Assert.False(ComDisp2DRetryAlart.DispFg);
 
 				URLRequestManager.Instance.RequestRetryWait(request);
 				Application.RunFrames(2);
-				ViewTests.Tap(NO_X, BUTTON_Y);
+				GameStart.Tap(NO_X, BUTTON_Y);
 				Application.RunFrames(20);
 				Assert.Equal(1, failed);
 				Assert.Equal(1, sent);
 				Assert.True(ComDisp2DJumpSceneRequest.ErrorPage_IsRequest());
 			} finally {
-				// No scene here takes the error page up (ErrorPageScene would): drop the request wherever it got to.
-				typeof(ComDisp2DJumpSceneRequest).GetField("s_errorpage_request", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-				typeof(SceneGame).GetField("m_ErrorReq", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-				SceneGame.ErrorType = eErrorType.NONE;
+				GameStart.DropErrorPage();
 			}
 		});
 	}

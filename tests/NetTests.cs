@@ -1,238 +1,47 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 
 public class NetTests
 {
-	static string s_Root;
-
-	static bool RunUntil(Func<bool> done, double seconds = 10)
+	// The start, with no version list (the client's own addresses), no session and no sequence number yet.
+	public NetTests()
 	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			if (sw.Elapsed.TotalSeconds > seconds) return false;
-			Application.RunFrames(1);
-		}
-		return true;
-	}
-
-	static GameObject Obj(string name, Action<GameObject> fill)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		fill(go);
-		go.SetActive(true);
-		return go;
-	}
-
-	static GameObject Prefab(string name, Action<GameObject> fill)
-	{
-		Resources.RegisterPrefab("T1/" + name, () => Obj(name, fill));
-		return (GameObject)Resources.Load("T1/" + name);
-	}
-
-	static void FontPrefab(GameObject go)
-	{
-		Font font = new Font { name = go.name, material = new Material(Shader.Find("GUI/Text Shader")) };
-		GUIText text = go.AddComponent<GUIText>();
-		text.font = font;
-		text.material = font.material;
-		go.AddComponent<FontObject>().m_FontA = font;
-	}
-
-	// The boot objects of the StartUp scene (as player/Scenes.cs makes them) that the network layer leans on, and the shipped keys (as StartUpScene loads them).
-	static void Engine()
-	{
-		if (s_Root == null)
-		{
-			s_Root = Path.Combine(Path.GetTempPath(), "t1net" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(s_Root);
-			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
-				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(s_Root, "p/a/b/c"));
-		}
-		NetSystem.InitAll("Net/public", "Net/private");
-		if (SystemManager.Instance == null)
-		{
-			Obj("SystemManager", go =>
-			{
-				SystemManager sm = go.AddComponent<SystemManager>();
-				sm.m_URLRequestManager = Prefab("URLRequestManager", p => p.AddComponent<URLRequestManager>());
-				sm.m_TouchManager = Prefab("TouchManager", p => p.AddComponent<TouchManager>());
-				sm.m_ResourceManager = Prefab("ResourceManager", p => p.AddComponent<ResourceManager>());
-				sm.m_AssetBundleManager = Prefab("AssetBundleManager", p => p.AddComponent<AssetBundleManager>());
-				sm.m_Render2DManager = Prefab("Render2DManager", p => p.AddComponent<Render2DManager>().m_Prefab =
-					Prefab("Render2D", r => { r.AddComponent<Camera>(); r.AddComponent<GUILayer>(); r.AddComponent<Render2D>(); }).GetComponent<Render2D>());
-				sm.m_Fader = Prefab("Fader", p => p.AddComponent<Fader>());
-				typeof(SystemManager).GetField("m_FontPrefab_Impl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sm, Prefab("FontPrefab", FontPrefab));
-				typeof(SystemManager).GetField("m_ShadowFontPrefab_Impl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sm, Prefab("ShadowFontPrefab", FontPrefab));
-				sm.m_CriErrorHandler = Prefab("CriWareErrorHandler", p => { });
-				sm.m_CriInitializer = Prefab("CriWareInitializer", p => { });
-			});
-		}
-		if (ComUpdate.Instance == null)
-			Obj("ObjComUpdate", go => go.AddComponent<ComUpdate>().m_ComDispIcon = Prefab("ComDispIcon", p =>
-			{
-				ComDispIcon icon = p.AddComponent<ComDispIcon>();
-				icon.m_LoadingIcon = new GameObject("LoadingIcon");
-				icon.m_LoadingIcon.transform.parent = p.transform;
-				icon.m_ConnectIcon = new GameObject("ConnectIcon");
-				icon.m_ConnectIcon.transform.parent = p.transform;
-			}));
-		Application.RunFrames(1);
+		GameStart.Ensure();
 		HttpAdrData.SelectAccessType = false;
-		Static("ComVersion", "VersionList", null);
-		Static("ComVersion", "DataVerNo", 99999999);
-		Static("ComUser", "SessionId", null);
+		ComVersion.VersionList = null;
+		ComVersion.DataVerNo = 99999999;
+		ComUser.SessionId = null;
 		URLRequestManager.SeqNo = -1;
-	}
-
-	// Lets a pending error-page request reach SceneGame (ComUpdate does that each frame), then drops it as the error page does.
-	static void ClearErrorPage()
-	{
-		Assert.True(RunUntil(() => { SceneGame.ErrorType = eErrorType.NONE; return !ComDisp2DJumpSceneRequest.ErrorPage_IsRequest(); }));
-		typeof(SceneGame).GetField("m_ErrorReq", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-	}
-
-	// ComUser and ComVersion are internal to the game assembly.
-	static object Static(string type, string name)
-	{
-		return typeof(NetBase).Assembly.GetType(type).GetProperty(name).GetValue(null);
-	}
-	static void Static(string type, string name, object value)
-	{
-		typeof(NetBase).Assembly.GetType(type).GetProperty(name).SetValue(null, value);
-	}
-	static object Call(string type, string name, params object[] args)
-	{
-		return typeof(NetBase).Assembly.GetType(type).GetMethod(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, args);
-	}
-
-	// A finished response, as URLRequest hands it to NetBase.DidSuccess.
-	static UnityTool.WWWEx Reply(string body)
-	{
-		string file = Path.Combine(s_Root, Guid.NewGuid().ToString("N") + ".json");
-		File.WriteAllText(file, body);
-		UnityTool.WWWEx www = new UnityTool.WWWEx(new Uri(file).AbsoluteUri);
-		Assert.True(RunUntil(www.IsDone));
-		return www;
-	}
-
-	// The server's side of URLRequest.CreateWWWForm: the form fields, and param decoded back to its JSON.
-	static Dictionary<string, string> Form(string body)
-	{
-		Dictionary<string, string> form = new Dictionary<string, string>();
-		foreach (string pair in body.Split('&'))
-		{
-			int e = pair.IndexOf('=');
-			form[Uri.UnescapeDataString(pair.Substring(0, e).Replace('+', ' '))] = Uri.UnescapeDataString(pair.Substring(e + 1).Replace('+', ' '));
-		}
-		return form;
-	}
-	static string DecodeParam(string param)
-	{
-		string inner = NetSystem.ConvDecompress(Convert.FromBase64String(param.Replace('-', '+').Replace('_', '/')));
-		return Encoding.UTF8.GetString(Convert.FromBase64String(inner));
-	}
-
-	// An HTTP proxy on the loopback address: the game's hosts are reached through it, as the player reaches the server
-	// stand-in through http_proxy. It answers each request with the next reply and keeps "METHOD URL" and the body.
-	sealed class Proxy : IDisposable
-	{
-		readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
-		readonly IWebProxy m_Old = WebRequest.DefaultWebProxy;
-		public readonly List<string[]> Requests = new List<string[]>();
-
-		public Proxy(params string[] replies)
-		{
-			m_Listener.Start();
-			WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
-			Thread t = new Thread(() =>
-			{
-				try { foreach (string reply in replies) Serve(reply); }
-				catch (Exception) { }
-			});
-			t.IsBackground = true;
-			t.Start();
-		}
-
-		void Serve(string reply)
-		{
-			using (TcpClient client = m_Listener.AcceptTcpClient())
-			using (NetworkStream ns = client.GetStream())
-			{
-				List<string> head = new List<string>();
-				StringBuilder line = new StringBuilder();
-				while (head.Count == 0 || head[head.Count - 1].Length > 0)
-				{
-					int b = ns.ReadByte();
-					if (b < 0) return;
-					if (b == '\n') { head.Add(line.ToString().TrimEnd('\r')); line.Length = 0; }
-					else line.Append((char)b);
-				}
-				int length = 0;
-				foreach (string h in head)
-				{
-					if (h.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(h.Substring(15).Trim());
-					if (h.StartsWith("Expect:", StringComparison.OrdinalIgnoreCase)) Write(ns, "HTTP/1.1 100 Continue\r\n\r\n");
-				}
-				byte[] body = new byte[length];
-				for (int n = 0, r; n < length; n += r) if ((r = ns.Read(body, n, length - n)) <= 0) return;
-				string[] request = head[0].Split(' ');
-				lock (Requests) Requests.Add(new[] { request[0] + " " + request[1], Encoding.UTF8.GetString(body) });
-				byte[] bytes = Encoding.UTF8.GetBytes(reply);
-				Write(ns, "HTTP/1.1 200 OK\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n");
-				ns.Write(bytes, 0, bytes.Length);
-			}
-		}
-
-		static void Write(NetworkStream ns, string text)
-		{
-			byte[] b = Encoding.ASCII.GetBytes(text);
-			ns.Write(b, 0, b.Length);
-		}
-
-		public void Dispose()
-		{
-			WebRequest.DefaultWebProxy = m_Old;
-			m_Listener.Stop();
-		}
 	}
 
 	// Job 44 (through job 21's sell): NetBase.Request → URLRequestManager → URLRequest.CreateWWWForm → WWW, and the reply back.
 	[Fact]
 	public void Request_SendsParamAndKeyAsTheServerDecodesThemAndTakesTheReply()
 	{
-		Engine();
-		Static("ComUser", "SessionId", "s1");
+		ComUser.SessionId = "s1";
 		URLRequestManager.SeqNo = 41;
 		CallBackResultData result = new CallBackResultData();
 		SelListNetSell net = new SelListNetSell();
 		net.SetArgument(result, null, new long[] { 5, -1, 7 });
-		using (Proxy proxy = new Proxy("{\"param\":{\"sc\":\"0\",\"seq\":\"41\",\"st\":\"2014-07-01 12:00:00\"}}"))
+		using (Responder server = new Responder())
 		{
+			server.Replies["weapon/saleWeapon"] = "{\"param\":{\"sc\":\"0\",\"seq\":\"41\",\"st\":\"2014-07-01 12:00:00\"}}";
 			net.RequestWithArgument();
-			Static("ComUser", "SessionId", null);
-			Assert.True(RunUntil(() => !net.IsExecuting()));
+			ComUser.SessionId = null;
+			Assert.True(GameStart.RunUntil(() => !net.IsExecuting()));
 
-			Assert.Equal("POST " + HttpAdrData.COMMON_URL_DORBETOR_STAGE + "weapon/saleWeapon", proxy.Requests[0][0]);
-			Dictionary<string, string> form = Form(proxy.Requests[0][1]);
-			Assert.Equal("1", form["secure"]);
-			Assert.DoesNotMatch("[+/]", form["param"] + form["key"]);
-			Assert.Equal("{\"weaponId\":[\"5\",\"7\"],\"sid\":\"s1\",\"seq\":\"41\"}", DecodeParam(form["param"]));
-			string key = form["key"].Replace('-', '+').Replace('_', '/');
+			Responder.Request request = server.Requests[0];
+			Assert.Equal("POST " + HttpAdrData.COMMON_URL_DORBETOR_STAGE + "weapon/saleWeapon", request.Line);
+			Assert.Equal("1", request.Form["secure"]);
+			Assert.DoesNotMatch("[+/]", request.Form["param"] + request.Form["key"]);
+			Assert.Equal("{\"weaponId\":[\"5\",\"7\"],\"sid\":\"s1\",\"seq\":\"41\"}", request.Param);
+			string key = request.Form["key"].Replace('-', '+').Replace('_', '/');
 			StringBuilder hex = new StringBuilder();
 			using (SHA256 sha = SHA256.Create())
-				foreach (byte b in sha.ComputeHash(Encoding.UTF8.GetBytes(form["param"]))) hex.Append(b.ToString("x2"));
+				foreach (byte b in sha.ComputeHash(Encoding.UTF8.GetBytes(request.Form["param"]))) hex.Append(b.ToString("x2"));
 			Assert.Equal(hex.ToString(), Encoding.UTF8.GetString(NetSystem.ConvDecryptFromBase64(ref key)));
 		}
 		Assert.True(net.IsSuccess());
@@ -245,9 +54,8 @@ public class NetTests
 	[Fact]
 	public void DidSuccess_ErrorsReachTheCallerWithTheirCodeAndMessage()
 	{
-		Engine();
-		ClearErrorPage();
-		Static("ComVersion", "DataVerNo", 1);
+		GameStart.DropErrorPage();
+		ComVersion.DataVerNo = 1;
 		string[] replies =
 		{
 			"{\"param\":{\"sc\":\"-20001\",\"em\":\"売却できない武器です\"}}",
@@ -263,7 +71,7 @@ public class NetTests
 				CallBackResultData result = new CallBackResultData();
 				SelListNetSell net = new SelListNetSell();
 				net.SetArgument(result, null, new long[] { 5 });
-				net.DidSuccess(Reply(replies[i]), false);
+				net.DidSuccess(Responder.Reply(replies[i]), false);
 				Assert.True(net.ChkError(), replies[i]);
 				Assert.False(result.issuccess);
 				Assert.Equal(codes[i], result.result_netresultcode);
@@ -273,7 +81,7 @@ public class NetTests
 		}
 		finally
 		{
-			Static("ComVersion", "DataVerNo", 99999999);
+			ComVersion.DataVerNo = 99999999;
 		}
 	}
 
@@ -282,31 +90,30 @@ public class NetTests
 	[Fact]
 	public void DidSuccess_NewerDataVersionSendsToTheErrorPage()
 	{
-		Engine();
-		ClearErrorPage();
-		Static("ComVersion", "DataVerNo", 1);
+		GameStart.DropErrorPage();
+		ComVersion.DataVerNo = 1;
 		try
 		{
 			CallBackResultData result = new CallBackResultData();
 			SelListNetSell net = new SelListNetSell();
 			net.SetArgument(result, null, new long[] { 5 });
-			net.DidSuccess(Reply("{\"param\":{\"sc\":\"0\",\"fv\":\"1\",\"st\":\"2014-07-01 12:00:00\"}}"), false);
+			net.DidSuccess(Responder.Reply("{\"param\":{\"sc\":\"0\",\"fv\":\"1\",\"st\":\"2014-07-01 12:00:00\"}}"), false);
 			Assert.True(net.IsSuccess());
 			Assert.True(result.issuccess);
 
 			result = new CallBackResultData();
 			net = new SelListNetSell();
 			net.SetArgument(result, null, new long[] { 5 });
-			net.DidSuccess(Reply("{\"param\":{\"sc\":\"0\",\"fv\":\"2\",\"st\":\"2014-07-01 12:00:00\"}}"), false);
+			net.DidSuccess(Responder.Reply("{\"param\":{\"sc\":\"0\",\"fv\":\"2\",\"st\":\"2014-07-01 12:00:00\"}}"), false);
 			Assert.True(net.IsFailed());
 			Assert.False(result.issuccess);
-			Assert.True(RunUntil(() => SceneGame.ErrorType != eErrorType.NONE));
+			Assert.True(GameStart.RunUntil(() => SceneGame.ErrorType != eErrorType.NONE));
 			Assert.Equal(eErrorType.NEW_DATA, SceneGame.ErrorType);
 		}
 		finally
 		{
-			ClearErrorPage();
-			Static("ComVersion", "DataVerNo", 99999999);
+			GameStart.DropErrorPage();
+			ComVersion.DataVerNo = 99999999;
 		}
 	}
 
@@ -315,27 +122,25 @@ public class NetTests
 	[Fact]
 	public void DidSuccess_SortieReplySetsTheServerClockAndTheRestTimeTheHubShows()
 	{
-		Engine();
-		Static("ComUser", "SortieQuestPointMax", 300);
-		Static("ComUser", "SortieRaidPointMax", 300);
+		ComUser.SortieQuestPointMax = 300;
+		ComUser.SortieRaidPointMax = 300;
 		ComNetGetSortiePoint net = new ComNetGetSortiePoint();
-		net.DidSuccess(Reply("{\"param\":{\"sc\":\"0\",\"st\":\"2014-06-30 23:59:50\",\"sallyQuestPoint\":\"10\",\"sallyFindPoint\":\"20\",\"sallyArenaPoint\":\"3\"," +
+		net.DidSuccess(Responder.Reply("{\"param\":{\"sc\":\"0\",\"st\":\"2014-06-30 23:59:50\",\"sallyQuestPoint\":\"10\",\"sallyFindPoint\":\"20\",\"sallyArenaPoint\":\"3\"," +
 			"\"sallyQuestPointUpdDt\":\"2014-07-01 00:04:20\",\"sallyFindPointUpdDt\":\"2014-07-02 01:00:00\",\"sallyArenaPointUpdDt\":\"0000-00-00 00:00:00\"}}"), false);
 		Assert.True(net.IsSuccess());
 		Assert.Equal("2014-06-30 23:59:50", ComUpdate.Instance.GetServerClockStringYYYYMMDDHHMMSS());
-		Assert.Equal(10, Static("ComUser", "SortieQuestPointRest"));
-		Assert.Equal("04:30", UtilClock.ConvDateTimeString5((long)Call("ComUser", "GetSortieQuestPointAddRestTime")));
-		Assert.Equal("1500:10", UtilClock.ConvDateTimeString5((long)Call("ComUser", "GetSortieRaidPointAddRestTime")));
-		Assert.Equal(-1L, Static("ComUser", "SortieArenaAddTime"));
+		Assert.Equal(10, ComUser.SortieQuestPointRest);
+		Assert.Equal("04:30", UtilClock.ConvDateTimeString5(ComUser.GetSortieQuestPointAddRestTime()));
+		Assert.Equal("1500:10", UtilClock.ConvDateTimeString5(ComUser.GetSortieRaidPointAddRestTime()));
+		Assert.Equal(-1L, ComUser.SortieArenaAddTime);
 	}
 
 	// Job 25: the arena ranking shows when it was updated and, 15 minutes on, when it will be next.
 	[Fact]
 	public void DidSuccess_ArenaRankingShowsTheUpdateTimeAndTheNextOne()
 	{
-		Engine();
 		VillageArenaNetGetRanking net = new VillageArenaNetGetRanking(VillageArenaNetGetRanking.eReqGetRank.NEAR);
-		net.DidSuccess(Reply("{\"param\":{\"sc\":\"0\",\"st\":\"2014-08-01 00:00:00\",\"updateDt\":\"2014-07-31 23:50:00\"}}"), false);
+		net.DidSuccess(Responder.Reply("{\"param\":{\"sc\":\"0\",\"st\":\"2014-08-01 00:00:00\",\"updateDt\":\"2014-07-31 23:50:00\"}}"), false);
 		Assert.True(net.IsSuccess());
 		Assert.Equal("2014/07/31 23:50", net.UpdateBeforeTime);
 		Assert.Equal("2014/08/01 00:05", net.UpdateAfterTime);
@@ -346,7 +151,6 @@ public class NetTests
 	[Fact]
 	public void VersionCheck_PicksTheRowOfThisProtocolAndItsServer()
 	{
-		Engine();
 		AppEnv.SetProtocolVerNo(110800);
 		StringBuilder list = new StringBuilder("3\n3\n");
 		string[,] rows = { { "1.8.0", "4" }, { "11.8.0", "5" }, { "21.8.0", "2" } };
@@ -355,36 +159,37 @@ public class NetTests
 				list.Append(item).Append('\n');
 		try
 		{
-			using (Proxy proxy = new Proxy("{\"param\":{\"sc\":\"0\",\"fv\":\"3\"}}", list.ToString()))
+			using (Responder server = new Responder())
 			{
+				server.Replies["system/getFileVersion"] = "{\"param\":{\"sc\":\"0\",\"fv\":\"3\"}}";
+				server.Replies["asset/SystemParam/system_param_3.bytes"] = list.ToString();
 				TitleNetVerChk chk = new TitleNetVerChk();
 				chk.Request();
-				Assert.True(RunUntil(() => !chk.IsExecuting()));
+				Assert.True(GameStart.RunUntil(() => !chk.IsExecuting()));
 				Assert.True(chk.IsSuccess());
 				Assert.Equal(3, HttpAdrData.DataVerNo);
-				Assert.Equal(3, Static("ComVersion", "DataVerNo"));
+				Assert.Equal(3, ComVersion.DataVerNo);
 				TitleCheckVersion step2 = new TitleCheckVersion();
-				Assert.True(RunUntil(step2.ContMain));
+				Assert.True(GameStart.RunUntil(step2.ContMain));
 
-				Assert.Equal("POST http://api.title.example/system/getFileVersion", proxy.Requests[0][0]);
-				Assert.Equal("{\"ver\":\"11.8.0\",\"platform\":\"1\"}", DecodeParam(Form(proxy.Requests[0][1])["param"]));
-				Assert.Equal("POST http://dl.title.example/asset/SystemParam/system_param_3.bytes", proxy.Requests[1][0]);
+				Assert.Equal("POST http://api.title.example/system/getFileVersion", server.Requests[0].Line);
+				Assert.Equal("{\"ver\":\"11.8.0\",\"platform\":\"1\"}", server.Requests[0].Param);
+				Assert.Equal("POST http://dl.title.example/asset/SystemParam/system_param_3.bytes", server.Requests[1].Line);
 			}
-			Assert.Equal(1, Static("ComVersion", "AccessNo"));
-			Assert.Equal(HttpAdrData.eAccessType.PREMASTER, Static("ComVersion", "AccessType"));
+			Assert.Equal(1, ComVersion.AccessNo);
+			Assert.Equal(HttpAdrData.eAccessType.PREMASTER, ComVersion.AccessType);
 			Assert.Equal("http://row1.example/", HttpAdrData.GetCommonUrl());
 			Assert.Equal("http://row1.example/asset/3/Com/", HttpAdrData.GetAssetBundleUrl(-1));
-			Assert.False((bool)Call("ComVersion", "ChkApriVersion"));
-			Call("ComVersion", "SetVersionList", 1, 1, "01.08.01");	// row 1, WEB_PLAYER
-			Assert.True((bool)Call("ComVersion", "ChkApriVersion"));
+			Assert.False(ComVersion.ChkApriVersion());
+			ComVersion.SetVersionList(1, (int)ComVersion.eVerListItem.WEB_PLAYER, "01.08.01");
+			Assert.True(ComVersion.ChkApriVersion());
 		}
 		finally
 		{
 			AppEnv.SetProtocolVerNo(10800);
-			Static("ComVersion", "VersionList", null);
-			Static("ComVersion", "DataVerNo", 99999999);
+			ComVersion.VersionList = null;
+			ComVersion.DataVerNo = 99999999;
 			HttpAdrData.DataVerNo = 0;
-			typeof(NetBase).Assembly.GetType("ComVersion").GetField("m_AccessNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
 		}
 	}
 
@@ -393,7 +198,6 @@ public class NetTests
 	[Fact]
 	public void ComOption_SettingsComeBackAtTheNextStart()
 	{
-		Engine();
 		LocalSave.SetDeleteAll();
 		ComOption.ContLoad();
 		Assert.True(ComOption.NewSaveMakeFg);
@@ -441,28 +245,27 @@ public class NetTests
 	[Fact]
 	public void DeviceId_IsReadBackFromTheEncryptedFileAtTheNextStart()
 	{
-		Engine();
 		ComUpdate cu = ComUpdate.Instance;
 		MethodInfo start = typeof(ComUpdate).GetMethod("GetAndroidUuid", BindingFlags.Instance | BindingFlags.NonPublic);
 		cu.SetWriteAndroidUuid("");	// makes the folder, then no file: the first start
 		cu.SetDeleteAndroidUuid();
 		start.Invoke(cu, null);
-		string uuid = (string)Static("ComUser", "Uuid");
+		string uuid = ComUser.Uuid;
 		string line = cu.GetReadAndroidUuid();
 		Assert.StartsWith("V01:", line);
 
-		Static("ComUser", "Uuid", null);
+		ComUser.Uuid = null;
 		start.Invoke(cu, null);
-		Assert.Equal(uuid, Static("ComUser", "Uuid"));
+		Assert.Equal(uuid, ComUser.Uuid);
 		Assert.Equal(line, cu.GetReadAndroidUuid());
 
 		cu.SetDeleteAndroidUuid();
 		cu.SetWriteAndroidUuid("plain-uuid-1");
 		start.Invoke(cu, null);
-		Assert.Equal("plain-uuid-1", Static("ComUser", "Uuid"));
-		Static("ComUser", "Uuid", null);
+		Assert.Equal("plain-uuid-1", ComUser.Uuid);
+		ComUser.Uuid = null;
 		Assert.StartsWith("V01:", cu.GetReadAndroidUuid());
 		start.Invoke(cu, null);
-		Assert.Equal("plain-uuid-1", Static("ComUser", "Uuid"));
+		Assert.Equal("plain-uuid-1", ComUser.Uuid);
 	}
 }

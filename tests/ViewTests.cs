@@ -1,114 +1,16 @@
 using System;
 using System.IO;
-using System.Reflection;
 using nsComDisp2DScreen;
 using UnityEngine;
 using Xunit;
 
 // The 2D view framework (issue 6): a view tree's world matrix and hit test, a layout read from XML, and
 // UnitLayout2's display switches as a screen sets them.
-public class ViewTests : IClassFixture<ViewTests.Engine>
+public class ViewTests
 {
-	// The StartUp scene's SystemManager with the manager prefabs its fields name, built the way the start
-	// (player/Scenes.cs) builds it; taken down again after the class when this fixture made it. One that another test
-	// made is used as it is, with the start's fonts where it has none.
-	public sealed class Engine : IDisposable
+	public ViewTests()
 	{
-		readonly bool m_Made;
-
-		public Engine()
-		{
-			SoundEffects();
-			if (SystemManager.Instance)
-			{
-				if (SystemManager.Instance.FontPrefab.GetGameObject() == null)
-				{
-					SystemManager.Instance.m_FontPrefab = new FontObject.PrefabObject(Prefab("FontPrefab", FontPrefab));
-					SystemManager.Instance.m_ShadowFontPrefab = new FontObject.PrefabObject(Prefab("ShadowFontPrefab", FontPrefab));
-				}
-				return;
-			}
-			m_Made = true;
-			Obj("SystemManager", go =>
-			{
-				SystemManager sm = go.AddComponent<SystemManager>();
-				sm.m_URLRequestManager = Prefab("URLRequestManager", p => p.AddComponent<URLRequestManager>());
-				sm.m_TouchManager = Prefab("TouchManager", p => p.AddComponent<TouchManager>());
-				sm.m_ResourceManager = Prefab("ResourceManager", p => p.AddComponent<ResourceManager>());
-				sm.m_AssetBundleManager = Prefab("AssetBundleManager", p => p.AddComponent<AssetBundleManager>());
-				sm.m_Render2DManager = Prefab("Render2DManager", p => p.AddComponent<Render2DManager>().m_Prefab =
-					Prefab("Render2D", r => { r.AddComponent<Camera>(); r.AddComponent<GUILayer>(); r.AddComponent<Render2D>(); }).GetComponent<Render2D>());
-				sm.m_Fader = Prefab("Fader", p => p.AddComponent<Fader>());
-				Set(sm, "m_FontPrefab_Impl", Prefab("FontPrefab", FontPrefab));
-				Set(sm, "m_ShadowFontPrefab_Impl", Prefab("ShadowFontPrefab", FontPrefab));
-			});
-			Application.RunFrames(1);
-		}
-
-		public void Dispose()
-		{
-			if (!m_Made) return;
-			Component[] made = { SystemManager.Instance, URLRequestManager.Instance, TouchManager.Instance, ResourceManager.Instance,
-				AssetBundleManager.Instance, Render2DManager.Instance, Fader.Instance, Pnote.Instance };
-			foreach (Component c in made) if (c) UnityEngine.Object.Destroy(c.gameObject);
-			Application.RunFrames(1);
-		}
-
-		// What ComUpdate.Awake does for sound: SysSound (ComSound's first use, once a process) puts its channels on the
-		// StartUp scene's "ObjComUpdate" and keeps them, so that object stays; then the system sound effects load
-		// (ComSound.ContDataLoad, which loads them once a process: a ComUpdate may have done so already, finding none).
-		// Resources ships none of them: each comes as the clip the build ships, by the names ComSound lists.
-		static void SoundEffects()
-		{
-			if (!GameObject.Find("ObjComUpdate")) UnityEngine.Object.DontDestroyOnLoad(new GameObject("ObjComUpdate"));
-			string[] list = (string[])typeof(ComSound).GetField("m_SeList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			foreach (string se in list)
-			{
-				string name = se;
-				Resources.RegisterPrefab("Sound/Se/System/" + name, () => new AudioClip { name = name });
-			}
-			SysSound.Instance.LoadSe(list);
-		}
-
-		static void FontPrefab(GameObject go)
-		{
-			Font font = new Font { name = go.name, material = new Material(Shader.Find("GUI/Text Shader")) };
-			GUIText text = go.AddComponent<GUIText>();
-			text.font = font;
-			text.material = font.material;
-			go.AddComponent<FontObject>().m_FontA = font;
-		}
-
-		static GameObject Obj(string name, Action<GameObject> fill)
-		{
-			GameObject go = new GameObject(name);
-			go.SetActive(false);
-			fill(go);
-			go.SetActive(true);
-			return go;
-		}
-
-		static GameObject Prefab(string name, Action<GameObject> fill)
-		{
-			string path = "Tests/" + name;
-			Resources.RegisterPrefab(path, () => Obj(name, fill));
-			return (GameObject)Resources.Load(path);
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
-	}
-
-	// A tap as the player's mouse gives it: down for one frame, then up (layout coordinates, origin top left).
-	public static void Tap(float x, float y)
-	{
-		Vector3 at = new Vector3(x, SystemManager.ScreenSize.y - y, 0f);
-		Input.SetMouse(at, true);
-		Application.RunFrames(1);
-		Input.SetMouse(at, false);
-		Application.RunFrames(1);
+		GameStart.Ensure();
 	}
 
 	static string Xml(string name) { return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name)); }
@@ -231,29 +133,29 @@ public class ViewTests : IClassFixture<ViewTests.Engine>
 			ButtonView2 view = unit.GetButtonEvent(BTN).ButtonView;
 			Application.RunFrames(1);
 
-			Tap(100, 550);
+			GameStart.Tap(100, 550);
 			Assert.Equal(1, pressed);
 
 			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.VISIBLE_NOTTOUCH);
-			Tap(100, 550);
+			GameStart.Tap(100, 550);
 			Assert.True(view.IsDisp());
 			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.GLAYOUT);
-			Tap(100, 550);
+			GameStart.Tap(100, 550);
 			Assert.True(view.IsDisp());
 			Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), view.OffsetColor);
 			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.INVISIBLE);
 			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.NONE);
-			Tap(100, 550);
+			GameStart.Tap(100, 550);
 			Assert.False(view.IsDisp());
 			Assert.Equal(1, pressed);
 
 			unit.SetButtonEventDisp(BTN, UnitLayout2.eDISP.VISIBLE);
 			Assert.Equal(Color.white, view.OffsetColor);
 			unit.AddRefView("grp", new[] { "grp" }, UnitLayout2.eDISP.VISIBLE_NOTTOUCH);
-			Tap(100, 550);
+			GameStart.Tap(100, 550);
 			Assert.Equal(1, pressed);
 			unit.SetRefViewDisp("grp", UnitLayout2.eDISP.VISIBLE);
-			Tap(100, 550);
+			GameStart.Tap(100, 550);
 			Assert.Equal(2, pressed);
 		} finally {
 			back.DeleteUnit();

@@ -14,14 +14,15 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// No keys reach the player loop here; the mouse rests at the origin with its buttons up unless the host moves it.
+	// No keys reach the player loop here unless the host types them; the mouse rests at the origin with its buttons up unless
+	// the host moves it.
 	public static class Input
 	{
 		static Vector3 s_MousePosition;
 		static bool s_MouseDown;
 		static int s_MouseChangeFrame = -1;
 
-		// ---- host API: not Unity's; used by tests ----
+		// ---- host API: not Unity's; used by tests and the start program ----
 		/// <summary>Moves the mouse to a screen point (origin bottom left) and holds or lets go of the left button, from the next frame on.</summary>
 		public static void SetMouse(Vector3 position, bool down)
 		{
@@ -29,6 +30,12 @@ namespace UnityEngine
 			if (down != s_MouseDown) s_MouseChangeFrame = Time.frameCount;
 			s_MouseDown = down;
 		}
+
+		static string s_InputString = "";
+		static int s_InputFrame = -1;
+		/// <summary>Types text on the keyboard in the current frame (Input.inputString; '\b' is backspace).</summary>
+		public static void SetInputString(string text) { s_InputString = text ?? ""; s_InputFrame = Time.frameCount; }
+		public static string inputString { get { return s_InputFrame == Time.frameCount ? s_InputString : ""; } }
 
 		public static Vector3 mousePosition { get { return s_MousePosition; } }
 		public static int touchCount { get { return 0; } }

@@ -355,7 +355,7 @@ namespace UnityEngine
 			Object uo = v as Object;
 			Object mapped;
 			if (v == null || t.IsPrimitive || t.IsEnum || v is string) return v;
-			if (uo != null) return map.TryGetValue(uo, out mapped) ? mapped : uo;
+			if ((object)uo != null) return map.TryGetValue(uo, out mapped) ? mapped : uo;
 			if (t.IsArray)
 			{
 				Array a = (Array)v, copy = Array.CreateInstance(t.GetElementType(), a.Length);
