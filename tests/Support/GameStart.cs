@@ -5,6 +5,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
+// The tests share one player loop and the game's static state, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // What the tests share of the player: the StartUp scene's objects (SystemManager with its manager prefabs and fonts,
 // ComUpdate) as the start builds them from its own scene table (player/Scenes.cs), in a temp persistent-data folder, with
 // the system sound effects; the scenes' other objects; and the frames and taps that drive them.
