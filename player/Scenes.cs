@@ -36,6 +36,8 @@ namespace Player
 			}
 			foreach (string name in VILLAGE) Resources.RegisterPrefab("LoadLevel/Village/" + name, () => Wake(Village(name))[0]);
 			foreach (string name in BATTLE) Resources.RegisterPrefab("LoadLevel/Battle/" + name, () => Wake(Battle(name))[0]);
+			// The Resources prefab that ComImageLoad.MakeInstance copies for each image download (banners, event pictures).
+			Resources.RegisterPrefab("Script/preImageLoad", () => Wake(Obj("preImageLoad", go => go.AddComponent<ComImageLoad>()))[0]);
 		}
 
 		// SystemManager first: every scene script's Awake asks for SystemManager.Instance. StartUpScene before ComUpdate,

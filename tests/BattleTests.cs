@@ -60,6 +60,7 @@ public class BattleTests
 	static void Weapon(int no, int id, int atk)
 	{
 		ParamWeapon w = ParamCommon.GetWeapon(no);
+		for (int i = 0; i < ParamWeapon.PARAM_ITEM_NUM; i++) w.SetParam(i, 0);
 		w.SetParam(ParamWeapon.WEAPON_ID, id);
 		w.SetParam(ParamWeapon.WEAPON_NO, no);
 		w.SetParam(ParamWeapon.LIFE_LOW, 300); w.SetParam(ParamWeapon.LIFE_HIGH, 300);

@@ -19,14 +19,25 @@ public class DramaTests : IDisposable
 	{
 		GameStart.Ensure();
 		if (Directory.Exists(Assets)) Directory.Delete(Assets, true);
+		// The shipped data (its asset list and the drama screens' bundles), with this test's tables and scripts over it.
+		string from = Path.Combine(Application.dataPath, "GameData");
+		foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Assets + f.Substring(from.Length)));
+			File.Copy(f, Assets + f.Substring(from.Length));
+		}
 		Write("1/Com/Drama/DramaScriptFileList.bytes", "no,label,file\n1,t5_drama1,t5_drama1\n2,t5_drama2,t5_drama2\n3,t5_nofile,t5_nofile\n");
 		Write("1/Com/Drama/DramaExecFileList.bytes", "label,exec ids\nt5_quest1,0,t5_drama1,0,\n");
 		foreach (string table in new[] { "DramaLayoutFileList", "DramaSpriteFileList", "Drama2DCharaList", "DramaAnimeFileList", "DramaSoundFileList", "DramaShakeList" })
 			Write("1/Com/Drama/" + table + ".bytes", "label\n");
 		Responder.AssetFolder("1", Assets);
 		HttpAdrData.SelectAccessType = false;
+		AssetBundleData.ListAssetFileNum = -1;
+		Assert.True(GameStart.RunUntil(() => AssetBundleData.ContDownloadList() != AssetBundleData.eDownloadStat.WAIT));
 
-		// As the title's install step: the tables load, then the drama manager (made on ComUpdate's first frame) starts.
+		// As the title's install step: the tables load, then the drama manager starts (a new one, as each scene that
+		// plays stories makes it with ComUpdate.ResetDramaManager).
+		ComUpdate.Instance.ResetDramaManager();
 		nsDRAMA.ComResource.Init();
 		Assert.True(GameStart.RunUntil(() => nsDRAMA.ComResource.GetLoadState() == nsDRAMA.ComLoadBase.EnLOAD_STATE.COMP));
 		Assert.True(GameStart.RunUntil(ComDrama.IsInitEnd));
@@ -36,8 +47,7 @@ public class DramaTests : IDisposable
 	{
 		ComDrama.DramaReset();
 		ComVersion.VersionList = null;
-		// The bundle stand-in holds no texture for kaiwa_p1_swf_pack, so the 2D manager's start asks for the error
-		// page; the request is withdrawn here so that no later test is sent there.
+		// An error-page request a test left is withdrawn, so that no later test is sent there.
 		GameStart.DropErrorPage();
 	}
 

@@ -11,8 +11,8 @@ public static class ComResources
 	/// </summary>
 	public static int[] m_ConvWeaponKindToModelId = new int[] { 1, 2, 3, 4, 5, 6, 7 };
 
-	/// <summary>兵士モデルの先読み中</summary>
-	public static bool ModelReadFg = false;
+	/// <summary>兵士モデルの先読みが済んでいる（読み込み待ちでない）. 村はこれが立つまで画面を移らない</summary>
+	public static bool ModelReadFg = true;
 	/// <summary>先読みする兵士モデルを編成から取り直す要求</summary>
 	public static bool ModelUnitReadChkReq = false;
 
@@ -34,7 +34,7 @@ public static class ComResources
 	{
 		m_ReadPage = page;
 		ModelUnitReadChkReq = true;
-		ModelReadFg = true;
+		ModelReadFg = false;
 	}
 
 	/// <summary>要求された編成ページから読む兵士モデルを取り出す</summary>
@@ -69,9 +69,9 @@ public static class ComResources
 	public static bool ContReadAssetBundleModelOrg( bool cancel )
 	{
 		if( cancel ){
-			ModelReadFg = false;
+			ModelReadFg = true;
 		}
-		if( !ModelReadFg ){
+		if( ModelReadFg ){
 			return true;
 		}
 		while( m_ReadIndex < m_ModelList.Count ){
@@ -80,7 +80,7 @@ public static class ComResources
 			}
 			m_ReadIndex++;
 		}
-		ModelReadFg = false;
+		ModelReadFg = true;
 		return true;
 	}
 

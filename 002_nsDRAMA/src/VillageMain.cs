@@ -2328,9 +2328,8 @@ public class VillageMain
 		else if( ComResources.ModelReadFg == true ||
 				m_OrgModelReadStep == true)
 		{
-			// In other scenes a read already under way goes on with true passed.
-			// m_OrgModelReadStep keeps it going after ModelReadFg drops, until
-			// ContReadAssetBundleModelOrg reports the end.
+			// In other scenes it is called with true, which drops a read left pending
+			// (ModelReadFg false) from the map or home.
 			m_OrgModelReadStep = true;
 			// 呼ばれるフレームに差があるとモデル側の変更による読み込みFGが消えるので、現状モデルの読み込みをFrame毎に行っても処理を軽くできません。
 			// 速くするための処理の前にＤＬ処理を行います。
@@ -2351,8 +2350,8 @@ public class VillageMain
 	public bool SetOrgModelReadStop(){
 		// 編成変更のModel読み込みに入った場合、アクセス等でキャンセル出来ないので、先にこちらを行わないと処理落ちが発生するため追加
 		m_OrgModelReadStopReq = true;
-		// The stop takes effect on the next ContOrgModelRead. The return value tells the caller
-		// whether a model read is running now.
+		// The stop takes effect on the next ContOrgModelRead. The return value is true once no
+		// model read is pending, so the caller waits while it is false.
 		return ComResources.ModelReadFg;
 	}
 

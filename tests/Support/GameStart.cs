@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -98,6 +99,17 @@ public static class GameStart
 		Application.RunFrames(1);
 		Input.SetMouse(at, false);
 		Application.RunFrames(1);
+	}
+
+	// The pages the browser is asked for (Application.OpenURL, which the engine stand-in logs) while act runs.
+	public static string[] Browsed(Action act)
+	{
+		TextWriter old = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { act(); }
+		finally { Console.SetOut(old); }
+		return log.ToString().Split('\n').Where(l => l.StartsWith("OpenURL: ")).Select(l => l.Substring(9).Trim()).ToArray();
 	}
 
 	// What the ErrorPage scene does with an error-page request, with no scene to go to: ComUpdate hands the request on to
