@@ -10,57 +10,19 @@ using Xunit;
 // its step to (run once a frame), through URLRequestManager and WWW to a responder (Support/Replies.cs); they read what
 // the screen shows from the request's lists and ComUser/ComOption/ComBattle. The hub (job 40) ships: its test taps it
 // in the village itself.
-public class MenuJobTests : IDisposable
+public class MenuJobTests : ScreenJobTest
 {
-	const string OK = "'sc':'0'";
-
-	readonly Responder m_Server = new Responder();
-	readonly ComDisp2DDefaultCallBack m_CallBack = new ComDisp2DDefaultCallBack();
-	readonly long m_UserId = ComUser.UserId;
 	readonly int[] m_RareUp = { ParamCommon.WeaponRareParamUpTbl[0, 0, 9], ParamCommon.WeaponRareParamUpTbl[0, 0, 11] };
-	readonly int[][][] m_RankTable = ParamCommon.WeaponRankUpParam;
-	readonly int[,] m_SaleTable = VillageDefine.m_WeaponSaleParam;
-	bool m_Dialog;
 
-	// The start, with the client's own addresses, no session and no sequence number (the params hold only the job's own).
-	public MenuJobTests()
+	// The weapon masters: the data the build ships.
+	public MenuJobTests() : base("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"))
 	{
-		GameStart.Ensure();
-		GameStart.DropErrorPage();
-		HttpAdrData.SelectAccessType = false;
-		ComVersion.VersionList = null;
-		ComVersion.DataVerNo = 99999999;
-		ComUser.SessionId = null;
-		URLRequestManager.SeqNo = -1;
-		RankMaster();
-	}
-
-	// The weapon rank limits and sale rewards that every unit row reads, as the title's data install loads them (ComLoad,
-	// from the data folder the version list names): the data the build ships.
-	static void RankMaster()
-	{
-		Responder.AssetFolder("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"));
-		try
-		{
-			foreach (Func<ComLoad.eDownloadStat> loader in new Func<ComLoad.eDownloadStat>[] { ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam })
-			{
-				ComLoad.eDownloadStat st;
-				for (int i = 0; (st = loader()) == ComLoad.eDownloadStat.WAIT && i < 2000; i++) System.Threading.Thread.Sleep(1);
-				Assert.Equal(ComLoad.eDownloadStat.COMP, st);
-			}
-		}
-		finally
-		{
-			ComVersion.VersionList = null;
-		}
 	}
 
 	// What the tests leave goes back: the player, and (to none) the units, items, teams and expeditions the replies gave.
-	public void Dispose()
+	public override void Dispose()
 	{
-		m_Server.Dispose();
-		GameStart.DropErrorPage();
-		ComUser.SetUserId(m_UserId, false);
+		base.Dispose();
 		ComUser.SetOwnerWeaponClear();
 		ComUser.SetOwnerCharaClear();
 		ComUser.SetOwnerItemClear();
@@ -68,42 +30,6 @@ public class MenuJobTests : IDisposable
 		ComUser.GetExpeditionData().ClearList();
 		ParamCommon.WeaponRareParamUpTbl[0, 0, 9] = m_RareUp[0];
 		ParamCommon.WeaponRareParamUpTbl[0, 0, 11] = m_RareUp[1];
-		ParamCommon.WeaponRankUpParam = m_RankTable;
-		VillageDefine.m_WeaponSaleParam = m_SaleTable;
-	}
-
-	static string Reply(string param)
-	{
-		return "{\"param\":{" + param.Replace('\'', '"') + "}}";
-	}
-
-	// A NetBase the screen sends itself, with the arguments it passes: "action param" as the server got it.
-	string Net(string action, string reply, NetBase net, params object[] args)
-	{
-		m_Server.Replies[action] = Reply(reply);
-		int sent = m_Server.Requests.Length;
-		net.Request(args);
-		Assert.True(GameStart.RunUntil(() => !net.IsExecuting()));
-		Assert.Equal(sent + 1, m_Server.Requests.Length);
-		return m_Server.Requests[sent].ToString();
-	}
-
-	// A request the screen hands to its callback, whose step runs once a frame until it is done; a window it opens is
-	// closed as the player's OK closes it (m_Dialog tells).
-	string Net(string action, string reply, Action request)
-	{
-		m_Server.Replies[action] = Reply(reply);
-		int sent = m_Server.Requests.Length;
-		m_Dialog = false;
-		request();
-		Assert.True(GameStart.RunUntil(() =>
-		{
-			m_CallBack.ContNetMain();
-			if (ComAlart.ChkWindowDisp()) { m_Dialog = true; ComAlart.SetWindowClose(); }
-			return !m_CallBack.IsBusy_Net();
-		}));
-		Assert.Equal(sent + 1, m_Server.Requests.Length);
-		return m_Server.Requests[sent].ToString();
 	}
 
 	//------------------------------------------------------------------

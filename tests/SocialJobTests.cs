@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -10,46 +9,26 @@ using Xunit;
 // their NetBase classes themselves. Their layouts and texture packs are not shipped, so the requests go from those same
 // calls through URLRequestManager and WWW to a responder (Support/Replies.cs), and the tests read the work data the
 // screens show.
-public class SocialJobTests : IDisposable
+public class SocialJobTests : ScreenJobTest
 {
-	const string OK = "'sc':'0'";
-
-	readonly Responder m_Server = new Responder();
-	readonly ComDisp2DDefaultCallBack m_CallBack = new ComDisp2DDefaultCallBack();
-	readonly long m_UserId = ComUser.UserId, m_MyUnionId = ComUser.MyUnionId;
+	readonly long m_MyUnionId = ComUser.MyUnionId;
 	readonly string m_UserComment = ComUser.UserComment;
-	readonly int[][][] m_RankTable = ParamCommon.WeaponRankUpParam;
-	readonly int[,] m_SaleTable = VillageDefine.m_WeaponSaleParam;
-	bool m_Dialog;
 
-	// The start, with the client's own addresses, no session and no sequence number (the params hold only the job's own).
-	public SocialJobTests()
+	public SocialJobTests() : base("j4", WeaponMasters())
 	{
-		GameStart.Ensure();
-		GameStart.DropErrorPage();
-		HttpAdrData.SelectAccessType = false;
-		ComVersion.VersionList = null;
-		ComVersion.DataVerNo = 99999999;
-		ComUser.SessionId = null;
-		URLRequestManager.SeqNo = -1;
-		LoadWeaponMasters();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		m_Server.Dispose();
-		GameStart.DropErrorPage();
-		ComUser.SetUserId(m_UserId, false);
+		base.Dispose();
 		ComUser.MyUnionId = m_MyUnionId;
 		ComUser.UserComment = m_UserComment;
 		UnionTool.s_IsKicked = false;
-		ParamCommon.WeaponRankUpParam = m_RankTable;
-		VillageDefine.m_WeaponSaleParam = m_SaleTable;
 	}
 
-	// The weapon masters the player rows of these screens read (each rarity's rank limit and sale reward), as the title's
-	// data install loads them (ComLoad, from the data folder the version list names): one rank step at 100%, no reward.
-	static void LoadWeaponMasters()
+	// The weapon masters the player rows of these screens read, in a data folder of their own: one rank step at 100%, no
+	// reward.
+	static string WeaponMasters()
 	{
 		string param = Path.Combine(GameStart.Root, "social", "j4", "Com", "Param");
 		Directory.CreateDirectory(param);
@@ -59,54 +38,7 @@ public class SocialJobTests : IDisposable
 		Buffer.BlockCopy(rank, 0, bytes, 0, bytes.Length);
 		File.WriteAllBytes(Path.Combine(param, "WeaponRankData.bytes"), bytes);
 		File.WriteAllBytes(Path.Combine(param, "WeaponSaleData.bytes"), new byte[7 * 2 * 4]);
-		Responder.AssetFolder("j4", Path.Combine(GameStart.Root, "social"));
-		try
-		{
-			foreach (Func<ComLoad.eDownloadStat> loader in new Func<ComLoad.eDownloadStat>[] { ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam })
-			{
-				ComLoad.eDownloadStat st;
-				for (int i = 0; (st = loader()) == ComLoad.eDownloadStat.WAIT && i < 2000; i++) Thread.Sleep(1);
-				Assert.Equal(ComLoad.eDownloadStat.COMP, st);
-			}
-		}
-		finally
-		{
-			ComVersion.VersionList = null;
-		}
-	}
-
-	static string Reply(string param)
-	{
-		return "{\"param\":{" + param.Replace('\'', '"') + "}}";
-	}
-
-	// A screen's frames while its callback sends a request: the callback's step runs once a frame until the request is
-	// done; a window it opens is closed as the player's OK closes it (m_Dialog tells). Gives "action param" as the
-	// server got it.
-	string Net(string action, string reply, Action request)
-	{
-		m_Server.Replies[action] = Reply(reply);
-		int sent = m_Server.Requests.Length;
-		m_Dialog = false;
-		request();
-		Assert.True(GameStart.RunUntil(() =>
-		{
-			m_CallBack.ContNetMain();
-			if (ComAlart.ChkWindowDisp()) { m_Dialog = true; ComAlart.SetWindowClose(); }
-			return !m_CallBack.IsBusy_Net();
-		}));
-		Assert.Equal(sent + 1, m_Server.Requests.Length);
-		return m_Server.Requests[sent].ToString();
-	}
-
-	// A NetBase the screen sends itself, with the arguments it passes.
-	string Net(string action, string reply, NetBase net, params object[] args)
-	{
-		m_Server.Replies[action] = Reply(reply);
-		int sent = m_Server.Requests.Length;
-		net.Request(args);
-		Assert.True(GameStart.RunUntil(() => !net.IsExecuting()));
-		return m_Server.Requests[sent].ToString();
+		return Path.Combine(GameStart.Root, "social");
 	}
 
 	// Job 28: the union menu asks for the player's union (a negative id is none, -1, and opens the join menu); the search

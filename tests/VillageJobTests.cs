@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -57,13 +56,8 @@ public class VillageJobTests : IDisposable
 	static void LoadMasters()
 	{
 		if (s_Masters) return;
-		Func<ComLoad.eDownloadStat>[] loaders = { ComLoad.ContMapDefDataLoad, ComLoad.ContFacMapDefDataLoad, ComLoad.ContLoadFacLevelData,
-			ComLoad.ContLoadFacBuildNumData, ComLoad.ContLoadDevLevelParamData, ComLoad.ContLoadDevLevelEffParamData, ComLoad.ContItemParamLoad, ComLoad.ContLoadOtherSettingsData };
-		foreach (Func<ComLoad.eDownloadStat> loader in loaders) {
-			ComLoad.eDownloadStat st;
-			for (int i = 0; (st = loader()) == ComLoad.eDownloadStat.WAIT && i < 2000; i++) Thread.Sleep(1);
-			Assert.True(st == ComLoad.eDownloadStat.COMP, loader.Method.Name + " " + st);
-		}
+		GameStart.Load(ComLoad.ContMapDefDataLoad, ComLoad.ContFacMapDefDataLoad, ComLoad.ContLoadFacLevelData, ComLoad.ContLoadFacBuildNumData,
+			ComLoad.ContLoadDevLevelParamData, ComLoad.ContLoadDevLevelEffParamData, ComLoad.ContItemParamLoad, ComLoad.ContLoadOtherSettingsData);
 		// The shipped item table is empty: the items the jobs use, as its rows (id, number, kind).
 		int[,] items = { { 40001, (int)ParamItem.eKind.ITEM }, { 40002, (int)ParamItem.eKind.ITEM } };
 		for (int i = 0; i < items.GetLength(0); i++) {

@@ -80,6 +80,17 @@ public static class GameStart
 			: (TextAsset)Activator.CreateInstance(typeof(TextAsset), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { bytes }, null));
 	}
 
+	// ComLoad's data loaders, each polled until it is done, as the title's data install polls them.
+	internal static void Load(params Func<ComLoad.eDownloadStat>[] loaders)
+	{
+		foreach (Func<ComLoad.eDownloadStat> loader in loaders)
+		{
+			ComLoad.eDownloadStat st;
+			for (int i = 0; (st = loader()) == ComLoad.eDownloadStat.WAIT && i < 2000; i++) System.Threading.Thread.Sleep(1);
+			Assert.True(st == ComLoad.eDownloadStat.COMP, loader.Method.Name + " " + st);
+		}
+	}
+
 	public static bool RunUntil(Func<bool> done, double seconds = 10)
 	{
 		Stopwatch sw = Stopwatch.StartNew();
