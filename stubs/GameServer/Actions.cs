@@ -7,7 +7,8 @@ using LitJson;
 
 namespace GameServer
 {
-	public class User
+	// A player; each job area adds what it keeps of a player in its own file (partial).
+	public partial class User
 	{
 		public long UserId;
 		public string LoginId, Uuid, HashKey, DevelopPass, LoginKey, Sid;
@@ -21,14 +22,17 @@ namespace GameServer
 		public List<int> Tutorials = new List<int>();
 	}
 
-	public class State
+	// Each job area adds what its players share (unions, boards...) in its own file (partial).
+	public partial class State
 	{
 		public long NextUserId = 1001;
 		public long Seq = 1;
 		public List<User> Users = new List<User>();
 	}
 
-	static class Actions
+	// The title, login and village-entry actions; each job area's actions stand in a file of their own beside this one
+	// (TitleActions.cs, MapActions.cs, ...) and join this table, taking the place of an answer of it with the same path.
+	static partial class Actions
 	{
 		// An answer with this code and message instead of success, as the server's own errors come.
 		class Fail : Exception
@@ -55,7 +59,7 @@ namespace GameServer
 			{ "login/loginPc", LoginPc },
 			{ "login/registUserNamePc", RegistUserName },
 			{ "login/RegistUserNameSp", RegistUserName },
-			{ "Login/createGameData", (q, r) => Me(q).Started = true },
+			{ "Login/createGameData", (q, r) => NewGame(Me(q)) },
 			{ "login/getCustomerCd", CustomerCode },
 			// Village entry load (VillageMain.ContAccessAll).
 			{ "system/getSystemParam", SystemParam },
@@ -84,6 +88,25 @@ namespace GameServer
 			{ "village/getVillageUpdateData", (q, r) => { Me(q); r["findRaidFlag"] = "0"; r["findRaidRewardFlag"] = "0"; } },
 			{ "Review/registReview", (q, r) => Me(q) },
 		};
+
+		static Actions()
+		{
+			foreach (Dictionary<string, Handler> area in new[] { s_TitleActions, s_MapActions, s_WeaponActions, s_QuestActions, s_SocialActions, s_MenuActions })
+			{
+				foreach (KeyValuePair<string, Handler> a in area) s_Actions[a.Key] = a.Value;
+			}
+		}
+
+		// Login/createGameData: what a new player has, as each area gives it.
+		static void NewGame(User u)
+		{
+			u.Started = true;
+			NewVillage(u);
+			NewArmy(u);
+		}
+
+		static partial void NewVillage(User u);
+		static partial void NewArmy(User u);
 
 		public static void Load(string file)
 		{
