@@ -31,9 +31,11 @@ namespace UnityEngine
 			if (m_Pixels == null) m_Pixels = new Color[m_Width * m_Height];
 			m_Pixels[y * m_Width + x] = color;
 		}
+		// A texture no pixel was set on (a new one, or one loaded from a file, which is not decoded) reads as Unity fills a
+		// new texture: opaque; pixel-tested buttons on blank art are hit anywhere on their image.
 		public Color GetPixel(int x, int y)
 		{
-			if (m_Pixels == null) return Color.clear;
+			if (m_Pixels == null) return Color.white;
 			x = Mathf.Clamp(x, 0, m_Width - 1); y = Mathf.Clamp(y, 0, m_Height - 1);
 			return m_Pixels[y * m_Width + x];
 		}
