@@ -16,6 +16,7 @@ namespace GameServer
 		public bool Started;				// game data made (Login/createGameData)
 		public string CustomerCode, CustomerPass;
 		public int Funds = 3000, Material = 3000, MagicStone = 0, BlackDragonScale = 0;
+		public Dictionary<string, int> Items = new Dictionary<string, int>();	// item id -> count
 		public long CorpsForce;
 		public int LoginDays;
 		public string LastLoginDate;
@@ -71,7 +72,6 @@ namespace GameServer
 			{ "character/getUserCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); } },
 			{ "Support/getSupportList", (q, r) => { Me(q); r["supportList"] = Arr(); } },
 			{ "corps/getCorpsList", (q, r) => { Me(q); r["activeNo"] = "0"; r["corpsList"] = Arr(); } },
-			{ "Conquest/getConquestUnderList", (q, r) => { Me(q); r["conquestUnderList"] = Arr(); } },
 			{ "user/getUserData", UserData },
 			{ "user/getTutorialList", TutorialList },
 			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
@@ -81,7 +81,6 @@ namespace GameServer
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
 			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
-			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
 			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },
 			{ "home/getEventList", (q, r) => Me(q) },					// no eventList: no period event
@@ -311,13 +310,13 @@ namespace GameServer
 		static void ItemList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			r["userItemList"] = Arr();
+			JsonData items = Arr();
+			foreach (KeyValuePair<string, int> i in u.Items) if (i.Value > 0) items.Add(Obj("itemId", i.Key, "count", i.Value));
+			r["userItemList"] = items;
 			r["magicStone"] = u.MagicStone.ToString();
 			r["funds"] = u.Funds.ToString();
 			r["blackDragonScale"] = u.BlackDragonScale.ToString();
-			r["sallyQuestPoint"] = "100";
-			r["sallyFindPoint"] = "100";
-			r["sallyArenaPoint"] = "100";
+			SallyPoint(q, r);
 		}
 
 		// ComNetGetUserDataAll: the profile of targetUserId (the player's own on the village load).
@@ -340,7 +339,7 @@ namespace GameServer
 			r["maxSendReqCount"] = "30";
 			r["rcvReqCount"] = "0";
 			r["maxRcvReqCount"] = "30";
-			r["playerExpPoint"] = "0";
+			r["playerExpPoint"] = t.PlayerExp.ToString();
 			r["friendStatus"] = "0";
 		}
 

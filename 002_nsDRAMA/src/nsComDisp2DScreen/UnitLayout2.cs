@@ -70,6 +70,11 @@ namespace nsComDisp2DScreen {
 			m_Layout.SetTextureManager( m_TexUVList );
 			m_OwnLayoutFg = true;
 			Init( touchFg ? touchMgr : null, touchFg && touchMgr != null, viewDataList );
+			// Its views take the manager's callback even with no button of its own, so that the units put into its scrolls
+			// (which take their parent's callback) stay touchable.
+			if ( touchMgr != null ) {
+				m_Layout.SetTouchDelegate( touchMgr.SetTouchDelegate );
+			}
 		}
 
 		// 他で作ったレイアウトを包む. タッチ有効化と破棄はレイアウトの持ち主に任せる.
