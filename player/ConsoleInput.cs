@@ -1,6 +1,7 @@
 // The start (host's part): the user's taps and keys, as this windowless player takes them: lines on standard input,
 // typed while it runs or given as a file. "tap X Y" touches a point of the 960x640 screen (origin top left, as in the
-// layouts) for two frames; "type TEXT" types TEXT on the keyboard; "wait N" holds the next line back N frames; "#"
+// layouts) for two frames; "type TEXT" types TEXT on the keyboard; "wait N" holds the next line back N frames; "look"
+// prints what the screen shows now, each text and each button that a tap reaches with the point to tap (Look.cs); "#"
 // starts a comment.
 using System;
 using System.Collections.Generic;
@@ -48,7 +49,8 @@ namespace Player
 				Input.SetInputString(text);
 			}
 			else if (w.Length >= 2 && w[0] == "wait" && int.TryParse(w[1], out m_Wait)) { }
-			else Console.Error.WriteLine("Player: an input line is \"tap X Y\", \"type TEXT\" or \"wait FRAMES\", not \"" + line + "\"");
+			else if (w[0] == "look") Look.Print();
+			else Console.Error.WriteLine("Player: an input line is \"tap X Y\", \"type TEXT\", \"wait FRAMES\" or \"look\", not \"" + line + "\"");
 		}
 	}
 }
