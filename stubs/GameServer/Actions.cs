@@ -67,10 +67,6 @@ namespace GameServer
 			{ "village/getVillageMap", VillageMap },
 			{ "union/getMyUnionInfo", (q, r) => { Me(q); r["unionId"] = "-1"; } },
 			{ "userItem/getUserItemList", ItemList },
-			{ "weapon/getWeaponList", (q, r) => { Me(q); r["weaponList"] = Arr(); } },
-			{ "character/getUserCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); } },
-			{ "Support/getSupportList", (q, r) => { Me(q); r["supportList"] = Arr(); } },
-			{ "corps/getCorpsList", (q, r) => { Me(q); r["activeNo"] = "0"; r["corpsList"] = Arr(); } },
 			{ "Conquest/getConquestUnderList", (q, r) => { Me(q); r["conquestUnderList"] = Arr(); } },
 			{ "user/getUserData", UserData },
 			{ "user/getTutorialList", TutorialList },
@@ -330,9 +326,9 @@ namespace GameServer
 			r["userName"] = t.Name;
 			r["openId"] = t.UserId.ToString();
 			r["profile"] = "";
-			r["weaponCount"] = "0";
+			r["weaponCount"] = t.Weapons.Count.ToString();
 			r["maxWeaponCount"] = "50";
-			r["charaCount"] = "0";
+			r["charaCount"] = t.Characters.Count.ToString();
 			r["maxCharaCount"] = "50";
 			r["friendCount"] = "0";
 			r["maxFriendCount"] = "30";
