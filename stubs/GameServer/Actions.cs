@@ -63,8 +63,6 @@ namespace GameServer
 			{ "login/getCustomerCd", CustomerCode },
 			// Village entry load (VillageMain.ContAccessAll).
 			{ "system/getSystemParam", SystemParam },
-			{ "village/getVillageData", VillageData },
-			{ "village/getVillageMap", VillageMap },
 			{ "union/getMyUnionInfo", (q, r) => { Me(q); r["unionId"] = "-1"; } },
 			{ "userItem/getUserItemList", ItemList },
 			{ "weapon/getWeaponList", (q, r) => { Me(q); r["weaponList"] = Arr(); } },
@@ -85,7 +83,6 @@ namespace GameServer
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
 			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },
 			{ "home/getEventList", (q, r) => Me(q) },					// no eventList: no period event
-			{ "village/getVillageUpdateData", (q, r) => { Me(q); r["findRaidFlag"] = "0"; r["findRaidRewardFlag"] = "0"; } },
 			{ "Review/registReview", (q, r) => Me(q) },
 		};
 
@@ -271,41 +268,6 @@ namespace GameServer
 			m["magicStone"] = u.MagicStone.ToString();
 			m["blackDragonScale"] = u.BlackDragonScale.ToString();
 			return m;
-		}
-
-		// VillageMapNetLoadVillageData: resources, sortie points (full, so no refill time), no event.
-		static void VillageData(JsonData q, JsonData r)
-		{
-			User u = Me(q);
-			r["material"] = Material(u);
-			r["materialMax"] = "10000";
-			r["workPoint"] = "3";
-			r["workPointMax"] = "3";
-			foreach (string s in new[] { "sallyQuestPoint", "sallyFindPoint", "sallyArenaPoint" })
-			{
-				r[s] = "100";
-				r[s + "Max"] = "100";
-				r[s + "UpdDt"] = "";
-			}
-			r["movingMapFunds"] = "0";
-			r["movingMapDate"] = "";
-			r["lastQuestClearId"] = "0";
-			r["timeLoginBonusFlg"] = "0";
-			r["friendListNoticeFlg"] = "1";
-			r["peddlerInfo"] = "0";
-			r["snsFlg"] = "0";
-			r["bombDoraFlg"] = "0";
-			r["achieveRewardCount"] = "0";
-		}
-
-		// VillageMapNetLoadMap: map 0, no facility or developed land beyond the default layouts.
-		static void VillageMap(JsonData q, JsonData r)
-		{
-			Me(q);
-			r["mapNo"] = "0";
-			r["facilityMapNo"] = "0";
-			r["facilityList"] = Arr();
-			r["developmentList"] = Arr();
 		}
 
 		static void ItemList(JsonData q, JsonData r)

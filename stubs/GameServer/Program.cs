@@ -23,7 +23,7 @@ namespace GameServer
 		const string APP_VER = "01.08.00";
 
 		static int s_Port = 8642;
-		static string s_DataDir;
+		internal static string s_DataDir;
 		static RSACryptoServiceProvider s_Rsa;
 
 		static int Main(string[] args)

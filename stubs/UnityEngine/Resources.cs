@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath. An untyped load
 // of a missing path gives null, as in Unity; a typed load of missing art gives a blank placeholder. A file "<path>.prefab"
-// (its content is not read; empty is the plainest) is a blank GameObject prefab: a placeholder for art a job needs.
+// (empty is the plainest) is a blank GameObject prefab: a placeholder for art a job needs; each line of it names a
+// component of this engine (as "BoxCollider") that the prefab carries.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,7 +63,13 @@ namespace UnityEngine
 			if (Array.IndexOf(s_ImageExt, ext) >= 0 && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(bytes, name);
 			if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
 			if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes) { name = name };
-			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Blank(name);
+			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject)))
+			{
+				GameObject go = Blank(name);
+				foreach (string line in Encoding.UTF8.GetString(bytes).Split('\n'))
+					if (line.Trim().Length > 0) go.AddComponent(typeof(Object).Assembly.GetType("UnityEngine." + line.Trim(), true));
+				return go;
+			}
 			return null;
 		}
 
