@@ -53,7 +53,6 @@ namespace GameServer
 	{
 		// Sortie points: the maximum and the minutes a point takes to come back (plain rules).
 		static readonly Dictionary<string, int[]> SALLY = new Dictionary<string, int[]> { { "Quest", new[] { 30, 3 } }, { "Find", new[] { 10, 10 } }, { "Arena", new[] { 5, 20 } } };
-		const string TIME = "yyyy-MM-dd HH:mm:ss";
 
 		// A quest: its tab (1 story, 2 event, 3 sub), group, the quest it follows, sortie points, whether it is a battle,
 		// the player experience and funds a clear gives, the first clear's reward (kind, value, count: 6 funds, 4 material,
@@ -128,8 +127,6 @@ namespace GameServer
 			{ "Conquest/cancelConquest", ConquestCancel },
 		};
 
-		static string Now() { return DateTime.Now.ToString(TIME); }
-
 		// A JSON object of the given keys and values, values as text (as the client reads them).
 		static JsonData Obj(params object[] kv)
 		{
@@ -156,8 +153,8 @@ namespace GameServer
 			DateTime next;
 			if (pt < rule[0] && u.SallyAt.TryGetValue(kind, out at) && DateTime.TryParse(at, out next))
 			{
-				while (pt < rule[0] && next <= DateTime.Now) { pt++; next = next.AddMinutes(rule[1]); }
-				u.SallyAt[kind] = pt < rule[0] ? next.ToString(TIME) : "";
+				while (pt < rule[0] && next <= Now) { pt++; next = next.AddMinutes(rule[1]); }
+				u.SallyAt[kind] = pt < rule[0] ? next.ToString(CLOCK) : "";
 			}
 			u.Sally[kind] = pt;
 			return pt;
@@ -175,7 +172,7 @@ namespace GameServer
 		{
 			int pt = Sally(u, kind);
 			if (pt < need) throw new Fail(code, "not enough sortie points: " + pt + " of " + need);
-			if (pt >= SALLY[kind][0]) u.SallyAt[kind] = DateTime.Now.AddMinutes(SALLY[kind][1]).ToString(TIME);
+			if (pt >= SALLY[kind][0]) u.SallyAt[kind] = Now.AddMinutes(SALLY[kind][1]).ToString(CLOCK);
 			u.Sally[kind] = pt - need;
 		}
 
@@ -443,7 +440,7 @@ namespace GameServer
 				if (o == u || !o.Started) continue;
 				JsonData unit = LeaderUnit(o);
 				if (unit == null) continue;
-				JsonData row = Obj("userId", o.UserId, "unitType", 0, "playerName", o.Name, "playerLevel", 1, "wrathLevel", 1, "lastAccessDate", Now());
+				JsonData row = Obj("userId", o.UserId, "unitType", 0, "playerName", o.Name, "playerLevel", 1, "wrathLevel", 1, "lastAccessDate", Now.ToString(CLOCK));
 				foreach (KeyValuePair<string, JsonData> kv in unit) row[kv.Key] = kv.Value;
 				list.Add(row);
 			}
@@ -495,7 +492,7 @@ namespace GameServer
 			Me(q);
 			r["eventList"] = Arr();
 			r["eventList"].Add(Obj("eventKind", 1, "eventId", 1, "eventName", "Corps Mission Week", "eventContent", "Subdue the giants found on your quests.",
-				"startDt", EVENT_START.ToString(TIME), "endDt", EVENT_END.ToString(TIME), "imageId", 1, "rankEndDt", EVENT_END.ToString(TIME),
+				"startDt", EVENT_START.ToString(CLOCK), "endDt", EVENT_END.ToString(CLOCK), "imageId", 1, "rankEndDt", EVENT_END.ToString(CLOCK),
 				"combo", 0, "comboEndDt", "", "comboRate", 0, "unionNeedCount", 0, "unionSubdueCount", 0));
 			r["arrivalEventList"] = Arr();
 		}
@@ -510,7 +507,7 @@ namespace GameServer
 				if (raid.SubduedAt != null || raid.Ended) continue;
 				RaidDef d = RaidOf(raid);
 				list.Add(Obj("findRaidId", raid.DtlId, "findRaidDtlId", raid.DtlId, "eventKind", 1, "eventId", 1, "questId", d.QuestId, "questNo", d.QuestId,
-					"questName", d.Name, "questContent", d.Desc, "questImageId", 1, "questEndDt", EVENT_END.ToString(TIME), "bgmId", 5, "bossImageId", 1,
+					"questName", d.Name, "questContent", d.Desc, "questImageId", 1, "questEndDt", EVENT_END.ToString(CLOCK), "bgmId", 5, "bossImageId", 1,
 					"illumination", 0, "difficulty", 1, "sallyPoint", d.Need, "sallyCount", raid.Sallies, "raidTotalHp", d.Hp, "totalDamage", raid.Damage,
 					"findUserId", u.UserId, "findUserName", u.Name, "subduePoint", d.Point, "findDt", raid.FoundAt, "bombDoraFlg", 0));
 			}
@@ -560,7 +557,7 @@ namespace GameServer
 			if (kind != "0") throw new Fail(-20103, "not enough magic stones");
 			if (raid.FreeTaken) throw new Fail(-21502, "reward already taken");
 			raid.FreeTaken = true;
-			raid.RewardAt = Now();
+			raid.RewardAt = Now.ToString(CLOCK);
 			GiveReward(u, d.FreeKind, d.FreeValue, d.FreeCount);
 		}
 
@@ -596,7 +593,7 @@ namespace GameServer
 			int point = damage / 100;
 			if (raid.Damage >= d.Hp)
 			{
-				raid.SubduedAt = Now();
+				raid.SubduedAt = Now.ToString(CLOCK);
 				point += d.Point;
 			}
 			u.RaidPoint += point;
@@ -618,7 +615,7 @@ namespace GameServer
 		static void FindRaidOnQuest(User u, JsonData r)
 		{
 			if (u.Raids.Exists(x => x.SubduedAt == null && !x.Ended)) return;
-			u.Raids.Add(new Raid { DtlId = s_State.NextRaidId++, QuestId = RAIDS[0].QuestId, FoundAt = Now() });
+			u.Raids.Add(new Raid { DtlId = s_State.NextRaidId++, QuestId = RAIDS[0].QuestId, FoundAt = Now.ToString(CLOCK) });
 			r["findRaidType"] = "1";
 		}
 
@@ -640,7 +637,7 @@ namespace GameServer
 			}
 			List<long> order = new List<long>(points.Keys);
 			order.Sort((a, b) => points[b].CompareTo(points[a]));
-			r["updateDt"] = Now();
+			r["updateDt"] = Now.ToString(CLOCK);
 			r["arrivalTotalPoint"] = u.RaidPoint.ToString();
 			long mine;
 			string myName;
@@ -674,7 +671,7 @@ namespace GameServer
 		static void ArenaEvents(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			r["updateDt"] = Now();
+			r["updateDt"] = Now.ToString(CLOCK);
 			r["combo"] = "0";
 			r["comboEndDt"] = "";
 			r["comboRate"] = "0";
@@ -682,7 +679,7 @@ namespace GameServer
 			r["rankEventList"] = Arr();
 			r["rankEventList"].Add(Obj("rankEventId", ARENA_EVENT, "rankEventViewFlg", 1, "rankEventName", "Arena Season 1", "rankEventContent", "Battle the other players' corps.",
 				"regulationType1", 0, "regulationValue1", 0, "regulationType2", 0, "regulationValue2", 0, "regulationType3", 0, "regulationValue3", 0,
-				"useArenaPoint", 1, "startDt", EVENT_START.ToString(TIME), "endDt", EVENT_END.ToString(TIME), "rankEndDt", EVENT_END.ToString(TIME),
+				"useArenaPoint", 1, "startDt", EVENT_START.ToString(CLOCK), "endDt", EVENT_END.ToString(CLOCK), "rankEndDt", EVENT_END.ToString(CLOCK),
 				"bannerNo", 1, "bannerUrl", "", "tranType", 0, "bgmId", 6, "rank", ArenaRankOf(u), "category", 1, "participant", ArenaRanked().Count,
 				"rankPoint", u.ArenaRankPoint, "corpsNo", 0));
 			r["arrivalEventList"] = Arr();
@@ -710,7 +707,7 @@ namespace GameServer
 			foreach (User o in s_State.Users)
 			{
 				if (o == u || !o.Started) continue;
-				JsonData units = CorpsUnits(o, 0);
+				JsonData units = CorpsUnits(o, o.ActiveCorps);
 				if (units.Count == 0) continue;
 				u.ArenaOpponents.Add(o.UserId);
 				list.Add(Obj("userArenaBattleId", o.UserId, "userId", o.UserId, "playerName", o.Name, "unionName", "", "rank", ArenaRankOf(o), "rankPoint", o.ArenaRankPoint,
@@ -735,7 +732,7 @@ namespace GameServer
 			r["playerName"] = o.Name;
 			r["cpuTorchHp"] = "1000";
 			BattleField(r, corps, null);
-			r["cpuCorpsList"] = CorpsUnits(o, 0);
+			r["cpuCorpsList"] = CorpsUnits(o, o.ActiveCorps);
 			r["cpuSupportList"] = Arr();
 		}
 
@@ -770,7 +767,7 @@ namespace GameServer
 		{
 			User u = Me(q);
 			List<User> ranked = ArenaRanked();
-			r["updateDt"] = Now();
+			r["updateDt"] = Now.ToString(CLOCK);
 			int mine = ranked.IndexOf(u) + 1;
 			if (mine > 0) r["rankData"] = Obj("rank", mine, "rankPoint", u.ArenaRankPoint, "totalPoint", u.ArenaRankPoint, "userId", u.UserId, "playerName", u.Name);
 			JsonData list = Arr();
@@ -882,8 +879,8 @@ namespace GameServer
 			Conquest c = ConquestOf(u, d.Id);
 			if (c.Charas.Count == 0) throw new Fail(-21212, "no corps set for that expedition");
 			if (u.Conquests.Exists(x => x.EndAt != null)) throw new Fail(-21213, "an expedition is already under way");
-			c.StartAt = Now();
-			c.EndAt = DateTime.Now.AddMinutes(d.Minutes).ToString(TIME);
+			c.StartAt = Now.ToString(CLOCK);
+			c.EndAt = Now.AddMinutes(d.Minutes).ToString(CLOCK);
 		}
 
 		static void ConquestUnder(JsonData q, JsonData r)
@@ -910,7 +907,7 @@ namespace GameServer
 			foreach (Conquest c in u.Conquests)
 			{
 				DateTime end;
-				if (c.EndAt == null || !DateTime.TryParse(c.EndAt, out end) || end > DateTime.Now) continue;
+				if (c.EndAt == null || !DateTime.TryParse(c.EndAt, out end) || end > Now) continue;
 				ConquestDef d = Array.Find(CONQUESTS, x => x.Id == c.Id);
 				u.Funds += d.Funds;
 				u.Material += d.Material;
@@ -936,16 +933,41 @@ namespace GameServer
 		//------------------------------------------------------------------
 		// What other areas keep: the player's corps (WeaponActions.cs) and union (SocialActions.cs).
 
-		// The units of an organize page, as the battle and the arena lists read them.
+		// The units of an organize page (weapons and the characters carrying them), under the names the battle, the helper
+		// list and the arena list read.
 		static JsonData CorpsUnits(User u, int page)
 		{
-			return Arr();
+			JsonData list = Arr();
+			if (page < 0 || page >= u.CorpsList.Count) return list;
+			long[] units = u.CorpsList[page].Units;
+			for (int pos = 0; pos < units.Length; pos++)
+			{
+				Weapon w = u.Weapons.Find(x => x.Id == units[pos]);
+				if (w != null) list.Add(Unit(u, w, pos));
+			}
+			return list;
 		}
 
-		// The leader of the player's first page, as a helper.
+		static JsonData Unit(User u, Weapon w, int pos)
+		{
+			Chara c = u.Characters.Find(x => x.Id == w.CharaId) ?? new Chara { Id = -1, MId = 1 };
+			JsonData j = Obj("corpsPosition", pos, "unitId", w.Id, "weaponId", w.Id, "mWeaponId", w.MId, "weaponLevel", w.Level, "weaponLevelMax", w.LevelMax,
+				"weaponRank", w.Rank, "weaponTotalExp", w.Exp, "weaponExpPoint", w.Exp, "characterId", c.Id, "mCharacterId", c.MId, "mCharaId", c.MId,
+				"characterLevel", c.Level, "charaLevel", c.Level, "characterTotalExp", c.Exp, "charaExpPoint", c.Exp);
+			for (int i = 0; i < 3; i++)
+			{
+				j["pSkill" + (i + 1) + "Id"] = w.SkillId[i].ToString();
+				j["pSkill" + (i + 1) + "Level"] = w.SkillLevel[i].ToString();
+			}
+			return j;
+		}
+
+		// The leader of the player's active corps, as a helper.
 		static JsonData LeaderUnit(User u)
 		{
-			return null;
+			if (u.ActiveCorps < 0 || u.ActiveCorps >= u.CorpsList.Count) return null;
+			Weapon w = u.Weapons.Find(x => x.Id == u.CorpsList[u.ActiveCorps].Leader);
+			return w == null ? null : Unit(u, w, 4);
 		}
 
 		static bool UnionOf(User u, out long id, out string name)
