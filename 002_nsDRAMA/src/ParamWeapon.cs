@@ -521,8 +521,8 @@ public class ParamWeapon {
 				break;
 			}
 			// A negative level returned by the facility check skips the bonus rather than indexing
-			// the table with it.
-			if(tmp_fac_level >= 0)
+			// the table with it; so does kind -1, which a helper's stats come with (they have no kind).
+			if(tmp_fac_level >= 0 && a_weapon_kind >= 0)
 			{
 				// Column 1 of the strength table is attack; defence, HP and recover use columns 2,
 				// 0 and 3.
@@ -591,7 +591,7 @@ public class ParamWeapon {
 			case 6:	// タクト系
 				break;
 			}
-			if(tmp_fac_level >= 0)
+			if(tmp_fac_level >= 0 && a_weapon_kind >= 0)
 			{
 				tmp_defence += VillageDefine.m_FacLevelStrengthParam[a_weapon_kind][tmp_fac_level,2];
 			}
@@ -657,7 +657,7 @@ public class ParamWeapon {
 			case 6:	// タクト系
 				break;
 			}
-			if(tmp_fac_level >= 0)
+			if(tmp_fac_level >= 0 && a_weapon_kind >= 0)
 			{
 				tmp_hp += VillageDefine.m_FacLevelStrengthParam[a_weapon_kind][tmp_fac_level,0];
 			}
@@ -723,7 +723,7 @@ public class ParamWeapon {
 			case 6:	// タクト系
 				break;
 			}
-			if(tmp_fac_level >= 0)
+			if(tmp_fac_level >= 0 && a_weapon_kind >= 0)
 			{
 				tmp_recover += VillageDefine.m_FacLevelStrengthParam[a_weapon_kind][tmp_fac_level,3];
 			}
