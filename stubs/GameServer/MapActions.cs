@@ -32,7 +32,7 @@ namespace GameServer
 		{
 			{ "village/getVillageData", VillageData },
 			{ "village/getVillageMap", VillageMap },
-			{ "village/getVillageUpdateData", (q, r) => { Me(q); r["findRaidFlag"] = "0"; r["findRaidRewardFlag"] = "0"; } },
+			{ "village/getVillageUpdateData", RaidFlags },
 			{ "village/requestConstruction", Construction },
 			{ "village/requestFacilityLevelUp", FacilityLevelUp },
 			{ "village/requestFacilityMove", FacilityMove },
@@ -236,7 +236,7 @@ namespace GameServer
 			return list;
 		}
 
-		// VillageMapNetLoadVillageData: resources, work points, sortie points (full, so no refill time), no event.
+		// VillageMapNetLoadVillageData: resources, work points, sortie points and story progress (QuestActions.cs), no event.
 		static void VillageData(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -245,15 +245,10 @@ namespace GameServer
 			r["materialMax"] = "10000";
 			r["workPoint"] = WorkPoint(u).ToString();
 			r["workPointMax"] = WORK_POINT_MAX.ToString();
-			foreach (string s in new[] { "sallyQuestPoint", "sallyFindPoint", "sallyArenaPoint" })
-			{
-				r[s] = "100";
-				r[s + "Max"] = "100";
-				r[s + "UpdDt"] = "";
-			}
+			SallyPoint(q, r);
 			r["movingMapFunds"] = MOVING_MAP_FUNDS.ToString();
 			r["movingMapDate"] = u.MovingMapDate;
-			r["lastQuestClearId"] = "0";
+			r["lastQuestClearId"] = LastStoryClear(u).ToString();
 			r["timeLoginBonusFlg"] = "0";
 			r["friendListNoticeFlg"] = "1";
 			r["peddlerInfo"] = "0";

@@ -54,12 +54,13 @@ namespace GameServer
 		// Sortie points: the maximum and the minutes a point takes to come back (plain rules).
 		static readonly Dictionary<string, int[]> SALLY = new Dictionary<string, int[]> { { "Quest", new[] { 30, 3 } }, { "Find", new[] { 10, 10 } }, { "Arena", new[] { 5, 20 } } };
 
-		// A quest: its tab (1 story, 2 event, 3 sub), group, the quest it follows, sortie points, whether it is a battle,
-		// the player experience and funds a clear gives, the first clear's reward (kind, value, count: 6 funds, 4 material,
-		// 0 item) and the enemy corps as rows of { master weapon id, weapon level, master character id, level, lane }.
+		// A quest: its id (the story's are its order, as the client counts story progress), its number (what the client shows
+		// and plays its story by), tab (1 story, 2 event, 3 sub), group, the quest it follows, sortie points, whether it is a
+		// battle, the player experience and funds a clear gives, the first clear's reward (kind, value, count: 6 funds,
+		// 4 material, 0 item) and the enemy corps as rows of { master weapon id, weapon level, master character id, level, lane }.
 		class QuestDef
 		{
-			public long Id, Group, After;
+			public long Id, No, Group, After;
 			public int Tab, Need, Exp, Funds, RewardKind, RewardValue, RewardCount;
 			public bool Battle;
 			public string Name, Desc;
@@ -73,14 +74,35 @@ namespace GameServer
 			new GroupDef { Id = 1001, No = 1001, Tab = 1, ImageId = 1, Name = "Chapter 1: The Road to the Capital" },
 		};
 
+		// Chapter 1: nine quests (ids 2 to 10, 1-1 to 1-9), each opening the next; 1-3 is a battle. Clearing 1-9 opens the
+		// corps missions, the arena and the expeditions (the client's story gate).
 		static readonly QuestDef[] QUESTS =
 		{
-			new QuestDef { Id = 1001002, Group = 1001, Tab = 1, Name = "A Letter from the Capital", Desc = "A messenger brings word from the capital.", Funds = 100, Exp = 10, RewardKind = 6, RewardCount = 100 },
-			new QuestDef { Id = 1001003, Group = 1001, Tab = 1, After = 1001002, Battle = true, Need = 10, Exp = 30, Funds = 200, RewardKind = 4, RewardCount = 100,
-				Name = "Bandits on the Road", Desc = "Clear the bandits from the road to the capital.", Enemies = new[] { new[] { 1, 1, 1, 1, 1 }, new[] { 1, 1, 1, 1, 2 } } },
-			new QuestDef { Id = 1001004, Group = 1001, Tab = 1, After = 1001003, Battle = true, Need = 10, Exp = 40, Funds = 300, RewardKind = 4, RewardCount = 150,
-				Name = "The Ruined Fort", Desc = "Drive the bandits' leader out of the ruined fort.", Enemies = new[] { new[] { 1, 2, 1, 2, 1 }, new[] { 1, 2, 1, 2, 2 }, new[] { 1, 3, 1, 3, 1 } } },
+			Story(2, "A Letter from the Capital", "A messenger brings word from the capital."),
+			Story(3, "Leaving the Village", "The village sees its corps off."),
+			new QuestDef { Id = 4, No = 1001003, Group = 1001, Tab = 1, After = 3, Battle = true, Need = 10, Exp = 30, Funds = 200, RewardKind = 4, RewardCount = 100,
+				Name = "Bandits on the Road", Desc = "Clear the bandits from the road to the capital.", Enemies = new[] { new[] { 1, 1, 1, 1, 1 }, new[] { 2, 1, 2, 1, 2 } } },
+			Story(5, "The Ford", "The river is high; the corps look for a way across."),
+			Story(6, "A Night at the Inn", "Rumours of a giant on the old road."),
+			Story(7, "The Old Road", "Tracks too large for any man."),
+			Story(8, "The Watchtower", "From the tower the capital's walls are in sight."),
+			Story(9, "The Merchants' Camp", "The merchants ask for an escort."),
+			Story(10, "The Capital's Gate", "The corps reach the capital. Their work has only begun."),
 		};
+
+		// A story quest with no battle: it follows the one before it and gives funds and a little experience.
+		static QuestDef Story(long id, string name, string desc)
+		{
+			return new QuestDef { Id = id, No = 1001000 + id - 1, Group = 1001, Tab = 1, After = id - 1 < 2 ? 0 : id - 1, Funds = 100, Exp = 10, RewardKind = 6, RewardCount = 100, Name = name, Desc = desc };
+		}
+
+		// The client's story progress (village/getVillageData's lastQuestClearId): the last story quest cleared.
+		static long LastStoryClear(User u)
+		{
+			long last = 0;
+			foreach (QuestDef d in QUESTS) if (d.Tab == 1 && QuestStatus(u, d.Id) == 2) last = Math.Max(last, d.Id);
+			return last;
+		}
 
 		static readonly Dictionary<string, Handler> s_QuestActions = new Dictionary<string, Handler>
 		{
@@ -251,7 +273,7 @@ namespace GameServer
 		// The fields a quest's row and its detail share.
 		static JsonData QuestRow(User u, QuestDef d)
 		{
-			return Obj("questId", d.Id, "questNo", d.Id, "questType", d.Tab, "questName", d.Name, "difficulty", 1,
+			return Obj("questId", d.Id, "questNo", d.No, "questType", d.Tab, "questName", d.Name, "difficulty", 1,
 				"rewardKind1", d.RewardKind, "rewardValue1", d.RewardValue, "dropFlg1", QuestStatus(u, d.Id) == 2 ? 1 : 0,
 				"rewardKind2", -1, "rewardValue2", -1, "dropFlg2", 0, "rewardKind3", -1, "rewardValue3", -1, "dropFlg3", 0,
 				"clearRewardKind", 6, "clearRewardValue", 0, "clearRewardCount", d.Funds, "completeRewardKind", -1, "completeRewardValue", -1, "completeRewardCount", 0,
@@ -267,7 +289,8 @@ namespace GameServer
 			User u = Me(q);
 			long group = NeedLong(q, "questId");
 			JsonData list = Arr();
-			foreach (QuestDef d in QUESTS) if (d.Group == group && QuestOpen(u, d)) list.Add(QuestRow(u, d));
+			// The newest open quest first, so it stands at the top of the list.
+			for (int i = QUESTS.Length - 1; i >= 0; i--) if (QUESTS[i].Group == group && QuestOpen(u, QUESTS[i])) list.Add(QuestRow(u, QUESTS[i]));
 			r["questList"] = list;
 		}
 
@@ -334,7 +357,7 @@ namespace GameServer
 			UseSally(u, "Quest", d.Need, -21208);
 			if (QuestStatus(u, d.Id) == 0) u.Quests[d.Id.ToString()] = 1;
 			StartBattle(u, "solo", d.Id, r);
-			r["cpuId"] = d.Id.ToString();
+			r["cpuId"] = d.No.ToString();
 			r["cpuCorpsName"] = d.Name;
 			r["cpuTorchHp"] = "1000";
 			r["bossId"] = "-1";
@@ -495,6 +518,14 @@ namespace GameServer
 				"startDt", EVENT_START.ToString(CLOCK), "endDt", EVENT_END.ToString(CLOCK), "imageId", 1, "rankEndDt", EVENT_END.ToString(CLOCK),
 				"combo", 0, "comboEndDt", "", "comboRate", 0, "unionNeedCount", 0, "unionSubdueCount", 0));
 			r["arrivalEventList"] = Arr();
+		}
+
+		// village/getVillageUpdateData: whether a raid is under way, and whether a subdued one's rewards wait.
+		static void RaidFlags(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			r["findRaidFlag"] = u.Raids.Exists(x => x.SubduedAt == null && !x.Ended) ? "1" : "0";
+			r["findRaidRewardFlag"] = u.Raids.Exists(x => x.SubduedAt != null && !x.Ended && !x.FreeTaken) ? "1" : "0";
 		}
 
 		// findRaid/getFindQuestList: the raids under way.
