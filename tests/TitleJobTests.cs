@@ -493,7 +493,7 @@ public class TitleJobTests
 	// Job 8: the tutorial's name registration
 	//------------------------------------------------------------------------------------------------------------
 
-	const float NAME_X = 480, NAME_Y = 280, NAME_DECIDE_Y = 415;
+	const float NAME_X = 480, NAME_Y = 280, NAME_DECIDE_Y = 415, TALK_X = 480, TALK_Y = 540;
 
 	// A new PC player back from the tutorial battle: the title's login (job 6) gives the login key, TutorialIntro plays
 	// its drama and opens the name input.
@@ -511,7 +511,8 @@ public class TitleJobTests
 		Assert.True(GameStart.RunUntil(() => Application.loadedLevelName == "TutorialIntro"));
 		Application.RunFrames(1);
 		TutorialIntroMain main = (TutorialIntroMain)Field(typeof(TutorialIntroScene), "m_Main").GetValue(UnityEngine.Object.FindObjectOfType(typeof(TutorialIntroScene)));
-		Assert.True(GameStart.RunUntil(() => main.MainStep == TutorialIntroMain.eMainStep.CONT_INPUT_NAME));
+		// The story before the name (drama 01_01_060) waits at each talk line for a tap on its talk window.
+		Assert.True(GameStart.RunUntil(() => { Tap(TALK_X, TALK_Y, 10); return main.MainStep == TutorialIntroMain.eMainStep.CONT_INPUT_NAME; }));
 		Application.RunFrames(10);
 		return main;
 	}

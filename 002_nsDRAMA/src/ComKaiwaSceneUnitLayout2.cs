@@ -15,4 +15,12 @@ public class ComKaiwaSceneUnitLayout2 : ComBaseUnitLayout2
 		// presumably reads it.
 		UnitFilePath = info;
 	}
+
+	/**
+	 *	@brief 読み込むファイル(レイアウト/テクスチャ/UV)を登録
+	 */
+	public static void SetDataReferenceItem(ComReferenceItemUnitLayout2 data, nsComDisp2DScreen.UnitLayoutPath info)
+	{
+		ComBaseUnitLayout2.SetDataReferenceItem(data, info);
+	}
 }

@@ -21,6 +21,7 @@ public class DramaManager
 	private DramaDisp2DManager		m_Disp2DMgr;		// 2D表示
 	private DramaDisp3DManager		m_Disp3DMgr;		// 3D表示
 	private DramaSoundManager		m_SoundMgr;			// サウンド
+	private ComReferenceItemUnitLayout2	m_RefItem2D;	// 背景の読み込み(レイアウト/テクスチャ/UV)
 
 	private eSTEP	m_Step		= eSTEP.NONE;
 	private int		m_StepSub	= 0;
@@ -94,6 +95,7 @@ public class DramaManager
 	}
 	public void SetFinish()
 	{
+		EndRef2D();
 		m_SoundMgr.StopVoice( true );
 		m_ScenarioMgr.SetFinish();
 		m_MsgMgr.SetFinish();
@@ -106,6 +108,7 @@ public class DramaManager
 	/// </summary>
 	public void SetReset()
 	{
+		EndRef2D();
 		m_SoundMgr.StopVoice( true );
 		m_ScenarioMgr.SetReset();
 		m_MsgMgr.SetReset();
@@ -210,9 +213,11 @@ public class DramaManager
 			voice.CopyTo( list, 0 );
 			part.CopyTo( list, voice.Length );
 			m_SoundMgr.SetVoiceList( list );
+			StartRef2D();
 			m_StepSub++;
 		}
 		if( !m_SoundMgr.ContLoadVoice() ) return;
+		if( m_RefItem2D != null && !m_RefItem2D.LoadAssetBundle_Update() ) return;
 		if( m_PlayReq ){
 			m_Step = eSTEP.PLAY;
 			ContPlay();
@@ -302,6 +307,30 @@ public class DramaManager
 		default:							m_Variable.Result = 0;	break;
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// シナリオの背景(PreRunCmd が集めた LOAD_BG/SET_BG のラベル)のレイアウト・テクスチャ・UVを読み込み始める.
+	/// </summary>
+	private void StartRef2D()
+	{
+		EndRef2D();
+		m_RefItem2D = new ComReferenceItemUnitLayout2( ToString() );
+		foreach( string item in m_ScenarioMgr.GetLoad2DLabelList() ){
+			string[] kind = item.Split( ',' );	// [0]種類,[1]ラベル
+			nsComDisp2DScreen.UnitLayoutPath path = ( kind[0] == "LOAD_BG" || kind[0] == "BG" ) ? DramaResourceLayout.GetPathData( kind[1] ) : null;
+			if( path != null ) ComKaiwaSceneUnitLayout2.SetDataReferenceItem( m_RefItem2D, path );
+		}
+		m_RefItem2D.AddRefItem();
+		m_RefItem2D.StartReference();
+		m_RefItem2D.LoadAssetBundle_Start();
+	}
+	private void EndRef2D()
+	{
+		if( m_RefItem2D != null ){
+			m_RefItem2D.EndReference();
+			m_RefItem2D = null;
+		}
 	}
 
 	private void PlayFinish()

@@ -55,7 +55,7 @@ namespace nsComDisp2DScreen {
 
 		//--------------------------------------------------------
 
-		// touchFg が無い時はボタンをタッチ管理に登録しない(textFg/numberFg は登録を制限しない).
+		// touchFg はタッチ判定を最初から有効にするか. タッチ管理は touchFg が無くてもレイアウトに渡す(下に付けたユニットのボタンもそこに届く).
 		public UnitLayout2( string id, UnitLayoutResource path_info, bool textFg, bool numberFg, bool touchFg, Layout2TouchManager touchMgr, Render2DManager.eLayer layer, UnitLayout2ViewData[] viewDataList, TexUVList texUVList = null ) {
 			m_ID = id;
 			m_Layer = layer;
@@ -69,7 +69,7 @@ namespace nsComDisp2DScreen {
 			m_TexUVList = ( texUVList != null ) ? texUVList : CreateTexUVList( path_info );
 			m_Layout.SetTextureManager( m_TexUVList );
 			m_OwnLayoutFg = true;
-			Init( touchFg ? touchMgr : null, touchFg && touchMgr != null, viewDataList );
+			Init( touchMgr, touchFg && touchMgr != null, viewDataList );
 		}
 
 		// 他で作ったレイアウトを包む. タッチ有効化と破棄はレイアウトの持ち主に任せる.

@@ -39,7 +39,8 @@ namespace nsDRAMA
             // [1]メッセージラベル,[2]名前ラベル,[3]ネームプレート,[4]待ち秒,[5]待ちキャンセル
             ScriptCmdInfoTalk info = new ScriptCmdInfoTalk(cmd_str, ScriptCmdInfoBase.EnSUPPORT.EFFECTIVE);
 
-            string msg  = MessageMgr.GetMsg( info.TalkOpenMsgLabel, Variable );
+            // メッセージファイル(LOAD_MSG)が無ければ、スクリプトに書いた文をそのまま出す
+            string msg  = MessageMgr.GetMsg( info.TalkOpenMsgLabel, Variable ) ?? info.TalkOpenMsgLabel;
             string name = null;
             string name_label = info.TalkOpenNameLabel;
             if( name_label == ScriptCmdInfoTalk.WHO_NAME_CHARA_ID ){
