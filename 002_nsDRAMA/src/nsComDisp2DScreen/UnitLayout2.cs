@@ -55,7 +55,7 @@ namespace nsComDisp2DScreen {
 
 		//--------------------------------------------------------
 
-		// touchFg が無い時はボタンをタッチ管理に登録しない(textFg/numberFg は登録を制限しない).
+		// touchFg はタッチ判定を最初から有効にするか. タッチ管理は touchFg が無くてもレイアウトに渡す(下に付けたユニットのボタンもそこに届く).
 		public UnitLayout2( string id, UnitLayoutResource path_info, bool textFg, bool numberFg, bool touchFg, Layout2TouchManager touchMgr, Render2DManager.eLayer layer, UnitLayout2ViewData[] viewDataList, TexUVList texUVList = null ) {
 			m_ID = id;
 			m_Layer = layer;
@@ -69,12 +69,7 @@ namespace nsComDisp2DScreen {
 			m_TexUVList = ( texUVList != null ) ? texUVList : CreateTexUVList( path_info );
 			m_Layout.SetTextureManager( m_TexUVList );
 			m_OwnLayoutFg = true;
-			Init( touchFg ? touchMgr : null, touchFg && touchMgr != null, viewDataList );
-			// Its views take the manager's callback even with no button of its own, so that the units put into its scrolls
-			// (which take their parent's callback) stay touchable.
-			if ( touchMgr != null ) {
-				m_Layout.SetTouchDelegate( touchMgr.SetTouchDelegate );
-			}
+			Init( touchMgr, touchFg && touchMgr != null, viewDataList );
 		}
 
 		// 他で作ったレイアウトを包む. タッチ有効化と破棄はレイアウトの持ち主に任せる.
@@ -91,15 +86,7 @@ namespace nsComDisp2DScreen {
 			if ( path_info.path != null ) {
 				if ( path_info.path.texuv_enable ) {
 					for ( int i = 0; i < path_info.path.texuv_num; i++ ) {
-						// A name the screen's loader has read from a bundle (DataReferenceItem) is taken from there, a path from Resources.
-						TexUVPath texuv = path_info.path.texuv_path[ i ];
-						UvListFile uv = DataReferenceResource.GetUvListFile( texuv.m_uv_path, false );
-						TextureChain tex = DataReferenceResource.GetTexture( texuv.m_tex_path, false, true, false );
-						if ( uv != null && tex != null ) {
-							list.InitTex( uv, tex );
-						} else {
-							list.InitTex( texuv.m_uv_path, texuv.m_tex_path );
-						}
+						list.InitTex( path_info.path.texuv_path[ i ].m_uv_path, path_info.path.texuv_path[ i ].m_tex_path );
 					}
 				}
 			} else if ( path_info.m_texture_list != null ) {
