@@ -149,6 +149,59 @@ public class ComSortUnitData : ComSortData
 	{
 	}
 
+	/// <summary>
+	/// 元の値に加えて, 他人(通信で入る)の値も写す(助っ人や対戦相手の一覧は写した行を表示する).
+	/// </summary>
+	public override void CopyTo(ComSortData data)
+	{
+		base.CopyTo(data);
+		ComSortUnitData unit = data as ComSortUnitData;
+		if(unit == null)
+		{
+			return;
+		}
+		unit.m_PersonUserId = m_PersonUserId;
+		unit.m_PersonUserType = m_PersonUserType;
+		unit.m_PersonUserName = m_PersonUserName;
+		unit.m_PersonUserLevell = m_PersonUserLevell;
+		unit.m_PersonUserUnionName = m_PersonUserUnionName;
+		unit.m_PersonLastAccessDate = m_PersonLastAccessDate;
+		unit.m_PersonWrathLevel = m_PersonWrathLevel;
+		unit.m_PersonWeaponNo = m_PersonWeaponNo;
+		unit.m_PersonWeaponImgNo = m_PersonWeaponImgNo;
+		unit.m_PersonWeaponKind = m_PersonWeaponKind;
+		unit.m_PersonWeaponRare = m_PersonWeaponRare;
+		unit.m_PersonWeaponLevel = m_PersonWeaponLevel;
+		unit.m_PersonWeaponLevelMax = m_PersonWeaponLevelMax;
+		unit.m_PersonWeaponExp = m_PersonWeaponExp;
+		unit.m_PersonWeaponRank = m_PersonWeaponRank;
+		unit.m_PersonSkillId = (int[])m_PersonSkillId.Clone();
+		unit.m_PersonSkillLevel = (int[])m_PersonSkillLevel.Clone();
+		unit.m_PersonCharaNo = m_PersonCharaNo;
+		unit.m_PersonCharaImgNo = m_PersonCharaImgNo;
+		unit.m_PersonCharaLevel = m_PersonCharaLevel;
+		unit.m_PersonCharaExp = m_PersonCharaExp;
+		unit.m_PersonRewardKind = m_PersonRewardKind;
+		unit.m_PersonRewardValue = m_PersonRewardValue;
+		unit.m_PersonRewardCount = m_PersonRewardCount;
+		unit.m_PersonArenaOpponensId = m_PersonArenaOpponensId;
+		unit.m_PersonArenaRank = m_PersonArenaRank;
+		unit.m_PersonArenaRankPoint = m_PersonArenaRankPoint;
+		unit.m_PersonArenaCategory = m_PersonArenaCategory;
+		unit.m_PersonArenaLeaderPos = m_PersonArenaLeaderPos;
+		unit.m_PersonArenaSupportForce = m_PersonArenaSupportForce;
+		unit.m_PersonArenaWepMasterId = (int[])m_PersonArenaWepMasterId.Clone();
+		unit.m_PersonArenaWepRank = (int[])m_PersonArenaWepRank.Clone();
+		unit.m_PersonArenaWepLv = (int[])m_PersonArenaWepLv.Clone();
+		unit.m_PersonArenaWepLvMax = (int[])m_PersonArenaWepLvMax.Clone();
+		unit.m_PersonArenaWepExp = (int[])m_PersonArenaWepExp.Clone();
+		unit.m_PersonArenaSolMasterId = (int[])m_PersonArenaSolMasterId.Clone();
+		unit.m_PersonArenaSolLv = (int[])m_PersonArenaSolLv.Clone();
+		unit.m_PersonArenaSolExp = (int[])m_PersonArenaSolExp.Clone();
+		unit.m_PersonArenaSkillId = (int[,])m_PersonArenaSkillId.Clone();
+		unit.m_PersonArenaSkillLv = (int[,])m_PersonArenaSkillLv.Clone();
+	}
+
 	public override void Clear()
 	{
 		base.Clear();

@@ -56,7 +56,7 @@ namespace GameServer
 
 		// A quest: its id (the story's are its order, as the client counts story progress), its number (what the client shows
 		// and plays its story by), tab (1 story, 2 event, 3 sub), group, the quest it follows, sortie points, whether it is a
-		// battle, the player experience and funds a clear gives, the first clear's reward (kind, value, count: 6 funds,
+		// battle, the player experience and funds a clear gives, the first clear's reward (kind, value, count: 5 funds,
 		// 4 material, 0 item) and the enemy corps as rows of { master weapon id, weapon level, master character id, level, lane }.
 		class QuestDef
 		{
@@ -93,7 +93,7 @@ namespace GameServer
 		// A story quest with no battle: it follows the one before it and gives funds and a little experience.
 		static QuestDef Story(long id, string name, string desc)
 		{
-			return new QuestDef { Id = id, No = 1001000 + id - 1, Group = 1001, Tab = 1, After = id - 1 < 2 ? 0 : id - 1, Funds = 100, Exp = 10, RewardKind = 6, RewardCount = 100, Name = name, Desc = desc };
+			return new QuestDef { Id = id, No = 1001000 + id - 1, Group = 1001, Tab = 1, After = id - 1 < 2 ? 0 : id - 1, Funds = 100, Exp = 10, RewardKind = 5, RewardCount = 100, Name = name, Desc = desc };
 		}
 
 		// The client's story progress (village/getVillageData's lastQuestClearId): the last story quest cleared.
@@ -276,7 +276,7 @@ namespace GameServer
 			return Obj("questId", d.Id, "questNo", d.No, "questType", d.Tab, "questName", d.Name, "difficulty", 1,
 				"rewardKind1", d.RewardKind, "rewardValue1", d.RewardValue, "dropFlg1", QuestStatus(u, d.Id) == 2 ? 1 : 0,
 				"rewardKind2", -1, "rewardValue2", -1, "dropFlg2", 0, "rewardKind3", -1, "rewardValue3", -1, "dropFlg3", 0,
-				"clearRewardKind", 6, "clearRewardValue", 0, "clearRewardCount", d.Funds, "completeRewardKind", -1, "completeRewardValue", -1, "completeRewardCount", 0,
+				"clearRewardKind", 5, "clearRewardValue", 0, "clearRewardCount", d.Funds, "completeRewardKind", -1, "completeRewardValue", -1, "completeRewardCount", 0,
 				"firstRewardKind", QuestStatus(u, d.Id) == 2 ? -1 : d.RewardKind, "firstRewardValue", d.RewardValue, "firstRewardCount", d.RewardCount,
 				"readStatus", u.QuestsRead.Contains(d.Id) ? 1 : 0, "questStatus", QuestStatus(u, d.Id) == 0 ? 0 : QuestStatus(u, d.Id),
 				"battleFlg", d.Battle ? 0 : 1, "recommendLevel", -1, "needWeaponLevelType", 0, "needWeaponLevel", 0, "needPlayerLevel", 0,
@@ -325,10 +325,11 @@ namespace GameServer
 			if (first) GiveReward(u, d.RewardKind, d.RewardValue, d.RewardCount);
 		}
 
-		// A reward of funds (6), material (4) or an item (0) goes to the player.
+		// A reward (kind as the client's eItemKind: 5 funds, 4 material, 6 black dragon scale, 0 an item) goes to the player.
 		static void GiveReward(User u, int kind, int value, int count)
 		{
-			if (kind == 6) u.Funds += count;
+			if (kind == 5) u.Funds += count;
+			else if (kind == 6) u.BlackDragonScale += count;
 			else if (kind == 4) u.Material += count;
 			else if (kind == 0)
 			{
@@ -425,7 +426,7 @@ namespace GameServer
 			{
 				ClearQuest(u, d, r);
 				FindRaidOnQuest(u, r);
-				rewards.Add(Obj("rewardKind", 6, "rewardValue", 0, "rewardCount", d.Funds));
+				rewards.Add(Obj("rewardKind", 5, "rewardValue", 0, "rewardCount", d.Funds));
 				r["playerExp"] = d.Exp.ToString();
 			}
 			else
@@ -493,7 +494,7 @@ namespace GameServer
 		static readonly RaidDef[] RAIDS =
 		{
 			new RaidDef { QuestId = 3001001, Name = "The Giant of the Old Road", Desc = "A giant found on the road blocks the way. Wear it down with your corps.",
-				Hp = 3000, Need = 1, Exp = 20, Funds = 100, Point = 10, FreeKind = 6, FreeCount = 500, Enemies = new[] { new[] { 1, 5, 1, 5, 1 }, new[] { 1, 3, 1, 3, 2 } } },
+				Hp = 3000, Need = 1, Exp = 20, Funds = 100, Point = 10, FreeKind = 5, FreeCount = 500, Enemies = new[] { new[] { 1, 5, 1, 5, 1 }, new[] { 1, 3, 1, 3, 2 } } },
 		};
 
 		// The corps event the ranking counts (kind 1), open from a month before to a month after the server's start.
@@ -571,7 +572,7 @@ namespace GameServer
 					"bossImageId", 1, "illumination", 0, "difficulty", 1, "findUserId", u.UserId, "findUserName", u.Name,
 					"freeRewardKind", d.FreeKind, "freeRewardValue", d.FreeValue, "freeRewardCount", d.FreeCount, "freeRewardFlg", raid.FreeTaken ? 1 : 0, "freePosKind", 0,
 					"buyRewardKind_1", 4, "buyRewardValue_1", 0, "buyRewardCount_1", 300, "buyRewardFlg_1", 0, "buyPosKind_1", 1,
-					"buyRewardKind_2", 6, "buyRewardValue_2", 0, "buyRewardCount_2", 1000, "buyRewardFlg_2", 0, "buyPosKind_2", 2, "subdueDt", raid.SubduedAt);
+					"buyRewardKind_2", 5, "buyRewardValue_2", 0, "buyRewardCount_2", 1000, "buyRewardFlg_2", 0, "buyPosKind_2", 2, "subdueDt", raid.SubduedAt);
 				if (raid.RewardAt != null) row["rewardDt"] = raid.RewardAt;
 				list.Add(row);
 			}
@@ -634,7 +635,7 @@ namespace GameServer
 			r["eventPoint"] = point.ToString();
 			r["eventType"] = "1";
 			r["rewardList"] = Arr();
-			r["rewardList"].Add(Obj("rewardKind", 6, "rewardValue", 0, "rewardCount", d.Funds));
+			r["rewardList"].Add(Obj("rewardKind", 5, "rewardValue", 0, "rewardCount", d.Funds));
 			r["completeRewardKind"] = "-1";
 			r["completeRewardValue"] = "-1";
 			r["completeRewardCount"] = "0";
@@ -682,8 +683,8 @@ namespace GameServer
 		{
 			Me(q);
 			r["rankRewardList"] = Arr();
-			r["rankRewardList"].Add(Obj("fromRank", 1, "toRank", 1, "rewardList", RewardList(6, 0, 5000)));
-			r["rankRewardList"].Add(Obj("fromRank", 2, "toRank", 10, "rewardList", RewardList(6, 0, 2000)));
+			r["rankRewardList"].Add(Obj("fromRank", 1, "toRank", 1, "rewardList", RewardList(5, 0, 5000)));
+			r["rankRewardList"].Add(Obj("fromRank", 2, "toRank", 10, "rewardList", RewardList(5, 0, 2000)));
 			r["arrivalData"] = Obj("arrivalEventId", 0, "totalPoint", 0, "arrivalRewardList", Arr());
 		}
 
@@ -811,8 +812,8 @@ namespace GameServer
 		{
 			Me(q);
 			r["rankRewardList"] = Arr();
-			r["rankRewardList"].Add(Obj("fromRank", 1, "toRank", 1, "fromPoint", 0, "toPoint", 0, "category", 1, "rewardList", RewardList(6, 0, 3000)));
-			r["rankRewardList"].Add(Obj("fromRank", 2, "toRank", 10, "fromPoint", 0, "toPoint", 0, "category", 1, "rewardList", RewardList(6, 0, 1000)));
+			r["rankRewardList"].Add(Obj("fromRank", 1, "toRank", 1, "fromPoint", 0, "toPoint", 0, "category", 1, "rewardList", RewardList(5, 0, 3000)));
+			r["rankRewardList"].Add(Obj("fromRank", 2, "toRank", 10, "fromPoint", 0, "toPoint", 0, "category", 1, "rewardList", RewardList(5, 0, 1000)));
 			r["arrivalData"] = Obj("arrivalEventId", 0, "totalPoint", 0, "arrivalRewardList", Arr());
 		}
 
@@ -849,7 +850,7 @@ namespace GameServer
 
 		static JsonData ConquestRow(ConquestDef d)
 		{
-			JsonData rewards = RewardList(6, 0, d.Funds);
+			JsonData rewards = RewardList(5, 0, d.Funds);
 			rewards.Add(Obj("rewardKind", 4, "rewardValue", 0, "rewardCount", d.Material));
 			return Obj("conquestId", d.Id, "conquestName", d.Name, "conquestDesc", d.Desc, "requiredTime", d.Minutes, "difficultyLevel", d.Level,
 				"imageId", d.Id, "placeId", d.Id, "recommendList", Arr(), "rewardList", rewards);
