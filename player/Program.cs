@@ -1,6 +1,6 @@
 // The start (host's part): as Unity's player, registers the scenes, takes the user's taps from standard input
 // (ConsoleInput), loads the first scene and runs frames until Application.Quit or the frame count of --frames; it prints
-// a line on each scene load and on each of the village's scenes. The rest of the command line is the game's own
+// a line on each scene load, on each of the village's scenes and on each of the battle's steps. The rest of the command line is the game's own
 // (StartUpScene reads _L, _T, _H, _S and _W itself and passes over this option).
 using System;
 using UnityEngine;
@@ -21,7 +21,9 @@ namespace Player
 			// The store's billing plugin, which LanbeTix.PurchaseAndroid reaches through AndroidJavaClass: it answers unpaid.
 			AndroidJavaObject.RegisterJavaClass(new Billing.BillingManager());
 			Scenes.RegisterAll();
-			ConsoleInput.Begin().AddComponent<VillageSceneLog>();
+			GameObject host = ConsoleInput.Begin();
+			host.AddComponent<VillageSceneLog>();
+			host.AddComponent<BattleStepLog>();
 			Application.LoadLevel(SceneDef.m_SceneTbl[(int)SceneDef.eSceneId.START_UP].m_Name);
 			Application.RunFrames(frames);
 			return 0;
@@ -42,6 +44,25 @@ namespace Player
 			m_Main = main;
 			m_Scene = main.VilScene;
 			Debug.Log("Player: frame " + Time.frameCount + ", village scene " + m_Scene);
+		}
+	}
+
+	// A line on each change of the battle's steps (BattleMain.eMainStep: the start, the load, the intro, the battle, its
+	// end), as for the village's scenes. The scene keeps its BattleMain to itself; the host reads it as Unity's inspector would.
+	class BattleStepLog : MonoBehaviour
+	{
+		static readonly System.Reflection.FieldInfo s_Main = typeof(BattleScene).GetField("m_BattleMain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		BattleMain m_Main;
+		BattleMain.eMainStep m_Step;
+
+		void Update()
+		{
+			BattleScene scene = (BattleScene)FindObjectOfType(typeof(BattleScene));
+			BattleMain main = scene == null ? null : (BattleMain)s_Main.GetValue(scene);
+			if (main == null || (main == m_Main && main.MainStep == m_Step)) return;
+			m_Main = main;
+			m_Step = main.MainStep;
+			Debug.Log("Player: frame " + Time.frameCount + ", battle step " + m_Step);
 		}
 	}
 }

@@ -247,6 +247,7 @@ namespace UnityEngine
 			{
 				if (kv.Key is MonoBehaviour) CopySerialized(kv.Key, kv.Value, kv.Key.GetType(), typeof(MonoBehaviour), map, 0);
 				else if (kv.Value is Component && !(kv.Value is Transform)) FixReferences(kv.Value, map);
+				if (kv.Value is Animation) ((Animation)kv.Value).CopyStates();
 			}
 			if (!dst.m_IsAsset) WakeTree(dst);
 			return map[original];
@@ -549,6 +550,7 @@ namespace UnityEngine
 			EachBehaviour("Update", true);
 			RunInvokes();
 			RunCoroutines(false);
+			Animation.AdvanceAll(Time.deltaTime);
 			EachBehaviour("LateUpdate", true);
 			EachBehaviour("OnGUI", true);
 			RunCoroutines(true);

@@ -1,6 +1,9 @@
 // A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath. An untyped load
 // of a missing path gives null, as in Unity; a typed load of missing art gives a blank placeholder. A file "<path>.prefab"
-// (its content is not read; empty is the plainest) is a blank GameObject prefab: a placeholder for art a job needs.
+// is a blank GameObject prefab, a placeholder for art a job needs: empty, a bare object; else it names, a line each, what
+// the scripts look up in that art: "child <path>" an object under the root ("root/Waist/Head"), "component <path> <Type>"
+// a component on it ("." is the root), "clip <name> <length> [<time> <function> <argument>]..." a clip of the root's
+// Animation with the events it sends (Media.cs), in the order the scripts number them; "#" starts a comment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,8 +65,54 @@ namespace UnityEngine
 			if (Array.IndexOf(s_ImageExt, ext) >= 0 && type.IsAssignableFrom(typeof(Texture2D))) return MakeTexture(bytes, name);
 			if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
 			if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes) { name = name };
-			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Blank(name);
+			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Prefab(Encoding.UTF8.GetString(bytes), name);
 			return null;
+		}
+
+		static GameObject Prefab(string text, string name)
+		{
+			GameObject root = Blank(name);
+			Engine.s_CreatingAsset++;
+			try
+			{
+				foreach (string raw in text.Split('\n'))
+				{
+					string[] w = raw.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+					if (w.Length < 2 || w[0].StartsWith("#")) continue;
+					if (w[0] == "child") Child(root, w[1]);
+					else if (w[0] == "component" && w.Length >= 3) Child(root, w[1]).AddComponent(FindType(w[2]));
+					else if (w[0] == "clip" && w.Length >= 3)
+					{
+						AnimationClip clip = new AnimationClip { name = w[1], length = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) };
+						for (int i = 3; i + 2 < w.Length; i += 3)
+							clip.AddEvent(new AnimationEvent { time = float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture), functionName = w[i + 1], stringParameter = w[i + 2] });
+						(root.GetComponent<Animation>() ?? root.AddComponent<Animation>()).AddClip(clip, w[1]);
+					}
+				}
+			}
+			finally { Engine.s_CreatingAsset--; }
+			return root;
+		}
+
+		static GameObject Child(GameObject root, string path)
+		{
+			Transform t = root.transform;
+			foreach (string part in path.Split('/'))
+			{
+				if (part.Length == 0 || part == ".") continue;
+				Transform c = t.Find(part);
+				if (c == null) { c = new GameObject(part).transform; c.SetParentRaw(t); }
+				t = c;
+			}
+			return t.gameObject;
+		}
+
+		static Type FindType(string name)
+		{
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (Type t in a.GetTypes())
+					if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
+			throw new ArgumentException("A prefab names a component type that is not loaded: " + name);
 		}
 
 		static GameObject Blank(string name)
@@ -89,7 +138,8 @@ namespace UnityEngine
 			return Array.Find(Directory.GetFiles(dir), f => string.Equals(Path.GetFileNameWithoutExtension(f), stem, StringComparison.OrdinalIgnoreCase) && !f.EndsWith(".meta"));
 		}
 
-		// The size comes from a PNG or JPEG header; other images are 1x1.
+		// The size comes from a PNG or JPEG header; other images are 1x1. An 8-bit RGB or RGBA PNG also gives its pixels, for the
+		// scripts that read them (GetPixel; rows count from the bottom, as in Unity).
 		internal static Texture2D MakeTexture(byte[] b, string name)
 		{
 			int w = 1, h = 1;
@@ -97,8 +147,11 @@ namespace UnityEngine
 			{
 				w = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
 				h = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
+				Texture2D png = new Texture2D(w, h) { name = name };
+				if (b[24] == 8 && (b[25] == 2 || b[25] == 6) && b[28] == 0) PngPixels(png, b, b[25] == 6 ? 4 : 3);
+				return png;
 			}
-			else if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
+			if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
 			{
 				for (int i = 2; i + 9 < b.Length && b[i] == 0xFF;)
 				{
@@ -112,6 +165,34 @@ namespace UnityEngine
 				}
 			}
 			return new Texture2D(w, h) { name = name };
+		}
+
+		// The IDAT chunks inflated and unfiltered (PNG filters 0-4), a scanline at a time.
+		static void PngPixels(Texture2D tex, byte[] b, int bpp)
+		{
+			MemoryStream idat = new MemoryStream();
+			for (int i = 8; i + 8 <= b.Length;)
+			{
+				int len = (b[i] << 24) | (b[i + 1] << 16) | (b[i + 2] << 8) | b[i + 3];
+				if (Encoding.ASCII.GetString(b, i + 4, 4) == "IDAT") idat.Write(b, i + 8, len);
+				i += 12 + len;
+			}
+			byte[] raw = Ionic.Zlib.ZlibStream.UncompressBuffer(idat.ToArray());
+			int w = tex.width, stride = w * bpp;
+			byte[] prev = new byte[stride], cur = new byte[stride];
+			for (int y = 0; y < tex.height && (y + 1) * (stride + 1) <= raw.Length; y++)
+			{
+				int f = raw[y * (stride + 1)];
+				for (int x = 0; x < stride; x++)
+				{
+					int a = x >= bpp ? cur[x - bpp] : 0, up = prev[x], c = x >= bpp ? prev[x - bpp] : 0, v = raw[y * (stride + 1) + 1 + x];
+					int p = a + up - c, pa = Math.Abs(p - a), pb = Math.Abs(p - up), pc = Math.Abs(p - c);
+					cur[x] = (byte)(v + (f == 1 ? a : f == 2 ? up : f == 3 ? (a + up) / 2 : f == 4 ? (pa <= pb && pa <= pc ? a : pb <= pc ? up : c) : 0));
+				}
+				for (int x = 0; x < w; x++)
+					tex.SetPixel(x, tex.height - 1 - y, new Color(cur[x * bpp] / 255f, cur[x * bpp + 1] / 255f, cur[x * bpp + 2] / 255f, bpp == 4 ? cur[x * bpp + 3] / 255f : 1f));
+				byte[] t = prev; prev = cur; cur = t;
+			}
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
