@@ -1,7 +1,7 @@
 // The start (host's part): as Unity's player, registers the scenes, takes the user's taps from standard input
 // (ConsoleInput), loads the first scene and runs frames until Application.Quit or the frame count of --frames; it prints
-// a line on each scene load, on each of the village's scenes and on each of the battle's steps. The rest of the command line is the game's own
-// (StartUpScene reads _L, _T, _H, _S and _W itself and passes over this option).
+// a line on each scene load, on each of the village's scenes and on each of the battle's steps. The rest of the command
+// line is the game's own (StartUpScene reads _L, _T, _H, _S and _W itself and passes over this option).
 using System;
 using UnityEngine;
 
@@ -15,7 +15,7 @@ namespace Player
 			int at = Array.IndexOf(args, "--frames");
 			if (at >= 0 && (at + 1 >= args.Length || !int.TryParse(args[at + 1], out frames)))
 			{
-				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p] < taps (lines \"tap X Y\", \"type TEXT\", \"wait FRAMES\")");
+				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p] < taps (lines \"tap X Y\", \"type TEXT\", \"wait FRAMES\", \"look\")");
 				return 2;
 			}
 			// The store's billing plugin, which LanbeTix.PurchaseAndroid reaches through AndroidJavaClass: it answers unpaid.

@@ -126,8 +126,8 @@ public class TitleJobTests
 		}
 	}
 
-	// The shipped asset list's count line (its third).
-	static int ShippedAssetCount()
+	// The number of bundles the shipped asset list names (its third line).
+	static int ShippedAssets()
 	{
 		return int.Parse(File.ReadAllLines(Path.Combine(Application.dataPath, "GameData/1/Com/AssetList.bytes"))[2]);
 	}
@@ -205,7 +205,7 @@ public class TitleJobTests
 			t.RunToTitle();
 			Assert.Equal(new[] { "system/getFileVersion", "asset/SystemParam/system_param_1.bytes", "system/getMaintenance",
 				"system/getFileVersion", "system/getMaintenance" }, t.Actions());
-			Assert.Equal(ShippedAssetCount(), AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ShippedAssets(), AssetBundleData.ListAssetFileNum);
 		}
 	}
 
@@ -294,7 +294,7 @@ public class TitleJobTests
 			t.Start().RunTo(TitleMain.eMainStep.WAIT_TITLE);
 
 			Assert.Equal(TitleInstall.eStep.COMP, t.Main.Install.Step);
-			Assert.Equal(ShippedAssetCount(), AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ShippedAssets(), AssetBundleData.ListAssetFileNum);
 			Assert.Equal(0, AssetBundleData.ChkFileName("title_swf_pack", 0));
 			Assert.Equal(1, ComOption.LastAssetsVer);
 			Assert.Equal(1, ComOption.TitleDownloadAssetVer);

@@ -1,9 +1,10 @@
 // A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath. An untyped load
 // of a missing path gives null, as in Unity; a typed load of missing art gives a blank placeholder. A file "<path>.prefab"
 // is a blank GameObject prefab, a placeholder for art a job needs: empty, a bare object; else it names, a line each, what
-// the scripts look up in that art: "child <path>" an object under the root ("root/Waist/Head"), "component <path> <Type>"
-// a component on it ("." is the root), "clip <name> <length> [<time> <function> <argument>]..." a clip of the root's
-// Animation with the events it sends (Media.cs), in the order the scripts number them; "#" starts a comment.
+// the scripts look up in that art: a component the root carries (as "BoxCollider"), "child <path>" an object under the
+// root ("root/Waist/Head"), "component <path> <Type>" a component on it ("." is the root), "clip <name> <length> [<time>
+// <function> <argument>]..." a clip of the root's Animation with the events it sends (Media.cs), in the order the scripts
+// number them; "#" starts a comment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,8 +79,9 @@ namespace UnityEngine
 				foreach (string raw in text.Split('\n'))
 				{
 					string[] w = raw.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
-					if (w.Length < 2 || w[0].StartsWith("#")) continue;
-					if (w[0] == "child") Child(root, w[1]);
+					if (w.Length == 0 || w[0].StartsWith("#")) continue;
+					if (w.Length == 1) root.AddComponent(FindType(w[0]));
+					else if (w[0] == "child") Child(root, w[1]);
 					else if (w[0] == "component" && w.Length >= 3) Child(root, w[1]).AddComponent(FindType(w[2]));
 					else if (w[0] == "clip" && w.Length >= 3)
 					{
@@ -107,8 +109,11 @@ namespace UnityEngine
 			return t.gameObject;
 		}
 
+		// An engine component first, else a script's by its name.
 		static Type FindType(string name)
 		{
+			Type engine = typeof(Object).Assembly.GetType("UnityEngine." + name);
+			if (engine != null) return engine;
 			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 				foreach (Type t in a.GetTypes())
 					if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
