@@ -1315,7 +1315,8 @@ public class BattleLoad
     while(true)
     {
       // Index 1 of the first dimension is the low texture list; type picks a list within it, e.g.
-      // type 0 in normal mode reads battle_pack through battle_2_pack.
+      // type 0 reads bundle tx300 in normal mode, and battle_pack through battle_2_pack by resource
+      // name in low texture mode.
       if ( m_AssetTexList[resNo][type].Length <= m_TexOtherLoadStep )
       {
         m_TexOtherLoadStep = 0;

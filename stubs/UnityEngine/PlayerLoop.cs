@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: the player loop (lifecycle calls, coroutines, Invoke, destruction, scene loads) and Time.
+// A plain stand-in for the Unity engine: the player loop (lifecycle calls, coroutines, Invoke, animations, destruction, scene loads) and Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
