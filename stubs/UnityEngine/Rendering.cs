@@ -31,7 +31,7 @@ namespace UnityEngine
 			if (m_Pixels == null) m_Pixels = new Color[m_Width * m_Height];
 			m_Pixels[y * m_Width + x] = color;
 		}
-		// A texture no pixel was set on (a new one, or one loaded from a file, which is not decoded) reads as Unity fills a
+		// A texture no pixel was set on (a new one, or one whose file gives no pixels) reads as Unity fills a
 		// new texture: opaque; pixel-tested buttons on blank art are hit anywhere on their image.
 		public Color GetPixel(int x, int y)
 		{

@@ -86,7 +86,15 @@ namespace nsComDisp2DScreen {
 			if ( path_info.path != null ) {
 				if ( path_info.path.texuv_enable ) {
 					for ( int i = 0; i < path_info.path.texuv_num; i++ ) {
-						list.InitTex( path_info.path.texuv_path[ i ].m_uv_path, path_info.path.texuv_path[ i ].m_tex_path );
+						// A name the screen's loader has read from a bundle (DataReferenceItem) is taken from there, a path from Resources.
+						TexUVPath texuv = path_info.path.texuv_path[ i ];
+						UvListFile uv = DataReferenceResource.GetUvListFile( texuv.m_uv_path, false );
+						TextureChain tex = DataReferenceResource.GetTexture( texuv.m_tex_path, false, true, false );
+						if ( uv != null && tex != null ) {
+							list.InitTex( uv, tex );
+						} else {
+							list.InitTex( texuv.m_uv_path, texuv.m_tex_path );
+						}
 					}
 				}
 			} else if ( path_info.m_texture_list != null ) {
