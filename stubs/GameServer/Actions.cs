@@ -50,9 +50,7 @@ namespace GameServer
 
 		static readonly Dictionary<string, Handler> s_Actions = new Dictionary<string, Handler>
 		{
-			// Title: version, maintenance, login (TitleNetVerChk, TitleNetMenteChk, TitleNetLoginStart, TitleNetDorbetorLogin).
-			{ "system/getFileVersion", (q, r) => { } },					// fv goes with every answer
-			{ "system/getMaintenance", (q, r) => { } },					// never in maintenance (that would be sc -19005)
+			// Title: login (TitleNetLoginStart, TitleNetDorbetorLogin); the version, maintenance and customer code in TitleActions.cs.
 			{ "Debug/login", (q, r) => LoginReply(Login(q, "loginId", null), r) },
 			{ "login/LoginSp", (q, r) => LoginReply(Login(q, "uid", null), r) },
 			{ "Login/loginSecret", (q, r) => LoginReply(Login(q, "loginId", Str(q, "pass")), r) },
@@ -60,7 +58,6 @@ namespace GameServer
 			{ "login/registUserNamePc", RegistUserName },
 			{ "login/RegistUserNameSp", RegistUserName },
 			{ "Login/createGameData", (q, r) => NewGame(Me(q)) },
-			{ "login/getCustomerCd", CustomerCode },
 			// Village entry load (VillageMain.ContAccessAll).
 			{ "system/getSystemParam", SystemParam },
 			{ "village/getVillageData", VillageData },
@@ -186,6 +183,7 @@ namespace GameServer
 		// with no name and no game data. Each login opens a new session.
 		static User Login(JsonData q, string kind, string pass)
 		{
+			Maintenance();
 			string id = Need(q, kind);
 			User u = s_State.Users.Find(x => IdOf(x, kind, id));
 			if (u == null)
@@ -244,13 +242,6 @@ namespace GameServer
 			r["userId"] = u.UserId.ToString();
 			r["userName"] = u.Name;
 			r["sid"] = u.Sid;
-		}
-
-		static void CustomerCode(JsonData q, JsonData r)
-		{
-			User u = Me(q);
-			r["code"] = u.CustomerCode = u.CustomerCode ?? NewKey(9, "0123456789");
-			r["pass"] = u.CustomerPass = u.CustomerPass ?? NewKey(8, "abcdefghijkmnpqrstuvwxyz23456789");
 		}
 
 		// ComNetGetSystemParam reads the first five without a fallback.

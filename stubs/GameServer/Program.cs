@@ -19,8 +19,6 @@ namespace GameServer
 		public const int DATA_VER = 1;
 		// Protocol texts the client may send (StartUpScene's _S: 10800, 110800, 210800, 310800) and the CONNECT value of each row.
 		static readonly string[,] PROTOCOLS = { { "1.8.0", "4" }, { "11.8.0", "5" }, { "21.8.0", "2" }, { "31.8.0", "1" } };
-		// App version of every row, in ComVersion.ChkApriVersion's "NN.NN.NN" form: AppEnv.PubVersionNo 10800, not newer.
-		const string APP_VER = "01.08.00";
 
 		static int s_Port = 8642;
 		static string s_DataDir;
@@ -141,7 +139,8 @@ namespace GameServer
 		}
 
 		// ComVersion.SetVersionList's form: a first line it skips, the row count, then 9 lines per row in eVerListItem order
-		// (PROTOCOL, WEB_PLAYER, IOS, ANDROID, DATA_VER, CONNECT, URL1, URL2, ASSET_VER). URL1 and URL2 are this server.
+		// (PROTOCOL, WEB_PLAYER, IOS, ANDROID, DATA_VER, CONNECT, URL1, URL2, ASSET_VER). URL1 and URL2 are this server; the app
+		// version, in ComVersion.ChkApriVersion's "NN.NN.NN" form, is TitleActions.cs's setting.
 		static string VersionList()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -149,7 +148,7 @@ namespace GameServer
 			string url = "http://127.0.0.1:" + s_Port + "/";
 			for (int i = 0; i < PROTOCOLS.GetLength(0); i++)
 			{
-				foreach (string item in new[] { PROTOCOLS[i, 0], APP_VER, APP_VER, APP_VER, DATA_VER.ToString(), PROTOCOLS[i, 1], url, url + "asset/", "0" })
+				foreach (string item in new[] { PROTOCOLS[i, 0], Actions.AppVersion, Actions.AppVersion, Actions.AppVersion, DATA_VER.ToString(), PROTOCOLS[i, 1], url, url + "asset/", "0" })
 				{
 					sb.Append(item).Append('\n');
 				}
