@@ -21,7 +21,7 @@ namespace GameServer
 		static readonly string[,] PROTOCOLS = { { "1.8.0", "4" }, { "11.8.0", "5" }, { "21.8.0", "2" }, { "31.8.0", "1" } };
 
 		static int s_Port = 8642;
-		static string s_DataDir;
+		internal static string s_DataDir;
 		static RSACryptoServiceProvider s_Rsa;
 
 		static int Main(string[] args)
