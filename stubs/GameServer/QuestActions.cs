@@ -165,7 +165,7 @@ namespace GameServer
 			return v;
 		}
 
-		// Sortie points of a kind after what came back since their time; UpdDt is when the next one comes back.
+		// Sortie points of a kind after what came back since their time; UpdDt is when the next one comes back ("0": all are back).
 		static int Sally(User u, string kind)
 		{
 			int[] rule = SALLY[kind];
@@ -186,7 +186,7 @@ namespace GameServer
 		{
 			string at;
 			Sally(u, kind);
-			return u.SallyAt.TryGetValue(kind, out at) ? at : "";
+			return u.SallyAt.TryGetValue(kind, out at) && at != "" ? at : "0";
 		}
 
 		// Takes the points of a sortie, or refuses it (the client shows the code's message).
@@ -308,7 +308,7 @@ namespace GameServer
 			if (!QuestOpen(u, d)) throw new Fail(-21201, "quest " + d.Id + " is not open");
 			foreach (KeyValuePair<string, JsonData> kv in QuestRow(u, d)) r[kv.Key] = kv.Value;
 			r["questDesc"] = d.Desc;
-			r["bgmId"] = "4";
+			r["bgmId"] = "0";
 			r["bombDoraList"] = Arr();
 		}
 
@@ -362,8 +362,8 @@ namespace GameServer
 			r["cpuCorpsName"] = d.Name;
 			r["cpuTorchHp"] = "1000";
 			r["bossId"] = "-1";
-			BattleField(r, corps, Reserve(u, q));
-			r["cpuCorpsList"] = Enemies(d.Enemies);
+			BattleField(r, corps, Reserve(u, q), 0);
+			r["cpuCorpsList"] = Enemies(d.Enemies, 0);
 		}
 
 		static void StartBattle(User u, string kind, long target, JsonData r)
@@ -381,12 +381,13 @@ namespace GameServer
 			u.BattleKind = null;
 		}
 
-		// What every battle start holds: the field, time, costs and the player's corps and helper.
-		static void BattleField(JsonData r, JsonData corps, JsonData reserve)
+		// What every battle start holds: the field, time, costs and the player's corps and helper. The win condition: 0 the
+		// enemy's fortress falls, 1 the raid's target unit falls.
+		static void BattleField(JsonData r, JsonData corps, JsonData reserve, int winCondition)
 		{
 			r["drawNo"] = "1";
 			r["battleFieldNo"] = "1";
-			r["winCondition"] = "1";
+			r["winCondition"] = winCondition.ToString();
 			r["limitTime"] = "180";
 			r["loopStartTime"] = "60";
 			r["loopTime"] = "30";
@@ -401,15 +402,15 @@ namespace GameServer
 			if (reserve != null) r["reserveUnitData"] = reserve;
 		}
 
-		// The enemy corps: one unit a row, ids from 1.
-		static JsonData Enemies(int[][] rows)
+		// The enemy corps: one unit a row, ids from 1; the unit numbered target (0: none) is the one to bring down.
+		static JsonData Enemies(int[][] rows, int target)
 		{
 			JsonData list = Arr();
 			for (int i = 0; i < rows.Length; i++)
 			{
 				int[] e = rows[i];
 				list.Add(Obj("unitId", i + 1, "mCharacterId", e[2], "mCharacterLevel", e[3], "mWeaponId", e[0], "mWeaponLevel", e[1], "lineNo", e[4],
-					"winTarget", 0, "eclipseFlag", 0, "triggerCondition", 1, "triggerParam", 0, "triggerTime", i * 5, "hpCorrection", 0,
+					"winTarget", i + 1 == target ? 1 : 0, "eclipseFlag", 0, "triggerCondition", 1, "triggerParam", 0, "triggerTime", i * 5, "hpCorrection", 0,
 					"dropRewardKind", -1, "dropRewardValue", -1));
 			}
 			return list;
@@ -539,7 +540,7 @@ namespace GameServer
 				if (raid.SubduedAt != null || raid.Ended) continue;
 				RaidDef d = RaidOf(raid);
 				list.Add(Obj("findRaidId", raid.DtlId, "findRaidDtlId", raid.DtlId, "eventKind", 1, "eventId", 1, "questId", d.QuestId, "questNo", d.QuestId,
-					"questName", d.Name, "questContent", d.Desc, "questImageId", 1, "questEndDt", EVENT_END.ToString(CLOCK), "bgmId", 5, "bossImageId", 1,
+					"questName", d.Name, "questContent", d.Desc, "questImageId", 1, "questEndDt", EVENT_END.ToString(CLOCK), "bgmId", 1, "bossImageId", 1,
 					"illumination", 0, "difficulty", 1, "sallyPoint", d.Need, "sallyCount", raid.Sallies, "raidTotalHp", d.Hp, "totalDamage", raid.Damage,
 					"findUserId", u.UserId, "findUserName", u.Name, "subduePoint", d.Point, "findDt", raid.FoundAt, "bombDoraFlg", 0));
 			}
@@ -609,8 +610,8 @@ namespace GameServer
 			r["raidTotalHp"] = d.Hp.ToString();
 			r["totalDamage"] = raid.Damage.ToString();
 			r["bossId"] = "1";
-			BattleField(r, corps, Reserve(u, q));
-			r["cpuCorpsList"] = Enemies(d.Enemies);
+			BattleField(r, corps, Reserve(u, q), 1);
+			r["cpuCorpsList"] = Enemies(d.Enemies, 1);
 		}
 
 		// findRaid/resultFindQuest: the damage dealt counts; the raid is subdued when its HP is gone.
@@ -712,7 +713,7 @@ namespace GameServer
 			r["rankEventList"].Add(Obj("rankEventId", ARENA_EVENT, "rankEventViewFlg", 1, "rankEventName", "Arena Season 1", "rankEventContent", "Battle the other players' corps.",
 				"regulationType1", 0, "regulationValue1", 0, "regulationType2", 0, "regulationValue2", 0, "regulationType3", 0, "regulationValue3", 0,
 				"useArenaPoint", 1, "startDt", EVENT_START.ToString(CLOCK), "endDt", EVENT_END.ToString(CLOCK), "rankEndDt", EVENT_END.ToString(CLOCK),
-				"bannerNo", 1, "bannerUrl", "", "tranType", 0, "bgmId", 6, "rank", ArenaRankOf(u), "category", 1, "participant", ArenaRanked().Count,
+				"bannerNo", 1, "bannerUrl", "", "tranType", 0, "bgmId", 2, "rank", ArenaRankOf(u), "category", 1, "participant", ArenaRanked().Count,
 				"rankPoint", u.ArenaRankPoint, "corpsNo", 0));
 			r["arrivalEventList"] = Arr();
 		}
@@ -763,7 +764,7 @@ namespace GameServer
 			r["userId"] = o.UserId.ToString();
 			r["playerName"] = o.Name;
 			r["cpuTorchHp"] = "1000";
-			BattleField(r, corps, null);
+			BattleField(r, corps, null, 0);
 			r["cpuCorpsList"] = CorpsUnits(o, o.ActiveCorps);
 			r["cpuSupportList"] = Arr();
 		}

@@ -521,6 +521,18 @@ namespace UnityEngine
 			}
 		}
 
+		// Nothing is drawn, but each enabled camera renders in depth order: the scripts on its object get OnPostRender.
+		static void PostRender()
+		{
+			List<Camera> cameras = new List<Camera>();
+			foreach (GameObject go in LiveGameObjects())
+				if (go.activeInHierarchy) cameras.AddRange(Array.FindAll(go.GetComponents<Camera>(), c => c.enabled));
+			cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
+			foreach (Camera c in cameras)
+				foreach (MonoBehaviour b in c.gameObject.GetComponents<MonoBehaviour>())
+					if (!b.m_Destroyed && b.m_Enabled && s_Started.Contains(b)) Message(b, "OnPostRender");
+		}
+
 		static void RunStarts()
 		{
 			for (int pass = 0; pass < 100; pass++)
@@ -552,6 +564,7 @@ namespace UnityEngine
 			RunCoroutines(false);
 			Animation.AdvanceAll(Time.deltaTime);
 			EachBehaviour("LateUpdate", true);
+			PostRender();
 			EachBehaviour("OnGUI", true);
 			RunCoroutines(true);
 
