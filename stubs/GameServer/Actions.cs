@@ -20,6 +20,7 @@ namespace GameServer
 		public int LoginDays;
 		public string LastLoginDate;
 		public List<int> Tutorials = new List<int>();
+		public Dictionary<string, int> Items = new Dictionary<string, int>();	// item id: count
 	}
 
 	// Each job area adds what its players share (unions, boards...) in its own file (partial).
@@ -83,8 +84,6 @@ namespace GameServer
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
 			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
-			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },
-			{ "home/getEventList", (q, r) => Me(q) },					// no eventList: no period event
 			{ "village/getVillageUpdateData", (q, r) => { Me(q); r["findRaidFlag"] = "0"; r["findRaidRewardFlag"] = "0"; } },
 			{ "Review/registReview", (q, r) => Me(q) },
 		};
@@ -293,9 +292,9 @@ namespace GameServer
 			r["timeLoginBonusFlg"] = "0";
 			r["friendListNoticeFlg"] = "1";
 			r["peddlerInfo"] = "0";
-			r["snsFlg"] = "0";
 			r["bombDoraFlg"] = "0";
 			r["achieveRewardCount"] = "0";
+			MenuVillageData(u, r);
 		}
 
 		// VillageMapNetLoadMap: map 0, no facility or developed land beyond the default layouts.
@@ -311,13 +310,26 @@ namespace GameServer
 		static void ItemList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			r["userItemList"] = Arr();
+			r["userItemList"] = UserItems(u);
 			r["magicStone"] = u.MagicStone.ToString();
 			r["funds"] = u.Funds.ToString();
 			r["blackDragonScale"] = u.BlackDragonScale.ToString();
 			r["sallyQuestPoint"] = "100";
 			r["sallyFindPoint"] = "100";
 			r["sallyArenaPoint"] = "100";
+		}
+
+		static JsonData UserItems(User u)
+		{
+			JsonData list = Arr();
+			foreach (KeyValuePair<string, int> i in u.Items)
+			{
+				JsonData item = new JsonData();
+				item["itemId"] = i.Key;
+				item["count"] = i.Value.ToString();
+				list.Add(item);
+			}
+			return list;
 		}
 
 		// ComNetGetUserDataAll: the profile of targetUserId (the player's own on the village load).

@@ -54,6 +54,9 @@ namespace GameServer
 			}
 		}
 
+		// This server's address, as the version list points the client at it.
+		public static string BaseUrl { get { return "http://127.0.0.1:" + s_Port + "/"; } }
+
 		static string FindRoot(string dir)
 		{
 			for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
@@ -146,7 +149,7 @@ namespace GameServer
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.Append(DATA_VER).Append('\n').Append(PROTOCOLS.GetLength(0)).Append('\n');
-			string url = "http://127.0.0.1:" + s_Port + "/";
+			string url = BaseUrl;
 			for (int i = 0; i < PROTOCOLS.GetLength(0); i++)
 			{
 				foreach (string item in new[] { PROTOCOLS[i, 0], APP_VER, APP_VER, APP_VER, DATA_VER.ToString(), PROTOCOLS[i, 1], url, url + "asset/", "0" })

@@ -550,6 +550,12 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines(false);
 			EachBehaviour("LateUpdate", true);
+			// A camera's rendering (which draws nothing here) calls OnPostRender on the scripts beside it.
+			foreach (MonoBehaviour b in s_Behaviours.ToArray())
+			{
+				Camera camera = b.m_Destroyed || !s_Started.Contains(b) ? null : b.GetComponent<Camera>();
+				if (camera != null && camera.enabled && b.m_Enabled && b.gameObject.activeInHierarchy) Message(b, "OnPostRender");
+			}
 			EachBehaviour("OnGUI", true);
 			RunCoroutines(true);
 
