@@ -296,10 +296,10 @@ public static class AssetBundleData
 		return ContReadReq( ChkFileName( resource_name, (int)eName.RESOURCE ), local, error_page );
 	}
 
-	/// <summary>テクスチャのパック（リソース名）を読み込む. 読み込み済みならtrue</summary>
+	/// <summary>テクスチャのパック（リソース名）を読み込む. 読み込み中ならtrue（呼び出し側は false になるまで待つ）</summary>
 	public static bool ContLoadTexture( string resource_name )
 	{
-		return ContReadResourceNameReq( resource_name, false, true ) == (int)AssetBundleLile.eError.END;
+		return ContReadResourceNameReq( resource_name, false, true ) == (int)AssetBundleLile.eError.READ;
 	}
 
 	/// <summary>武器モデル（番号）を読み込む</summary>

@@ -91,6 +91,13 @@ namespace GameServer
 					{
 						if ((r = ns.Read(body, n, length - n)) <= 0) return;
 					}
+					// A tunnel to another host (https through http_proxy, as RalvevanTwitter's requests come): this stand-in reaches none.
+					if (line[0] == "CONNECT")
+					{
+						Console.WriteLine("CONNECT " + line[1] + " -> 502 (no other host is reached)");
+						Respond(ns, "502 Bad Gateway", "text/plain", new byte[0]);
+						return;
+					}
 					// Proxy form carries the absolute URI ("POST http://api.title.example/system/getFileVersion"); origin form the path.
 					string target = line[1];
 					string path = target.StartsWith("http://") ? new Uri(target).AbsolutePath : target;
