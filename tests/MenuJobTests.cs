@@ -459,6 +459,32 @@ public class MenuJobTests : ScreenJobTest
 		Assert.Equal("user/editNoticeSetData {\"groupType\":[\"3\",\"5\"],\"noticeSetFlg\":[\"1\",\"0\"]}", Net("user/editNoticeSetData", OK, new VillageOptionNetSetPush2(dialog)));
 	}
 
+	// Job 35: the options wait while their texture pack loads and then open, also on a later visit, when the pack is loaded;
+	// a pack the asset list does not name does not hold them.
+	[Fact]
+	public void OptionPack_WaitsWhileLoadingAndOpensOnceLoaded()
+	{
+		string[,] versions = ComVersion.VersionList;
+		int assets = AssetBundleData.ListAssetFileNum;
+		try
+		{
+			Responder.AssetFolder("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"));
+			AssetBundleData.ListAssetFileNum = -1;
+			Assert.True(GameStart.RunUntil(() => AssetBundleData.ContDownloadList() != AssetBundleData.eDownloadStat.WAIT));
+			Assert.True(AssetBundleData.ContLoadTexture("option_pack"));
+			Assert.True(GameStart.RunUntil(() => !AssetBundleData.ContLoadTexture("option_pack")));
+			Assert.NotNull(AssetBundleData.InitData("option_pack", null));
+			Assert.False(AssetBundleData.ContLoadTexture("option_pack"));
+			Assert.False(AssetBundleData.ContLoadTexture("no_such_pack"));
+		}
+		finally
+		{
+			AssetBundleData.SetDeleteData("option_pack", false, false);
+			ComVersion.VersionList = versions;
+			AssetBundleData.ListAssetFileNum = assets;
+		}
+	}
+
 	//------------------------------------------------------------------
 	// Job 37: the code the player typed goes as it is; a code the server refuses comes back with its code (the screen picks
 	// its message by it), not the error page.
