@@ -257,9 +257,9 @@ namespace GameServer
 			r["timeLoginBonusFlg"] = "0";
 			r["friendListNoticeFlg"] = "1";
 			r["peddlerInfo"] = "0";
-			r["snsFlg"] = "0";
 			r["bombDoraFlg"] = "0";
 			r["achieveRewardCount"] = "0";
+			MenuVillageData(u, r);
 		}
 
 		// VillageMapNetLoadMap: the map numbers, the facilities and the developed land.
