@@ -16,11 +16,11 @@ namespace GameServer
 		public bool Started;				// game data made (Login/createGameData)
 		public string CustomerCode, CustomerPass;
 		public int Funds = 3000, Material = 3000, MagicStone = 0, BlackDragonScale = 0;
+		public Dictionary<string, int> Items = new Dictionary<string, int>();	// item id -> count
 		public long CorpsForce;
 		public int LoginDays;
 		public string LastLoginDate;
 		public List<int> Tutorials = new List<int>();
-		public Dictionary<string, int> Items = new Dictionary<string, int>();	// item id: count
 	}
 
 	// Each job area adds what its players share (unions, boards...) in its own file (partial).
@@ -63,7 +63,6 @@ namespace GameServer
 			{ "system/getSystemParam", SystemParam },
 			{ "union/getMyUnionInfo", (q, r) => { Me(q); r["unionId"] = "-1"; } },
 			{ "userItem/getUserItemList", ItemList },
-			{ "Conquest/getConquestUnderList", (q, r) => { Me(q); r["conquestUnderList"] = Arr(); } },
 			{ "user/getUserData", UserData },
 			{ "user/getTutorialList", TutorialList },
 			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
@@ -73,7 +72,6 @@ namespace GameServer
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
 			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
-			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
 			{ "Review/registReview", (q, r) => Me(q) },
 		};
@@ -263,22 +261,23 @@ namespace GameServer
 			r["magicStone"] = u.MagicStone.ToString();
 			r["funds"] = u.Funds.ToString();
 			r["blackDragonScale"] = u.BlackDragonScale.ToString();
-			r["sallyQuestPoint"] = "100";
-			r["sallyFindPoint"] = "100";
-			r["sallyArenaPoint"] = "100";
+			SallyPoint(q, r);
 		}
 
 		static JsonData UserItems(User u)
 		{
 			JsonData list = Arr();
-			foreach (KeyValuePair<string, int> i in u.Items)
-			{
-				JsonData item = new JsonData();
-				item["itemId"] = i.Key;
-				item["count"] = i.Value.ToString();
-				list.Add(item);
-			}
+			foreach (KeyValuePair<string, int> i in u.Items) if (i.Value > 0) list.Add(Obj("itemId", i.Key, "count", i.Value));
 			return list;
+		}
+
+		// A JSON object of the given keys and values, values as text (as the client reads them).
+		static JsonData Obj(params object[] kv)
+		{
+			JsonData o = new JsonData();
+			o.SetJsonType(JsonType.Object);
+			for (int i = 0; i + 1 < kv.Length; i += 2) o[(string)kv[i]] = kv[i + 1] is JsonData ? (JsonData)kv[i + 1] : new JsonData(Convert.ToString(kv[i + 1]));
+			return o;
 		}
 
 		// ComNetGetUserDataAll: the profile of targetUserId (the player's own on the village load).
@@ -301,7 +300,7 @@ namespace GameServer
 			r["maxSendReqCount"] = "30";
 			r["rcvReqCount"] = "0";
 			r["maxRcvReqCount"] = "30";
-			r["playerExpPoint"] = "0";
+			r["playerExpPoint"] = t.PlayerExp.ToString();
 			r["friendStatus"] = "0";
 		}
 

@@ -42,14 +42,6 @@ namespace GameServer
 			return DateTime.Now.Date.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
-		static JsonData Obj(params string[] pairs)
-		{
-			JsonData o = new JsonData();
-			o.SetJsonType(JsonType.Object);
-			for (int i = 0; i + 1 < pairs.Length; i += 2) o[pairs[i]] = pairs[i + 1];
-			return o;
-		}
-
 		// The news: a banner that opens the shop (VillageHomeBannerData.eAction SHOP, 4) and one that opens a page of the
 		// site (WEB_SITE, 1), running from yesterday for a month; image 0 is none.
 		static JsonData Banners()
