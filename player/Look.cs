@@ -89,13 +89,15 @@ namespace Player
 			Debug.Log(sb.ToString());
 		}
 
-		// A button's point: its centre where a tap there reaches it, else the first point of a grid over it that does.
+		// A button's point: its centre where a tap there reaches it, else the first point of a grid over it that does (on the
+		// screen: a button that a closed layout moved off it takes no tap).
 		static void Button(List<KeyValuePair<Vector2, string>> buttons, object view, float x, float y, float w, float h, Predicate<Vector2> reaches)
 		{
 			for (int i = -1; i < 64; i++)
 			{
 				Vector2 p = i < 0 ? new Vector2(x + w / 2, y + h / 2) : new Vector2(x + w * (i % 8 * 2 + 1) / 16, y + h * (i / 8 * 2 + 1) / 16);
 				p = Tap(p);
+				if (p.x < 0f || p.y < 0f || p.x > Screen.width || p.y > Screen.height) continue;
 				if (!reaches(new Vector2((p.x - SystemManager.AdjustPosition.x) / SystemManager.AdjustScale, (p.y - SystemManager.AdjustPosition.y) / SystemManager.AdjustScale))) continue;
 				buttons.Add(Item(p.x, p.y, "button " + Name(view) + " tap " + p.x + " " + p.y));
 				return;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,14 @@ public class DialogTests
 		}
 	}
 
+	// Whether a text label on screen (FontObject's labels, which a TextView's Draw sets) holds the text.
+	static bool LabelShows(string text)
+	{
+		foreach (FontObject.PoolItem item in ((IDictionary)typeof(FontObject).GetField("s_list", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Values)
+			if (item.guitext_enable && item.guitext_text.Contains(text)) return true;
+		return false;
+	}
+
 	[Fact]
 	public void YesNoWindow_CountsAsOpenUntilClosedAndGivesTheTappedButtonOnceAfter()
 	{
@@ -54,6 +64,7 @@ public class DialogTests
 			Assert.True(ComAlart.ChkWindowDisp());
 			Application.RunFrames(2);
 			Assert.True(ComAlart.ChkWindowDisp());
+			Assert.True(LabelShows("question"));
 
 			GameStart.Tap(NO_X, BUTTON_Y);
 			Application.RunFrames(20);
@@ -61,6 +72,7 @@ public class DialogTests
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.CANCEL }, screen.Answers);
 			Assert.False(screen.OpenWhenAnswered);
 			Assert.False(ComAlart.ChkWindowDisp());
+			Assert.False(LabelShows("question"));
 		});
 	}
 

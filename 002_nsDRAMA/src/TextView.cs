@@ -181,14 +181,20 @@ public class TextView : ViewBase
 
 	/// <summary>
 	/// ラベル描画（DrawMode が sprite の時）
+	/// AbsoluteLayout.Draw は非表示のレイアウトの下の文字も呼ぶので、親のどれかが非表示ならラベルを消す
 	/// </summary>
 	public override void Draw()
 	{
 		bool draw = ( DrawMode == EDrawMode.sprite ) && PreDraw();
+		bool hide = !enabled || IsOutScreen;
+		for( ViewBase view = Parent; view != null && !hide; view = view.Parent )
+		{
+			hide = !view.enabled;
+		}
 
 		m_Text2.TextData = m_RenderText;
 		m_Text2.DrawMode = draw ? ViewBase2.eDrawMode.SPRITE : ViewBase2.eDrawMode.GUI;
-		m_Text2.Draw( !enabled || IsOutScreen );
+		m_Text2.Draw( hide );
 	}
 
 	/// <summary>
