@@ -95,6 +95,9 @@ public class BattleTests
 			Resources.RegisterPrefab("3D/RenderTexture/rt_hp/" + hp, () => Art(hp, "HPscale", "damage_add"));
 		// The effect art is not in the repo either: the battle runs in the game's low-texture mode, which plays none.
 		ComUpdate.Instance.LowTextureFg = true;
+		// No asset list: the units' models are BattleData's blank ones, without motion clips. A test before may have left
+		// the shipped list loaded, whose model bundles no server serves here: the models would fail to load.
+		AssetBundleData.ListAssetFileNum = -1;
 		BattleMain main = new BattleMain(null);
 		s_Made.Add(new GameObject("EffectManager"));
 		s_Made[s_Made.Count - 1].AddComponent<EffectManager>();
@@ -110,7 +113,7 @@ public class BattleTests
 	{
 		main.Calc.InitFunc();
 		for (int ct = 0; ct < main.Calc.unitLength; ct++)
-			while (main.Calc.BattleData.LoadCharaModel(ct) == eLoadStat.WAIT) Application.RunFrames(1);
+			Assert.True(GameStart.RunUntil(() => main.Calc.BattleData.LoadCharaModel(ct) == eLoadStat.SUCCESS));
 		main.Calc.BgEffectSetting();
 		main.Calc.BgModel.InitializeBgModel(Art("bg", "ef_guide", "start"));
 		GameObject[] fort = { Art("fort", "torch", "hit"), Art("fort", "torch", "hit"), Art("fort", "torch", "hit"), Art("fort", "torch", "hit") };
@@ -120,9 +123,9 @@ public class BattleTests
 		main.Calc.GameState = BattleCalc.EStateType.START_WAIT;
 	}
 
-	// ContBattleMain: one DoUpdate a frame with auto on, until BattleMain has a result. The engine stand-in plays no
-	// motion clips, so the hit event an attack clip carries (MotionCallbackHandler.CallbackActionTiming "11") is sent
-	// here while an attack waits for it. Once a side has won, the player taps through the victory display.
+	// ContBattleMain: one DoUpdate a frame with auto on, until BattleMain has a result. The blank models carry no motion
+	// clips, so the hit event an attack clip carries (MotionCallbackHandler.CallbackActionTiming "11") is sent here while
+	// an attack waits for it. Once a side has won, the player taps through the victory display.
 	static void Fight(BattleMain main, Func<bool> done = null)
 	{
 		main.AutoFg = true;

@@ -15,7 +15,7 @@ public class MenuJobTests : ScreenJobTest
 	readonly int[] m_RareUp = { ParamCommon.WeaponRareParamUpTbl[0, 0, 9], ParamCommon.WeaponRareParamUpTbl[0, 0, 11] };
 
 	// The weapon masters: the data the build ships.
-	public MenuJobTests() : base("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"))
+	public MenuJobTests() : base("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"))
 	{
 	}
 
@@ -515,7 +515,7 @@ public class MenuJobTests : ScreenJobTest
 		VillageMain main = null;
 		try
 		{
-			Responder.AssetFolder("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"));
+			Responder.AssetFolder("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"));
 			AssetBundleData.ListAssetFileNum = -1;
 			Assert.True(GameStart.RunUntil(() => AssetBundleData.ContDownloadList() != AssetBundleData.eDownloadStat.WAIT));
 			foreach (Func<ComLoad.eDownloadStat> loader in new Func<ComLoad.eDownloadStat>[] { ComLoad.ContMapDefDataLoad, ComLoad.ContFacMapDefDataLoad,

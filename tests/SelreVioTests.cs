@@ -7,7 +7,7 @@ using Xunit;
 
 public class SelreVioTests
 {
-	static string Data(string name) { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name); }
+	static string Data(string name) { return Path.Combine(GameStart.Bin, "data", name); }
 
 	// Runs in a fresh AppDomain, where no key has been set yet.
 	public static void EncryptWithoutKey()
@@ -18,7 +18,7 @@ public class SelreVioTests
 	[Fact]
 	public void CipherRsa_EncryptsWithTheCertificateAndDecryptsWithThePkcs12Key()
 	{
-		var domain = AppDomain.CreateDomain("fresh", null, AppDomain.CurrentDomain.SetupInformation);
+		var domain = AppDomain.CreateDomain("fresh", null, new AppDomainSetup { ApplicationBase = GameStart.Bin });
 		try {
 			Assert.ThrowsAny<Exception>(() => domain.DoCallBack(EncryptWithoutKey));
 		} finally {

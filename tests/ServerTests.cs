@@ -20,7 +20,7 @@ public class ServerTests
 		free.Start();
 		int port = ((IPEndPoint)free.LocalEndpoint).Port;
 		free.Stop();
-		string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe");
+		string exe = Path.Combine(GameStart.Bin, "GameServer.exe");
 		List<string> lines = new List<string>();
 		Process server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + port) { UseShellExecute = false, RedirectStandardOutput = true });
 		server.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };

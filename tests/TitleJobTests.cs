@@ -96,6 +96,9 @@ public class TitleJobTests
 					UnityEngine.Object.DestroyImmediate(go);
 			ComAlart.SetWindowClose();
 			Application.RunFrames(10);
+			// A request the title still has out (the login a test saw go out) ends against its server: its reply would
+			// otherwise land in a later test, over what is put back below.
+			Assert.True(GameStart.RunUntil(() => !URLRequestManager.IsBusy));
 			Server.Dispose();
 			GameStart.DropErrorPage();
 			// No version list and no asset list, as before: the asset folder is gone for the tests after.

@@ -13,7 +13,7 @@ public class ViewTests
 		GameStart.Ensure();
 	}
 
-	static string Xml(string name) { return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name)); }
+	static string Xml(string name) { return File.ReadAllText(Path.Combine(GameStart.Bin, "data", name)); }
 
 	// As TitleInstall puts an installed layout in the cache and a screen then reads it by path.
 	static Layout ReadTestLayout()

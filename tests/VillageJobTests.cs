@@ -10,7 +10,7 @@ using Xunit;
 public class VillageJobTests : IDisposable
 {
 	static bool s_Masters;
-	static readonly string GameData = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"));
+	static readonly string GameData = Path.GetFullPath(Path.Combine(GameStart.Bin, "../../../../GameData"));
 	readonly Responder m_Server = new Responder();
 	VillageMain m_Village;
 	readonly int[,] m_BuildParam = VillageDefine.m_BuildParam == null ? null : (int[,])VillageDefine.m_BuildParam.Clone();

@@ -17,6 +17,8 @@ public static class GameStart
 	// This run's temp folder. persistentDataPath lies four folders below it, as ComUpdate keeps the device id file four
 	// folders above persistentDataPath.
 	public static readonly string Root = Path.Combine(Path.GetTempPath(), "tests" + Guid.NewGuid().ToString("N"));
+	// The tests' build folder, with their data and the built programs (the runner's own domain has its base elsewhere).
+	public static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(GameStart).Assembly.CodeBase).LocalPath);
 	static bool s_Sounds;
 
 	static GameStart()
