@@ -468,7 +468,7 @@ public class MenuJobTests : ScreenJobTest
 		int assets = AssetBundleData.ListAssetFileNum;
 		try
 		{
-			Responder.AssetFolder("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"));
+			Responder.AssetFolder("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"));
 			AssetBundleData.ListAssetFileNum = -1;
 			Assert.True(GameStart.RunUntil(() => AssetBundleData.ContDownloadList() != AssetBundleData.eDownloadStat.WAIT));
 			Assert.True(AssetBundleData.ContLoadTexture("option_pack"));
