@@ -126,6 +126,12 @@ public class TitleJobTests
 		}
 	}
 
+	// The row count of the shipped asset list (its third line).
+	static int ShippedAssetCount()
+	{
+		return int.Parse(File.ReadAllLines(Path.Combine(Application.dataPath, "GameData/1/Com/AssetList.bytes"))[2]);
+	}
+
 	static FieldInfo Field(Type t, string name)
 	{
 		return t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic);
@@ -199,7 +205,7 @@ public class TitleJobTests
 			t.RunToTitle();
 			Assert.Equal(new[] { "system/getFileVersion", "asset/SystemParam/system_param_1.bytes", "system/getMaintenance",
 				"system/getFileVersion", "system/getMaintenance" }, t.Actions());
-			Assert.Equal(19, AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ShippedAssetCount(), AssetBundleData.ListAssetFileNum);
 		}
 	}
 
@@ -288,7 +294,7 @@ public class TitleJobTests
 			t.Start().RunTo(TitleMain.eMainStep.WAIT_TITLE);
 
 			Assert.Equal(TitleInstall.eStep.COMP, t.Main.Install.Step);
-			Assert.Equal(19, AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ShippedAssetCount(), AssetBundleData.ListAssetFileNum);
 			Assert.Equal(0, AssetBundleData.ChkFileName("title_swf_pack", 0));
 			Assert.Equal(1, ComOption.LastAssetsVer);
 			Assert.Equal(1, ComOption.TitleDownloadAssetVer);

@@ -107,19 +107,19 @@ public static class ComAlartWindow
 		{
 			return;
 		}
-		ComWinAlertTextLogBaseUnitLayout2 log_base = new ComWinAlertTextLogBaseUnitLayout2(true, m_Screen);
+		ComWinAlertTextLogBaseUnitLayout2 log_base = new ComWinAlertTextLogBaseUnitLayout2(false, m_Screen);
 		log_base.CreateUnit("log_base", -1, LAYER, true, m_TouchMgr);
 		m_UnitMain.AddUnit(log_base);
 		for(int i = 0; i < text_list.Length; i++)
 		{
-			ComWinAlertTextLogPanelUnitLayout2 panel = new ComWinAlertTextLogPanelUnitLayout2(true, m_Screen);
+			ComWinAlertTextLogPanelUnitLayout2 panel = new ComWinAlertTextLogPanelUnitLayout2(false, m_Screen);
 			panel.CreateUnit("log_panel," + i, i, LAYER, true, m_TouchMgr);
 			panel.SetData(text_list[i]);
 			log_base.AddScrollUnit(panel);
 		}
 		log_base.SortScrollUnit();
 
-		m_UnitBase = new ComWinAlertTextLogMaskUnitLayout2(true, m_Screen);
+		m_UnitBase = new ComWinAlertTextLogMaskUnitLayout2(false, m_Screen);
 		m_UnitBase.CreateUnit("mask", -1, LAYER, true, m_TouchMgr, CallbackButton);
 		m_UnitMain.AddUnit(m_UnitBase);
 	}
@@ -204,7 +204,9 @@ public static class ComAlartWindow
 		m_TouchMgr			= new Layout2TouchManager();
 		m_TouchMgr.Enable	= true;
 		m_Screen			= new Disp2DScreen2(m_TouchMgr);
-		m_UnitMain			= new ComWinAlertMainUnitLayout2(true, m_Screen);
+		m_Screen.SetDisp(true);
+		m_Screen.SetTouchCheck(true);
+		m_UnitMain			= new ComWinAlertMainUnitLayout2(false, m_Screen);
 		m_UnitMain.CreateUnit("main", -1, LAYER, true, m_TouchMgr);
 		m_InputType			= eButton.NONE;
 		m_OpenSeReq			= -1;
@@ -222,7 +224,7 @@ public static class ComAlartWindow
 		{
 			return;
 		}
-		m_UnitBase = new ComWinAlertCommonM2BaseUnitLayout2(true, m_Screen);
+		m_UnitBase = new ComWinAlertCommonM2BaseUnitLayout2(false, m_Screen);
 		m_UnitBase.CreateUnit("base", -1, LAYER, true, m_TouchMgr, CallbackButton);
 		m_UnitMain.AddUnit(m_UnitBase);
 		SetButtons(ok_button);
@@ -254,7 +256,7 @@ public static class ComAlartWindow
 		{
 			return;
 		}
-		ComWinAlertItemGetBaseUnitLayout2 list_base = new ComWinAlertItemGetBaseUnitLayout2(true, m_Screen);
+		ComWinAlertItemGetBaseUnitLayout2 list_base = new ComWinAlertItemGetBaseUnitLayout2(false, m_Screen);
 		list_base.CreateUnit("list_base", -1, LAYER, true, m_TouchMgr);
 		m_UnitMain.AddUnit(list_base);
 		for(int i = 0; i < list.Length; i++)
@@ -263,14 +265,14 @@ public static class ComAlartWindow
 			{
 				continue;
 			}
-			ComWinAlertItemGetPanelUnitLayout2 panel = new ComWinAlertItemGetPanelUnitLayout2(true, m_Screen);
+			ComWinAlertItemGetPanelUnitLayout2 panel = new ComWinAlertItemGetPanelUnitLayout2(false, m_Screen);
 			panel.CreateUnit("list_panel," + i, i, LAYER, true, m_TouchMgr);
 			panel.SetData(list[i].RewardName, list[i].RewardCount, list[i].RewardImageNo, have_over_disp && list[i].IsGetHaveOver());
 			list_base.AddScrollUnit(panel);
 		}
 		list_base.SortScrollUnit();
 
-		m_UnitBase = new ComWinAlertItemGetMaskUnitLayout2(true, m_Screen);
+		m_UnitBase = new ComWinAlertItemGetMaskUnitLayout2(false, m_Screen);
 		m_UnitBase.CreateUnit("mask", -1, LAYER, true, m_TouchMgr, CallbackButton);
 		m_UnitMain.AddUnit(m_UnitBase);
 		SetButtons(ok_button);

@@ -65,21 +65,18 @@ namespace GameServer
 			{ "system/getSystemParam", SystemParam },
 			{ "village/getVillageData", VillageData },
 			{ "village/getVillageMap", VillageMap },
-			{ "union/getMyUnionInfo", (q, r) => { Me(q); r["unionId"] = "-1"; } },
 			{ "userItem/getUserItemList", ItemList },
 			{ "weapon/getWeaponList", (q, r) => { Me(q); r["weaponList"] = Arr(); } },
 			{ "character/getUserCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); } },
 			{ "Support/getSupportList", (q, r) => { Me(q); r["supportList"] = Arr(); } },
 			{ "corps/getCorpsList", (q, r) => { Me(q); r["activeNo"] = "0"; r["corpsList"] = Arr(); } },
 			{ "Conquest/getConquestUnderList", (q, r) => { Me(q); r["conquestUnderList"] = Arr(); } },
-			{ "user/getUserData", UserData },
 			{ "user/getTutorialList", TutorialList },
 			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
 			// Home screen (VillageHomeMain) and the village's polls.
 			{ "Corps/changeCorpsForce", (q, r) => Me(q).CorpsForce = long.Parse(Need(q, "corpsForce")) },
 			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
-			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
 			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
@@ -103,10 +100,12 @@ namespace GameServer
 			u.Started = true;
 			NewVillage(u);
 			NewArmy(u);
+			NewMailbox(u);
 		}
 
 		static partial void NewVillage(User u);
 		static partial void NewArmy(User u);
+		static partial void NewMailbox(User u);
 
 		public static void Load(string file)
 		{
@@ -318,30 +317,6 @@ namespace GameServer
 			r["sallyQuestPoint"] = "100";
 			r["sallyFindPoint"] = "100";
 			r["sallyArenaPoint"] = "100";
-		}
-
-		// ComNetGetUserDataAll: the profile of targetUserId (the player's own on the village load).
-		static void UserData(JsonData q, JsonData r)
-		{
-			Me(q);
-			string id = Need(q, "targetUserId");
-			User t = s_State.Users.Find(x => x.UserId.ToString() == id);
-			if (t == null) throw new Fail(-20901, "no user " + id);
-			r["userName"] = t.Name;
-			r["openId"] = t.UserId.ToString();
-			r["profile"] = "";
-			r["weaponCount"] = "0";
-			r["maxWeaponCount"] = "50";
-			r["charaCount"] = "0";
-			r["maxCharaCount"] = "50";
-			r["friendCount"] = "0";
-			r["maxFriendCount"] = "30";
-			r["sendReqCount"] = "0";
-			r["maxSendReqCount"] = "30";
-			r["rcvReqCount"] = "0";
-			r["maxRcvReqCount"] = "30";
-			r["playerExpPoint"] = "0";
-			r["friendStatus"] = "0";
 		}
 
 		static void TutorialList(JsonData q, JsonData r)

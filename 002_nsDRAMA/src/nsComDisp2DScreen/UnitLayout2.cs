@@ -69,7 +69,9 @@ namespace nsComDisp2DScreen {
 			m_TexUVList = ( texUVList != null ) ? texUVList : CreateTexUVList( path_info );
 			m_Layout.SetTextureManager( m_TexUVList );
 			m_OwnLayoutFg = true;
-			Init( touchFg ? touchMgr : null, touchFg && touchMgr != null, viewDataList );
+			// The manager goes to the layout even without buttons of its own: a view added into it later (a list's row of
+			// another unit) takes its parent's touch delegate.
+			Init( touchMgr, touchFg && touchMgr != null, viewDataList );
 		}
 
 		// 他で作ったレイアウトを包む. タッチ有効化と破棄はレイアウトの持ち主に任せる.
