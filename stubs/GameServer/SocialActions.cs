@@ -138,14 +138,9 @@ namespace GameServer
 		// Login/createGameData: the game's welcome mail, with its present.
 		static partial void NewMailbox(User u)
 		{
-			Mail m = new Mail { Id = s_State.NextSocialId++, Body = "Welcome to the village!\nA present for your start.", SendDt = Now() };
+			Mail m = new Mail { Id = s_State.NextSocialId++, Body = "Welcome to the village!\nA present for your start.", SendDt = Now.ToString(CLOCK) };
 			m.Presents.Add(new Present { Kind = 5, Count = 1000 });
 			u.Inbox.Add(m);
-		}
-
-		static string Now()
-		{
-			return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
 		static User Find(long id)
@@ -186,7 +181,7 @@ namespace GameServer
 		static string Day(User u)
 		{
 			DateTime d;
-			return DateTime.TryParseExact(u.LastLoginDate ?? "", "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out d) ? d.ToString("yyyy-MM-dd HH:mm:ss") : Now();
+			return DateTime.TryParseExact(u.LastLoginDate ?? "", "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out d) ? d.ToString(CLOCK) : Now.ToString(CLOCK);
 		}
 
 		static JsonData Rewards(List<Present> presents)
@@ -267,7 +262,7 @@ namespace GameServer
 			User u = Me(q), t = Target(q, "targetUserId");
 			string body = (Str(q, "body") ?? "").Trim();
 			if (body.Length == 0) throw new Fail(-20703, "The mail has no text.");
-			string now = Now();
+			string now = Now.ToString(CLOCK);
 			t.Inbox.Add(new Mail { Id = s_State.NextSocialId++, UserId = u.UserId, Body = body, SendDt = now });
 			u.Outbox.Add(new Mail { Id = s_State.NextSocialId++, UserId = t.UserId, Body = body, SendDt = now, Opened = true });
 			Count(u, "mail");
@@ -514,7 +509,7 @@ namespace GameServer
 				j["threadId"] = t.Id.ToString();
 				j["threadName"] = t.Name;
 				j["commentCount"] = t.Comments.Count.ToString();
-				j["updateDt"] = t.Comments.Count > 0 ? t.Comments[t.Comments.Count - 1].Dt : Now();
+				j["updateDt"] = t.Comments.Count > 0 ? t.Comments[t.Comments.Count - 1].Dt : Now.ToString(CLOCK);
 				list.Add(j);
 			}
 			r["threadList"] = list;
@@ -527,7 +522,7 @@ namespace GameServer
 			string name = Text(q, "threadName"), text = Text(q, "comment");
 			if (name.Length == 0 || text.Length == 0) throw new Fail(-20919, "A thread needs a title and a text.");
 			BoardThread t = new BoardThread { Id = s_State.NextSocialId++, UserId = u.UserId, Name = name };
-			t.Comments.Add(new BoardComment { Seq = t.NextSeq++, UserId = u.UserId, Text = text, Dt = Now() });
+			t.Comments.Add(new BoardComment { Seq = t.NextSeq++, UserId = u.UserId, Text = text, Dt = Now.ToString(CLOCK) });
 			n.Threads.Add(t);
 			Count(u, "post");
 			r["threadId"] = t.Id.ToString();
@@ -573,7 +568,7 @@ namespace GameServer
 			BoardThread t = ThreadOf(q, out u, out n);
 			string text = Text(q, "comment");
 			if (text.Length == 0) throw new Fail(-20915, "The comment has no text.");
-			t.Comments.Add(new BoardComment { Seq = t.NextSeq++, UserId = u.UserId, Text = text, Dt = Now() });
+			t.Comments.Add(new BoardComment { Seq = t.NextSeq++, UserId = u.UserId, Text = text, Dt = Now.ToString(CLOCK) });
 			Count(u, "post");
 		}
 
@@ -678,9 +673,9 @@ namespace GameServer
 			r["userName"] = t.Name;
 			r["openId"] = t.UserId.ToString();
 			r["profile"] = t.Profile;
-			r["weaponCount"] = "0";
+			r["weaponCount"] = t.Weapons.Count.ToString();
 			r["maxWeaponCount"] = "50";
-			r["charaCount"] = "0";
+			r["charaCount"] = t.Characters.Count.ToString();
 			r["maxCharaCount"] = "50";
 			r["friendCount"] = t.Friends.Count.ToString();
 			r["maxFriendCount"] = FRIEND_MAX.ToString();
@@ -694,6 +689,17 @@ namespace GameServer
 			r["friendStatus"] = (u.Friends.Contains(t.UserId) ? 1 : u.FriendRequests.Contains(t.UserId) ? 4 : t.FriendRequests.Contains(u.UserId) ? 5 : 0).ToString();
 			r["friendType"] = FriendType(u, t).ToString();
 			r["material"] = Material(t);
+			JsonData team = Arr();
+			Corps corps = t.CorpsList.Count > t.ActiveCorps ? t.CorpsList[t.ActiveCorps] : new Corps();
+			for (int i = 0; i < corps.Units.Length; i++)
+			{
+				JsonData unit = Unit(t, corps.Units[i]);
+				if (unit == null) continue;
+				unit["corpsPosition"] = i.ToString();
+				team.Add(unit);
+			}
+			r["activeUnitList"] = team;
+			r["leaderUnitData"] = Unit(t, corps.Leader) ?? Unit(t, -1);
 			if (n == null) return;
 			JsonData j = new JsonData();
 			j["unionId"] = n.Id.ToString();
@@ -738,9 +744,7 @@ namespace GameServer
 				j["friendCount"] = p.Friends.Count.ToString();
 				j["friendMax"] = FRIEND_MAX.ToString();
 				j["playerLevel"] = "1";
-				j["mWeaponId"] = "0";				// the panels read a weapon master row: the first
-				j["weaponLevel"] = "1";
-				j["mCharacterId"] = "";
+				foreach (KeyValuePair<string, JsonData> f in Leader(p)) j[f.Key] = f.Value;
 				j["unionId"] = (n != null ? n.Id : -1).ToString();
 				j["unionName"] = n != null ? n.Name : "";
 				j["favorite"] = "0";
@@ -749,6 +753,30 @@ namespace GameServer
 				list.Add(j);
 			}
 			return list;
+		}
+
+		// A weapon of the user's as the lists show a unit: its master row, level, rank and its character's row; for no weapon,
+		// the weapon master's first row (the panels read one).
+		static JsonData Unit(User u, long weaponId)
+		{
+			Weapon w = u.Weapons.Find(x => x.Id == weaponId);
+			Chara c = w == null ? null : u.Characters.Find(x => x.Id == w.CharaId);
+			if (w == null && weaponId >= 0) return null;
+			JsonData j = new JsonData();
+			j["mWeaponId"] = (w != null ? w.MId : 0).ToString();
+			j["weaponLevel"] = (w != null ? w.Level : 1).ToString();
+			j["weaponMaxLevel"] = (w != null ? w.LevelMax : 1).ToString();
+			j["weaponRank"] = (w != null ? w.Rank : 0).ToString();
+			j["mCharacterId"] = c != null ? c.MId.ToString() : "";
+			return j;
+		}
+
+		// The leader of the user's active corps.
+		static IEnumerable<KeyValuePair<string, JsonData>> Leader(User u)
+		{
+			long leader = u.CorpsList.Count > u.ActiveCorps ? u.CorpsList[u.ActiveCorps].Leader : -1;
+			JsonData j = Unit(u, leader) ?? Unit(u, -1);
+			foreach (string key in j.Keys) yield return new KeyValuePair<string, JsonData>(key, j[key]);
 		}
 
 		// status 1 asks, 2 takes the request back.

@@ -55,7 +55,7 @@ namespace nsComDisp2DScreen {
 
 		//--------------------------------------------------------
 
-		// touchFg が無い時はボタンをタッチ管理に登録しない(textFg/numberFg は登録を制限しない).
+		// touchFg はタッチ判定を最初から有効にするか. タッチ管理は touchFg が無くてもレイアウトに渡す(下に付けたユニットのボタンもそこに届く).
 		public UnitLayout2( string id, UnitLayoutResource path_info, bool textFg, bool numberFg, bool touchFg, Layout2TouchManager touchMgr, Render2DManager.eLayer layer, UnitLayout2ViewData[] viewDataList, TexUVList texUVList = null ) {
 			m_ID = id;
 			m_Layer = layer;
@@ -69,8 +69,6 @@ namespace nsComDisp2DScreen {
 			m_TexUVList = ( texUVList != null ) ? texUVList : CreateTexUVList( path_info );
 			m_Layout.SetTextureManager( m_TexUVList );
 			m_OwnLayoutFg = true;
-			// The manager goes to the layout even without buttons of its own: a view added into it later (a list's row of
-			// another unit) takes its parent's touch delegate.
 			Init( touchMgr, touchFg && touchMgr != null, viewDataList );
 		}
 
