@@ -88,6 +88,25 @@ public class DialogTests
 		});
 	}
 
+	// The reward window (ComAlartWindow, an achievement's reward): it shows over the screen and its yes takes the tap,
+	// closes it and is given once after.
+	[Fact]
+	public void RewardWindow_ShowsAndItsTappedYesClosesItAndAnswersOnce()
+	{
+		WithScreen(screen =>
+		{
+			ComAlartWindow.SetRewardWindowYesNo(null, false, -1, "reward?");
+			Application.RunFrames(10);
+			Assert.True(ComAlartWindow.ChkWindowDisp());
+
+			GameStart.Tap(YES_X, BUTTON_Y);
+			Application.RunFrames(20);
+			Assert.False(ComAlartWindow.ChkWindowDisp());
+			Assert.Equal(ComAlartWindow.eButton.DECIDE, ComAlartWindow.GetInputButton());
+			Assert.Equal(ComAlartWindow.eButton.NONE, ComAlartWindow.GetInputButton());
+		});
+	}
+
 	// The error page's maintenance window: "web page" (DECIDE) answers at once and leaves the window open.
 	[Fact]
 	public void ClearOffButton_AnswersAtOnceAndLeavesTheWindowOpen()

@@ -127,9 +127,9 @@ namespace GameServer
 			{ "user/editUserName", EditUserName },
 			{ "user/editUserProfile", (q, r) => Me(q).Profile = Str(q, "profile") ?? "" },
 			{ "user/searchFriend", SearchFriend },
-			{ "Friend/getFriendList", (q, r) => { User u = Me(q); r["friendList"] = Players(u, u.Friends.ConvertAll<User>(Find)); } },
-			{ "Friend/getSendFriendRequestList", (q, r) => { User u = Me(q); r["requestList"] = Players(u, u.FriendRequests.ConvertAll<User>(Find)); } },
-			{ "Friend/getReceiveFriendRequestList", (q, r) => { User u = Me(q); r["requestList"] = Players(u, s_State.Users.FindAll(x => x.FriendRequests.Contains(u.UserId))); } },
+			{ "Friend/getFriendList", (q, r) => { User u = Me(q); r["friendList"] = Players(u.Friends.ConvertAll<User>(Find)); } },
+			{ "Friend/getSendFriendRequestList", (q, r) => { User u = Me(q); r["requestList"] = Players(u.FriendRequests.ConvertAll<User>(Find)); } },
+			{ "Friend/getReceiveFriendRequestList", (q, r) => { User u = Me(q); r["requestList"] = Players(s_State.Users.FindAll(x => x.FriendRequests.Contains(u.UserId))); } },
 			{ "Friend/friendRequest", FriendRequest },
 			{ "Friend/friendRequestApproval", FriendApproval },
 			{ "Friend/releaseFriend", ReleaseFriend },
@@ -731,7 +731,7 @@ namespace GameServer
 		}
 
 		// The rows of the friend lists: each player's friends, level, union and last access.
-		static JsonData Players(User u, List<User> players)
+		static JsonData Players(List<User> players)
 		{
 			JsonData list = Arr();
 			foreach (User p in players)
