@@ -16,6 +16,7 @@ namespace GameServer
 		public bool Started;				// game data made (Login/createGameData)
 		public string CustomerCode, CustomerPass;
 		public int Funds = 3000, Material = 3000, MagicStone = 0, BlackDragonScale = 0;
+		public Dictionary<string, int> Items = new Dictionary<string, int>();	// item id -> count
 		public long CorpsForce;
 		public int LoginDays;
 		public string LastLoginDate;
@@ -50,9 +51,7 @@ namespace GameServer
 
 		static readonly Dictionary<string, Handler> s_Actions = new Dictionary<string, Handler>
 		{
-			// Title: version, maintenance, login (TitleNetVerChk, TitleNetMenteChk, TitleNetLoginStart, TitleNetDorbetorLogin).
-			{ "system/getFileVersion", (q, r) => { } },					// fv goes with every answer
-			{ "system/getMaintenance", (q, r) => { } },					// never in maintenance (that would be sc -19005)
+			// Title: login (TitleNetLoginStart, TitleNetDorbetorLogin); the version, maintenance and customer code in TitleActions.cs.
 			{ "Debug/login", (q, r) => LoginReply(Login(q, "loginId", null), r) },
 			{ "login/LoginSp", (q, r) => LoginReply(Login(q, "uid", null), r) },
 			{ "Login/loginSecret", (q, r) => LoginReply(Login(q, "loginId", Str(q, "pass")), r) },
@@ -60,11 +59,9 @@ namespace GameServer
 			{ "login/registUserNamePc", RegistUserName },
 			{ "login/RegistUserNameSp", RegistUserName },
 			{ "Login/createGameData", (q, r) => NewGame(Me(q)) },
-			{ "login/getCustomerCd", CustomerCode },
 			// Village entry load (VillageMain.ContAccessAll).
 			{ "system/getSystemParam", SystemParam },
 			{ "userItem/getUserItemList", ItemList },
-			{ "Conquest/getConquestUnderList", (q, r) => { Me(q); r["conquestUnderList"] = Arr(); } },
 			{ "user/getTutorialList", TutorialList },
 			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
 			// Home screen (VillageHomeMain) and the village's polls.
@@ -72,10 +69,7 @@ namespace GameServer
 			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
-			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
-			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },
-			{ "home/getEventList", (q, r) => Me(q) },					// no eventList: no period event
 			{ "Review/registReview", (q, r) => Me(q) },
 		};
 
@@ -178,6 +172,7 @@ namespace GameServer
 		// with no name and no game data. Each login opens a new session.
 		static User Login(JsonData q, string kind, string pass)
 		{
+			Maintenance();
 			string id = Need(q, kind);
 			User u = s_State.Users.Find(x => IdOf(x, kind, id));
 			if (u == null)
@@ -238,13 +233,6 @@ namespace GameServer
 			r["sid"] = u.Sid;
 		}
 
-		static void CustomerCode(JsonData q, JsonData r)
-		{
-			User u = Me(q);
-			r["code"] = u.CustomerCode = u.CustomerCode ?? NewKey(9, "0123456789");
-			r["pass"] = u.CustomerPass = u.CustomerPass ?? NewKey(8, "abcdefghijkmnpqrstuvwxyz23456789");
-		}
-
 		// ComNetGetSystemParam reads the first five without a fallback.
 		static void SystemParam(JsonData q, JsonData r)
 		{
@@ -268,13 +256,27 @@ namespace GameServer
 		static void ItemList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			r["userItemList"] = Arr();
+			r["userItemList"] = UserItems(u);
 			r["magicStone"] = u.MagicStone.ToString();
 			r["funds"] = u.Funds.ToString();
 			r["blackDragonScale"] = u.BlackDragonScale.ToString();
-			r["sallyQuestPoint"] = "100";
-			r["sallyFindPoint"] = "100";
-			r["sallyArenaPoint"] = "100";
+			SallyPoint(q, r);
+		}
+
+		static JsonData UserItems(User u)
+		{
+			JsonData list = Arr();
+			foreach (KeyValuePair<string, int> i in u.Items) if (i.Value > 0) list.Add(Obj("itemId", i.Key, "count", i.Value));
+			return list;
+		}
+
+		// A JSON object of the given keys and values, values as text (as the client reads them).
+		static JsonData Obj(params object[] kv)
+		{
+			JsonData o = new JsonData();
+			o.SetJsonType(JsonType.Object);
+			for (int i = 0; i + 1 < kv.Length; i += 2) o[(string)kv[i]] = kv[i + 1] is JsonData ? (JsonData)kv[i + 1] : new JsonData(Convert.ToString(kv[i + 1]));
+			return o;
 		}
 
 		static void TutorialList(JsonData q, JsonData r)

@@ -19,8 +19,6 @@ namespace GameServer
 		public const int DATA_VER = 1;
 		// Protocol texts the client may send (StartUpScene's _S: 10800, 110800, 210800, 310800) and the CONNECT value of each row.
 		static readonly string[,] PROTOCOLS = { { "1.8.0", "4" }, { "11.8.0", "5" }, { "21.8.0", "2" }, { "31.8.0", "1" } };
-		// App version of every row, in ComVersion.ChkApriVersion's "NN.NN.NN" form: AppEnv.PubVersionNo 10800, not newer.
-		const string APP_VER = "01.08.00";
 
 		static int s_Port = 8642;
 		internal static string s_DataDir;
@@ -53,6 +51,9 @@ namespace GameServer
 				ThreadPool.QueueUserWorkItem(_ => Serve(client));
 			}
 		}
+
+		// This server's address, as the version list points the client at it.
+		public static string BaseUrl { get { return "http://127.0.0.1:" + s_Port + "/"; } }
 
 		static string FindRoot(string dir)
 		{
@@ -87,6 +88,13 @@ namespace GameServer
 					for (int n = 0, r; n < length; n += r)
 					{
 						if ((r = ns.Read(body, n, length - n)) <= 0) return;
+					}
+					// A tunnel to another host (https through http_proxy, as RalvevanTwitter's requests come): this stand-in reaches none.
+					if (line[0] == "CONNECT")
+					{
+						Console.WriteLine("CONNECT " + line[1] + " -> 502 (no other host is reached)");
+						Respond(ns, "502 Bad Gateway", "text/plain", new byte[0]);
+						return;
 					}
 					// Proxy form carries the absolute URI ("POST http://api.title.example/system/getFileVersion"); origin form the path.
 					string target = line[1];
@@ -141,15 +149,16 @@ namespace GameServer
 		}
 
 		// ComVersion.SetVersionList's form: a first line it skips, the row count, then 9 lines per row in eVerListItem order
-		// (PROTOCOL, WEB_PLAYER, IOS, ANDROID, DATA_VER, CONNECT, URL1, URL2, ASSET_VER). URL1 and URL2 are this server.
+		// (PROTOCOL, WEB_PLAYER, IOS, ANDROID, DATA_VER, CONNECT, URL1, URL2, ASSET_VER). URL1 and URL2 are this server; the app
+		// version, in ComVersion.ChkApriVersion's "NN.NN.NN" form, is TitleActions.cs's setting.
 		static string VersionList()
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.Append(DATA_VER).Append('\n').Append(PROTOCOLS.GetLength(0)).Append('\n');
-			string url = "http://127.0.0.1:" + s_Port + "/";
+			string url = BaseUrl;
 			for (int i = 0; i < PROTOCOLS.GetLength(0); i++)
 			{
-				foreach (string item in new[] { PROTOCOLS[i, 0], APP_VER, APP_VER, APP_VER, DATA_VER.ToString(), PROTOCOLS[i, 1], url, url + "asset/", "0" })
+				foreach (string item in new[] { PROTOCOLS[i, 0], Actions.AppVersion, Actions.AppVersion, Actions.AppVersion, DATA_VER.ToString(), PROTOCOLS[i, 1], url, url + "asset/", "0" })
 				{
 					sb.Append(item).Append('\n');
 				}

@@ -683,7 +683,7 @@ namespace GameServer
 			r["maxSendReqCount"] = FRIEND_MAX.ToString();
 			r["rcvReqCount"] = s_State.Users.FindAll(x => x.FriendRequests.Contains(t.UserId)).Count.ToString();
 			r["maxRcvReqCount"] = FRIEND_MAX.ToString();
-			r["playerExpPoint"] = "0";
+			r["playerExpPoint"] = t.PlayerExp.ToString();
 			r["lastAccessDate"] = Day(t);
 			// UserData.eFriendStatus: 0 may ask, 1 friends, 4 asked by the user, 5 asked by the player.
 			r["friendStatus"] = (u.Friends.Contains(t.UserId) ? 1 : u.FriendRequests.Contains(t.UserId) ? 4 : t.FriendRequests.Contains(u.UserId) ? 5 : 0).ToString();
