@@ -61,16 +61,13 @@ namespace GameServer
 			{ "Login/createGameData", (q, r) => NewGame(Me(q)) },
 			// Village entry load (VillageMain.ContAccessAll).
 			{ "system/getSystemParam", SystemParam },
-			{ "union/getMyUnionInfo", (q, r) => { Me(q); r["unionId"] = "-1"; } },
 			{ "userItem/getUserItemList", ItemList },
-			{ "user/getUserData", UserData },
 			{ "user/getTutorialList", TutorialList },
 			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
 			// Home screen (VillageHomeMain) and the village's polls.
 			{ "Corps/changeCorpsForce", (q, r) => Me(q).CorpsForce = long.Parse(Need(q, "corpsForce")) },
 			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
-			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
 			{ "Review/registReview", (q, r) => Me(q) },
@@ -90,10 +87,12 @@ namespace GameServer
 			u.Started = true;
 			NewVillage(u);
 			NewArmy(u);
+			NewMailbox(u);
 		}
 
 		static partial void NewVillage(User u);
 		static partial void NewArmy(User u);
+		static partial void NewMailbox(User u);
 
 		public static void Load(string file)
 		{
@@ -278,30 +277,6 @@ namespace GameServer
 			o.SetJsonType(JsonType.Object);
 			for (int i = 0; i + 1 < kv.Length; i += 2) o[(string)kv[i]] = kv[i + 1] is JsonData ? (JsonData)kv[i + 1] : new JsonData(Convert.ToString(kv[i + 1]));
 			return o;
-		}
-
-		// ComNetGetUserDataAll: the profile of targetUserId (the player's own on the village load).
-		static void UserData(JsonData q, JsonData r)
-		{
-			Me(q);
-			string id = Need(q, "targetUserId");
-			User t = s_State.Users.Find(x => x.UserId.ToString() == id);
-			if (t == null) throw new Fail(-20901, "no user " + id);
-			r["userName"] = t.Name;
-			r["openId"] = t.UserId.ToString();
-			r["profile"] = "";
-			r["weaponCount"] = t.Weapons.Count.ToString();
-			r["maxWeaponCount"] = "50";
-			r["charaCount"] = t.Characters.Count.ToString();
-			r["maxCharaCount"] = "50";
-			r["friendCount"] = "0";
-			r["maxFriendCount"] = "30";
-			r["sendReqCount"] = "0";
-			r["maxSendReqCount"] = "30";
-			r["rcvReqCount"] = "0";
-			r["maxRcvReqCount"] = "30";
-			r["playerExpPoint"] = t.PlayerExp.ToString();
-			r["friendStatus"] = "0";
 		}
 
 		static void TutorialList(JsonData q, JsonData r)
