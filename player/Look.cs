@@ -52,7 +52,7 @@ namespace Player
 						texts.Add(Item(r.x, r.y, "field " + Name(o) + " tap " + p.x + " " + p.y + ": " + Quote(old != null ? old.Text : text.TextData)));
 					}
 				}
-				else if (old != null && (old.DrawMode == ViewBase.EDrawMode.sprite ? Shows((TextView2)OLD_TEXT2.GetValue(old)) : Shown(old) && !old.IsOutScreen && !string.IsNullOrEmpty(old.Text)))
+				else if (old != null && Shown(old) && (old.DrawMode == ViewBase.EDrawMode.sprite ? Shows((TextView2)OLD_TEXT2.GetValue(old)) : !old.IsOutScreen && !string.IsNullOrEmpty(old.Text)))
 					texts.Add(Item(old.LayoutX, old.LayoutY, "text " + Name(old) + " (" + (int)old.LayoutX + "," + (int)old.LayoutY + "): " + Quote(old.Text)));
 				else if (text != null && !inner.Contains(text) && (text.DrawMode == ViewBase2.eDrawMode.SPRITE ? Shows(text) : Shown(text) && !text.IsOutScreen && !string.IsNullOrEmpty(text.TextData)))
 					texts.Add(Item(text.DrawRect.x, text.DrawRect.y, "text " + Name(text) + " (" + (int)text.DrawRect.x + "," + (int)text.DrawRect.y + "): " + Quote(text.TextData)));
@@ -67,7 +67,7 @@ namespace Player
 							foreach (BaseUIC.stAtriInfo area in control.m_atri_info)
 							{
 								ViewBase view = area.view;
-								if (view != null) Button(buttons, view, view.LayoutX, view.LayoutY, view.LayoutWidth, view.LayoutHeight, p => HitOld(uic, p) == view);
+								if (view != null && Shown(view)) Button(buttons, view, view.LayoutX, view.LayoutY, view.LayoutWidth, view.LayoutHeight, p => HitOld(uic, p) == view);
 							}
 				Layout2TouchManager manager = o as Layout2TouchManager;
 				List<ViewBase2> list = manager != null && manager.Enable && touch.IsNormalTouchActive() ? (List<ViewBase2>)CHECK_LIST.GetValue(manager) : null;

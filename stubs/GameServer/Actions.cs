@@ -20,6 +20,7 @@ namespace GameServer
 		public int LoginDays;
 		public string LastLoginDate;
 		public List<int> Tutorials = new List<int>();
+		public Dictionary<string, int> Items = new Dictionary<string, int>();	// count by item id
 	}
 
 	// Each job area adds what its players share (unions, boards...) in its own file (partial).
@@ -76,7 +77,6 @@ namespace GameServer
 			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
 			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
 			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
-			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
 			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },
 			{ "home/getEventList", (q, r) => Me(q) },					// no eventList: no period event
 			{ "Review/registReview", (q, r) => Me(q) },
@@ -269,7 +269,16 @@ namespace GameServer
 		static void ItemList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			r["userItemList"] = Arr();
+			JsonData items = Arr();
+			foreach (KeyValuePair<string, int> item in u.Items)
+			{
+				if (item.Value <= 0) continue;
+				JsonData i = new JsonData();
+				i["itemId"] = item.Key;
+				i["count"] = item.Value.ToString();
+				items.Add(i);
+			}
+			r["userItemList"] = items;
 			r["magicStone"] = u.MagicStone.ToString();
 			r["funds"] = u.Funds.ToString();
 			r["blackDragonScale"] = u.BlackDragonScale.ToString();

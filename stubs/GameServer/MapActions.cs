@@ -48,6 +48,9 @@ namespace GameServer
 			{ "village/requestGetAcquireMaterial", (q, r) => { Me(q); Need(q, "point"); } },
 			{ "Inn/getInnBook", InnBook },
 			{ "Inn/acquireInnFunds", InnFunds },
+			{ "Bar/getCharacterList", BarList },
+			{ "Bar/requestCharacterEmployment", BarEmployment },
+			{ "Bar/requestCharacterRelease", BarRelease },
 		};
 
 		const string CLOCK = "yyyy-MM-dd HH:mm:ss";
@@ -151,6 +154,7 @@ namespace GameServer
 				if (at != null) u.Facilities.Add(new Facility { Id = u.NextFacilityId++, Kind = kind, X = at[0], Y = at[1] });
 			}
 			u.InnFundsSince = DateTime.Now.ToString(CLOCK);
+			u.Items[EMPLOYMENT_ITEM.ToString()] = NEW_EMPLOYMENT_ITEMS;
 		}
 
 		static int[] FreeSpot(User u, int kind, Facility self)
@@ -542,6 +546,74 @@ namespace GameServer
 			u.Funds += got;
 			u.InnFundsSince = Now.ToString(CLOCK);
 			r["funds"] = u.Funds.ToString();
+		}
+
+		//------------------------------------------------------------------
+		// The bar: each character of the master rows (CharaParam1) is hired for an employment item and joins the player's
+		// characters; a released one leaves them. A new player has NEW_EMPLOYMENT_ITEMS of them.
+		const int EMPLOYMENT_ITEM = 40001, NEW_EMPLOYMENT_ITEMS = 3;
+
+		static List<int> s_CharaIds;
+
+		// CharaParam1: a count, then 29 ints a character, the first its id.
+		static List<int> CharaIds()
+		{
+			if (s_CharaIds == null)
+			{
+				int[] v = ReadInts(Param("CharaParam1.bytes"));
+				s_CharaIds = new List<int>();
+				for (int i = 0; i < v[0]; i++) s_CharaIds.Add(v[1 + i * 29]);
+			}
+			return s_CharaIds;
+		}
+
+		// VillageBarNetLoad: the characters to hire, each for one employment item.
+		static void BarList(JsonData q, JsonData r)
+		{
+			Me(q);
+			JsonData list = Arr();
+			foreach (int id in CharaIds())
+			{
+				JsonData c = new JsonData();
+				c["mCharaId"] = id.ToString();
+				c["employmentItemId"] = EMPLOYMENT_ITEM.ToString();
+				c["employmentItemCount"] = "1";
+				c["lotteryId"] = "0";
+				list.Add(c);
+			}
+			r["characterList"] = list;
+			r["characterLotteryList"] = Arr();
+		}
+
+		// VillageBarNetScout: the character joins the player's, for its employment item (-20103: too few, as the bar shows).
+		static void BarEmployment(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			int mid, held;
+			if (!int.TryParse(Need(q, "mCharaId"), out mid) || !CharaIds().Contains(mid)) throw new Fail(-20300, "no character " + Str(q, "mCharaId"));
+			string item = EMPLOYMENT_ITEM.ToString();
+			if (!u.Items.TryGetValue(item, out held) || held < 1) throw new Fail(-20103, "no employment item");
+			u.Items[item] = held - 1;
+			u.Characters.Add(new Chara { Id = u.NextCharaId++, MId = mid });
+		}
+
+		// VillageBarNetDismiss, VillageBarNetRelease: the characters named leave the player's, unless one carries a weapon.
+		static void BarRelease(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			string key = q.ContainsKey("uCharaId") ? "uCharaId" : "charaId";
+			List<string> ids = new List<string>();
+			if (q.ContainsKey(key) && q[key].IsArray) foreach (JsonData id in q[key]) ids.Add(id.ToString());
+			else ids.Add(Need(q, key));
+			List<Chara> gone = new List<Chara>();
+			foreach (string id in ids)
+			{
+				Chara c = u.Characters.Find(x => x.Id.ToString() == id);
+				if (c == null) throw new Fail(-20300, "no character " + id);
+				if (u.Weapons.Exists(w => w.CharaId == c.Id)) throw new Fail(-20300, "character " + id + " carries a weapon");
+				gone.Add(c);
+			}
+			u.Characters.RemoveAll(gone.Contains);
 		}
 	}
 }
