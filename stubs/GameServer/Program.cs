@@ -52,6 +52,9 @@ namespace GameServer
 			}
 		}
 
+		// This server's address, as the version list points the client at it.
+		public static string BaseUrl { get { return "http://127.0.0.1:" + s_Port + "/"; } }
+
 		static string FindRoot(string dir)
 		{
 			for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
@@ -85,6 +88,13 @@ namespace GameServer
 					for (int n = 0, r; n < length; n += r)
 					{
 						if ((r = ns.Read(body, n, length - n)) <= 0) return;
+					}
+					// A tunnel to another host (https through http_proxy, as RalvevanTwitter's requests come): this stand-in reaches none.
+					if (line[0] == "CONNECT")
+					{
+						Console.WriteLine("CONNECT " + line[1] + " -> 502 (no other host is reached)");
+						Respond(ns, "502 Bad Gateway", "text/plain", new byte[0]);
+						return;
 					}
 					// Proxy form carries the absolute URI ("POST http://api.title.example/system/getFileVersion"); origin form the path.
 					string target = line[1];
@@ -145,7 +155,7 @@ namespace GameServer
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.Append(DATA_VER).Append('\n').Append(PROTOCOLS.GetLength(0)).Append('\n');
-			string url = "http://127.0.0.1:" + s_Port + "/";
+			string url = BaseUrl;
 			for (int i = 0; i < PROTOCOLS.GetLength(0); i++)
 			{
 				foreach (string item in new[] { PROTOCOLS[i, 0], Actions.AppVersion, Actions.AppVersion, Actions.AppVersion, DATA_VER.ToString(), PROTOCOLS[i, 1], url, url + "asset/", "0" })
