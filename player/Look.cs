@@ -27,6 +27,7 @@ namespace Player
 		static readonly FieldInfo UIC_LAYOUTS = typeof(UICManager).GetField("m_layout_list", ALL);
 		static readonly FieldInfo UIC_LIST = typeof(UICManager).GetField("m_uic_list", ALL);
 		static readonly FieldInfo CHECK_LIST = typeof(Layout2TouchManager).GetField("m_CheckList", ALL);
+		static readonly FieldInfo SCREEN_TOUCH = typeof(LayoutScreen).GetField("m_TouchManager", ALL);
 		static readonly FieldInfo OLD_TEXT2 = typeof(TextView).GetField("m_Text2", ALL);
 		static readonly FieldInfo FONT = typeof(TextView2).GetField("m_Font", ALL);
 		static readonly FieldInfo LABEL_ID = typeof(CustomLabel).GetField("m_TextObject_ID", ALL);
@@ -58,6 +59,8 @@ namespace Player
 					texts.Add(Item(text.DrawRect.x, text.DrawRect.y, "text " + Name(text) + " (" + (int)text.DrawRect.x + "," + (int)text.DrawRect.y + "): " + Quote(text.TextData)));
 			}
 			TouchManager touch = TouchManager.Instance;
+			HashSet<object> screens = new HashSet<object>();
+			foreach (object o in found) if (o is LayoutScreen) screens.Add(SCREEN_TOUCH.GetValue(o));
 			foreach (object o in found)
 			{
 				UICManager uic = o as UICManager;
@@ -71,6 +74,7 @@ namespace Player
 							}
 				Layout2TouchManager manager = o as Layout2TouchManager;
 				List<ViewBase2> list = manager != null && manager.Enable && touch.IsNormalTouchActive() ? (List<ViewBase2>)CHECK_LIST.GetValue(manager) : null;
+				if (list != null && list.Count == 0 && screens.Contains(manager)) list = Pending(found, manager);
 				if (list != null)
 					foreach (ViewBase2 view in list)
 					{
@@ -87,6 +91,20 @@ namespace Player
 			foreach (KeyValuePair<Vector2, string> item in texts) if (lines.Add(item.Value)) sb.Append("\n  ").Append(item.Value);
 			foreach (KeyValuePair<Vector2, string> item in buttons) if (lines.Add(item.Value)) sb.Append("\n  ").Append(item.Value);
 			Debug.Log(sb.ToString());
+		}
+
+		// A LayoutScreen's manager that its owner empties at the end of its frame (BombDoraCallBack) holds none between
+		// frames: the views that hand their touch to it and that its next frame lists, highest touch priority first.
+		static List<ViewBase2> Pending(List<object> found, Layout2TouchManager manager)
+		{
+			List<ViewBase2> list = new List<ViewBase2>();
+			foreach (object o in found)
+			{
+				ViewBase2 view = o as ViewBase2;
+				if (view != null && view.TouchDelegate != null && view.TouchDelegate.Target == manager && view.TouchEnable && !view.IsOutScreen && Shown(view)) list.Add(view);
+			}
+			list.Sort((a, b) => b.TouchPriority.CompareTo(a.TouchPriority));
+			return list;
 		}
 
 		// A button's point: its centre where a tap there reaches it, else the first point of a grid over it that does.
@@ -220,7 +238,7 @@ namespace Player
 					continue;
 				}
 				if (t.Assembly != GAME && !(t.Namespace ?? "").StartsWith("System.Collections")) continue;
-				if (o is TextView || o is TextView2 || o is UICManager || o is Layout2TouchManager) found.Add(o);
+				if (o is TextView || o is TextView2 || o is UICManager || o is Layout2TouchManager || o is LayoutScreen || o is ViewBase2 && ((ViewBase2)o).TouchDelegate != null) found.Add(o);
 				for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 					foreach (FieldInfo f in Fields(t)) todo.Push(f.GetValue(o));
 			}

@@ -24,6 +24,17 @@ namespace GameServer
 		public int MapNo;
 		public string MovingMapDate = "";
 		public string InnFundsSince = "";					// the inn's funds count from here
+		public List<BombDora> BombDoras = new List<BombDora>();	// the bomb-dora workshop's work
+		public int BombDoraMax = 1;							// its open slots
+		public long NextBombDoraId = 1;
+	}
+
+	// A bomb-dora the workshop makes: its item and the time it is done.
+	public class BombDora
+	{
+		public long Id;
+		public int ItemId;
+		public string EndDt = "";
 	}
 
 	static partial class Actions
@@ -51,6 +62,11 @@ namespace GameServer
 			{ "Bar/getCharacterList", BarList },
 			{ "Bar/requestCharacterEmployment", BarEmployment },
 			{ "Bar/requestCharacterRelease", BarRelease },
+			{ "ItemCreate/getBombDoraList", BombDoraList },
+			{ "ItemCreate/createBombDora", CreateBombDora },
+			{ "ItemCreate/finishBombDora", FinishBombDora },
+			{ "ItemCreate/cancelBombDora", CancelBombDora },
+			{ "ItemCreate/chargeBombDoraMax", ChargeBombDoraMax },
 		};
 
 		const string CLOCK = "yyyy-MM-dd HH:mm:ss";
@@ -64,7 +80,7 @@ namespace GameServer
 		static int[,] s_BuildParam;			// Resources/Param/MapItemParam: per kind NO, TYPE, SIZEX, SIZEY, DEVELOP, GROUP_ID, GROUP_MAX
 		static Dictionary<int, int[][]> s_FacLevel;	// FacLevelParam: per type, per level MODEL_LVL, MONEY, MATERIAL, ITEM1_ID, ITEM1_NUM, TIME, NEED_SYMBOL_LVL, PARAM1
 		static Dictionary<int, int[]> s_DevLevel;	// DevLevelParam: per field kind its level 1 LEVEL, MONEY, NEED_FACI, NEED_LEVEL, GET_MATERIAL
-		static int[] s_FacCharge, s_FacInn;	// FacChargeParam, FacInnParam: count, then the rows
+		static int[] s_FacCharge, s_BombCharge, s_FacInn;	// FacChargeParam, BombChargeParam, FacInnParam: count, then the rows
 		static byte[] s_MapDef, s_FacMapDef;
 
 		static int[] ReadInts(string file)
@@ -97,6 +113,7 @@ namespace GameServer
 			s_FacMapDef = File.ReadAllBytes(res + "FacMapDefData.bytes");
 			s_MapDef = File.ReadAllBytes(Param("MapDefData.bytes"));
 			s_FacCharge = ReadInts(Param("FacChargeParam.bytes"));
+			s_BombCharge = ReadInts(Param("BombChargeParam.bytes"));
 			s_FacInn = ReadInts(Param("FacInnParam.bytes"));
 			s_FacLevel = new Dictionary<int, int[][]>();
 			v = ReadInts(Param("FacLevelParam.bytes"));
@@ -358,11 +375,11 @@ namespace GameServer
 			r["workPoint"] = WorkPoint(u).ToString();
 		}
 
-		// The magic stones that finishing work at once costs with that many minutes left (FacChargeParam's range).
-		static int ChargePrice(int minutes)
+		// The magic stones that finishing work at once costs with that many minutes left (the charge table's range).
+		static int ChargePrice(int[] table, int minutes)
 		{
-			for (int i = 0; i + 1 < s_FacCharge[0]; i++)
-				if (s_FacCharge[1 + i * 2] <= minutes && s_FacCharge[3 + i * 2] > minutes) return s_FacCharge[2 + i * 2];
+			for (int i = 0; i + 1 < table[0]; i++)
+				if (table[1 + i * 2] <= minutes && table[3 + i * 2] > minutes) return table[2 + i * 2];
 			return 0;
 		}
 
@@ -373,7 +390,7 @@ namespace GameServer
 			LoadMapMasters();
 			Facility f = FacilityOf(u, q);
 			if (f.Status == 0) throw new Fail(-20306, "the facility is not at work");
-			int price = ChargePrice(Math.Max(0, (int)(DateTime.Parse(f.CompleteDt) - Now).TotalMinutes));
+			int price = ChargePrice(s_FacCharge, Math.Max(0, (int)(DateTime.Parse(f.CompleteDt) - Now).TotalMinutes));
 			if (u.MagicStone < price) throw new Fail(-20102, "too few magic stones: " + price + " needed");
 			u.MagicStone -= price;
 			Finish(f);
@@ -544,20 +561,22 @@ namespace GameServer
 		}
 
 		//------------------------------------------------------------------
-		// The bar: each character of the master rows (CharaParam1) is hired for an employment item and joins the player's
-		// characters; a released one leaves them. A new player has NEW_EMPLOYMENT_ITEMS of them.
+		// The bar: each character of the master rows (CharaParam1) with a rarity (the battle's enemies have none) is hired
+		// for an employment item and joins the player's characters; a released one leaves them. A new player has
+		// NEW_EMPLOYMENT_ITEMS of them.
 		const int EMPLOYMENT_ITEM = 40001, NEW_EMPLOYMENT_ITEMS = 3;
 
 		static List<int> s_CharaIds;
 
-		// CharaParam1: a count, then 29 ints a character, the first its id.
+		// CharaParam1: a count, then 29 ints a character, the first its id, the fourth its rarity.
 		static List<int> CharaIds()
 		{
 			if (s_CharaIds == null)
 			{
 				int[] v = ReadInts(Param("CharaParam1.bytes"));
 				s_CharaIds = new List<int>();
-				for (int i = 0; i < v[0]; i++) s_CharaIds.Add(v[1 + i * 29]);
+				for (int i = 0; i < v[0]; i++)
+					if (v[1 + i * 29 + 3] > 0) s_CharaIds.Add(v[1 + i * 29]);
 			}
 			return s_CharaIds;
 		}
@@ -609,6 +628,118 @@ namespace GameServer
 				gone.Add(c);
 			}
 			u.Characters.RemoveAll(gone.Contains);
+		}
+
+		//------------------------------------------------------------------
+		// The bomb-dora workshop: each bomb of the item masters (kind BOM_DRA) is made in a slot for its material and time;
+		// finished, it joins the player's items (at once for its magic stones while its time runs, as BombChargeParam
+		// prices it); cancelled, its material comes back. More slots cost magic stones.
+		const int BOM_DRA = 18, BOMB_DORA_SLOTS = 5, BOMB_DORA_MINUTES = 1, BOMB_DORA_MATERIAL = 10, BOMB_DORA_SLOT_PRICE = 10;
+
+		static List<int> s_BombIds;
+
+		// ItemParam1: a count, then 10 ints an item, the first its id, the ninth its kind.
+		static List<int> BombIds()
+		{
+			if (s_BombIds == null)
+			{
+				int[] v = ReadInts(Param("ItemParam1.bytes"));
+				s_BombIds = new List<int>();
+				for (int i = 0; i < v[0]; i++)
+					if (v[1 + i * 10 + 8] == BOM_DRA) s_BombIds.Add(v[1 + i * 10]);
+			}
+			return s_BombIds;
+		}
+
+		// BombDoraNetGetData: each bomb with its cost, time, the count held and the work on it; the slots open and in all.
+		static void BombDoraList(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			JsonData list = Arr();
+			foreach (int id in BombIds())
+			{
+				int held;
+				u.Items.TryGetValue(id.ToString(), out held);
+				JsonData b = new JsonData();
+				b["itemId"] = id.ToString();
+				b["skillLv"] = "1";
+				b["createTime"] = BOMB_DORA_MINUTES.ToString();
+				b["material"] = BOMB_DORA_MATERIAL.ToString();
+				b["count"] = held.ToString();
+				JsonData work = Arr();
+				foreach (BombDora d in u.BombDoras)
+				{
+					if (d.ItemId != id) continue;
+					JsonData w = new JsonData();
+					w["userCreateItemId"] = d.Id.ToString();
+					w["endDt"] = d.EndDt;
+					work.Add(w);
+				}
+				b["createInfoList"] = work;
+				list.Add(b);
+			}
+			r["bombDoraList"] = list;
+			r["userBombDoraMax"] = u.BombDoraMax.ToString();
+			r["bombDoraCreateMax"] = BOMB_DORA_SLOTS.ToString();
+		}
+
+		static BombDora BombDoraOf(User u, JsonData q)
+		{
+			string id = Need(q, "userCreateItemId");
+			BombDora d = u.BombDoras.Find(x => x.Id.ToString() == id);
+			if (d == null) throw new Fail(-20300, "no bomb-dora at work " + id);
+			return d;
+		}
+
+		// BombDoraNetCreate: a bomb starts in a free slot, for its material.
+		static void CreateBombDora(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			LoadMapMasters();
+			int id;
+			if (!int.TryParse(Need(q, "itemId"), out id) || !BombIds().Contains(id)) throw new Fail(-20300, "no bomb-dora " + Str(q, "itemId"));
+			if (u.BombDoras.Count >= u.BombDoraMax) throw new Fail(-20304, "no free slot");
+			if (u.Material < BOMB_DORA_MATERIAL) throw new Fail(-20302, "too little material: " + BOMB_DORA_MATERIAL + " needed, " + u.Material + " held");
+			u.Material -= BOMB_DORA_MATERIAL;
+			u.BombDoras.Add(new BombDora { Id = u.NextBombDoraId++, ItemId = id, EndDt = Now.AddMinutes(BOMB_DORA_MINUTES).ToString(CLOCK) });
+			r["material"] = u.Material.ToString();
+		}
+
+		// BombDoraNetFinish: the bomb joins the player's items, for its magic stones while its time runs.
+		static void FinishBombDora(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			LoadMapMasters();
+			BombDora d = BombDoraOf(u, q);
+			int price = ChargePrice(s_BombCharge, Math.Max(0, (int)(DateTime.Parse(d.EndDt) - Now).TotalMinutes));
+			if (u.MagicStone < price) throw new Fail(-20102, "too few magic stones: " + price + " needed");
+			u.MagicStone -= price;
+			u.BombDoras.Remove(d);
+			int held;
+			u.Items.TryGetValue(d.ItemId.ToString(), out held);
+			u.Items[d.ItemId.ToString()] = held + 1;
+			r["magicStone"] = u.MagicStone.ToString();
+		}
+
+		// BombDoraNetCancel: the work stops and its material comes back.
+		static void CancelBombDora(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			u.BombDoras.Remove(BombDoraOf(u, q));
+			u.Material += BOMB_DORA_MATERIAL;
+			r["material"] = u.Material.ToString();
+		}
+
+		// BombDoraNetSlotMaxUp: one more slot, for magic stones.
+		static void ChargeBombDoraMax(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			if (u.BombDoraMax >= BOMB_DORA_SLOTS) throw new Fail(-20300, "all slots are open");
+			if (u.MagicStone < BOMB_DORA_SLOT_PRICE) throw new Fail(-20102, "too few magic stones: " + BOMB_DORA_SLOT_PRICE + " needed");
+			u.MagicStone -= BOMB_DORA_SLOT_PRICE;
+			u.BombDoraMax++;
+			r["userBombDoraMax"] = u.BombDoraMax.ToString();
+			r["magicStone"] = u.MagicStone.ToString();
 		}
 	}
 }
