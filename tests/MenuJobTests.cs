@@ -15,7 +15,7 @@ public class MenuJobTests : ScreenJobTest
 	readonly int[] m_RareUp = { ParamCommon.WeaponRareParamUpTbl[0, 0, 9], ParamCommon.WeaponRareParamUpTbl[0, 0, 11] };
 
 	// The weapon masters: the data the build ships.
-	public MenuJobTests() : base("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"))
+	public MenuJobTests() : base("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"))
 	{
 	}
 
@@ -459,6 +459,32 @@ public class MenuJobTests : ScreenJobTest
 		Assert.Equal("user/editNoticeSetData {\"groupType\":[\"3\",\"5\"],\"noticeSetFlg\":[\"1\",\"0\"]}", Net("user/editNoticeSetData", OK, new VillageOptionNetSetPush2(dialog)));
 	}
 
+	// Job 35: the options wait while their texture pack loads and then open, also on a later visit, when the pack is loaded;
+	// a pack the asset list does not name does not hold them.
+	[Fact]
+	public void OptionPack_WaitsWhileLoadingAndOpensOnceLoaded()
+	{
+		string[,] versions = ComVersion.VersionList;
+		int assets = AssetBundleData.ListAssetFileNum;
+		try
+		{
+			Responder.AssetFolder("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"));
+			AssetBundleData.ListAssetFileNum = -1;
+			Assert.True(GameStart.RunUntil(() => AssetBundleData.ContDownloadList() != AssetBundleData.eDownloadStat.WAIT));
+			Assert.True(AssetBundleData.ContLoadTexture("option_pack"));
+			Assert.True(GameStart.RunUntil(() => !AssetBundleData.ContLoadTexture("option_pack")));
+			Assert.NotNull(AssetBundleData.InitData("option_pack", null));
+			Assert.False(AssetBundleData.ContLoadTexture("option_pack"));
+			Assert.False(AssetBundleData.ContLoadTexture("no_such_pack"));
+		}
+		finally
+		{
+			AssetBundleData.SetDeleteData("option_pack", false, false);
+			ComVersion.VersionList = versions;
+			AssetBundleData.ListAssetFileNum = assets;
+		}
+	}
+
 	//------------------------------------------------------------------
 	// Job 37: the code the player typed goes as it is; a code the server refuses comes back with its code (the screen picks
 	// its message by it), not the error page.
@@ -515,7 +541,7 @@ public class MenuJobTests : ScreenJobTest
 		VillageMain main = null;
 		try
 		{
-			Responder.AssetFolder("1", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../GameData"));
+			Responder.AssetFolder("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"));
 			AssetBundleData.ListAssetFileNum = -1;
 			Assert.True(GameStart.RunUntil(() => AssetBundleData.ContDownloadList() != AssetBundleData.eDownloadStat.WAIT));
 			foreach (Func<ComLoad.eDownloadStat> loader in new Func<ComLoad.eDownloadStat>[] { ComLoad.ContMapDefDataLoad, ComLoad.ContFacMapDefDataLoad,

@@ -149,15 +149,6 @@ namespace GameServer
 			{ "Conquest/cancelConquest", ConquestCancel },
 		};
 
-		// A JSON object of the given keys and values, values as text (as the client reads them).
-		static JsonData Obj(params object[] kv)
-		{
-			JsonData o = new JsonData();
-			o.SetJsonType(JsonType.Object);
-			for (int i = 0; i + 1 < kv.Length; i += 2) o[(string)kv[i]] = kv[i + 1] is JsonData ? (JsonData)kv[i + 1] : new JsonData(Convert.ToString(kv[i + 1]));
-			return o;
-		}
-
 		static long NeedLong(JsonData q, string key)
 		{
 			long v;

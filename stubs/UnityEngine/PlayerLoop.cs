@@ -521,18 +521,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Nothing is drawn, but each enabled camera renders in depth order: the scripts on its object get OnPostRender.
-		static void PostRender()
-		{
-			List<Camera> cameras = new List<Camera>();
-			foreach (GameObject go in LiveGameObjects())
-				if (go.activeInHierarchy) cameras.AddRange(Array.FindAll(go.GetComponents<Camera>(), c => c.enabled));
-			cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
-			foreach (Camera c in cameras)
-				foreach (MonoBehaviour b in c.gameObject.GetComponents<MonoBehaviour>())
-					if (!b.m_Destroyed && b.m_Enabled && s_Started.Contains(b)) Message(b, "OnPostRender");
-		}
-
 		static void RunStarts()
 		{
 			for (int pass = 0; pass < 100; pass++)
@@ -564,7 +552,12 @@ namespace UnityEngine
 			RunCoroutines(false);
 			Animation.AdvanceAll(Time.deltaTime);
 			EachBehaviour("LateUpdate", true);
-			PostRender();
+			// A camera's rendering (which draws nothing here) calls OnPostRender on the scripts beside it.
+			foreach (MonoBehaviour b in s_Behaviours.ToArray())
+			{
+				Camera camera = b.m_Destroyed || !s_Started.Contains(b) ? null : b.GetComponent<Camera>();
+				if (camera != null && camera.enabled && b.m_Enabled && b.gameObject.activeInHierarchy) Message(b, "OnPostRender");
+			}
 			EachBehaviour("OnGUI", true);
 			RunCoroutines(true);
 
