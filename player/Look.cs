@@ -1,6 +1,6 @@
 // The start (host's part): "look", the windowless player's screen. It prints what the screen shows now, read from the
 // game's own view objects wherever the running scene and the game's static windows hold them: each text on screen (a
-// TextView2 or an old TextView whose FontObject label shows, or one drawn by GUI) with the point where it stands, each
+// TextView2 or an old TextView whose FontObject label shows, or one drawn by GUI, where it lies on the screen) with the point where it stands, each
 // text field (GUI.TextField) with the point to tap, and each button that a tap reaches with its layout id and the point
 // to tap (960x640, origin top left, as "tap" takes it): an old layout's button that a UICManager checks, found at that
 // point by the manager's own layout hit test, or a Layout2 button in a Layout2TouchManager's touch list, the first of
@@ -55,7 +55,8 @@ namespace Player
 				}
 				else if (old != null && Shown(old) && (old.DrawMode == ViewBase.EDrawMode.sprite ? Shows((TextView2)OLD_TEXT2.GetValue(old)) : !old.IsOutScreen && !string.IsNullOrEmpty(old.Text)))
 					texts.Add(Item(old.LayoutX, old.LayoutY, "text " + Name(old) + " (" + (int)old.LayoutX + "," + (int)old.LayoutY + "): " + Quote(old.Text)));
-				else if (text != null && !inner.Contains(text) && (text.DrawMode == ViewBase2.eDrawMode.SPRITE ? Shows(text) : Shown(text) && !text.IsOutScreen && !string.IsNullOrEmpty(text.TextData)))
+				else if (text != null && !inner.Contains(text) && (text.DrawMode == ViewBase2.eDrawMode.SPRITE ? Shows(text) : Shown(text) && !text.IsOutScreen && !string.IsNullOrEmpty(text.TextData))
+					&& OnScreen(text.DrawRect))
 					texts.Add(Item(text.DrawRect.x, text.DrawRect.y, "text " + Name(text) + " (" + (int)text.DrawRect.x + "," + (int)text.DrawRect.y + "): " + Quote(text.TextData)));
 			}
 			TouchManager touch = TouchManager.Instance;
@@ -161,6 +162,12 @@ namespace Player
 			FontObject.PoolItem item;
 			return label != null && ((IDictionary<int, FontObject.PoolItem>)LABELS.GetValue(null)).TryGetValue((int)LABEL_ID.GetValue(label), out item)
 				&& item.guitext_enable && item.guitext_text.Length > 0;
+		}
+
+		// A rect that lies on the 960x640 screen, if only in part (a window that its close moved off it is not seen).
+		static bool OnScreen(Rect r)
+		{
+			return r.xMax > 0f && r.yMax > 0f && r.xMin < AppEnv.BaseWidth && r.yMin < AppEnv.BaseHeight;
 		}
 
 		static bool Shown(ViewBase view)

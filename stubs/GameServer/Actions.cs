@@ -20,7 +20,7 @@ namespace GameServer
 		public long CorpsForce;
 		public int LoginDays;
 		public string LastLoginDate;
-		public List<int> Tutorials = new List<int>();
+		public List<int> Tutorials = new List<int>();	// the tutorials still to clear, each one played on the next login; none for a new user, whose client plays them all after its new game
 	}
 
 	// Each job area adds what its players share (unions, boards...) in its own file (partial).
@@ -63,7 +63,7 @@ namespace GameServer
 			{ "system/getSystemParam", SystemParam },
 			{ "userItem/getUserItemList", ItemList },
 			{ "user/getTutorialList", TutorialList },
-			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); if (!u.Tutorials.Contains(id)) u.Tutorials.Add(id); } },
+			{ "user/editTutorialData", (q, r) => { User u = Me(q); int id = int.Parse(Need(q, "tutorialId")); u.Tutorials.Remove(id); } },
 			// Home screen (VillageHomeMain) and the village's polls.
 			{ "Corps/changeCorpsForce", (q, r) => Me(q).CorpsForce = long.Parse(Need(q, "corpsForce")) },
 			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },

@@ -74,11 +74,13 @@ namespace GameServer
 			new GroupDef { Id = 1001, No = 1001, Tab = 1, ImageId = 1, Name = "Chapter 1: The Road to the Capital" },
 		};
 
-		// Chapter 1: nine quests (ids 2 to 10, 1-1 to 1-9), each opening the next; 1-3 is a battle. Clearing 1-9 opens the
-		// corps missions, the arena and the expeditions (the client's story gate).
+		// Chapter 1: nine quests (ids 2 to 10, 1-1 to 1-9), each opening the next; 1-1 (the battle the quests' tutorial takes
+		// to its sortie, VillageSoloMain.TutoQuest1_1) and 1-3 are battles. Clearing 1-9 opens the corps missions, the arena
+		// and the expeditions (the client's story gate).
 		static readonly QuestDef[] QUESTS =
 		{
-			Story(2, "A Letter from the Capital", "A messenger brings word from the capital."),
+			new QuestDef { Id = 2, No = 1001001, Group = 1001, Tab = 1, Battle = true, Need = 5, Exp = 10, Funds = 100, RewardKind = 5, RewardCount = 100,
+				Name = "A Letter from the Capital", Desc = "A messenger brings word from the capital.", Enemies = new[] { new[] { 1, 1, 1, 1, 1 } } },
 			Story(3, "Leaving the Village", "The village sees its corps off."),
 			new QuestDef { Id = 4, No = 1001003, Group = 1001, Tab = 1, After = 3, Battle = true, Need = 10, Exp = 30, Funds = 200, RewardKind = 4, RewardCount = 100,
 				Name = "Bandits on the Road", Desc = "Clear the bandits from the road to the capital.", Enemies = new[] { new[] { 1, 1, 1, 1, 1 }, new[] { 2, 1, 2, 1, 2 } } },
@@ -454,12 +456,19 @@ namespace GameServer
 			{
 				if (o == u || !o.Started) continue;
 				JsonData unit = LeaderUnit(o);
-				if (unit == null) continue;
-				JsonData row = Obj("userId", o.UserId, "unitType", 0, "playerName", o.Name, "playerLevel", 1, "wrathLevel", 1, "lastAccessDate", Now.ToString(CLOCK));
-				foreach (KeyValuePair<string, JsonData> kv in unit) row[kv.Key] = kv.Value;
-				list.Add(row);
+				if (unit != null) list.Add(Helper(o.UserId, o.Name, unit));
 			}
+			// With no other player yet, a guest (id 0: the first weapon and character masters, level 1) stands in, so that a
+			// sortie has a helper to take (the first quest's tutorial asks for one).
+			if (list.Count == 0) list.Add(Helper(0, "Guest", Guest()));
 			r["reserveUnitList"] = list;
+		}
+
+		static JsonData Helper(long userId, string name, JsonData unit)
+		{
+			JsonData row = Obj("userId", userId, "unitType", 0, "playerName", name, "playerLevel", 1, "wrathLevel", 1, "lastAccessDate", Now.ToString(CLOCK));
+			foreach (KeyValuePair<string, JsonData> kv in unit) row[kv.Key] = kv.Value;
+			return row;
 		}
 
 		// The helper the sortie names (reserveUserId), as the battle's reserveUnitData.
@@ -467,8 +476,10 @@ namespace GameServer
 		{
 			string id = Str(q, "reserveUserId");
 			User o = id == null ? null : s_State.Users.Find(x => x.UserId.ToString() == id && x != u);
-			return o == null ? null : LeaderUnit(o);
+			return id == "0" ? Guest() : o == null ? null : LeaderUnit(o);
 		}
+
+		static JsonData Guest() { return Unit(new User(), new Weapon { MId = 1 }, 4); }
 
 		//------------------------------------------------------------------
 		// Corps missions: a raid boss is found on a won quest battle; each sortie's damage counts until its HP is gone, then
