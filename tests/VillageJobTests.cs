@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The village's screens and their requests (jobs 11, 12 and 15-20): each job's controller as the village runs it, or the
+// The village's screens and their requests (jobs 11-20): each job's controller as the village runs it, or the
 // NetBase classes it makes, through URLRequestManager and WWW to a responder (Support/Replies.cs); what the request
 // carries, what the reply leaves in ComUser and the job's data, and the error the job rests on.
 public class VillageJobTests : IDisposable
@@ -246,6 +246,52 @@ public class VillageJobTests : IDisposable
 		ev.Request();
 		Sent(ev);
 		Assert.False(ev.NewUpdateFg);	// the same banner
+	}
+
+	// Job 13: a build sends the kind and its point, and its reply's facility list puts the site on the map, with the
+	// material and work points left; a level up sends the facility and takes its price; finishing at once sets the
+	// stones left.
+	[Fact]
+	public void Facilities_BuildLevelUpAndFinishAtOnceAsTheMapAsks()
+	{
+		VillageMain main = Village(true);
+		main.MapMain.ForceSetMapMode(VillageDefine.eMapMode.CONSTRUCT);
+		string site = Fac(3, eBuildKind.FAC_INN_2x2, 10, 8, 2).Replace("'status':'0'", "'status':'1'");
+		Answer("village/requestConstruction", "{'material':{'funds':'500','material':'40'},'workPoint':'2','facilityList':[" +
+			Fac(1, eBuildKind.SYMBOL, 7, 7, 3) + "," + Fac(2, eBuildKind.FAC_INN_2x2, 2, 2, 2) + "," + site + "]}");
+		VillageFacNetReqBuild build = new VillageFacNetReqBuild(main);
+		build.Request((int)eBuildKind.FAC_INN_2x2, 10, 8);
+		Assert.Equal("village/requestConstruction {\"point\":\"1008\",\"terrainFacilityId\":\"22\"}", Sent(build).ToString());
+		Assert.Equal(new[] { 500, 40, 2 }, new[] { ComUser.MoneyRest, ComUser.MaterialRest, ComUser.WorkPointRest });
+		Assert.Equal(eBuildKind.FAC_INN_2x2, main.MapMain.MapData.GetBuildKind(11, 9));
+		Assert.Equal(3L, Assert.Single(main.MapMain.ConstWorkData).FacId);
+
+		Answer("village/requestFacilityLevelUp", "{'material':{'funds':'300','material':'0'},'workPoint':'1','terrainFacilityLevel':'1','status':'2','completeDt':'2099-01-01 00:00:00'}");
+		VillageFacNetReqLevelUp levelUp = new VillageFacNetReqLevelUp(main);
+		levelUp.Request(2L);
+		Assert.Equal("village/requestFacilityLevelUp {\"userFacilityId\":\"2\"}", Sent(levelUp).ToString());
+		Assert.Equal(new[] { 300, 0, 1 }, new[] { ComUser.MoneyRest, ComUser.MaterialRest, ComUser.WorkPointRest });
+
+		Answer("village/requestDirectComplete", "{'workPoint':'2','magicStone':'5'}");
+		VillageFacNetReqDirectComp now = new VillageFacNetReqDirectComp(main);
+		now.Request(3L);
+		Assert.Equal("village/requestDirectComplete {\"userFacilityId\":\"3\"}", Sent(now).ToString());
+		Assert.Equal(new[] { 5, 2 }, new[] { ComUser.MagStoneRest, ComUser.WorkPointRest });
+	}
+
+	// Job 14: a development sends the field's point; its reply's gains join the player's and the development screen's, and
+	// the field becomes plain land.
+	[Fact]
+	public void Development_SendsTheFieldAndItsGainsJoinThePlayers()
+	{
+		VillageMain main = Village(true);
+		ComNetCommon.GetMaterial(LitJson.JsonMapper.ToObject("{\"funds\":\"900\",\"material\":\"10\"}"));
+		Answer("village/requestDevelopment", "{'acquireMaterial':{'funds':'0','material':'30','magicStone':'0'},'rewardList':[],'developmentList':[{'pointX':'22','pointY':'6'}]}");
+		VillageDevNetReqDevelop develop = new VillageDevNetReqDevelop(main, main.DevelopMain, main.RepDevMain);
+		develop.Request(22, 6);
+		Assert.Equal("village/requestDevelopment {\"point\":\"2206\"}", Sent(develop).ToString());
+		Assert.Equal(new[] { 900, 40, 30 }, new[] { ComUser.MoneyRest, ComUser.MaterialRest, main.DevelopMain.GetMaterial });
+		Assert.Equal(eBuildKind.PLAIN, main.MapMain.MapDataDevelop.GetBuildKind(22, 6));
 	}
 
 	// Job 15: the bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
