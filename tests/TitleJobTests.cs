@@ -113,6 +113,12 @@ public class TitleJobTests
 		}
 	}
 
+	// The row count that the shipped asset list gives (its third line).
+	static int ListedBundles()
+	{
+		return int.Parse(File.ReadAllLines(Path.Combine(Assets, "1/Com/AssetList.bytes"))[2]);
+	}
+
 	// The shipped GameData, copied once a process into the temp asset folder the version list names.
 	static void CopyAssets()
 	{
@@ -199,7 +205,7 @@ public class TitleJobTests
 			t.RunToTitle();
 			Assert.Equal(new[] { "system/getFileVersion", "asset/SystemParam/system_param_1.bytes", "system/getMaintenance",
 				"system/getFileVersion", "system/getMaintenance" }, t.Actions());
-			Assert.Equal(19, AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ListedBundles(), AssetBundleData.ListAssetFileNum);
 		}
 	}
 
@@ -288,7 +294,7 @@ public class TitleJobTests
 			t.Start().RunTo(TitleMain.eMainStep.WAIT_TITLE);
 
 			Assert.Equal(TitleInstall.eStep.COMP, t.Main.Install.Step);
-			Assert.Equal(19, AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ListedBundles(), AssetBundleData.ListAssetFileNum);
 			Assert.Equal(0, AssetBundleData.ChkFileName("title_swf_pack", 0));
 			Assert.Equal(1, ComOption.LastAssetsVer);
 			Assert.Equal(1, ComOption.TitleDownloadAssetVer);

@@ -62,14 +62,14 @@ public class ComEnhanceTopUnitLayout2 : ComBaseUnitLayout2
     
 	// View持つ情報
 	private static UnitLayout2ViewData[]  VIEW_CTRL_LIST = new UnitLayout2ViewData[] {
-			new UnitLayout2ButtonViewData( ID_BTN_MENU4, new string[]{"btn_wep_top_03","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU3, new string[]{"btn_wep_top_02","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU2, new string[]{"btn_wep_top_01","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU1, new string[]{"btn_wep_top_00","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU4_TIPS, new string[]{"btn_wep_help_03","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU3_TIPS, new string[]{"btn_wep_help_02","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU2_TIPS, new string[]{"btn_wep_help_01","btn"} ),
-			new UnitLayout2ButtonViewData( ID_BTN_MENU1_TIPS, new string[]{"btn_wep_help_00","btn"} ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU4, new string[]{"btn_wep_top_03","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU3, new string[]{"btn_wep_top_02","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU2, new string[]{"btn_wep_top_01","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU1, new string[]{"btn_wep_top_00","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU4_TIPS, new string[]{"btn_wep_help_03","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU3_TIPS, new string[]{"btn_wep_help_02","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU2_TIPS, new string[]{"btn_wep_help_01","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
+			new UnitLayout2ButtonViewData( ID_BTN_MENU1_TIPS, new string[]{"btn_wep_help_00","btn"}, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP ),
 			new UnitLayout2RefViewData( ID_GRP_MENU4_POP,  new string[]{"set_huki_3"}, UnitLayout2.eDISP.INVISIBLE ),
 			new UnitLayout2SwfViewData( "ID_SWF_MENU4_POP",  new string[]{"set_huki_3","wep_up_huki"}, UnitLayout2.eDISP.VISIBLE, InitPopSwf ),
 			new UnitLayout2TextViewData( ID_TXT_MENU4_POP,   new string[]{"set_huki_3","tx_wep_up_huki"}, UnitLayout2.eDISP.VISIBLE,"text",false ),

@@ -20,6 +20,7 @@ namespace GameServer
 		public int LoginDays;
 		public string LastLoginDate;
 		public List<int> Tutorials = new List<int>();
+		public Dictionary<string, int> Items = new Dictionary<string, int>();		// item id -> count
 	}
 
 	// Each job area adds what its players share (unions, boards...) in its own file (partial).
@@ -307,7 +308,16 @@ namespace GameServer
 		static void ItemList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			r["userItemList"] = Arr();
+			JsonData items = Arr();
+			foreach (KeyValuePair<string, int> i in u.Items)
+			{
+				if (i.Value <= 0) continue;
+				JsonData item = new JsonData();
+				item["itemId"] = i.Key;
+				item["count"] = i.Value.ToString();
+				items.Add(item);
+			}
+			r["userItemList"] = items;
 			r["magicStone"] = u.MagicStone.ToString();
 			r["funds"] = u.Funds.ToString();
 			r["blackDragonScale"] = u.BlackDragonScale.ToString();
@@ -327,7 +337,7 @@ namespace GameServer
 			r["openId"] = t.UserId.ToString();
 			r["profile"] = "";
 			r["weaponCount"] = t.Weapons.Count.ToString();
-			r["maxWeaponCount"] = "50";
+			r["maxWeaponCount"] = t.WeaponMax.ToString();
 			r["charaCount"] = t.Characters.Count.ToString();
 			r["maxCharaCount"] = "50";
 			r["friendCount"] = "0";

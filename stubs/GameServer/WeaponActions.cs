@@ -41,7 +41,7 @@ namespace GameServer
 		public List<Chara> Characters = new List<Chara>();
 		public List<Corps> CorpsList = new List<Corps>();
 		public List<Support> Supports = new List<Support>();
-		public int ActiveCorps;
+		public int ActiveCorps, WeaponMax = 50;
 		public long NextWeaponId = 1, NextCharaId = 1;
 	}
 
@@ -53,29 +53,77 @@ namespace GameServer
 			{ "character/getUserCharacterList", CharaList },
 			{ "Support/getSupportList", SupportList },
 			{ "corps/getCorpsList", CorpsList },
+			// Enhancement (VillageEnhance*, SelListNetSell, VillageInfoNetChargeWeaponMax, ComNetReqWeapon*).
+			{ "weapon/getWeaponEvent", (q, r) => Me(q) },				// no weaponRankEvent: no rank event
+			{ "weapon/weaponLevelUp", LevelUp },
+			{ "/Weapon/weaponSkillLevelUp", SkillLevelUp },
+			{ "weapon/weaponSkillGrant", SkillGrant },
+			{ "weapon/weaponEvolution", Evolution },
+			{ "weapon/saleWeapon", Sale },
+			{ "Weapon/chargeWeaponMax", ChargeWeaponMax },
+			{ "Weapon/setWeaponFavorite", (q, r) => MyWeapon(Me(q), Need(q, "weaponId")).Favorite = Need(q, "favorite") == "1" },
+			{ "weapon/setCharaToWeapon", (q, r) => { User u = Me(q); Equip(u, MyWeapon(u, Need(q, "weaponId")), long.Parse(Need(q, "charaId"))); } },
+			{ "weapon/removeCharaToWeapon", (q, r) => { User u = Me(q); Equip(u, MyWeapon(u, Need(q, "weaponId")), -1); } },
+			// Corps and support units (OrganizeNetSave*, VillageQuestNetSetOrgCurrent, ComNetSetSupportData).
+			{ "corps/editCorps", EditCorps },
+			{ "corps/editActiveCorpsNo", (q, r) => { User u = Me(q); u.ActiveCorps = CorpsNo(u, Need(q, "corpsNo")); } },
+			{ "Support/editSupport", EditSupport },
 		};
 
-		// The master rows that ship (GameData/1/Com/Param), as ComLoad reads them: WeaponParam1 is a count, then 65 ints a
-		// weapon, the first its id.
-		static Dictionary<int, int[]> s_WeaponMaster;
+		// The master rows that ship (GameData/1/Com/Param), read as ComLoad reads them.
+		static readonly Dictionary<string, int[]> s_Masters = new Dictionary<string, int[]>();
 
-		static int[] WeaponRow(int mid)
+		static int[] Master(string name)
 		{
-			if (s_WeaponMaster == null)
+			int[] v;
+			if (!s_Masters.TryGetValue(name, out v))
 			{
-				Dictionary<int, int[]> m = new Dictionary<int, int[]>();
-				byte[] b = File.ReadAllBytes(Path.Combine(Program.s_DataDir, Program.DATA_VER + "/Com/Param/WeaponParam1.bytes"));
-				for (int n = BitConverter.ToInt32(b, 0), i = 0; i < n; i++)
-				{
-					int[] row = new int[65];
-					for (int s = 0; s < 65; s++) row[s] = BitConverter.ToInt32(b, 4 + (i * 65 + s) * 4);
-					m[row[0]] = row;
-				}
-				s_WeaponMaster = m;
+				byte[] b = File.ReadAllBytes(Path.Combine(Program.s_DataDir, Program.DATA_VER + "/Com/Param/" + name + ".bytes"));
+				v = new int[b.Length / 4];
+				for (int i = 0; i < v.Length; i++) v[i] = BitConverter.ToInt32(b, i * 4);
+				s_Masters[name] = v;
 			}
-			int[] r;
-			if (!s_WeaponMaster.TryGetValue(mid, out r)) throw new Fail(-20300, "no weapon " + mid);
-			return r;
+			return v;
+		}
+
+		// A row of a table of a count and rows of n ints whose slot `key` is the row's id (WeaponParam1: 65, slot 0;
+		// ItemParam1: 10, slot 0).
+		static int[] Row(string name, int n, int id, string what)
+		{
+			int[] v = Master(name);
+			for (int i = 0; i < v[0]; i++)
+			{
+				if (v[1 + i * n] == id) { int[] row = new int[n]; Array.Copy(v, 1 + i * n, row, 0, n); return row; }
+			}
+			throw new Fail(-20300, "no " + what + " " + id);
+		}
+
+		static int[] WeaponRow(int mid) { return Row("WeaponParam1", 65, mid, "weapon"); }
+
+		// WeaponSkillParam1: a count, then per skill its id and slots 1-222, where slot 10 (n) gives the length of the two
+		// level runs at slots 11 and 112 (at least one value each); the row holds slots 0-222.
+		static int[] SkillRow(int id)
+		{
+			int[] v = Master("WeaponSkillParam1");
+			for (int i = 0, at = 1; i < v[0]; i++)
+			{
+				int[] row = new int[223];
+				row[0] = v[at++];
+				for (int s = 1; s <= 10; s++) row[s] = v[at++];
+				int n = Math.Max(row[10], 1);
+				for (int k = 0; k < n; k++) row[11 + k] = v[at++];
+				row[111] = v[at++];
+				for (int k = 0; k < n; k++) row[112 + k] = v[at++];
+				for (int s = 212; s <= 222; s++) row[s] = v[at++];
+				if (row[0] == id) return row;
+			}
+			throw new Fail(-20300, "no skill " + id);
+		}
+
+		// WeaponLevelUpParam: 7 rarities x (need, gain, funds) x 200 levels.
+		static int LevelUpInfo(int rare, int info, int level)
+		{
+			return Master("WeaponLevelUpParam")[(rare * 3 + info) * 200 + Math.Min(Math.Max(level, 1), 200) - 1];
 		}
 
 		// A new weapon of master row mid, at level 1 with the row's passive skills (slots 40, 42, 44 and their levels).
@@ -198,6 +246,272 @@ namespace GameServer
 			}
 			r["activeNo"] = u.ActiveCorps.ToString();
 			r["corpsList"] = list;
+		}
+
+		// The values of a key the client sends once or as an array (AddParamAllay).
+		static List<string> All(JsonData q, string key)
+		{
+			List<string> list = new List<string>();
+			if (q.IsObject && q.ContainsKey(key) && q[key] != null)
+			{
+				if (q[key].IsArray) foreach (JsonData v in q[key]) list.Add(v.ToString());
+				else list.Add(q[key].ToString());
+			}
+			return list;
+		}
+
+		static Weapon MyWeapon(User u, string id)
+		{
+			Weapon w = u.Weapons.Find(x => x.Id.ToString() == id);
+			if (w == null) throw new Fail(-20300, "no weapon " + id);
+			return w;
+		}
+
+		static int CorpsNo(User u, string no)
+		{
+			int n = int.Parse(no);
+			if (n < 0 || n >= u.CorpsList.Count) throw new Fail(-20300, "no corps " + no);
+			return n;
+		}
+
+		static int Item(User u, int id)
+		{
+			int n;
+			return u.Items.TryGetValue(id.ToString(), out n) ? n : 0;
+		}
+
+		static void AddItem(User u, int id, int count)
+		{
+			u.Items[id.ToString()] = Item(u, id) + count;
+		}
+
+		static void Pay(User u, int funds)
+		{
+			if (u.Funds < funds) throw new Fail(-20401, "Not enough funds: " + funds + " needed, " + u.Funds + " held.");
+			u.Funds -= funds;
+		}
+
+		// A character takes up a weapon (charaId -1: the weapon is put down); the weapon it carried before is put down.
+		static void Equip(User u, Weapon w, long charaId)
+		{
+			if (charaId >= 0)
+			{
+				if (!u.Characters.Exists(c => c.Id == charaId)) throw new Fail(-20300, "no character " + charaId);
+				foreach (Weapon o in u.Weapons) if (o.CharaId == charaId && o != w) Equip(u, o, -1);
+			}
+			w.CharaId = charaId;
+			if (charaId < 0) foreach (Corps c in u.CorpsList) Leave(c, w.Id);
+		}
+
+		static void Leave(Corps c, long weaponId)
+		{
+			for (int i = 0; i < c.Units.Length; i++) if (c.Units[i] == weaponId) c.Units[i] = -1;
+			if (c.Leader == weaponId) c.Leader = Array.Find(c.Units, x => x >= 0);
+			if (c.Leader == 0) c.Leader = -1;
+		}
+
+		// A weapon given up as material or sold: one that a character carries, or a favourite, stays.
+		static void GiveUp(User u, Weapon w)
+		{
+			if (w.CharaId >= 0) throw new Fail(-20402, "A weapon in use cannot be given up.");
+			if (w.Favorite) throw new Fail(-20403, "A favourite weapon cannot be given up.");
+			u.Weapons.Remove(w);
+			foreach (Corps c in u.CorpsList) Leave(c, w.Id);
+			u.Supports.RemoveAll(x => x.WeaponId == w.Id);
+		}
+
+		static JsonData SkillList(Weapon w)
+		{
+			JsonData j = new JsonData();
+			for (int i = 0; i < 3; i++)
+			{
+				j["skillId" + (i + 1)] = w.SkillId[i].ToString();
+				j["skillLevel" + (i + 1)] = w.SkillLevel[i].ToString();
+			}
+			return j;
+		}
+
+		// VillageEnhanceNetLevelUp: the materials (weapons, or exp items by count) are used up; each gives the experience
+		// of its rarity and level (an item its second effect value) and costs funds by its level; a material weapon with
+		// one of the base's skills raises that skill one level by the chance of WeaponSkillUpData; the level follows the
+		// experience up to the weapon's limit.
+		static void LevelUp(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			Weapon w = MyWeapon(u, Need(q, "baseWeaponId"));
+			List<string> ids = All(q, "materialId"), types = All(q, "materialType"), counts = All(q, "materialCount");
+			if (ids.Count == 0) throw new Fail(-20300, "no materialId");
+			int exp = 0, funds = 0;
+			List<Weapon> used = new List<Weapon>();
+			for (int i = 0; i < ids.Count; i++)
+			{
+				int count = i < counts.Count ? int.Parse(counts[i]) : 1;
+				if (i < types.Count && types[i] == "1")
+				{
+					int[] item = Row("ItemParam1", 10, int.Parse(ids[i]), "item");
+					if (Item(u, item[0]) < count) throw new Fail(-20404, "Not enough items.");
+					exp += item[7] * count;
+					continue;
+				}
+				Weapon m = MyWeapon(u, ids[i]);
+				if (m == w || used.Contains(m)) throw new Fail(-20300, "material " + ids[i]);
+				int rare = WeaponRow(m.MId)[3];
+				exp += LevelUpInfo(rare, 1, m.Level);
+				funds += LevelUpInfo(rare, 2, m.Level);
+				used.Add(m);
+			}
+			Pay(u, funds);
+			for (int i = 0; i < ids.Count; i++) if (i < types.Count && types[i] == "1") AddItem(u, int.Parse(ids[i]), -(i < counts.Count ? int.Parse(counts[i]) : 1));
+			int[] chance = Master("WeaponSkillUpData");
+			int chances = chance[1 + chance[0]];
+			foreach (Weapon m in used)
+			{
+				GiveUp(u, m);
+				for (int i = 0; i < 3; i++)
+				{
+					if (w.SkillId[i] <= 0 || Array.IndexOf(m.SkillId, w.SkillId[i]) < 0 || w.SkillLevel[i] >= SkillRow(w.SkillId[i])[10]) continue;
+					if (s_Random.Next(100) < chance[1 + chance[0] + 2 + Math.Min(w.SkillLevel[i], chances) - 1]) w.SkillLevel[i]++;
+				}
+			}
+			int wrare = WeaponRow(w.MId)[3];
+			w.Exp += exp;
+			while (w.Level < w.LevelMax && LevelUpInfo(wrare, 0, w.Level + 1) <= w.Exp) w.Level++;
+			r["weaponLevel"] = w.Level.ToString();
+			r["weaponExp"] = w.Exp.ToString();
+			r["funds"] = u.Funds.ToString();
+			r["skillList"] = SkillList(w);
+		}
+
+		// VillageEnhanceNetLevelUp (skill): each skill-up item (kind 11) used raises the skill at pos (1-3) one level, up
+		// to its level count.
+		static void SkillLevelUp(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			Weapon w = MyWeapon(u, Need(q, "baseWeaponId"));
+			int pos = int.Parse(Need(q, "pos")) - 1;
+			List<string> items = All(q, "materialId");
+			if (pos < 0 || pos > 2 || w.SkillId[pos] <= 0) throw new Fail(-20300, "no skill at " + (pos + 1));
+			if (items.Count == 0) throw new Fail(-20300, "no materialId");
+			foreach (string id in items)
+			{
+				int[] item = Row("ItemParam1", 10, int.Parse(id), "item");
+				if (item[8] != 11) throw new Fail(-20300, "item " + id + " raises no skill");
+				if (Item(u, item[0]) < 1) throw new Fail(-20404, "Not enough items.");
+				AddItem(u, item[0], -1);
+				if (w.SkillLevel[pos] < SkillRow(w.SkillId[pos])[10]) w.SkillLevel[pos]++;
+			}
+			r["skillList"] = SkillList(w);
+		}
+
+		// VillageEnhanceNetSkillAdd: the material weapon's first skill goes to the base's slot pos (1-3) at its level; the
+		// material is used up; it costs the black dragon scales of WeaponSkillAddPrice (the skill's add type and level).
+		static void SkillGrant(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			Weapon w = MyWeapon(u, Need(q, "baseWeaponId"));
+			Weapon m = MyWeapon(u, Need(q, "materialWeaponId"));
+			int pos = int.Parse(Need(q, "pos")) - 1;
+			if (pos < 0 || pos > 2 || m == w || m.SkillId[0] <= 0) throw new Fail(-20300, "no skill to add");
+			int type = SkillRow(m.SkillId[0])[212], price = 0;
+			int[] prices = Master("WeaponSkillAddPrice");
+			for (int i = 0; i < prices[0]; i++) if (prices[1 + i * 3] == type && prices[2 + i * 3] == m.SkillLevel[0]) price = prices[3 + i * 3];
+			if (u.BlackDragonScale < price) throw new Fail(-20405, "Not enough black dragon scales: " + price + " needed.");
+			GiveUp(u, m);
+			u.BlackDragonScale -= price;
+			w.SkillId[pos] = m.SkillId[0];
+			w.SkillLevel[pos] = m.SkillLevel[0];
+			r["blackDragonScale"] = u.BlackDragonScale.ToString();
+		}
+
+		// VillageEnhanceNetEvo: a weapon at its master's evolution level becomes the evolution weapon (slot 47) at level 1,
+		// for the funds (48) and items (50-55) of its master.
+		static void Evolution(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			Weapon w = MyWeapon(u, Need(q, "baseWeaponId"));
+			int[] row = WeaponRow(w.MId);
+			if (row[47] <= 0) throw new Fail(-20300, "This weapon does not evolve.");
+			if (w.Level < row[49]) throw new Fail(-20406, "The weapon needs level " + row[49] + ".");
+			for (int i = 50; i < 56; i += 2) if (row[i] > 0 && Item(u, row[i]) < row[i + 1]) throw new Fail(-20404, "Not enough items.");
+			WeaponRow(row[47]);
+			Pay(u, row[48]);
+			for (int i = 50; i < 56; i += 2) if (row[i] > 0) AddItem(u, row[i], -row[i + 1]);
+			w.MId = row[47];
+			w.Level = 1;
+			w.Exp = 0;
+			r["id"] = w.Id.ToString();
+			r["funds"] = u.Funds.ToString();
+		}
+
+		// VillageEnhanceNetSold, SelListNetSell: each weapon sold gives its master's price in funds and the black dragon
+		// scales of its rarity (WeaponSaleData).
+		static void Sale(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			List<Weapon> sold = new List<Weapon>();
+			foreach (string id in All(q, "weaponId")) sold.Add(MyWeapon(u, id));
+			if (sold.Count == 0) throw new Fail(-20300, "no weaponId");
+			foreach (Weapon w in sold)
+			{
+				int[] row = WeaponRow(w.MId);
+				GiveUp(u, w);
+				u.Funds += row[8];
+				u.BlackDragonScale += Master("WeaponSaleData")[row[3] * 2 + 1];
+			}
+			r["funds"] = u.Funds.ToString();
+			r["blackDragonScale"] = u.BlackDragonScale.ToString();
+			r["rewardList"] = Arr();
+		}
+
+		// VillageInfoNetChargeWeaponMax: five more weapons may be held, for the magic stones of getSystemParam.
+		static void ChargeWeaponMax(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			int price = 5;
+			if (u.MagicStone < price) throw new Fail(-20407, "Not enough magic stones: " + price + " needed.");
+			u.MagicStone -= price;
+			u.WeaponMax += 5;
+			r["magicStone"] = u.MagicStone.ToString();
+			r["maxWeaponCount"] = u.WeaponMax.ToString();
+		}
+
+		// OrganizeNetSaveOrganize: the corps' units by position (a character takes up the weapon; charaId 0 puts the weapon
+		// down and leaves the position empty), its leader, and the active corps when changeCorpsFlg is 1.
+		static void EditCorps(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			int no = CorpsNo(u, Need(q, "corpsNo"));
+			List<string> pos = All(q, "position"), wids = All(q, "weaponId"), cids = All(q, "charaId");
+			Corps c = new Corps();
+			for (int i = 0; i < pos.Count && i < wids.Count && i < cids.Count; i++)
+			{
+				Weapon w = MyWeapon(u, wids[i]);
+				int p = int.Parse(pos[i]);
+				if (p < 0 || p >= c.Units.Length) throw new Fail(-20300, "position " + pos[i]);
+				if (cids[i] == "0") { Equip(u, w, -1); continue; }
+				Equip(u, w, long.Parse(cids[i]));
+				c.Units[p] = w.Id;
+			}
+			string leader = Str(q, "leader");
+			c.Leader = Array.Exists(c.Units, x => x.ToString() == leader) ? long.Parse(leader) : -1;
+			if (c.Leader < 0) c.Leader = Array.Find(c.Units, x => x > 0);
+			if (c.Leader == 0) c.Leader = -1;
+			u.CorpsList[no] = c;
+			if (Str(q, "changeCorpsFlg") == "1") u.ActiveCorps = no;
+			if (u.ActiveCorps == no && Str(q, "corpsForce") != null) u.CorpsForce = long.Parse(Str(q, "corpsForce"));
+		}
+
+		// OrganizeNetSaveSupport, ComNetSetSupportData: the support units, each a weapon with its support type and value.
+		static void EditSupport(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			List<string> wids = All(q, "weaponId"), types = All(q, "supportType"), values = All(q, "supportValue");
+			List<Support> list = new List<Support>();
+			for (int i = 0; i < wids.Count && i < types.Count; i++)
+			{
+				list.Add(new Support { WeaponId = MyWeapon(u, wids[i]).Id, Type = int.Parse(types[i]), Value = i < values.Count ? int.Parse(values[i]) : 0 });
+			}
+			u.Supports = list;
 		}
 	}
 }

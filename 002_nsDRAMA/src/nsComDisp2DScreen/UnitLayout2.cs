@@ -56,6 +56,7 @@ namespace nsComDisp2DScreen {
 		//--------------------------------------------------------
 
 		// touchFg が無い時はボタンをタッチ管理に登録しない(textFg/numberFg は登録を制限しない).
+		// Its views still hand the touch manager on to the units attached to them (AbsoluteView2.AddView).
 		public UnitLayout2( string id, UnitLayoutResource path_info, bool textFg, bool numberFg, bool touchFg, Layout2TouchManager touchMgr, Render2DManager.eLayer layer, UnitLayout2ViewData[] viewDataList, TexUVList texUVList = null ) {
 			m_ID = id;
 			m_Layer = layer;
@@ -70,6 +71,9 @@ namespace nsComDisp2DScreen {
 			m_Layout.SetTextureManager( m_TexUVList );
 			m_OwnLayoutFg = true;
 			Init( touchFg ? touchMgr : null, touchFg && touchMgr != null, viewDataList );
+			if ( !touchFg && touchMgr != null ) {
+				m_Layout.SetTouchDelegate( touchMgr.SetTouchDelegate );
+			}
 		}
 
 		// 他で作ったレイアウトを包む. タッチ有効化と破棄はレイアウトの持ち主に任せる.
