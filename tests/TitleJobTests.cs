@@ -113,12 +113,6 @@ public class TitleJobTests
 		}
 	}
 
-	// The row count that the shipped asset list gives (its third line).
-	static int ListedBundles()
-	{
-		return int.Parse(File.ReadAllLines(Path.Combine(Assets, "1/Com/AssetList.bytes"))[2]);
-	}
-
 	// The shipped GameData, copied once a process into the temp asset folder the version list names.
 	static void CopyAssets()
 	{
@@ -130,6 +124,12 @@ public class TitleJobTests
 			Directory.CreateDirectory(Path.GetDirectoryName(to));
 			File.Copy(f, to);
 		}
+	}
+
+	// The number of bundles the shipped asset list names (its third line).
+	static int ShippedAssets()
+	{
+		return int.Parse(File.ReadAllLines(Path.Combine(Application.dataPath, "GameData/1/Com/AssetList.bytes"))[2]);
 	}
 
 	static FieldInfo Field(Type t, string name)
@@ -205,7 +205,7 @@ public class TitleJobTests
 			t.RunToTitle();
 			Assert.Equal(new[] { "system/getFileVersion", "asset/SystemParam/system_param_1.bytes", "system/getMaintenance",
 				"system/getFileVersion", "system/getMaintenance" }, t.Actions());
-			Assert.Equal(ListedBundles(), AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ShippedAssets(), AssetBundleData.ListAssetFileNum);
 		}
 	}
 
@@ -294,7 +294,7 @@ public class TitleJobTests
 			t.Start().RunTo(TitleMain.eMainStep.WAIT_TITLE);
 
 			Assert.Equal(TitleInstall.eStep.COMP, t.Main.Install.Step);
-			Assert.Equal(ListedBundles(), AssetBundleData.ListAssetFileNum);
+			Assert.Equal(ShippedAssets(), AssetBundleData.ListAssetFileNum);
 			Assert.Equal(0, AssetBundleData.ChkFileName("title_swf_pack", 0));
 			Assert.Equal(1, ComOption.LastAssetsVer);
 			Assert.Equal(1, ComOption.TitleDownloadAssetVer);
@@ -493,7 +493,7 @@ public class TitleJobTests
 	// Job 8: the tutorial's name registration
 	//------------------------------------------------------------------------------------------------------------
 
-	const float NAME_X = 480, NAME_Y = 280, NAME_DECIDE_Y = 415;
+	const float NAME_X = 480, NAME_Y = 280, NAME_DECIDE_Y = 415, TALK_X = 480, TALK_Y = 540;
 
 	// A new PC player back from the tutorial battle: the title's login (job 6) gives the login key, TutorialIntro plays
 	// its drama and opens the name input.
@@ -511,7 +511,8 @@ public class TitleJobTests
 		Assert.True(GameStart.RunUntil(() => Application.loadedLevelName == "TutorialIntro"));
 		Application.RunFrames(1);
 		TutorialIntroMain main = (TutorialIntroMain)Field(typeof(TutorialIntroScene), "m_Main").GetValue(UnityEngine.Object.FindObjectOfType(typeof(TutorialIntroScene)));
-		Assert.True(GameStart.RunUntil(() => main.MainStep == TutorialIntroMain.eMainStep.CONT_INPUT_NAME));
+		// The story before the name (drama 01_01_060) waits at each talk line for a tap on its talk window.
+		Assert.True(GameStart.RunUntil(() => { Tap(TALK_X, TALK_Y, 10); return main.MainStep == TutorialIntroMain.eMainStep.CONT_INPUT_NAME; }));
 		Application.RunFrames(10);
 		return main;
 	}
