@@ -1,6 +1,6 @@
 //============================================================================================================
 //!	ガチャ演出（抽選）
-//!	GachaMainView が決めたガチャ（ワークの m_Need_GachaNetRequest_*）を引き、結果へ進める.
+//!	GachaMainView が決めたガチャ（ワークの m_Need_GachaNetRequest_*）を引き、武器一覧を読み直して結果の一覧を作り、結果へ進める.
 //!	リストインデックスが負の時は引き直さない（チュートリアルは結果をワークに入れてから来る）.
 //------------------------------------------------------------------------------------------------------------
 public class GachaDispAnime {
@@ -11,6 +11,7 @@ public class GachaDispAnime {
 	private GachaTool.GachaWorkData			m_WorkData						;
 	private CallBackResultData				m_ResultData					;
 	private CallBackResultData				m_ResultData_Net				;	//!< 抽選の通信結果
+	private ComNetGetWeaponList				m_NetWeaponList					;	//!< 引いた後の武器一覧
 
 	private ComDisp2DDefaultCallBack		m_CallBack						;
 
@@ -87,20 +88,26 @@ public class GachaDispAnime {
 			}
 			m_StepReq					= eStep.STEP_NETWAIT;
 			break;
-		//通信待ち：引けたら結果へ、引けなければ戻る
+		//通信待ち：引けたら持ち物を読み直し、引けなければ戻る
 		case eStep.STEP_NETWAIT:
 			if ( m_CallBack.IsBusy_Net() ) {
 				break;
 			}
-			if ( m_ResultData != null ) {
-				m_ResultData.issuccess	= true;
-				m_ResultData.message	= CallBackResultData.eMessage.None;
-				if ( ( m_ResultData_Net == null || m_ResultData_Net.issuccess ) && !ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() ) {
-					m_ResultData.scenechange	= CallBackResultData.eSceneChange.Gacha_Result;
-				}
+			if ( m_ResultData_Net != null && m_ResultData_Net.issuccess ) {
+				m_NetWeaponList			= new ComNetGetWeaponList();
+				m_NetWeaponList.Request();
+				m_StepReq				= eStep.STEP_DATAWAIT;
+				break;
 			}
-			m_ResultData_Net			= null;
-			m_StepReq					= eStep.NONE;
+			Finish( m_ResultData_Net == null );
+			break;
+		//武器一覧の読み直し待ち：引いた武器を結果の一覧に入れて結果へ
+		case eStep.STEP_DATAWAIT:
+			if ( m_NetWeaponList.ChkSuccess() ) {
+				Finish( m_WorkData.MakeRecvList() );
+			} else if ( m_NetWeaponList.ChkFailed() || m_NetWeaponList.ChkError() ) {
+				Finish( false );
+			}
 			break;
 		}
 
@@ -108,6 +115,18 @@ public class GachaDispAnime {
 		m_CallBack.ContNetMain();
 
 		return	true;
+	}
+	//!終わり：結果へ進めるか
+	private void Finish( bool a_result ) {
+		if ( m_ResultData != null ) {
+			m_ResultData.issuccess	= true;
+			m_ResultData.message	= CallBackResultData.eMessage.None;
+			if ( a_result && !ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() ) {
+				m_ResultData.scenechange	= CallBackResultData.eSceneChange.Gacha_Result;
+			}
+		}
+		m_ResultData_Net			= null;
+		m_StepReq					= eStep.NONE;
 	}
 	//============================================================================================================
 	//内部定義
@@ -117,6 +136,7 @@ public class GachaDispAnime {
 		NONE					,
 		STEP_LOAD				,	//!< 抽選の通信
 		STEP_NETWAIT			,	//!< 通信待ち
+		STEP_DATAWAIT			,	//!< 武器一覧の読み直し待ち
 		NUM						,	//!< 最大
 	}
 	//============================================================================================================

@@ -1307,13 +1307,13 @@ public class LayoutDataTool
 			
 		case "TextFormat_Gacha_UseItemCount":{
 			string item_name = (string)a_param[0];
-			long value = (long)a_param[1];
+			long value = System.Convert.ToInt64(a_param[1]);	// the gacha passes its int counts
 			str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.GACHHA_ANNOTATION_13 , item_name , value.ToString());
 		} break;
 
 		case "TextFormat_Gacha_UsePayItemCount":{
 			string item_name = (string)a_param[0];
-			long value = (long)a_param[1];
+			long value = System.Convert.ToInt64(a_param[1]);	// the gacha passes its int counts
 			str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.GACHA_USE_PAY_ITEM_COUNT , item_name , value.ToString());
 		} break;
 			
@@ -1402,7 +1402,7 @@ public class LayoutDataTool
 		}	break;
 
 		case "TextFormat_Gacha_ItemCount": {
-			long count = (long)a_param[0];
+			long count = System.Convert.ToInt64(a_param[0]);	// an int item count
 			str += ComMessage.GetText(ComMessage.eMesData.COMMON , (int)ComMessage.eTextData.GACHA_USE_PRICE_ITEM , count.ToString());
 		}	break;
 

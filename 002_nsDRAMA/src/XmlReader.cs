@@ -49,7 +49,7 @@ public static class XmlReader
 				texuvlist.InitTex( path_info.m_uvlistfile_list[ i ], path_info.m_texture_list[ i ] );
 			}
 		}
-		else if( path_info.path.texuv_enable )
+		else if( path_info.path != null && path_info.path.texuv_enable )
 		{
 			foreach( nsComDisp2DScreen.TexUVPath texuv in path_info.path.texuv_path )
 			{

@@ -75,7 +75,6 @@ namespace GameServer
 			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
 			{ "Mail/getUnreadMailCount", (q, r) => { Me(q); r["unreadMailCount"] = "0"; } },
-			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
 			{ "Arena/getArenaEventList", (q, r) => { Me(q); r["rankEventList"] = Arr(); r["arrivalEventList"] = Arr(); } },
 			{ "Bar/getCharacterList", (q, r) => { Me(q); r["characterList"] = Arr(); r["characterLotteryList"] = Arr(); } },
 			{ "home/getBannerList", (q, r) => { Me(q); r["bannerList"] = Arr(); } },

@@ -42,6 +42,8 @@ namespace GameServer
 		public List<Corps> CorpsList = new List<Corps>();
 		public List<Support> Supports = new List<Support>();
 		public int ActiveCorps, WeaponMax = 50;
+		public int StampPoint;							// gacha draws on the stamp card
+		public List<int> StampRewards = new List<int>();	// the stamp card's rewards taken (their points)
 		public long NextWeaponId = 1, NextCharaId = 1;
 	}
 
@@ -53,6 +55,13 @@ namespace GameServer
 			{ "character/getUserCharacterList", CharaList },
 			{ "Support/getSupportList", SupportList },
 			{ "corps/getCorpsList", CorpsList },
+			// Gacha and its stamp card (GachaNet*, VillageHomeNetGetGachaList).
+			{ "Gacha/getGachaList", GachaList },
+			{ "Gacha/weaponGacha", (q, r) => Draw(q, r, false) },
+			{ "Gacha/itemGacha", (q, r) => Draw(q, r, true) },
+			{ "Gacha/getGachaStampList", StampList },
+			{ "Gacha/getGachaStampRewardDtlList", StampRewardDetail },
+			{ "Gacha/setGachaStampReward", TakeStampReward },
 			// Enhancement (VillageEnhance*, SelListNetSell, VillageInfoNetChargeWeaponMax, ComNetReqWeapon*).
 			{ "weapon/getWeaponEvent", (q, r) => Me(q) },				// no weaponRankEvent: no rank event
 			{ "weapon/weaponLevelUp", LevelUp },
@@ -140,7 +149,8 @@ namespace GameServer
 			return w;
 		}
 
-		// A new player: four characters, each carrying one of the first four weapons, all four in the first of five corps.
+		// A new player: four characters, each carrying one of the first four weapons, all four in the first of five corps;
+		// three gacha tickets.
 		static partial void NewArmy(User u)
 		{
 			for (int i = 0; i < 5; i++) u.CorpsList.Add(new Corps());
@@ -153,6 +163,7 @@ namespace GameServer
 				u.CorpsList[0].Units[i] = w.Id;
 			}
 			u.CorpsList[0].Leader = u.CorpsList[0].Units[0];
+			AddItem(u, 3, 3);
 		}
 
 		static JsonData WeaponJson(Weapon w)
@@ -512,6 +523,194 @@ namespace GameServer
 				list.Add(new Support { WeaponId = MyWeapon(u, wids[i]).Id, Type = int.Parse(types[i]), Value = i < values.Count ? int.Parse(values[i]) : 0 });
 			}
 			u.Supports = list;
+		}
+
+		// The gachas: a weapon gacha for a gacha ticket (item 3) with the stamp card, a weapon gacha for magic stones, and
+		// an item gacha for a ticket. Each draws at random from the weapon (or item) masters of its pool; a multi draw is
+		// ten.
+		class Gacha
+		{
+			public int Id, Ticket, Tickets, Stones;
+			public bool Items;
+			public string Name;
+			public int[] Pool;
+		}
+
+		static readonly Gacha[] s_Gachas =
+		{
+			new Gacha { Id = 1, Name = "Ticket Gacha", Ticket = 3, Tickets = 1, Pool = new[] { 2, 3, 4, 6, 7 } },
+			new Gacha { Id = 2, Name = "Magic Stone Gacha", Stones = 5, Pool = new[] { 5, 8 } },
+			new Gacha { Id = 1, Name = "Item Gacha", Ticket = 3, Tickets = 1, Items = true, Pool = new[] { 1, 2 } },
+		};
+		const int GACHA_MULTI = 10;
+		const string ALWAYS_FROM = "2000-01-01 00:00:00", ALWAYS_TO = "2099-12-31 23:59:59";
+
+		static JsonData GachaJson(Gacha g)
+		{
+			JsonData j = new JsonData();
+			j[g.Items ? "itemGachaId" : "gachaId"] = g.Id.ToString();
+			j["gachaName"] = g.Name;
+			j["gachaDesc"] = g.Items ? "Draws an item." : "Draws a weapon.";
+			j["gachaKind"] = "0";
+			j["useStartDt"] = ALWAYS_FROM;
+			j["useEndDt"] = ALWAYS_TO;
+			j["itemId"] = g.Ticket > 0 ? g.Ticket.ToString() : "0";
+			j["itemCount1"] = g.Tickets.ToString();
+			j["itemCount2"] = (g.Tickets * GACHA_MULTI).ToString();
+			j["magicStoneCount1"] = g.Stones.ToString();
+			j["magicStoneCount2"] = (g.Stones * GACHA_MULTI).ToString();
+			j["magicStoneType"] = g.Stones > 0 ? "1" : "0";
+			j["createCount"] = GACHA_MULTI.ToString();
+			j["stampFlg"] = g.Id == 1 && !g.Items ? "1" : "0";
+			j["initUseKbn"] = "0";
+			j["weaponCheckFlg"] = "1";
+			j["bannerNo"] = g.Id.ToString();
+			j["bannerUrl"] = "";
+			j["attentionList"] = Arr();
+			return j;
+		}
+
+		static void GachaList(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			JsonData weapons = Arr(), items = Arr();
+			foreach (Gacha g in s_Gachas) (g.Items ? items : weapons).Add(GachaJson(g));
+			r["gachaList"] = weapons;
+			r["itemGachaList"] = items;
+			r["magicStoneFree"] = u.MagicStone.ToString();
+			r["magicStoneCharge"] = "0";
+		}
+
+		// GachaNetWeaponGacha: gachaKbn 1 draws ten; useType 0 pays in the gacha's tickets, else in magic stones.
+		static void Draw(JsonData q, JsonData r, bool items)
+		{
+			User u = Me(q);
+			string id = Need(q, items ? "itemGachaId" : "gachaId");
+			Gacha g = Array.Find(s_Gachas, x => x.Items == items && x.Id.ToString() == id);
+			if (g == null) throw new Fail(-20300, "no gacha " + id);
+			int times = Str(q, "gachaKbn") == "1" ? GACHA_MULTI : 1;
+			if (Str(q, "useType") == "0")
+			{
+				if (g.Ticket <= 0) throw new Fail(-20300, "This gacha takes no tickets.");
+				if (Item(u, g.Ticket) < g.Tickets * times) throw new Fail(-20404, "Not enough gacha tickets.");
+				AddItem(u, g.Ticket, -g.Tickets * times);
+			}
+			else
+			{
+				if (g.Stones <= 0) throw new Fail(-20300, "This gacha takes no magic stones.");
+				if (u.MagicStone < g.Stones * times) throw new Fail(-20407, "Not enough magic stones: " + g.Stones * times + " needed, " + u.MagicStone + " held.");
+				u.MagicStone -= g.Stones * times;
+			}
+			if (!items && u.Weapons.Count + times > u.WeaponMax) throw new Fail(-20408, "Too many weapons held.");
+			JsonData list = Arr();
+			for (int i = 0; i < times; i++)
+			{
+				int mid = g.Pool[s_Random.Next(g.Pool.Length)];
+				JsonData j = new JsonData();
+				if (items)
+				{
+					AddItem(u, mid, 1);
+					j["rewardKind"] = "0";
+					j["rewardValue"] = mid.ToString();
+					j["rewardCount"] = "1";
+				}
+				else
+				{
+					j["weaponId"] = NewWeapon(u, mid).Id.ToString();
+					j["mWeaponId"] = mid.ToString();
+				}
+				list.Add(j);
+			}
+			r[items ? "itemList" : "weaponList"] = list;
+			if (g.Id == 1 && !items) u.StampPoint += times;
+		}
+
+		// The stamp card of gacha 1: a reward at each point (draws made) it names, each taken once.
+		static readonly int[][] s_StampRewards =
+		{
+			new[] { 1, 0, 1, 2 },		// point, reward kind, value, count: at 1 draw two skill disks (item 1)
+			new[] { 3, 1, 8, 1 },		// at 3 draws a War Hammer
+		};
+
+		static void StampList(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			JsonData card = new JsonData();
+			card["gachaStampId"] = "1";
+			card["gachaStampKind"] = "0";
+			card["startDt"] = ALWAYS_FROM;
+			card["endDt"] = ALWAYS_TO;
+			card["rewardDesc"] = "Draw the ticket gacha for rewards.";
+			card["dispRewardDiv"] = s_StampRewards.Length.ToString();
+			card["userPoint"] = u.StampPoint.ToString();
+			JsonData rewards = Arr();
+			foreach (int[] s in s_StampRewards)
+			{
+				JsonData j = new JsonData();
+				j["point"] = s[0].ToString();
+				j["rewardFlg"] = u.StampRewards.Contains(s[0]) ? "1" : "0";
+				j["gachaStampRewardDtlId"] = s[0].ToString();
+				rewards.Add(j);
+			}
+			card["gachaStampRewardList"] = rewards;
+			JsonData list = Arr();
+			list.Add(card);
+			r["gachaStampList"] = list;
+		}
+
+		static int[] StampReward(string point)
+		{
+			int[] s = Array.Find(s_StampRewards, x => x[0].ToString() == point);
+			if (s == null) throw new Fail(-20300, "no stamp reward " + point);
+			return s;
+		}
+
+		static void StampRewardDetail(JsonData q, JsonData r)
+		{
+			Me(q);
+			int[] s = StampReward(Need(q, "gachaStampRewardDtlId"));
+			JsonData j = new JsonData();
+			j["baseRewardId"] = s[0].ToString();
+			j["rewardKind"] = s[1].ToString();
+			j["rewardValue"] = s[2].ToString();
+			j["rewardCount"] = s[3].ToString();
+			j["initLevel"] = "1";
+			j["levelMax"] = "99";
+			j["initRank"] = "0";
+			JsonData list = Arr();
+			list.Add(j);
+			r["gachaStampRewardDtlList"] = list;
+		}
+
+		// GachaNetRewardGachaStamp: a reward whose point the draws reached, taken once; completFlg 2 once all are taken.
+		static void TakeStampReward(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			int[] s = StampReward(Need(q, "baseRewardId"));
+			if (u.StampPoint < s[0]) throw new Fail(-20409, "The stamp card needs " + s[0] + " draws.");
+			if (u.StampRewards.Contains(s[0])) throw new Fail(-20410, "This reward is taken.");
+			Grant(u, s[1], s[2], s[3]);
+			u.StampRewards.Add(s[0]);
+			r["completFlg"] = u.StampRewards.Count == s_StampRewards.Length ? "2" : "0";
+		}
+
+		// A reward (LayoutParam_Reward's kinds): 0 item, 1 weapon, 2 character, 3 magic stones, 4 material, 5 funds,
+		// 6 black dragon scales.
+		static void Grant(User u, int kind, int value, int count)
+		{
+			for (int i = 0; i < (kind == 1 || kind == 2 ? count : 1); i++)
+			{
+				switch (kind)
+				{
+				case 0: AddItem(u, value, count); break;
+				case 1: NewWeapon(u, value); break;
+				case 2: u.Characters.Add(new Chara { Id = u.NextCharaId++, MId = value }); break;
+				case 3: u.MagicStone += count; break;
+				case 4: u.Material += count; break;
+				case 5: u.Funds += count; break;
+				case 6: u.BlackDragonScale += count; break;
+				}
+			}
 		}
 	}
 }
