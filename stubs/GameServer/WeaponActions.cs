@@ -55,6 +55,9 @@ namespace GameServer
 			{ "character/getUserCharacterList", CharaList },
 			{ "Support/getSupportList", SupportList },
 			{ "corps/getCorpsList", CorpsList },
+			// Trade (TradeNetGetTradeList, TradeDialogNetExecute).
+			{ "Trade/getTradeList", TradeList },
+			{ "Trade/excuteTrade", ExecuteTrade },
 			// Gacha and its stamp card (GachaNet*, VillageHomeNetGetGachaList).
 			{ "Gacha/getGachaList", GachaList },
 			{ "Gacha/weaponGacha", (q, r) => Draw(q, r, false) },
@@ -711,6 +714,76 @@ namespace GameServer
 				case 6: u.BlackDragonScale += count; break;
 				}
 			}
+		}
+
+		// The trades: weapons of the rarity named (0: the lowest; -1 any) and kind (-1 any) for the reward.
+		class Trade
+		{
+			public int Id, Count, Rarity = -1, Kind = -1, RewardKind, RewardValue, RewardCount;
+			public string Name;
+		}
+
+		static readonly Trade[] s_Trades =
+		{
+			new Trade { Id = 1, Name = "Two common weapons for a War Hammer", Count = 2, Rarity = 0, RewardKind = 1, RewardValue = 8, RewardCount = 1 },
+		};
+
+		static void TradeList(JsonData q, JsonData r)
+		{
+			Me(q);
+			JsonData list = Arr();
+			foreach (Trade t in s_Trades)
+			{
+				JsonData j = new JsonData();
+				j["tradeEventId"] = t.Id.ToString();
+				j["sortNo"] = t.Id.ToString();
+				j["pickupType"] = "0";
+				j["eventType"] = "0";
+				j["tradeType"] = "0";
+				j["tradeName"] = t.Name;
+				j["tradeDesc"] = t.Name + ".";
+				j["startDt"] = ALWAYS_FROM;
+				j["endDt"] = ALWAYS_TO;
+				j["tradeNeedLevel"] = "0";
+				JsonData origin = new JsonData();
+				origin["tradeOriginKind"] = "1";
+				origin["tradeOriginValue"] = "0";
+				origin["tradeOriginCount"] = t.Count.ToString();
+				origin["tradeOriginWeaponRarity"] = t.Rarity.ToString();
+				origin["tradeOriginWeaponType"] = t.Kind.ToString();
+				JsonData origins = Arr();
+				origins.Add(origin);
+				j["tradeOriginList"] = origins;
+				j["tradeTargetKind"] = t.RewardKind.ToString();
+				j["tradeTargetValue"] = t.RewardValue.ToString();
+				j["tradeTargetCount"] = t.RewardCount.ToString();
+				list.Add(j);
+			}
+			r["tradeList"] = list;
+		}
+
+		// TradeDialogNetExecute: the weapons chosen (userWeaponIdList1) go, as many as the trade asks and of its rarity;
+		// the reward comes.
+		static void ExecuteTrade(JsonData q, JsonData r)
+		{
+			User u = Me(q);
+			string id = Need(q, "tradeEventId");
+			Trade t = Array.Find(s_Trades, x => x.Id.ToString() == id);
+			if (t == null) throw new Fail(-20300, "no trade " + id);
+			List<Weapon> given = new List<Weapon>();
+			foreach (string w in All(q, "userWeaponIdList1")) given.Add(MyWeapon(u, w));
+			if (given.Count != t.Count) throw new Fail(-20411, "This trade takes " + t.Count + " weapons.");
+			foreach (Weapon w in given)
+			{
+				int[] row = WeaponRow(w.MId);
+				if ((t.Rarity >= 0 && row[3] != t.Rarity) || (t.Kind >= 0 && row[2] != t.Kind)) throw new Fail(-20412, "A weapon of another kind or rarity.");
+			}
+			foreach (Weapon w in given) GiveUp(u, w);
+			Grant(u, t.RewardKind, t.RewardValue, t.RewardCount);
+			r["funds"] = u.Funds.ToString();
+			r["material"] = u.Material.ToString();
+			r["magicStone"] = u.MagicStone.ToString();
+			r["blackMagicStone"] = u.BlackDragonScale.ToString();
 		}
 	}
 }
