@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,14 @@ public class DialogTests
 		}
 	}
 
+	// Whether a text label on screen (FontObject's labels, which a TextView's Draw sets) holds the text.
+	static bool LabelShows(string text)
+	{
+		foreach (FontObject.PoolItem item in ((IDictionary)typeof(FontObject).GetField("s_list", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Values)
+			if (item.guitext_enable && item.guitext_text.Contains(text)) return true;
+		return false;
+	}
+
 	[Fact]
 	public void YesNoWindow_CountsAsOpenUntilClosedAndGivesTheTappedButtonOnceAfter()
 	{
@@ -54,6 +64,7 @@ public class DialogTests
 			Assert.True(ComAlart.ChkWindowDisp());
 			Application.RunFrames(2);
 			Assert.True(ComAlart.ChkWindowDisp());
+			Assert.True(LabelShows("question"));
 
 			GameStart.Tap(NO_X, BUTTON_Y);
 			Application.RunFrames(20);
@@ -61,6 +72,7 @@ public class DialogTests
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.CANCEL }, screen.Answers);
 			Assert.False(screen.OpenWhenAnswered);
 			Assert.False(ComAlart.ChkWindowDisp());
+			Assert.False(LabelShows("question"));
 		});
 	}
 
@@ -85,6 +97,25 @@ public class DialogTests
 			GameStart.Tap(YES_X, BUTTON_Y);
 			Application.RunFrames(20);
 			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.DECIDE }, screen.Answers);
+		});
+	}
+
+	// The reward window (ComAlartWindow, an achievement's reward): it shows over the screen and its yes takes the tap,
+	// closes it and is given once after.
+	[Fact]
+	public void RewardWindow_ShowsAndItsTappedYesClosesItAndAnswersOnce()
+	{
+		WithScreen(screen =>
+		{
+			ComAlartWindow.SetRewardWindowYesNo(null, false, -1, "reward?");
+			Application.RunFrames(10);
+			Assert.True(ComAlartWindow.ChkWindowDisp());
+
+			GameStart.Tap(YES_X, BUTTON_Y);
+			Application.RunFrames(20);
+			Assert.False(ComAlartWindow.ChkWindowDisp());
+			Assert.Equal(ComAlartWindow.eButton.DECIDE, ComAlartWindow.GetInputButton());
+			Assert.Equal(ComAlartWindow.eButton.NONE, ComAlartWindow.GetInputButton());
 		});
 	}
 
