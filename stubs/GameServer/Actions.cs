@@ -68,7 +68,6 @@ namespace GameServer
 			{ "Corps/changeCorpsForce", (q, r) => Me(q).CorpsForce = long.Parse(Need(q, "corpsForce")) },
 			{ "LoginBonus/loginBonusCheck", (q, r) => { r["loginDays"] = Me(q).LoginDays.ToString(); r["loginBonus"] = Arr(); } },
 			{ "LoginBonus/timeBonusCheck", (q, r) => Me(q) },
-			{ "Gacha/getGachaList", (q, r) => { Me(q); r["gachaList"] = Arr(); r["itemGachaList"] = Arr(); } },
 			{ "Review/registReview", (q, r) => Me(q) },
 		};
 

@@ -674,7 +674,7 @@ namespace GameServer
 			r["openId"] = t.UserId.ToString();
 			r["profile"] = t.Profile;
 			r["weaponCount"] = t.Weapons.Count.ToString();
-			r["maxWeaponCount"] = "50";
+			r["maxWeaponCount"] = t.WeaponMax.ToString();
 			r["charaCount"] = t.Characters.Count.ToString();
 			r["maxCharaCount"] = "50";
 			r["friendCount"] = t.Friends.Count.ToString();
