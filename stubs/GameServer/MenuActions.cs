@@ -71,8 +71,9 @@ namespace GameServer
 			r["snsFlg"] = u.SnsRewarded.Contains(SNS_EVENT) ? "0" : "1";
 		}
 
-		// The push notice groups (VillageOptionDisp2DPushDialog.ePushSettingType: organize 1, sortie 2), on until set.
-		static readonly string[] NOTICE_GROUPS = { "1", "2" };
+		// The push notice groups (VillageOptionDisp2DPushDialog.ePushSettingType: organize 0, sortie 1, as the village entry
+		// sends them without the dialog), on until set.
+		static readonly string[] NOTICE_GROUPS = { "0", "1" };
 
 		static void NoticeSetList(JsonData q, JsonData r)
 		{
