@@ -294,6 +294,21 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(eBuildKind.PLAIN, main.MapMain.MapDataDevelop.GetBuildKind(22, 6));
 	}
 
+	// The village's tutorials (the quests' tutorial of job 22 among them): the entry load's list names the tutorials still
+	// to play, and only those play; a clear sends its id and ends that one.
+	[Fact]
+	public void TutorialList_NamesTheTutorialsStillToPlayAndAClearEndsOne()
+	{
+		Answer("user/getTutorialList", "{'tutorialList':[{'tutorialId':'0'},{'tutorialId':'2'}]}");
+		Assert.True(GameStart.RunUntil(() => ComTutorial.ContAccessGetList(true)));
+		Assert.Equal(new[] { false, true, false }, new[] { ComTutorial.ChkTutoId(0), ComTutorial.ChkTutoId(1), ComTutorial.ChkTutoId(2) });
+		Answer("user/editTutorialData", "{}");
+		Assert.True(GameStart.RunUntil(() => ComTutorial.ContAccessSetTutoClear(0)));
+		Assert.Equal("user/editTutorialData {\"tutorialId\":\"0\"}", m_Server.Requests[m_Server.Requests.Length - 1].ToString());
+		Assert.Equal(new[] { true, false }, new[] { ComTutorial.ChkTutoId(0), ComTutorial.ChkTutoId(2) });
+		ComTutorial.ResetFlgOnly();
+	}
+
 	// Job 15: the bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
 	// release the user's character.
 	[Fact]
