@@ -58,6 +58,7 @@ namespace GameServer
 
 		// TitleNetSetLinkage: the user of the code and password goes to the device that asks, so its next login is that
 		// user. The device is known by its session's logins and by the uuid or hash key it sends; its former user keeps none.
+		// A device known by none of them (no session, and a uuid or hash key no login has sent) is refused.
 		static void Interlock(JsonData q, JsonData r)
 		{
 			string code = Str(q, "code"), pass = Str(q, "pass");
@@ -71,6 +72,7 @@ namespace GameServer
 			if (string.IsNullOrEmpty(uuid)) uuid = from != null ? from.Uuid : null;
 			if (string.IsNullOrEmpty(hash)) hash = from != null ? from.HashKey : null;
 			string loginId = from != null ? from.LoginId : null;
+			if (from == null && !s_State.Users.Exists(x => (uuid != null && x.Uuid == uuid) || (hash != null && x.HashKey == hash))) throw new Fail(-20300, "unknown device");
 			foreach (User u in s_State.Users)
 			{
 				if (uuid != null && u.Uuid == uuid) u.Uuid = null;
