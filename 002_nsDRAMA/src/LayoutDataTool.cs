@@ -1288,12 +1288,12 @@ public class LayoutDataTool
 		} break;
 
 		case "TextFormat_Gacha_PayMagicStone_Count": {
-			long pay_magic_stone = (long)a_param[0];
+			long pay_magic_stone = System.Convert.ToInt64(a_param[0]);	// ComUser's int count
 			str += pay_magic_stone.ToString();
 		} break;
 
 		case "TextFormat_Gacha_FreeMagicStone_Count": {
-			long free_magic_stone = (long)a_param[0];
+			long free_magic_stone = System.Convert.ToInt64(a_param[0]);	// ComUser's int count
 			str += free_magic_stone.ToString();
 		}	break;
 			

@@ -166,7 +166,7 @@ namespace GameServer
 				u.CorpsList[0].Units[i] = w.Id;
 			}
 			u.CorpsList[0].Leader = u.CorpsList[0].Units[0];
-			AddItem(u, 3, 3);
+			AddItem(u, GACHA_TICKET, 3);
 		}
 
 		static JsonData WeaponJson(Weapon w)
@@ -528,7 +528,7 @@ namespace GameServer
 			u.Supports = list;
 		}
 
-		// The gachas: a weapon gacha for a gacha ticket (item 3) with the stamp card, a weapon gacha for magic stones, and
+		// The gachas: a weapon gacha for a gacha ticket (item 60003) with the stamp card, a weapon gacha for magic stones, and
 		// an item gacha for a ticket. Each draws at random from the weapon (or item) masters of its pool; a multi draw is
 		// ten.
 		class Gacha
@@ -541,11 +541,11 @@ namespace GameServer
 
 		static readonly Gacha[] s_Gachas =
 		{
-			new Gacha { Id = 1, Name = "Ticket Gacha", Ticket = 3, Tickets = 1, Pool = new[] { 2, 3, 4, 6, 7 } },
+			new Gacha { Id = 1, Name = "Ticket Gacha", Ticket = GACHA_TICKET, Tickets = 1, Pool = new[] { 2, 3, 4, 6, 7 } },
 			new Gacha { Id = 2, Name = "Magic Stone Gacha", Stones = 5, Pool = new[] { 5, 8 } },
-			new Gacha { Id = 1, Name = "Item Gacha", Ticket = 3, Tickets = 1, Items = true, Pool = new[] { 1, 2 } },
+			new Gacha { Id = 1, Name = "Item Gacha", Ticket = GACHA_TICKET, Tickets = 1, Items = true, Pool = new[] { 60001, 60002 } },
 		};
-		const int GACHA_MULTI = 10;
+		const int GACHA_MULTI = 10, GACHA_TICKET = 60003;
 		const string ALWAYS_FROM = "2000-01-01 00:00:00", ALWAYS_TO = "2099-12-31 23:59:59";
 
 		static JsonData GachaJson(Gacha g)
@@ -631,7 +631,7 @@ namespace GameServer
 		// The stamp card of gacha 1: a reward at each point (draws made) it names, each taken once.
 		static readonly int[][] s_StampRewards =
 		{
-			new[] { 1, 0, 1, 2 },		// point, reward kind, value, count: at 1 draw two skill disks (item 1)
+			new[] { 1, 0, 60001, 2 },	// point, reward kind, value, count: at 1 draw two skill disks (item 60001)
 			new[] { 3, 1, 8, 1 },		// at 3 draws a War Hammer
 		};
 
