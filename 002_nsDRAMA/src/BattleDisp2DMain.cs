@@ -1361,13 +1361,13 @@ public class BattleDisp2DMain
 	        {
                 PlayerDataInfo player_data = calc.GetPlayerData( p_num );
 
-                if( player_data.side != eTeamSide.SIDE_B ) { continue; }
+                if( player_data.side != eTeamSide.SIDE_A ) { continue; }
 
                 if( player_data.unitPos == ic ) { break; }
 	        }
 
         	if( p_num >= calc.btlPlayerInfo.Count )
-            {//敵にいない場合は非表示
+            {//味方にいない場合は非表示
                 m_BattleDispManager.Set_CharaPanel_Exist( ic, false );
                 m_BattleDispManager.Set_CharaPanel( ic, false );
         	}
@@ -1394,13 +1394,13 @@ public class BattleDisp2DMain
 	        {
                 PlayerDataInfo player_data = calc.GetPlayerData( p_num );
 
-                if( player_data.side != eTeamSide.SIDE_B ) { continue; }
+                if( player_data.side != eTeamSide.SIDE_A ) { continue; }
 
                 if( player_data.unitPos == ic ) { break; }
 	        }
 
         	if( p_num >= calc.btlPlayerInfo.Count )
-            {//敵にいない場合は非表示
+            {//味方にいない場合は非表示
                 m_BattleDispManager.Set_CharaPanel_Exist( ic, false );
                 m_BattleDispManager.Set_CharaPanel( ic, false );
         	}
