@@ -385,7 +385,7 @@ namespace GameServer
 			r["loopStartTime"] = "60";
 			r["loopTime"] = "30";
 			r["loopCount"] = "0";
-			r["laneDistance"] = "30";
+			r["laneDistance"] = "1500";
 			r["wrathHp"] = "1000";
 			r["battleInitCost"] = "10";
 			r["battleMaxCost"] = "20";
@@ -395,14 +395,17 @@ namespace GameServer
 			if (reserve != null) r["reserveUnitData"] = reserve;
 		}
 
-		// The enemy corps: one unit a row, ids from 1; the unit numbered target (0: none) is the one to bring down.
+		// The enemy corps: one unit a row, the ids from FIRST_ENEMY + 1 (the player's units bear their weapons' ids); the unit
+		// numbered target (0: none) is the one to bring down.
+		const int FIRST_ENEMY = 1000000;
+
 		static JsonData Enemies(int[][] rows, int target)
 		{
 			JsonData list = Arr();
 			for (int i = 0; i < rows.Length; i++)
 			{
 				int[] e = rows[i];
-				list.Add(Obj("unitId", i + 1, "mCharacterId", e[2], "mCharacterLevel", e[3], "mWeaponId", e[0], "mWeaponLevel", e[1], "lineNo", e[4],
+				list.Add(Obj("unitId", FIRST_ENEMY + i + 1, "mCharacterId", e[2], "mCharacterLevel", e[3], "mWeaponId", e[0], "mWeaponLevel", e[1], "lineNo", e[4],
 					"winTarget", i + 1 == target ? 1 : 0, "eclipseFlag", 0, "triggerCondition", 1, "triggerParam", 0, "triggerTime", i * 5, "hpCorrection", 0,
 					"dropRewardKind", -1, "dropRewardValue", -1));
 			}
@@ -611,7 +614,7 @@ namespace GameServer
 			r["cpuTorchHp"] = "1000";
 			r["raidTotalHp"] = d.Hp.ToString();
 			r["totalDamage"] = raid.Damage.ToString();
-			r["bossId"] = "1";
+			r["bossId"] = (FIRST_ENEMY + 1).ToString();
 			BattleField(r, corps, Reserve(u, q), 1);
 			r["cpuCorpsList"] = Enemies(d.Enemies, 1);
 		}
