@@ -180,12 +180,7 @@ namespace GameServer
 			j["levelMax"] = w.LevelMax.ToString();
 			j["uCharaId"] = w.CharaId.ToString();
 			j["favorite"] = w.Favorite ? "1" : "0";
-			for (int i = 0; i < 3; i++)
-			{
-				j["skillId" + (i + 1)] = w.SkillId[i].ToString();
-				j["skillLevel" + (i + 1)] = w.SkillLevel[i].ToString();
-			}
-			return j;
+			return SkillList(w, j);
 		}
 
 		// ComNetGetWeaponList: the player's weapons, or another user's (targetUserId), or the ones named (weaponId).
@@ -334,9 +329,10 @@ namespace GameServer
 			u.Supports.RemoveAll(x => x.WeaponId == w.Id);
 		}
 
-		static JsonData SkillList(Weapon w)
+		// The weapon's three skills and their levels, into j (a new object when none is given).
+		static JsonData SkillList(Weapon w, JsonData j = null)
 		{
-			JsonData j = new JsonData();
+			if (j == null) j = new JsonData();
 			for (int i = 0; i < 3; i++)
 			{
 				j["skillId" + (i + 1)] = w.SkillId[i].ToString();
