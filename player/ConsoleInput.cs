@@ -1,8 +1,9 @@
 // The start (host's part): the user's taps and keys, as this windowless player takes them: lines on standard input,
 // typed while it runs or given as a file. "tap X Y" touches a point of the 960x640 screen (origin top left, as in the
 // layouts) for two frames; "type TEXT" types TEXT on the keyboard; "wait N" holds the next line back N frames; "look"
-// prints what the screen shows now, each text and each button that a tap reaches with the point to tap (Look.cs); "#"
-// starts a comment.
+// prints what the screen shows now, each text and each button that a tap reaches with the point to tap (Look.cs); "until
+// TEXT" holds the next line back until what "look" prints holds TEXT (a battle's end, a request's answer, whatever their
+// length in frames); "#" starts a comment.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -14,6 +15,7 @@ namespace Player
 	{
 		static readonly Queue<string> s_Lines = new Queue<string>();
 		int m_Wait, m_Hold;
+		string m_Until;
 		Vector3 m_At;
 
 		// Made before the first scene, so each frame it moves the mouse before the game's scripts read it.
@@ -30,6 +32,12 @@ namespace Player
 		{
 			if (m_Hold > 0) { if (--m_Hold == 0) Input.SetMouse(m_At, false); return; }
 			if (m_Wait > 0) { m_Wait--; return; }
+			if (m_Until != null)
+			{
+				if (Time.frameCount % 10 != 0 || !Look.Text().Contains(m_Until)) return;
+				Debug.Log("Player: frame " + Time.frameCount + ", until " + m_Until);
+				m_Until = null;
+			}
 			string line;
 			lock (s_Lines) { if (s_Lines.Count == 0) return; line = s_Lines.Dequeue(); }
 			string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -50,7 +58,8 @@ namespace Player
 			}
 			else if (w.Length >= 2 && w[0] == "wait" && int.TryParse(w[1], out m_Wait)) { }
 			else if (w[0] == "look") Look.Print();
-			else Console.Error.WriteLine("Player: an input line is \"tap X Y\", \"type TEXT\", \"wait FRAMES\" or \"look\", not \"" + line + "\"");
+			else if (w.Length >= 2 && w[0] == "until") m_Until = line.Substring(line.IndexOf("until") + 6);
+			else Console.Error.WriteLine("Player: an input line is \"tap X Y\", \"type TEXT\", \"wait FRAMES\", \"look\" or \"until TEXT\", not \"" + line + "\"");
 		}
 	}
 }

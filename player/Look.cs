@@ -33,7 +33,9 @@ namespace Player
 		static readonly FieldInfo LABEL_ID = typeof(CustomLabel).GetField("m_TextObject_ID", ALL);
 		static readonly FieldInfo LABELS = typeof(FontObject).GetField("s_list", STATIC);
 
-		public static void Print()
+		public static void Print() { Debug.Log(Text()); }
+
+		public static string Text()
 		{
 			List<object> found = Walk();
 			List<KeyValuePair<Vector2, string>> texts = new List<KeyValuePair<Vector2, string>>(), buttons = new List<KeyValuePair<Vector2, string>>();
@@ -91,7 +93,7 @@ namespace Player
 			HashSet<string> lines = new HashSet<string>();
 			foreach (KeyValuePair<Vector2, string> item in texts) if (lines.Add(item.Value)) sb.Append("\n  ").Append(item.Value);
 			foreach (KeyValuePair<Vector2, string> item in buttons) if (lines.Add(item.Value)) sb.Append("\n  ").Append(item.Value);
-			Debug.Log(sb.ToString());
+			return sb.ToString();
 		}
 
 		// A LayoutScreen's manager that its owner empties at the end of its frame (BombDoraCallBack) holds none between

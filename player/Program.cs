@@ -15,7 +15,7 @@ namespace Player
 			int at = Array.IndexOf(args, "--frames");
 			if (at >= 0 && (at + 1 >= args.Length || !int.TryParse(args[at + 1], out frames)))
 			{
-				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p] < taps (lines \"tap X Y\", \"type TEXT\", \"wait FRAMES\", \"look\")");
+				Console.Error.WriteLine("usage: Player.exe [--frames N] [_L loginId] [_T Y|N] [_H hashKey] [_S test|stage|stage2|apple] [_W d|q|p] < taps (lines \"tap X Y\", \"type TEXT\", \"wait FRAMES\", \"look\", \"until TEXT\")");
 				return 2;
 			}
 			// The store's billing plugin, which LanbeTix.PurchaseAndroid reaches through AndroidJavaClass: it answers unpaid.
