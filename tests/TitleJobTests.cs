@@ -306,6 +306,11 @@ public class TitleJobTests
 			Assert.True(ComBattle.MotionLoadFg);
 			foreach (string bundle in new[] { "title_swf_pack", "use_agreement_pack", "mod_anime" })
 				Assert.True(Caching.IsVersionCached(HttpAdrData.GetAssetBundleUrl(AssetBundleData.ChkFileName(bundle, 0)), 1), bundle);
+			// A battle's load that lets all bundles go (BattleLoad's CONT_SE_LOAD, sound off) lets the motions go too: the next
+			// battle's load reads them again for its units.
+			AssetBundleData.SetDeleteAll(false);
+			Assert.Null(AssetBundleData.InitData("cb_01", AssetBundleDef.eKind.MOD_ANIME, 0));
+			Assert.False(ComBattle.MotionLoadFg);
 		}
 	}
 

@@ -457,12 +457,14 @@ public static class AssetBundleData
 		}
 	}
 
-	/// <summary>読み込んだアセットバンドルを全部解放する</summary>
+	/// <summary>読み込んだアセットバンドルを全部解放する. 戦闘のモーション（MOD_ANIME）も解放するので、次の戦闘で読み直す
+	/// （BattleLoad.ContWeaponAnimeLoadMain は ComBattle.MotionLoadFg が立っていると読まない）</summary>
 	public static void SetDeleteAll( bool unload_all = false )
 	{
 		foreach( ReadInfo info in m_ReadDic.Values ){
 			AssetBundleManager.Instance.UnloadWithCancel( info.m_Url, unload_all );
 		}
 		m_ReadDic.Clear();
+		ComBattle.MotionLoadFg = false;
 	}
 }
