@@ -659,10 +659,11 @@ namespace GameServer
 
 		// ---- Player info and friends ----
 
-		// friendType as the info window and the search read it: 0 none, 1 the player asked the user, 2 friends.
+		// friendType as the info window and the search read it: 0 none, 1 the user asked the player (the search offers to
+		// take it back), 2 friends.
 		static int FriendType(User u, User t)
 		{
-			return u.Friends.Contains(t.UserId) ? 2 : t.FriendRequests.Contains(u.UserId) ? 1 : 0;
+			return u.Friends.Contains(t.UserId) ? 2 : u.FriendRequests.Contains(t.UserId) ? 1 : 0;
 		}
 
 		// ComNetGetUserDataAll and UserInfoNetGetUserData: the profile of targetUserId, the union, the friend state.
@@ -784,9 +785,9 @@ namespace GameServer
 		{
 			User u = Me(q), t = Target(q, "requestUserId");
 			if (Str(q, "status") == "2") { u.FriendRequests.Remove(t.UserId); return; }
-			if (t == u || u.Friends.Contains(t.UserId)) throw new Fail(-20815, "You are friends already.");
-			if (u.FriendRequests.Contains(t.UserId) || t.FriendRequests.Contains(u.UserId)) throw new Fail(-20816, "A friend request is waiting already.");
-			if (u.Friends.Count >= FRIEND_MAX) throw new Fail(-20817, "You have as many friends as you can.");
+			if (t == u || u.Friends.Contains(t.UserId)) throw new Fail(-20822, "You are friends already.");
+			if (u.FriendRequests.Contains(t.UserId) || t.FriendRequests.Contains(u.UserId)) throw new Fail(-20814, "A friend request is waiting already.");
+			if (u.Friends.Count >= FRIEND_MAX) throw new Fail(-20819, "You have as many friends as you can.");
 			u.FriendRequests.Add(t.UserId);
 		}
 
