@@ -102,6 +102,16 @@ public class ViewTests
 		public Layout2TouchManager TouchMgr;
 		public Disp2DScreen2 Screen;
 
+		public static UnitScreen Open()
+		{
+			UnitScreen frame = new GameObject("ViewTests").AddComponent<UnitScreen>();
+			frame.TouchMgr = new Layout2TouchManager { Enable = true };
+			frame.Screen = new Disp2DScreen2(frame.TouchMgr);
+			frame.Screen.SetDisp(true);
+			frame.Screen.SetTouchCheck(true);
+			return frame;
+		}
+
 		void Update()
 		{
 			TouchMgr.TouchCheckListClear();
@@ -120,11 +130,7 @@ public class ViewTests
 		System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 		doc.LoadXml(Xml("t2_unit_layout.xml"));
 		DataReferenceResource.AddViewTemplateItem(KEY, new ViewTemplateItem(doc));
-		UnitScreen frame = new GameObject("ViewTests").AddComponent<UnitScreen>();
-		frame.TouchMgr = new Layout2TouchManager { Enable = true };
-		frame.Screen = new Disp2DScreen2(frame.TouchMgr);
-		frame.Screen.SetDisp(true);
-		frame.Screen.SetTouchCheck(true);
+		UnitScreen frame = UnitScreen.Open();
 		ComCommBtnBackUnitLayout2 back = new ComCommBtnBackUnitLayout2(true, frame.Screen);
 		int pressed = 0;
 		try {
@@ -160,6 +166,28 @@ public class ViewTests
 		} finally {
 			back.DeleteUnit();
 			DataReferenceResource.RemoveViewTemplateItem(KEY);
+			UnityEngine.Object.Destroy(frame.gameObject);
+			Application.RunFrames(1);
+		}
+	}
+
+	// The select list's cover (ComSelListMaskUnitLayout2 on the shipped sel_list_cover layout) in a material list, as
+	// ComDisp2DSelUnitWindow shows it once a material is chosen: its decide button takes the tap where it stands.
+	[Fact]
+	public void SelListCover_MaterialListsDecideButtonTakesTheTap()
+	{
+		UnitScreen frame = UnitScreen.Open();
+		ComSelListMaskUnitLayout2 mask = new ComSelListMaskUnitLayout2(false, frame.Screen);
+		string pressed = null;
+		try {
+			UnitLayout2 unit = mask.CreateUnit("unit_mask", -1, Render2DManager.eLayer.BOTTOM, true, frame.TouchMgr, info => pressed = info.ID);
+			mask.ResetMenu(ComSelListMaskUnitLayout2.eMenuType.MTRL_SEL);
+			unit.SetButtonEventDisp(ComSelListMaskUnitLayout2.ID_BTN_SOLD_DECIDE, UnitLayout2.eDISP.VISIBLE);
+			Application.RunFrames(2);
+			GameStart.Tap(760, 600);
+			Assert.Equal(ComSelListMaskUnitLayout2.ID_BTN_SOLD_DECIDE, pressed);
+		} finally {
+			mask.DeleteUnit();
 			UnityEngine.Object.Destroy(frame.gameObject);
 			Application.RunFrames(1);
 		}

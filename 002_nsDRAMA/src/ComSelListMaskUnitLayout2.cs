@@ -157,8 +157,8 @@ public class ComSelListMaskUnitLayout2 : ComBaseUnitLayout2
 		new UnitLayout2RefViewData( ID_GRP_SOLD, new string[]{ "parts_sel_list_sold", }, UnitLayout2.eDISP.INVISIBLE ),
 		new UnitLayout2TextViewData( ID_TXT_FUNDS, new string[]{ "parts_sel_list_sold", "tx_sel_list_sold_gold", }, UnitLayout2.eDISP.VISIBLE, "0", false ),
 		new UnitLayout2TextViewData( ID_TXT_BSTONE, new string[]{ "parts_sel_list_sold", "tx_sel_list_sold_stone", }, UnitLayout2.eDISP.VISIBLE, "0", false ),
-		new UnitLayout2ButtonViewData( ID_BTN_SOLD_DECIDE, new string[]{ "parts_sel_list_sold", "btn_sel_list_sold_decide", "btn", }, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP, UnitLayout2Define.ePresetSE.IMPORTANT, false ),
-		new UnitLayout2ButtonViewData( ID_BTN_SOLD_CLEAR, new string[]{ "parts_sel_list_sold", "btn_sel_list_sold_clear", "btn", }, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP, UnitLayout2Define.ePresetSE.NORMAL, false ),
+		new UnitLayout2ButtonViewData( ID_BTN_SOLD_DECIDE, new string[]{ "sel_list_table_unit", "btn_sel_list_decide_s", "btn", }, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP, UnitLayout2Define.ePresetSE.IMPORTANT, false ),
+		new UnitLayout2ButtonViewData( ID_BTN_SOLD_CLEAR, new string[]{ "sel_list_table_unit", "btn_sel_list_clear_s", "btn", }, UnitLayout2.eDISP.VISIBLE, ViewBase2.eTouchState.TOUCH_UP, UnitLayout2Define.ePresetSE.NORMAL, false ),
 		// 経験値
 		new UnitLayout2RefViewData( ID_GRP_EXP, new string[]{ "parts_sel_list_exp", }, UnitLayout2.eDISP.INVISIBLE ),
 		new UnitLayout2TextViewData( ID_TXT_LV_NOW, new string[]{ "parts_sel_list_exp", "tx_sel_list_lv", }, UnitLayout2.eDISP.VISIBLE, "0", false ),
@@ -175,6 +175,8 @@ public class ComSelListMaskUnitLayout2 : ComBaseUnitLayout2
 		new UnitLayout2TextViewData( ID_TXT_COMBO_NUM, new string[]{ "parts_sel_list_arena", "parts_sel_list_combo", "tx_sel_list_combo", }, UnitLayout2.eDISP.VISIBLE, "0", false ),
 		new UnitLayout2TextViewData( ID_TXT_COMBO_RATE, new string[]{ "parts_sel_list_arena", "parts_sel_list_combo", "tx_sel_list_combo_rate", }, UnitLayout2.eDISP.VISIBLE, "0", false ),
 		new UnitLayout2TextViewData( ID_TXT_COMBO_TIME, new string[]{ "parts_sel_list_arena", "parts_sel_list_combo", "tx_sel_list_combo_time", }, UnitLayout2.eDISP.VISIBLE, string.Empty, false ),
+		// 交換の表(SelListLayoutDataSelectListMenu の): 伏せる. その決定ボタンは上の決定ボタンと同じ所で先にタップを取る
+		new UnitLayout2ViewData( new string[]{ "sel_list_table_trade", } ),
 		// 閉じるボタン
 		new UnitLayout2RefViewData( ID_ATP_CLOSE, new string[]{ "common_hd_bt_close", }, UnitLayout2.eDISP.VISIBLE ),
 	};

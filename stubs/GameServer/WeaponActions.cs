@@ -68,7 +68,7 @@ namespace GameServer
 			// Enhancement (VillageEnhance*, SelListNetSell, VillageInfoNetChargeWeaponMax, ComNetReqWeapon*).
 			{ "weapon/getWeaponEvent", (q, r) => Me(q) },				// no weaponRankEvent: no rank event
 			{ "weapon/weaponLevelUp", LevelUp },
-			{ "/Weapon/weaponSkillLevelUp", SkillLevelUp },
+			{ "Weapon/weaponSkillLevelUp", SkillLevelUp },			// sent as "/Weapon/weaponSkillLevelUp"; the server takes the path without its leading slash
 			{ "weapon/weaponSkillGrant", SkillGrant },
 			{ "weapon/weaponEvolution", Evolution },
 			{ "weapon/saleWeapon", Sale },
