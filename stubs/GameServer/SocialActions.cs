@@ -784,9 +784,9 @@ namespace GameServer
 		{
 			User u = Me(q), t = Target(q, "requestUserId");
 			if (Str(q, "status") == "2") { u.FriendRequests.Remove(t.UserId); return; }
-			if (t == u || u.Friends.Contains(t.UserId)) throw new Fail(-20815, "You are friends already.");
-			if (u.FriendRequests.Contains(t.UserId) || t.FriendRequests.Contains(u.UserId)) throw new Fail(-20816, "A friend request is waiting already.");
-			if (u.Friends.Count >= FRIEND_MAX) throw new Fail(-20817, "You have as many friends as you can.");
+			if (t == u || u.Friends.Contains(t.UserId)) throw new Fail(-20822, "You are friends already.");
+			if (u.FriendRequests.Contains(t.UserId) || t.FriendRequests.Contains(u.UserId)) throw new Fail(-20814, "A friend request is waiting already.");
+			if (u.Friends.Count >= FRIEND_MAX) throw new Fail(-20819, "You have as many friends as you can.");
 			u.FriendRequests.Add(t.UserId);
 		}
 
