@@ -500,7 +500,7 @@ namespace GameServer
 		static readonly RaidDef[] RAIDS =
 		{
 			new RaidDef { QuestId = 3001001, Name = "The Giant of the Old Road", Desc = "A giant found on the road blocks the way. Wear it down with your corps.",
-				Hp = 3000, Need = 1, Exp = 20, Funds = 100, Point = 10, FreeKind = 5, FreeCount = 500, Enemies = new[] { new[] { 1, 5, 1, 5, 1 }, new[] { 1, 3, 1, 3, 2 } } },
+				Hp = 300, Need = 1, Exp = 20, Funds = 100, Point = 10, FreeKind = 5, FreeCount = 500, Enemies = new[] { new[] { 1, 5, 1, 5, 1 }, new[] { 1, 3, 1, 3, 2 } } },
 		};
 
 		// The corps event the ranking counts (kind 1), open from a month before to a month after the server's start.
@@ -626,9 +626,10 @@ namespace GameServer
 			Raid raid = FindRaid(u, q, false);
 			RaidDef d = RaidOf(raid);
 			EndBattle(u, "raid", q);
-			int damage = Math.Max(0, int.Parse(Need(q, "damage")));
-			raid.Damage = Math.Min(d.Hp, raid.Damage + damage);
-			int point = damage / 100;
+			// The client sends the boss's damage in all (its HP less what is left), this sortie's and the ones before.
+			int damage = Math.Min(d.Hp, Math.Max(raid.Damage, int.Parse(Need(q, "damage"))));
+			int point = (damage - raid.Damage) / 100;
+			raid.Damage = damage;
 			if (raid.Damage >= d.Hp)
 			{
 				raid.SubduedAt = Now.ToString(CLOCK);
