@@ -215,7 +215,7 @@ namespace Player
 
 		static string Quote(string s)
 		{
-			return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n") + "\"";
+			return "\"" + (s ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n") + "\"";
 		}
 
 		static KeyValuePair<Vector2, string> Item(float x, float y, string line)
