@@ -189,8 +189,8 @@ namespace UnityEngine
 
 	// A bundle file here is a zip whose entries are its assets by file name (the plainest container; the data generator
 	// writes them): an entry loads as Resources.Load reads a file of its extension (text/bytes a TextAsset, an image a
-	// Texture2D, ".prefab" a blank GameObject). Load finds an asset by its name without extension, as Unity does (a name
-	// with a folder, "textures/sp_001_st_ca", is the entry of that path).
+	// Texture2D, ".prefab" a blank GameObject). Load finds an asset by its name without extension, as Unity does, or by
+	// its path in the bundle ("textures/sp_001_st_ca").
 	public class AssetBundle : Object
 	{
 		internal byte[] m_Bytes;
@@ -199,7 +199,8 @@ namespace UnityEngine
 			using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(new MemoryStream(m_Bytes)))
 				foreach (Ionic.Zip.ZipEntry e in zip)
 				{
-					if (e.IsDirectory || !string.Equals(e.FileName.Substring(0, e.FileName.Length - Path.GetExtension(e.FileName).Length), name, StringComparison.OrdinalIgnoreCase)) continue;
+					string path = e.FileName.Substring(0, e.FileName.Length - Path.GetExtension(e.FileName).Length);
+					if (e.IsDirectory || !string.Equals(path, name, StringComparison.OrdinalIgnoreCase) && !string.Equals(Path.GetFileName(path), name, StringComparison.OrdinalIgnoreCase)) continue;
 					MemoryStream ms = new MemoryStream();
 					e.Extract(ms);
 					return Resources.FromBytes(Path.GetExtension(e.FileName).ToLowerInvariant(), ms.ToArray(), name, typeof(Object));
