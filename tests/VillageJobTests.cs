@@ -565,4 +565,27 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(2, sold.RecvData.m_RewardList[0].m_Count);
 
 	}
+
+	// Job 20, the evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
+	// list); one that names its evolution and a material shows them.
+	[Fact]
+	public void Enhance_EvolutionAndItsMaterialsAsTheMasterNames()
+	{
+		ParamCommon.GetWeapon(2041).SetParam(ParamWeapon.WEAPON_ID, 2041);
+		ParamWeapon evolving = ParamCommon.GetWeapon(2042);
+		evolving.SetParam(ParamWeapon.WEAPON_ID, 2042);
+		evolving.SetParam(ParamWeapon.ENH1_WEAPON_NO, 2041);
+		evolving.SetParam(ParamWeapon.ENH1_ITEM1_NO, 40001);
+		OwnerWeapon plain = ComUser.GetOwnerWeapon(0), evo = ComUser.GetOwnerWeapon(1);
+		plain.WeaponId = 7041;
+		plain.WeaponNo = 2041;
+		evo.WeaponId = 7042;
+		evo.WeaponNo = 2042;
+		ComItemInfo none = new ComItemInfo(eItemKind.WEAPON, 7041), info = new ComItemInfo(eItemKind.WEAPON, 7042);
+		Assert.Equal(new[] { -1, -1, -1 }, new[] { none.GetEvoWeaponNo(), none.GetEvoItemId(0), none.GetEvoItemId(1) });
+		Assert.Equal(new[] { 2041, 40001, -1 }, new[] { info.GetEvoWeaponNo(), info.GetEvoItemId(0), info.GetEvoItemId(1) });
+		ComSortUnitData target = new ComSortUnitData();
+		target.InitOwnerWeaponId(7041);
+		Assert.Equal(0, target.GetEvoState());
+	}
 }

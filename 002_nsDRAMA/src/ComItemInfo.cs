@@ -54,7 +54,7 @@ public class ComItemInfo
 	}
 
 	/// <summary>
-	/// 進化先の武器番号. 進化できない武器は -1.
+	/// 進化先の武器番号. 進化できない武器(0)は -1.
 	/// </summary>
 	public int GetEvoWeaponNo()
 	{
@@ -63,11 +63,11 @@ public class ComItemInfo
 			return -1;
 		}
 		int no = m_ParamWeapon.GetParam(ParamWeapon.ENH1_WEAPON_NO);
-		return (ParamCommon.GetWeapon(no) != null) ? no : -1;
+		return (no > 0 && ParamCommon.GetWeapon(no) != null) ? no : -1;
 	}
 
 	/// <summary>
-	/// 進化素材 i のアイテムID. 無い時は -1.
+	/// 進化素材 i のアイテムID. 無い時(0)は -1.
 	/// </summary>
 	public int GetEvoItemId(int i, eEVO_TYPE type = eEVO_TYPE.NONE)
 	{
@@ -76,7 +76,7 @@ public class ComItemInfo
 			return -1;
 		}
 		int id = m_ParamWeapon.GetParam(EVO_ITEM_PARAM[i, 0]);
-		return (ParamCommon.GetItemFromItemId(id) != null) ? id : -1;
+		return (id > 0 && ParamCommon.GetItemFromItemId(id) != null) ? id : -1;
 	}
 
 	public int GetEvoUseItemNum(int i, eEVO_TYPE type = eEVO_TYPE.NONE)

@@ -262,6 +262,11 @@ public class ComSortUnitData : ComSortData
 	public override void UpdateInfo()
 	{
 		ClearInfo();
+		// 所持武器の枠は一覧の読み直しで書き換わるので, レベルはその時の値を取り直す.
+		if(m_OwnerWeapon != null && m_OwnerWeapon.WeaponId == m_DataId)
+		{
+			m_DataLevel = m_OwnerWeapon.Level;
+		}
 		switch(DataType)
 		{
 		case eDataType.WEAPON:	SetWeaponInfo();	break;

@@ -721,7 +721,7 @@ namespace GameServer
 
 		static readonly Trade[] s_Trades =
 		{
-			new Trade { Id = 1, Name = "Two common weapons for a War Hammer", Count = 2, Rarity = 0, RewardKind = 1, RewardValue = 8, RewardCount = 1 },
+			new Trade { Id = 1, Name = "A common weapon for a War Hammer", Count = 1, Rarity = 0, RewardKind = 1, RewardValue = 8, RewardCount = 1 },
 		};
 
 		static void TradeList(JsonData q, JsonData r)
