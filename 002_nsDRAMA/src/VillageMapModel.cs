@@ -218,14 +218,16 @@ public class VillageMapModel
 		return m_MapMode;
 	}
 
-	// モード変更
+	// モード変更（地面を読む前はモードだけ覚え、カメラは InitGround がそのモードで初期化する）
 	public void ChangeMapMode(VillageDefine.eMapMode mode)
 	{
 		m_MapMode = mode;
 		m_MapModelCurr.SetVisible(false);
 		m_MapModelCurr = (mode == VillageDefine.eMapMode.CONSTRUCT) ? (VillageMapModelBase)m_MapModelConst : m_MapModelDevelop;
 		SetModelVisible();
-		m_MapCamera.ChangeMapMode(mode);
+		if (m_TownLoadFg || m_DevelopLoadFg) {
+			m_MapCamera.ChangeMapMode(mode);
+		}
 	}
 
 	// 表示設定
