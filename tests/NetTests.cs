@@ -201,6 +201,8 @@ public class NetTests
 		LocalSave.SetDeleteAll();
 		ComOption.ContLoad();
 		Assert.True(ComOption.NewSaveMakeFg);
+		// A sort never saved reads -1, which the inventory list takes for its first tab (VillageInfoListMain).
+		Assert.Equal(-1, ComOption.WeaponSort[18, 0]);
 
 		int sortRow = (int)ComOption.eWeaponSortType.HELPER;
 		ComOption.VolBgm = 35;
@@ -231,7 +233,7 @@ public class NetTests
 		Assert.Equal("20140701120000", ComOption.LinkageFailedClock);
 		Assert.Equal(5, ComOption.WeaponSort[0, 0]);
 		Assert.Equal(2, ComOption.WeaponSort[sortRow, 1]);
-		Assert.Equal(0, ComOption.WeaponSort[sortRow, 0]);
+		Assert.Equal(-1, ComOption.WeaponSort[sortRow, 0]);
 		Assert.True(ComOption.GetBuildFaciNewBitFg(eBuildType.STONE));
 		Assert.False(ComOption.GetBuildFaciNewBitFg(eBuildType.WOOD));
 		Assert.Equal("arg-id", ComOption.LoginId);

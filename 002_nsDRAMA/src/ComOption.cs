@@ -31,8 +31,17 @@ public static class ComOption
 
 	private const int WEAPON_SORT_ROW = (int)eWeaponSortType.HELPER + 1;
 
-	/// <summary>並び順の保存先 [行, 0:並び順 1:絞り込み]</summary>
-	public static int[,] WeaponSort = new int[WEAPON_SORT_ROW, 2];
+	/// <summary>並び順の保存先 [行, 0:並び順 1:絞り込み]. まだ保存していない値は -1（各画面が既定の並び順にする）</summary>
+	public static int[,] WeaponSort = NewWeaponSort();
+
+	private static int[,] NewWeaponSort()
+	{
+		int[,] sort = new int[WEAPON_SORT_ROW, 2];
+		for( int i = 0; i < sort.Length; i++ ){
+			sort[i / 2, i % 2] = -1;
+		}
+		return sort;
+	}
 
 	// 起動時に決まる値（保存しない）
 	public static int AccessType = 0;
