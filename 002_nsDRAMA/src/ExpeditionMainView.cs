@@ -227,6 +227,7 @@ public class ExpeditionMainView
 				{
 					m_DataReferenceItem.LoadAssetBundle_Start();
 					m_SubStep ++;
+					break;
 				}
 				else if (m_SubStep == 1)
 				{
