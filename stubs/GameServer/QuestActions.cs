@@ -38,7 +38,7 @@ namespace GameServer
 	{
 		public long DtlId, QuestId;
 		public int Damage, Sallies;
-		public string FoundAt, SubduedAt, RewardAt;
+		public string FoundAt, SubduedAt;
 		public bool FreeTaken, Ended;
 	}
 
@@ -563,7 +563,8 @@ namespace GameServer
 			if (raid.Sallies > 0) r["questHstList"].Add(Obj("userId", u.UserId, "userName", u.Name, "sallyCount", raid.Sallies, "damage", raid.Damage, "damageDt", raid.SubduedAt ?? raid.FoundAt));
 		}
 
-		// findRaid/getFindRewardList: subdued raids and their rewards: the free one, and two that cost magic stones.
+		// findRaid/getFindRewardList: subdued raids and their rewards: the free one, and two that cost magic stones, waiting
+		// until the event ends (rewardDt).
 		static void RaidRewards(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -578,8 +579,7 @@ namespace GameServer
 					"bossImageId", 1, "illumination", 0, "difficulty", 1, "findUserId", u.UserId, "findUserName", u.Name,
 					"freeRewardKind", d.FreeKind, "freeRewardValue", d.FreeValue, "freeRewardCount", d.FreeCount, "freeRewardFlg", raid.FreeTaken ? 1 : 0, "freePosKind", 0,
 					"buyRewardKind_1", 4, "buyRewardValue_1", 0, "buyRewardCount_1", 300, "buyRewardFlg_1", 0, "buyPosKind_1", 1,
-					"buyRewardKind_2", 5, "buyRewardValue_2", 0, "buyRewardCount_2", 1000, "buyRewardFlg_2", 0, "buyPosKind_2", 2, "subdueDt", raid.SubduedAt);
-				if (raid.RewardAt != null) row["rewardDt"] = raid.RewardAt;
+					"buyRewardKind_2", 5, "buyRewardValue_2", 0, "buyRewardCount_2", 1000, "buyRewardFlg_2", 0, "buyPosKind_2", 2, "subdueDt", raid.SubduedAt, "rewardDt", EVENT_END.ToString(CLOCK));
 				list.Add(row);
 			}
 			r["rewardList"] = list;
@@ -595,7 +595,6 @@ namespace GameServer
 			if (kind != "0") throw new Fail(-20103, "not enough magic stones");
 			if (raid.FreeTaken) throw new Fail(-21502, "reward already taken");
 			raid.FreeTaken = true;
-			raid.RewardAt = Now.ToString(CLOCK);
 			GiveReward(u, d.FreeKind, d.FreeValue, d.FreeCount);
 		}
 
@@ -640,7 +639,7 @@ namespace GameServer
 			u.PlayerExp += d.Exp;
 			r["playerExp"] = d.Exp.ToString();
 			r["eventPoint"] = point.ToString();
-			r["eventType"] = "1";
+			r["eventType"] = "0";
 			r["rewardList"] = Arr();
 			r["rewardList"].Add(Obj("rewardKind", 5, "rewardValue", 0, "rewardCount", d.Funds));
 			r["completeRewardKind"] = "-1";
