@@ -309,6 +309,21 @@ public class VillageJobTests : IDisposable
 		ComTutorial.ResetFlgOnly();
 	}
 
+	// The summoning screen's tutorial plays its story while the village's blacksmith tutorial (row 3, ContTuto220's),
+	// which its story 01_01_250 clears, is open, and none once it is cleared.
+	[Fact]
+	public void GachaTutorial_PlaysItsStoryUntilTheBlacksmithTutorialIsCleared()
+	{
+		ComTutorial.SetTutoClearFg(3, 0);
+		CollectorCommand.ResetDramaState();
+		Assert.True(new GachaTutorial(new LayoutItemCollector()).ContMainAfter());
+		Assert.Equal("GetCommand_01_01_230_A", CollectorCommand.GetDramaState());
+		CollectorCommand.ResetDramaState();
+		ComTutorial.SetTutoClearFg((int)TutoData.eTutoDef.STEP_BLACKSMITH, 1);
+		Assert.False(new GachaTutorial(new LayoutItemCollector()).ContMainAfter());
+		ComTutorial.ResetFlgOnly();
+	}
+
 	// Job 15: the bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
 	// release the user's character.
 	[Fact]

@@ -5,11 +5,12 @@ public static class TutoData
 {
 	/// <summary>
 	/// 名前で呼ばれる行. 行0〜29は呼び出し側が番号で指すので、その後ろに並べる
+	/// （鍛冶屋は村のチュートリアル3、VillageMapContBase の ID_220〜FLAG3_END の行）
 	/// </summary>
 	public enum eTutoDef
 	{
-		STEP_BLACKSMITH = 30,		///< 鍛冶屋
-		STEP_BOMB,					///< ボムドラ
+		STEP_BLACKSMITH = 3,		///< 鍛冶屋
+		STEP_BOMB = 31,				///< ボムドラ
 		STEP_ORGANIZATION,			///< 編成
 		STEP_SUPPORT_WEAPON,		///< 支援武器
 		STEP_EXPEDITION,			///< 遠征
