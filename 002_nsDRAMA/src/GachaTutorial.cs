@@ -57,10 +57,9 @@ public class GachaTutorial {
 			case eStep.INIT:
 				if (ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() == false ) {
 					if ( m_LayoutItemCollector != null ) {
-						// The intro story is queued only if the blacksmith's tutorial, which the
-						// story 01_01_250 clears, is not yet cleared and no story state is set.
-						// State B and state D start nothing.
-						if( (ComTutorial.ChkTutoId((int)TutoData.eTutoDef.STEP_BLACKSMITH) == false) && (CollectorCommand.GetDramaState() == string.Empty) ) {
+						// The intro story is queued only if the outline tutorial is not yet
+						// cleared and no story state is set. State B and state D start nothing.
+						if( (ComTutorial.ChkTutoId((int)TutoData.eTutoDef.STEP_GACHA_OUTLINE) == false) && (CollectorCommand.GetDramaState() == string.Empty) ) {
 							CollectorCommand.SetDramaState( "GetCommand_01_01_230_A" );
 						}
 						if ( CollectorCommand.GetDramaState() == "GetCommand_01_01_230_A" ) {

@@ -14,8 +14,8 @@ public static class TutoData
 		STEP_ORGANIZATION,			///< 編成
 		STEP_SUPPORT_WEAPON,		///< 支援武器
 		STEP_EXPEDITION,			///< 遠征
-		STEP_GACHA_OUTLINE,			///< ガチャの説明
-		STEP_AREANA1,				///< アリーナ
+		STEP_GACHA_OUTLINE = STEP_BLACKSMITH,	///< ガチャの説明（鍛冶屋のチュートリアルで召喚を説明する）
+		STEP_AREANA1 = 36,			///< アリーナ
 		STEP_TRADE,					///< トレード
 	}
 
