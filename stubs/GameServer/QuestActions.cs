@@ -887,7 +887,8 @@ namespace GameServer
 			r["corpsList"] = ConquestCorpsList(ConquestOf(u, d.Id));
 		}
 
-		// Conquest/editConquestCorps: the characters (with their weapons) by position; more of them, a better chance.
+		// Conquest/editConquestCorps: the characters (each takes up its weapon, which the client reads back as its equipped one)
+		// by position; more of them, a better chance.
 		static void ConquestEdit(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -903,6 +904,7 @@ namespace GameServer
 				{
 					c.Charas.Add(long.Parse(charas[i].ToString()));
 					c.Weapons.Add(long.Parse(weapons[i].ToString()));
+					Equip(u, MyWeapon(u, weapons[i].ToString()), c.Charas[i]);
 				}
 			}
 			r["successRate"] = Math.Min(100, 40 + 20 * c.Charas.Count).ToString();
