@@ -324,6 +324,21 @@ public class VillageJobTests : IDisposable
 		ComTutorial.ResetFlgOnly();
 	}
 
+	// The organisation's tutorial plays its story while the village's tutorial 4 (ContTuto260's row, which leads to it) is
+	// open, and none once its own clear (STEP_ORGANIZATION) is sent.
+	[Fact]
+	public void OrganizeTutorial_PlaysItsStoryUntilItsOwnClear()
+	{
+		ComTutorial.SetTutoClearFg(4, 0);
+		CollectorCommand.ResetDramaState();
+		Assert.True(new OrganizeTutorial(new LayoutItemCollector()).ContMainAfter());
+		Assert.Equal("GetCommand_01_01_280_A", CollectorCommand.GetDramaState());
+		CollectorCommand.ResetDramaState();
+		ComTutorial.SetTutoClearFg((int)TutoData.eTutoDef.STEP_ORGANIZATION, 1);
+		Assert.False(new OrganizeTutorial(new LayoutItemCollector()).ContMainAfter());
+		ComTutorial.ResetFlgOnly();
+	}
+
 	// Job 15: the bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
 	// release the user's character.
 	[Fact]

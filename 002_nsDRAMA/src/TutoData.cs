@@ -11,9 +11,9 @@ public static class TutoData
 	{
 		STEP_BLACKSMITH = 3,		///< 鍛冶屋
 		STEP_BOMB = 31,				///< ボムドラ
-		STEP_ORGANIZATION,			///< 編成
-		STEP_SUPPORT_WEAPON,		///< 支援武器
-		STEP_EXPEDITION,			///< 遠征
+		STEP_ORGANIZATION = 4,		///< 編成（村のチュートリアル4、VillageMapContBase の ID_260〜FLAG4_END の行）
+		STEP_SUPPORT_WEAPON = 33,	///< 支援武器
+		STEP_EXPEDITION = 34,		///< 遠征
 		STEP_GACHA_OUTLINE = STEP_BLACKSMITH,	///< ガチャの説明（鍛冶屋のチュートリアルで召喚を説明する）
 		STEP_AREANA1 = 36,			///< アリーナ
 		STEP_TRADE,					///< トレード

@@ -153,7 +153,8 @@ namespace GameServer
 		}
 
 		// A new player: four characters, each carrying one of the first four weapons, all four in the first of five corps;
-		// three gacha tickets.
+		// weapon 54, which the summoning screen's tutorial draws on the client without a request (GachaMainView, drama
+		// state 01_01_230_B) and the organisation's tutorial then equips; three gacha tickets.
 		static partial void NewArmy(User u)
 		{
 			for (int i = 0; i < 5; i++) u.CorpsList.Add(new Corps());
@@ -166,6 +167,7 @@ namespace GameServer
 				u.CorpsList[0].Units[i] = w.Id;
 			}
 			u.CorpsList[0].Leader = u.CorpsList[0].Units[0];
+			NewWeapon(u, 54);
 			AddItem(u, GACHA_TICKET, 3);
 		}
 
