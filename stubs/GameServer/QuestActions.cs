@@ -1010,11 +1010,13 @@ namespace GameServer
 			return w == null ? null : Unit(u, w, 4);
 		}
 
+		// The player's union (SocialActions), as the ranking counts it.
 		static bool UnionOf(User u, out long id, out string name)
 		{
-			id = -1;
-			name = null;
-			return false;
+			Union n = UnionOf(u);
+			id = n != null ? n.Id : -1;
+			name = n != null ? n.Name : null;
+			return n != null;
 		}
 	}
 }
