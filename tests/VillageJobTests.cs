@@ -618,4 +618,35 @@ public class VillageJobTests : IDisposable
 		target.InitOwnerWeaponId(7041);
 		Assert.Equal(0, target.GetEvoState());
 	}
+
+	// Job 32, the inventory list's info on a weapon that a soldier carries: the unit status window (ComDisp2DStatUnit, as the
+	// list opens it) names the soldier's class by the kind of the weapon carried (a sword: common message 22) and the
+	// soldier's skill by its master row.
+	[Fact]
+	public void UnitStatus_SoldiersClassIsTheCarriedWeaponsKindAndItsSkillTheMasters()
+	{
+		GameStart.Load(ComLoad.ContMessageDataLoad, ComLoad.ContWeaponParamLoad, ComLoad.ContWeaponNameLoad, ComLoad.ContCharaParamLoad,
+			ComLoad.ContCharaNameLoad, ComLoad.ContSkillParamLoad, ComLoad.ContSkillNameLoad, ComLoad.ContSpiritParamLoad,
+			ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam, ComLoad.ContCharaLevelUpParamLoad);
+		OwnerWeapon sword = ComUser.GetOwnerWeapon(0);	// the Bronze Sword (kind 1), carried by Aldo
+		sword.WeaponId = 11;
+		sword.WeaponNo = 1;
+		sword.EquipCharaId = 21;
+		OwnerChara aldo = ComUser.GetOwnerChara(0);
+		aldo.CharaId = 21;
+		aldo.CharaNo = 1;
+		aldo.EquipWeaponId = 11;
+		const System.Reflection.BindingFlags FIELD = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+		object unit = typeof(ComDisp2DWindowAll).GetField("m_StatUnit", FIELD).GetValue(ComDisp2DMain.Window);
+		nsComDisp2DScreen.Disp2DScreen2 view = (nsComDisp2DScreen.Disp2DScreen2)typeof(ComDisp2DStatUnit).GetField("m_InfoView", FIELD).GetValue(unit);
+		Func<string, string> text = id => ((TextView2)view.GetUnit("-1", false).GetViewBase(new[] { "info_unit_sol", id })).TextData;
+		try {
+			ComDisp2DMain.Window.SetUnitStatusReq(Render2DManager.eLayer.CENTER, 11, true);
+			Assert.True(GameStart.RunUntil(() => ((ComDisp2DStatUnit)unit).DispFg && text("tx_info_unit_sol_name") == "Aldo"));
+			Assert.Equal(new[] { "Sword soldier", "Might" }, new[] { text("tx_info_unit_sol_kind"), text("tx_info_unit_sol_chara") });
+		} finally {
+			ComDisp2DMain.Window.SetUnitStatusFinish();
+			ComUser.SetOwnerCharaClear();
+		}
+	}
 }
