@@ -1,7 +1,7 @@
 // A plain stand-in for the Unity engine: an Animation plays its clips in time (each frame, after the scripts' Update, the
 // playing states move on by Time.deltaTime and their speed, and the events a clip holds are sent to the object as they
-// are passed); it draws nothing. A clip has the length and events its asset gives (a blank prefab's "clip" lines,
-// Resources.cs), else none, and then ends at once. Audio keeps the values set on it and plays nothing.
+// are passed); it draws nothing. A clip has the length and events its asset gives (a blank prefab's "clip" lines or a
+// "<path>.anim" file, Resources.cs), else none, and then ends at once. Audio keeps the values set on it and plays nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -81,6 +81,13 @@ namespace UnityEngine
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			RemoveClip(newName);
+			// Taken under another name, the clip is a copy that bears it (the scripts find a state's clip by that name).
+			if (clip != null && clip.name != newName)
+			{
+				AnimationClip named = new AnimationClip { name = newName, length = clip.length };
+				named.m_Events.AddRange(clip.m_Events);
+				clip = named;
+			}
 			m_States.Add(new AnimationState(clip, newName) { wrapMode = wrapMode });
 		}
 		public void RemoveClip(AnimationClip clip) { m_States.RemoveAll(s => s.clip == clip); }

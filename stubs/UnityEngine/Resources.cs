@@ -4,7 +4,8 @@
 // the scripts look up in that art: a component the root carries (as "BoxCollider"), "child <path>" an object under the
 // root ("root/Waist/Head"), "component <path> <Type>" a component on it ("." is the root), "clip <name> <length> [<time>
 // <function> <argument>]..." a clip of the root's Animation with the events it sends (Media.cs), in the order the scripts
-// number them; "#" starts a comment.
+// number them; "#" starts a comment. A file "<path>.anim" is a blank clip of that name: "[<length> [<time> <function>
+// <argument>]...]".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -67,6 +68,8 @@ namespace UnityEngine
 			if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
 			if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes) { name = name };
 			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Prefab(Encoding.UTF8.GetString(bytes), name);
+			if (ext == ".anim" && type.IsAssignableFrom(typeof(AnimationClip)))
+				return Clip(Encoding.UTF8.GetString(bytes).Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries), 0, name);
 			return null;
 		}
 
@@ -84,16 +87,20 @@ namespace UnityEngine
 					else if (w[0] == "child") Child(root, w[1]);
 					else if (w[0] == "component" && w.Length >= 3) Child(root, w[1]).AddComponent(FindType(w[2]));
 					else if (w[0] == "clip" && w.Length >= 3)
-					{
-						AnimationClip clip = new AnimationClip { name = w[1], length = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) };
-						for (int i = 3; i + 2 < w.Length; i += 3)
-							clip.AddEvent(new AnimationEvent { time = float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture), functionName = w[i + 1], stringParameter = w[i + 2] });
-						(root.GetComponent<Animation>() ?? root.AddComponent<Animation>()).AddClip(clip, w[1]);
-					}
+						(root.GetComponent<Animation>() ?? root.AddComponent<Animation>()).AddClip(Clip(w, 2, w[1]), w[1]);
 				}
 			}
 			finally { Engine.s_CreatingAsset--; }
 			return root;
+		}
+
+		// A clip of the given name from "<length> [<time> <function> <argument>]..." at w[at] (none: length 0).
+		static AnimationClip Clip(string[] w, int at, string name)
+		{
+			AnimationClip clip = new AnimationClip { name = name, length = w.Length > at ? float.Parse(w[at], System.Globalization.CultureInfo.InvariantCulture) : 0f };
+			for (int i = at + 1; i + 2 < w.Length; i += 3)
+				clip.AddEvent(new AnimationEvent { time = float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture), functionName = w[i + 1], stringParameter = w[i + 2] });
+			return clip;
 		}
 
 		static GameObject Child(GameObject root, string path)
