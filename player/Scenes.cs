@@ -73,15 +73,7 @@ namespace Player
 		static GameObject Village(string name)
 		{
 			if (name == "ObjSceneVillage") return Obj(name, go => go.AddComponent<VillageScene>());
-			GameObject cam = CameraObj(name);
-			// The map's camera stands where its clips (which this engine does not play) would leave it: above the ground
-			// and in front of it, looking down at the point its controller moves it to centre (VillageMapCamera).
-			if (name == "Main Camera")
-			{
-				cam.transform.position = new Vector3(-12f, 11f, -16f);
-				cam.transform.LookAt(Vector3.zero);
-			}
-			return cam;
+			return CameraObj(name);
 		}
 
 		static GameObject Battle(string name)

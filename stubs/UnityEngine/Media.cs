@@ -1,7 +1,8 @@
 // A plain stand-in for the Unity engine: an Animation plays its clips in time (each frame, after the scripts' Update, the
 // playing states move on by Time.deltaTime and their speed, and the events a clip holds are sent to the object as they
 // are passed); it draws nothing. A clip has the length and events its asset gives (a blank prefab's "clip" lines,
-// Resources.cs), else none, and then ends at once. Audio keeps the values set on it and plays nothing.
+// Resources.cs), else none, and then ends at once; a clip asset of its own (a camera's) may give the one pose it holds
+// its object at, which is set when it starts to play. Audio keeps the values set on it and plays nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,8 @@ namespace UnityEngine
 	{
 		internal readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
 		public float length { get; internal set; }
+		// The local position and rotation (Euler angles) the clip holds its object at, if its asset gives them.
+		internal Vector3[] m_Pose;
 		public AnimationEvent[] events { get { return m_Events.ToArray(); } }
 		public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); m_Events.Sort((a, b) => a.time.CompareTo(b.time)); }
 	}
@@ -97,6 +100,7 @@ namespace UnityEngine
 			foreach (AnimationState s in m_States) if (s != st) { s.enabled = false; s.time = 0f; }
 			st.enabled = true;
 			st.weight = 1f;
+			if (st.clip != null && st.clip.m_Pose != null) { transform.localPosition = st.clip.m_Pose[0]; transform.localEulerAngles = st.clip.m_Pose[1]; }
 			if (!s_Playing.Contains(this)) s_Playing.Add(this);
 			return true;
 		}

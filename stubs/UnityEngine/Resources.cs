@@ -4,7 +4,8 @@
 // the scripts look up in that art: a component the root carries (as "BoxCollider"), "child <path>" an object under the
 // root ("root/Waist/Head"), "component <path> <Type>" a component on it ("." is the root), "clip <name> <length> [<time>
 // <function> <argument>]..." a clip of the root's Animation with the events it sends (Media.cs), in the order the scripts
-// number them; "#" starts a comment.
+// number them; "#" starts a comment. A file "<path>.anim" is a clip of its own: blank, or "pose <x> <y> <z> <rx> <ry> <rz>"
+// the local position and rotation it holds its object at (Media.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -67,6 +68,7 @@ namespace UnityEngine
 			if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
 			if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes) { name = name };
 			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Prefab(Encoding.UTF8.GetString(bytes), name);
+			if (ext == ".anim" && type.IsAssignableFrom(typeof(AnimationClip))) return Clip(Encoding.UTF8.GetString(bytes), name);
 			return null;
 		}
 
@@ -94,6 +96,19 @@ namespace UnityEngine
 			}
 			finally { Engine.s_CreatingAsset--; }
 			return root;
+		}
+
+		static AnimationClip Clip(string text, string name)
+		{
+			AnimationClip clip = new AnimationClip { name = name };
+			foreach (string raw in text.Split('\n'))
+			{
+				string[] w = raw.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length < 7 || w[0] != "pose") continue;
+				Func<int, float> f = i => float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture);
+				clip.m_Pose = new[] { new Vector3(f(1), f(2), f(3)), new Vector3(f(4), f(5), f(6)) };
+			}
+			return clip;
 		}
 
 		static GameObject Child(GameObject root, string path)
