@@ -4,8 +4,9 @@
 // the scripts look up in that art: a component the root carries (as "BoxCollider"), "child <path>" an object under the
 // root ("root/Waist/Head"), "component <path> <Type>" a component on it ("." is the root), "clip <name> <length> [<time>
 // <function> <argument>]..." a clip of the root's Animation with the events it sends (Media.cs), in the order the scripts
-// number them; "#" starts a comment. A file "<path>.anim" is a blank clip of that name: "[<length> [<time> <function>
-// <argument>]...]".
+// number them; "#" starts a comment. A file "<path>.anim" is a clip of that name, by lines: "<length> [<time> <function>
+// <argument>]..." (none: blank), "pose <x> <y> <z> <rx> <ry> <rz>" the local position and rotation it holds its object
+// at (Media.cs), "#" a comment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -68,8 +69,7 @@ namespace UnityEngine
 			if (Array.IndexOf(s_SoundExt, ext) >= 0 && type.IsAssignableFrom(typeof(AudioClip))) return new AudioClip { name = name };
 			if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes) { name = name };
 			if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject))) return Prefab(Encoding.UTF8.GetString(bytes), name);
-			if (ext == ".anim" && type.IsAssignableFrom(typeof(AnimationClip)))
-				return Clip(Encoding.UTF8.GetString(bytes).Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries), 0, name);
+			if (ext == ".anim" && type.IsAssignableFrom(typeof(AnimationClip))) return Clip(Encoding.UTF8.GetString(bytes), name);
 			return null;
 		}
 
@@ -87,17 +87,33 @@ namespace UnityEngine
 					else if (w[0] == "child") Child(root, w[1]);
 					else if (w[0] == "component" && w.Length >= 3) Child(root, w[1]).AddComponent(FindType(w[2]));
 					else if (w[0] == "clip" && w.Length >= 3)
-						(root.GetComponent<Animation>() ?? root.AddComponent<Animation>()).AddClip(Clip(w, 2, w[1]), w[1]);
+						(root.GetComponent<Animation>() ?? root.AddComponent<Animation>()).AddClip(Clip(new AnimationClip { name = w[1] }, w, 2), w[1]);
 				}
 			}
 			finally { Engine.s_CreatingAsset--; }
 			return root;
 		}
 
-		// A clip of the given name from "<length> [<time> <function> <argument>]..." at w[at] (none: length 0).
-		static AnimationClip Clip(string[] w, int at, string name)
+		static AnimationClip Clip(string text, string name)
 		{
-			AnimationClip clip = new AnimationClip { name = name, length = w.Length > at ? float.Parse(w[at], System.Globalization.CultureInfo.InvariantCulture) : 0f };
+			AnimationClip clip = new AnimationClip { name = name };
+			foreach (string raw in text.Split('\n'))
+			{
+				string[] w = raw.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length >= 7 && w[0] == "pose")
+				{
+					Func<int, float> f = i => float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture);
+					clip.m_Pose = new[] { new Vector3(f(1), f(2), f(3)), new Vector3(f(4), f(5), f(6)) };
+				}
+				else if (w.Length > 0 && !w[0].StartsWith("#")) Clip(clip, w, 0);
+			}
+			return clip;
+		}
+
+		// The clip's length and events from "<length> [<time> <function> <argument>]..." at w[at].
+		static AnimationClip Clip(AnimationClip clip, string[] w, int at)
+		{
+			clip.length = float.Parse(w[at], System.Globalization.CultureInfo.InvariantCulture);
 			for (int i = at + 1; i + 2 < w.Length; i += 3)
 				clip.AddEvent(new AnimationEvent { time = float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture), functionName = w[i + 1], stringParameter = w[i + 2] });
 			return clip;
