@@ -488,7 +488,8 @@ namespace GameServer
 		}
 
 		// OrganizeNetSaveOrganize: the corps' units by position (a character takes up the weapon; charaId 0 puts the weapon
-		// down and leaves the position empty), its leader, and the active corps when changeCorpsFlg is 1.
+		// down and leaves the position empty), its leader, and the active corps when changeCorpsFlg is 1. The client sends
+		// nothing for a frame whose character was set off, so a weapon that no corps (nor expedition) holds any more is put down.
 		static void EditCorps(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -509,6 +510,8 @@ namespace GameServer
 			if (c.Leader < 0) c.Leader = Array.Find(c.Units, x => x > 0);
 			if (c.Leader == 0) c.Leader = -1;
 			u.CorpsList[no] = c;
+			foreach (Weapon w in u.Weapons)
+				if (w.CharaId >= 0 && !u.CorpsList.Exists(x => Array.IndexOf(x.Units, w.Id) >= 0) && !u.Conquests.Exists(x => x.Weapons.Contains(w.Id))) w.CharaId = -1;
 			if (Str(q, "changeCorpsFlg") == "1") u.ActiveCorps = no;
 			if (u.ActiveCorps == no && Str(q, "corpsForce") != null) u.CorpsForce = long.Parse(Str(q, "corpsForce"));
 		}
