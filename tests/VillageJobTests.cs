@@ -447,6 +447,19 @@ public class VillageJobTests : IDisposable
 		Assert.Equal("done already", result.result_netresultmessage);
 	}
 
+	// Job 17: the workshop's level-up window reads the shipped FacSkillParam: from level 1 to 2 a bomb's skill level
+	// rises, its row in the window (with no rows DiffBombDra threw IndexOutOfRangeException).
+	[Fact]
+	public void BombDora_WorkshopsLevelUpFindsTheBombWhoseSkillLevelRises()
+	{
+		GameStart.Load(ComLoad.ContLoadFacSkillParam);
+		VillageDefine.m_BuildParam = new int[(int)eBuildKind.NUM, (int)VillageDefine.eBuildItem.NUM];
+		VillageDefine.m_BuildParam[(int)eBuildKind.FAC_PL_SKILL_3x3, (int)VillageDefine.eBuildItem.TYPE] = (int)eBuildType.FAC_PL_SKILL;
+		VillageFaciDispParam.Status[] after = VillageFaciDispParam.GetStatus(eBuildKind.FAC_PL_SKILL_3x3, 2, true, false);
+		Assert.Equal(VillageFaciDispParam.Status.eType.INT, after[1].type);
+		Assert.Equal(2, after[1].i_param);
+	}
+
 	// Job 18: the trade list puts picked-up trades first, then by sort number, then as received, and a trade sent twice
 	// stands once; a trade sends its event and the chosen weapons per slot, and its reply sets the player's funds,
 	// material and stones.

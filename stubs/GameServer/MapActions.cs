@@ -29,11 +29,11 @@ namespace GameServer
 		public long NextBombDoraId = 1;
 	}
 
-	// A bomb-dora the workshop makes: its item and the time it is done.
+	// A bomb-dora the workshop makes: its item, the material paid and the time it is done.
 	public class BombDora
 	{
 		public long Id;
-		public int ItemId;
+		public int ItemId, Material;
 		public string EndDt = "";
 	}
 
@@ -81,6 +81,7 @@ namespace GameServer
 		static Dictionary<int, int[][]> s_FacLevel;	// FacLevelParam: per type, per level MODEL_LVL, MONEY, MATERIAL, ITEM1_ID, ITEM1_NUM, TIME, NEED_SYMBOL_LVL, PARAM1
 		static Dictionary<int, int[]> s_DevLevel;	// DevLevelParam: per field kind its level 1 LEVEL, MONEY, NEED_FACI, NEED_LEVEL, GET_MATERIAL
 		static int[] s_FacCharge, s_BombCharge, s_FacInn;	// FacChargeParam, BombChargeParam, FacInnParam: count, then the rows
+		static int[] s_FacSkill;	// FacSkillParam: count, then per row ID, LEVEL_FROM, LEVEL_TO, ITEM_ID, SKILL_LEVEL, TIME (minutes), MATERIAL
 		static byte[] s_MapDef, s_FacMapDef;
 
 		static int[] ReadInts(string file)
@@ -115,6 +116,7 @@ namespace GameServer
 			s_FacCharge = ReadInts(Param("FacChargeParam.bytes"));
 			s_BombCharge = ReadInts(Param("BombChargeParam.bytes"));
 			s_FacInn = ReadInts(Param("FacInnParam.bytes"));
+			s_FacSkill = ReadInts(Param("FacSkillParam.bytes"));
 			s_FacLevel = new Dictionary<int, int[][]>();
 			v = ReadInts(Param("FacLevelParam.bytes"));
 			for (int i = 0; i < v.Length;)
@@ -631,40 +633,42 @@ namespace GameServer
 		}
 
 		//------------------------------------------------------------------
-		// The bomb-dora workshop: each bomb of the item masters (kind BOM_DRA) is made in a slot for its material and time;
-		// finished, it joins the player's items (at once for its magic stones while its time runs, as BombChargeParam
-		// prices it); cancelled, its material comes back. More slots cost magic stones.
-		const int BOM_DRA = 18, BOMB_DORA_SLOTS = 5, BOMB_DORA_MINUTES = 1, BOMB_DORA_MATERIAL = 10, BOMB_DORA_SLOT_PRICE = 10;
+		// The bomb-dora workshop: each bomb of FacSkillParam's rows at the workshop's level is made in a slot for its
+		// material and time; finished, it joins the player's items (at once for its magic stones while its time runs, as
+		// BombChargeParam prices it); cancelled, its material comes back. More slots cost
+		// magic stones.
+		const int TYPE_PL_SKILL = 22, BOMB_DORA_SLOTS = 5, BOMB_DORA_SLOT_PRICE = 10;	// eBuildType.FAC_PL_SKILL
 
-		static List<int> s_BombIds;
-
-		// ItemParam1: a count, then 10 ints an item, the first its id, the ninth its kind.
-		static List<int> BombIds()
+		// FacSkillParam's rows of the workshop's level (level 1 without a workshop, as BombDoraWorkData).
+		static List<int[]> BombRows(User u)
 		{
-			if (s_BombIds == null)
+			LoadMapMasters();
+			Facility w = u.Facilities.Find(f => TypeOf(f.Kind) == TYPE_PL_SKILL);
+			int level = w != null ? w.Level : 1;
+			List<int[]> rows = new List<int[]>();
+			for (int i = 0; i < s_FacSkill[0]; i++)
 			{
-				int[] v = ReadInts(Param("ItemParam1.bytes"));
-				s_BombIds = new List<int>();
-				for (int i = 0; i < v[0]; i++)
-					if (v[1 + i * 10 + 8] == BOM_DRA) s_BombIds.Add(v[1 + i * 10]);
+				int[] row = Slice(s_FacSkill, 1 + i * 7, 7);
+				if (row[1] <= level && level <= row[2]) rows.Add(row);
 			}
-			return s_BombIds;
+			return rows;
 		}
 
-		// BombDoraNetGetData: each bomb with its cost, time, the count held and the work on it; the slots open and in all.
+		// BombDoraNetGetData: each bomb with its skill level, time, material, the count held and the work on it; the slots
+		// open and in all.
 		static void BombDoraList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
 			JsonData list = Arr();
-			foreach (int id in BombIds())
+			foreach (int[] row in BombRows(u))
 			{
-				int held;
+				int id = row[3], held;
 				u.Items.TryGetValue(id.ToString(), out held);
 				JsonData b = new JsonData();
 				b["itemId"] = id.ToString();
-				b["skillLv"] = "1";
-				b["createTime"] = BOMB_DORA_MINUTES.ToString();
-				b["material"] = BOMB_DORA_MATERIAL.ToString();
+				b["skillLv"] = row[4].ToString();
+				b["createTime"] = row[5].ToString();
+				b["material"] = row[6].ToString();
 				b["count"] = held.ToString();
 				JsonData work = Arr();
 				foreach (BombDora d in u.BombDoras)
@@ -691,17 +695,17 @@ namespace GameServer
 			return d;
 		}
 
-		// BombDoraNetCreate: a bomb starts in a free slot, for its material.
+		// BombDoraNetCreate: a bomb starts in a free slot, for its row's material and time.
 		static void CreateBombDora(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			LoadMapMasters();
 			int id;
-			if (!int.TryParse(Need(q, "itemId"), out id) || !BombIds().Contains(id)) throw new Fail(-20300, "no bomb-dora " + Str(q, "itemId"));
+			int[] row = int.TryParse(Need(q, "itemId"), out id) ? BombRows(u).Find(x => x[3] == id) : null;
+			if (row == null) throw new Fail(-20300, "no bomb-dora " + Str(q, "itemId"));
 			if (u.BombDoras.Count >= u.BombDoraMax) throw new Fail(-20304, "no free slot");
-			if (u.Material < BOMB_DORA_MATERIAL) throw new Fail(-20302, "too little material: " + BOMB_DORA_MATERIAL + " needed, " + u.Material + " held");
-			u.Material -= BOMB_DORA_MATERIAL;
-			u.BombDoras.Add(new BombDora { Id = u.NextBombDoraId++, ItemId = id, EndDt = Now.AddMinutes(BOMB_DORA_MINUTES).ToString(CLOCK) });
+			if (u.Material < row[6]) throw new Fail(-20302, "too little material: " + row[6] + " needed, " + u.Material + " held");
+			u.Material -= row[6];
+			u.BombDoras.Add(new BombDora { Id = u.NextBombDoraId++, ItemId = id, Material = row[6], EndDt = Now.AddMinutes(row[5]).ToString(CLOCK) });
 			r["material"] = u.Material.ToString();
 		}
 
@@ -725,8 +729,9 @@ namespace GameServer
 		static void CancelBombDora(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			u.BombDoras.Remove(BombDoraOf(u, q));
-			u.Material += BOMB_DORA_MATERIAL;
+			BombDora d = BombDoraOf(u, q);
+			u.BombDoras.Remove(d);
+			u.Material += d.Material;
 			r["material"] = u.Material.ToString();
 		}
 
