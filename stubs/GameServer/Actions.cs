@@ -263,6 +263,7 @@ namespace GameServer
 
 		static JsonData UserItems(User u)
 		{
+			BombDorasDone(u);	// finished bomb-dora work is held
 			JsonData list = Arr();
 			foreach (KeyValuePair<string, int> i in u.Items) if (i.Value > 0) list.Add(Obj("itemId", i.Key, "count", i.Value));
 			return list;

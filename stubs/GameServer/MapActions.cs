@@ -635,7 +635,7 @@ namespace GameServer
 		//------------------------------------------------------------------
 		// The bomb-dora workshop: each bomb of FacSkillParam's rows at the workshop's level is made in a slot for its
 		// material and time; finished, it joins the player's items (at once for its magic stones while its time runs, as
-		// BombChargeParam prices it); cancelled, its material comes back. More slots cost
+		// BombChargeParam prices it, or when its time has passed); cancelled, its material comes back. More slots cost
 		// magic stones.
 		const int TYPE_PL_SKILL = 22, BOMB_DORA_SLOTS = 5, BOMB_DORA_SLOT_PRICE = 10;	// eBuildType.FAC_PL_SKILL
 
@@ -654,11 +654,27 @@ namespace GameServer
 			return rows;
 		}
 
-		// BombDoraNetGetData: each bomb with its skill level, time, material, the count held and the work on it; the slots
-		// open and in all.
+		// The bomb joins the player's items and its slot is free.
+		static void HandOver(User u, BombDora d)
+		{
+			u.BombDoras.Remove(d);
+			int held;
+			u.Items.TryGetValue(d.ItemId.ToString(), out held);
+			u.Items[d.ItemId.ToString()] = held + 1;
+		}
+
+		// Work whose time has passed is handed over.
+		static void BombDorasDone(User u)
+		{
+			foreach (BombDora d in u.BombDoras.FindAll(x => DateTime.Parse(x.EndDt) <= Now)) HandOver(u, d);
+		}
+
+		// BombDoraNetGetData: each bomb with its skill level, time, material, the count held and the work on it (finished
+		// work handed over: the workshop drops a finished slot and asks again); the slots open and in all.
 		static void BombDoraList(JsonData q, JsonData r)
 		{
 			User u = Me(q);
+			BombDorasDone(u);
 			JsonData list = Arr();
 			foreach (int[] row in BombRows(u))
 			{
@@ -699,6 +715,7 @@ namespace GameServer
 		static void CreateBombDora(JsonData q, JsonData r)
 		{
 			User u = Me(q);
+			BombDorasDone(u);
 			int id;
 			int[] row = int.TryParse(Need(q, "itemId"), out id) ? BombRows(u).Find(x => x[3] == id) : null;
 			if (row == null) throw new Fail(-20300, "no bomb-dora " + Str(q, "itemId"));
@@ -718,10 +735,7 @@ namespace GameServer
 			int price = ChargePrice(s_BombCharge, Math.Max(0, (int)(DateTime.Parse(d.EndDt) - Now).TotalMinutes));
 			if (u.MagicStone < price) throw new Fail(-20102, "too few magic stones: " + price + " needed");
 			u.MagicStone -= price;
-			u.BombDoras.Remove(d);
-			int held;
-			u.Items.TryGetValue(d.ItemId.ToString(), out held);
-			u.Items[d.ItemId.ToString()] = held + 1;
+			HandOver(u, d);
 			r["magicStone"] = u.MagicStone.ToString();
 		}
 
