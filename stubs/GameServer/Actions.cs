@@ -231,14 +231,17 @@ namespace GameServer
 			r["sid"] = u.Sid;
 		}
 
-		// ComNetGetSystemParam reads the first five without a fallback.
+		// ComNetGetSystemParam reads the first five without a fallback. An added bomb-dora slot's price (ParamCommon's
+		// BombCreateMaxUpNeedMagStone, shown by the workshop) is the one ItemCreate/chargeBombDoraMax takes.
+		const int BOMB_NEED_MAGIC_STONE = 5;
+
 		static void SystemParam(JsonData q, JsonData r)
 		{
 			r["weaponLevelUpCorrection"] = "1";
 			r["retryNeedMagicStone"] = "5";
 			r["weaponNeedMagicStone"] = "5";
 			r["weaponCountMax"] = "50";
-			r["bombNeedMagicStone"] = "5";
+			r["bombNeedMagicStone"] = BOMB_NEED_MAGIC_STONE.ToString();
 		}
 
 		static JsonData Material(User u)

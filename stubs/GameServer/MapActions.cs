@@ -636,8 +636,8 @@ namespace GameServer
 		// The bomb-dora workshop: each bomb of FacSkillParam's rows at the workshop's level is made in a slot for its
 		// material and time; finished, it joins the player's items (at once for its magic stones while its time runs, as
 		// BombChargeParam prices it, or when its time has passed); cancelled, its material comes back. More slots cost
-		// magic stones.
-		const int TYPE_PL_SKILL = 22, BOMB_DORA_SLOTS = 5, BOMB_DORA_SLOT_PRICE = 10;	// eBuildType.FAC_PL_SKILL
+		// the magic stones of getSystemParam.
+		const int TYPE_PL_SKILL = 22, BOMB_DORA_SLOTS = 5;	// eBuildType.FAC_PL_SKILL
 
 		// FacSkillParam's rows of the workshop's level (level 1 without a workshop, as BombDoraWorkData).
 		static List<int[]> BombRows(User u)
@@ -749,13 +749,13 @@ namespace GameServer
 			r["material"] = u.Material.ToString();
 		}
 
-		// BombDoraNetSlotMaxUp: one more slot, for magic stones.
+		// BombDoraNetSlotMaxUp: one more slot, for the magic stones of getSystemParam.
 		static void ChargeBombDoraMax(JsonData q, JsonData r)
 		{
 			User u = Me(q);
 			if (u.BombDoraMax >= BOMB_DORA_SLOTS) throw new Fail(-20300, "all slots are open");
-			if (u.MagicStone < BOMB_DORA_SLOT_PRICE) throw new Fail(-20102, "too few magic stones: " + BOMB_DORA_SLOT_PRICE + " needed");
-			u.MagicStone -= BOMB_DORA_SLOT_PRICE;
+			if (u.MagicStone < BOMB_NEED_MAGIC_STONE) throw new Fail(-20102, "too few magic stones: " + BOMB_NEED_MAGIC_STONE + " needed");
+			u.MagicStone -= BOMB_NEED_MAGIC_STONE;
 			u.BombDoraMax++;
 			r["userBombDoraMax"] = u.BombDoraMax.ToString();
 			r["magicStone"] = u.MagicStone.ToString();
