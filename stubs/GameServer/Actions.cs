@@ -231,14 +231,17 @@ namespace GameServer
 			r["sid"] = u.Sid;
 		}
 
-		// ComNetGetSystemParam reads the first five without a fallback.
+		// ComNetGetSystemParam reads the first five without a fallback. An added bomb-dora slot's price (ParamCommon's
+		// BombCreateMaxUpNeedMagStone, shown by the workshop) is the one ItemCreate/chargeBombDoraMax takes.
+		const int BOMB_NEED_MAGIC_STONE = 5;
+
 		static void SystemParam(JsonData q, JsonData r)
 		{
 			r["weaponLevelUpCorrection"] = "1";
 			r["retryNeedMagicStone"] = "5";
 			r["weaponNeedMagicStone"] = "5";
 			r["weaponCountMax"] = "50";
-			r["bombNeedMagicStone"] = "5";
+			r["bombNeedMagicStone"] = BOMB_NEED_MAGIC_STONE.ToString();
 		}
 
 		static JsonData Material(User u)
@@ -263,6 +266,7 @@ namespace GameServer
 
 		static JsonData UserItems(User u)
 		{
+			BombDorasDone(u);	// finished bomb-dora work is held
 			JsonData list = Arr();
 			foreach (KeyValuePair<string, int> i in u.Items) if (i.Value > 0) list.Add(Obj("itemId", i.Key, "count", i.Value));
 			return list;
