@@ -142,6 +142,24 @@ public class DialogTests
 		});
 	}
 
+	// The item's info window (issue 33: its layout did not ship, and SetDispStart threw every frame): it opens, and its
+	// close (the close button's place, 755 185) answers CLOSE and closes it.
+	[Fact]
+	public void ItemInfoWindow_OpensAndItsCloseClosesIt()
+	{
+		WithScreen(screen =>
+		{
+			ComAlart.SetItemInfoWindow(-1, 7);
+			Application.RunFrames(2);
+			Assert.True(ComAlart.ChkWindowDisp());
+
+			GameStart.Tap(755, 185);
+			Application.RunFrames(20);
+			Assert.Equal(new List<ComAlart.eButton> { ComAlart.eButton.CLOSE }, screen.Answers);
+			Assert.False(ComAlart.ChkWindowDisp());
+		});
+	}
+
 	// URLRequestManager's retry dialog (a request whose body never came): the request waits for the answer; Retry
 	// sends it again, Cancel fails it and asks for the error page.
 	[Fact]
