@@ -292,6 +292,24 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void Retry_TheLostBattlesDirectionLeavesTheCameraWhereTheNextInitFindsIt()
+	{
+		// The result's direction (BattleMain.ContDirResult1Sub1) after SetDirResult hid every unit puts the camera on the
+		// unit it poses; the retry's InitFunc (BattleCalc INIT_RETRY) then finds "Main Camera" and "Main Camera 2" by name.
+		BattleMain main = Quest(20, 120);
+		try
+		{
+			Fight(main);
+			Assert.Equal(BattleCalc.EWinType.TEAM_B, main.Calc.Win);
+			main.Calc.SetDirResult();
+			main.Calc.DirScene.ContBattleResultMain(false);
+			main.Calc.InitFunc();
+			Assert.NotNull(GameObject.Find("Main Camera 2"));
+		}
+		finally { Leave(main); }
+	}
+
+	[Fact]
 	public void RaidTutorial_TimeUpWithTheBossStandingIsADraw()
 	{
 		// A raid (win condition 1: beat the win target) in the friend tutorial, its time already up.

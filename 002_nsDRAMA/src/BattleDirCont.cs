@@ -320,6 +320,12 @@ public class BattleDirCont
 				if( model == null ){ break; }
 				BattleCharModel chara = m_ModelList[index].model;
 				Vector3 offset = m_ModelList[index].modeloffset;
+				if( type == BattleDirData._UNIT_POS || type == BattleDirData._UNIT_POS_OFFSET ){
+					// 演出が置くユニットは表示する(SetDirResult が隠した体. 結果演出はカメラをその体に付けたまま終わるので、
+					// 隠れたままだとカメラも消え、リトライやアリーナの次の対戦の InitFunc が "Main Camera" を見つけられない)
+					chara.SetCharaEnable( true, true );
+					chara.Execute();
+				}
 				switch( type ){
 				case BattleDirData._UNIT_POS:			model.Position = GetVec( s, 1, SCALE ) + offset;	break;
 				case BattleDirData._UNIT_POS_OFFSET:
