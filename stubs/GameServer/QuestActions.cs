@@ -270,7 +270,7 @@ namespace GameServer
 				"rewardKind1", d.RewardKind, "rewardValue1", d.RewardValue, "dropFlg1", QuestStatus(u, d.Id) == 2 ? 1 : 0,
 				"rewardKind2", -1, "rewardValue2", -1, "dropFlg2", 0, "rewardKind3", -1, "rewardValue3", -1, "dropFlg3", 0,
 				"clearRewardKind", 5, "clearRewardValue", 0, "clearRewardCount", d.Funds, "completeRewardKind", -1, "completeRewardValue", -1, "completeRewardCount", 0,
-				"firstRewardKind", QuestStatus(u, d.Id) == 2 ? -1 : d.RewardKind, "firstRewardValue", d.RewardValue, "firstRewardCount", d.RewardCount,
+				"firstRewardKind", d.RewardKind, "firstRewardValue", d.RewardValue, "firstRewardCount", d.RewardCount,
 				"readStatus", u.QuestsRead.Contains(d.Id) ? 1 : 0, "questStatus", QuestStatus(u, d.Id) == 0 ? 0 : QuestStatus(u, d.Id),
 				"battleFlg", d.Battle ? 0 : 1, "recommendLevel", -1, "needWeaponLevelType", 0, "needWeaponLevel", 0, "needPlayerLevel", 0,
 				"needStartType", 0, "needItemId", -1, "needCount", d.Need, "continueCount", 3, "bombDoraFlg", 0);
