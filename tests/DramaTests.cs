@@ -26,7 +26,7 @@ public class DramaTests : IDisposable
 			Directory.CreateDirectory(Path.GetDirectoryName(Assets + f.Substring(from.Length)));
 			File.Copy(f, Assets + f.Substring(from.Length));
 		}
-		Write("1/Com/Drama/DramaScriptFileList.bytes", "no,label,file\n1,t5_drama1,t5_drama1\n2,t5_drama2,t5_drama2\n3,t5_nofile,t5_nofile\n");
+		Write("1/Com/Drama/DramaScriptFileList.bytes", "no,label,file\n1,t5_drama1,t5_drama1\n2,t5_drama2,t5_drama2\n3,t5_nofile,t5_nofile\n4,t5_drama3,t5_drama3\n");
 		Write("1/Com/Drama/DramaExecFileList.bytes", "label,exec ids\nt5_quest1,0,t5_drama1,0,\n");
 		foreach (string table in new[] { "DramaLayoutFileList", "DramaSpriteFileList", "Drama2DCharaList", "DramaAnimeFileList", "DramaSoundFileList", "DramaShakeList" })
 			Write("1/Com/Drama/" + table + ".bytes", "label\n");
@@ -89,5 +89,26 @@ public class DramaTests : IDisposable
 		Assert.True(ComDrama.DramaStart("t5_nofile", false));
 		Assert.True(GameStart.RunUntil(ComDrama.IsDramaPlayEnd));
 		Assert.False(ComDrama.IsDramaPlayStart());
+	}
+
+	[Fact]
+	public void DramaStart_TheTalkWindowsLogShowsTheLinesSoFarAndClosesBackToTheStory()
+	{
+		Write("1/Com/Drama/t5_drama3.bytes", "VER,1,\nSTART,\nTALK_OPEN,one,ch0001,LEFT,\nTALK_OPEN,two,ch0001,LEFT,\nTALK_CLOSE,\nEND,\nTERM,\n");
+		DramaDisp2DManager disp = ComUpdate.Instance.DramaMgr.Disp2DMgr;
+
+		Assert.True(ComDrama.DramaStart("t5_drama3", false));
+		Assert.True(GameStart.RunUntil(disp.IsTalkWindowOpen));
+		Application.RunFrames(30);
+		// The talk window's log button; the log window opens with the line so far, and its close button goes back.
+		GameStart.Tap(900, 460);
+		Assert.True(GameStart.RunUntil(disp.IsLogWindowOpen));
+		Assert.Equal(new[] { "one" }, Array.ConvertAll(disp.MessageLogList, l => l.Substring(l.IndexOf(',') + 1)));
+		Application.RunFrames(30);
+		GameStart.Tap(855, 65);
+		Assert.True(GameStart.RunUntil(() => !disp.IsLogWindowOpen()));
+		Application.RunFrames(30);
+		GameStart.Tap(480, 540);
+		Assert.True(GameStart.RunUntil(() => disp.MessageLogList.Length == 2));
 	}
 }
