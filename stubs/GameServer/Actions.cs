@@ -232,15 +232,17 @@ namespace GameServer
 		}
 
 		// ComNetGetSystemParam reads the first five without a fallback. An added bomb-dora slot's price (ParamCommon's
-		// BombCreateMaxUpNeedMagStone, shown by the workshop) is the one ItemCreate/chargeBombDoraMax takes.
-		const int BOMB_NEED_MAGIC_STONE = 5;
+		// BombCreateMaxUpNeedMagStone, shown by the workshop) is the one ItemCreate/chargeBombDoraMax takes; the weapon
+		// slots' raise (WeaponMaxUpNeedMagStone) likewise takes its price, up to weaponCountMax (ParamCommon's
+		// WeaponAddLimit: the most slots the raise reaches, above a new player's 50, or the client offers no raise).
+		const int BOMB_NEED_MAGIC_STONE = 5, WEAPON_NEED_MAGIC_STONE = 5, WEAPON_COUNT_MAX = 100;
 
 		static void SystemParam(JsonData q, JsonData r)
 		{
 			r["weaponLevelUpCorrection"] = "1";
 			r["retryNeedMagicStone"] = "5";
-			r["weaponNeedMagicStone"] = "5";
-			r["weaponCountMax"] = "50";
+			r["weaponNeedMagicStone"] = WEAPON_NEED_MAGIC_STONE.ToString();
+			r["weaponCountMax"] = WEAPON_COUNT_MAX.ToString();
 			r["bombNeedMagicStone"] = BOMB_NEED_MAGIC_STONE.ToString();
 		}
 

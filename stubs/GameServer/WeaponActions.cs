@@ -475,13 +475,14 @@ namespace GameServer
 			r["rewardList"] = Arr();
 		}
 
-		// VillageInfoNetChargeWeaponMax: five more weapons may be held, for the magic stones of getSystemParam.
+		// VillageInfoNetChargeWeaponMax, WeaponMaxNetUseItem: five more weapons may be held, for the magic stones of
+		// getSystemParam, up to its weaponCountMax (the refusals VillageInfoListMain shows: -20102, -20107).
 		static void ChargeWeaponMax(JsonData q, JsonData r)
 		{
 			User u = Me(q);
-			int price = 5;
-			if (u.MagicStone < price) throw new Fail(-20407, "Not enough magic stones: " + price + " needed.");
-			u.MagicStone -= price;
+			if (u.WeaponMax >= WEAPON_COUNT_MAX) throw new Fail(-20107, "The weapon slots are at their limit, " + WEAPON_COUNT_MAX + ".");
+			if (u.MagicStone < WEAPON_NEED_MAGIC_STONE) throw new Fail(-20102, "Not enough magic stones: " + WEAPON_NEED_MAGIC_STONE + " needed.");
+			u.MagicStone -= WEAPON_NEED_MAGIC_STONE;
 			u.WeaponMax += 5;
 			r["magicStone"] = u.MagicStone.ToString();
 			r["maxWeaponCount"] = u.WeaponMax.ToString();
