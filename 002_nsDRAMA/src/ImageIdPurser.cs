@@ -113,8 +113,9 @@ public class ImageIdPurser
 	{
 		for(int i = 0; i < DATA_LIST_MAX; i++)
 		{
-			ParamWeapon weapon = (i < ParamCommon.WeaponNum) ? ParamCommon.GetWeapon(i) : null;
-			m_SprImgList4Icon[i] = (weapon != null) ? "list_ico_aigis" + weapon.GetParam(ParamWeapon.SPIRIT_NO).ToString("d3") : string.Empty;
+			// 武器マスターの行はその番号の位置に入る(ComLoad.ContWeaponParamLoad、空きの番号は 0)ので、行のある番号だけ.
+			ParamWeapon weapon = ParamCommon.GetWeapon(i);
+			m_SprImgList4Icon[i] = (weapon != null && 0 < i && weapon.GetParam(ParamWeapon.WEAPON_ID) == i) ? "list_ico_aigis" + weapon.GetParam(ParamWeapon.SPIRIT_NO).ToString("d3") : string.Empty;
 
 			ParamChara chara = (i < ParamCommon.CharaNum) ? ParamCommon.GetCharaFromDataNo(i) : null;
 			string tid = (chara != null) ? chara.GetCharaTextureId() : null;
