@@ -40,6 +40,7 @@ namespace GameServer
 		public int Damage, Sallies;
 		public string FoundAt, SubduedAt;
 		public bool FreeTaken, Ended;
+		public int FreePos;
 	}
 
 	public class Conquest
@@ -577,15 +578,17 @@ namespace GameServer
 				RaidDef d = RaidOf(raid);
 				JsonData row = Obj("findRaidId", raid.DtlId, "findRaidDtlId", raid.DtlId, "eventKind", 1, "eventId", 1, "questId", d.QuestId, "questName", d.Name,
 					"bossImageId", 1, "illumination", 0, "difficulty", 1, "findUserId", u.UserId, "findUserName", u.Name,
-					"freeRewardKind", d.FreeKind, "freeRewardValue", d.FreeValue, "freeRewardCount", d.FreeCount, "freeRewardFlg", raid.FreeTaken ? 1 : 0, "freePosKind", 0,
-					"buyRewardKind_1", 4, "buyRewardValue_1", 0, "buyRewardCount_1", 300, "buyRewardFlg_1", 0, "buyPosKind_1", 1,
-					"buyRewardKind_2", 5, "buyRewardValue_2", 0, "buyRewardCount_2", 1000, "buyRewardFlg_2", 0, "buyPosKind_2", 2, "subdueDt", raid.SubduedAt, "rewardDt", EVENT_END.ToString(CLOCK));
+					"freeRewardKind", d.FreeKind, "freeRewardValue", d.FreeValue, "freeRewardCount", d.FreeCount, "freeRewardFlg", raid.FreeTaken ? 1 : 0, "freePosKind", raid.FreePos,
+					"buyRewardKind_1", 4, "buyRewardValue_1", 0, "buyRewardCount_1", 300, "buyRewardFlg_1", 0, "buyPosKind_1", 0,
+					"buyRewardKind_2", 5, "buyRewardValue_2", 0, "buyRewardCount_2", 1000, "buyRewardFlg_2", 0, "buyPosKind_2", 0, "subdueDt", raid.SubduedAt, "rewardDt", EVENT_END.ToString(CLOCK));
 				list.Add(row);
 			}
 			r["rewardList"] = list;
 		}
 
-		// findRaid/rcvFindReward: the free reward (rcvRewardKind 0) is the player's; the others cost magic stones.
+		// findRaid/rcvFindReward: the free reward (rcvRewardKind 0) is the player's; the others cost magic stones. The client
+		// gives the rewards in their order (the free one from the first box opened, whichever it is) and sends the box
+		// (rcvPosKind 1 to 3), which the list sends back as the reward's posKind, so the box opened shows open again.
 		static void RaidTakeReward(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -595,6 +598,7 @@ namespace GameServer
 			if (kind != "0") throw new Fail(-20103, "not enough magic stones");
 			if (raid.FreeTaken) throw new Fail(-21502, "reward already taken");
 			raid.FreeTaken = true;
+			raid.FreePos = int.Parse(Need(q, "rcvPosKind"));
 			GiveReward(u, d.FreeKind, d.FreeValue, d.FreeCount);
 		}
 
