@@ -6,9 +6,10 @@ using LitJson;
 
 namespace GameServer
 {
-	// A facility on the 15x15 facility map: its kind (eBuildKind, the master's terrainFacilityId), level and top-left
-	// point; Status 1 while it is built, 2 while it goes up a level, until the player is told (requestCompleteNotice)
-	// after CompleteDt, or completes it at once (requestDirectComplete).
+	// A facility on the 15x15 facility map: its kind (eBuildKind, the master's terrainFacilityId), level (0 while it is
+	// built, as the client reads a facility under construction) and top-left point; Status 1 while it is built, 2 while
+	// it goes up a level, until the player is told (requestCompleteNotice) after CompleteDt, or completes it at once
+	// (requestDirectComplete).
 	public class Facility
 	{
 		public long Id;
@@ -322,7 +323,7 @@ namespace GameServer
 			f.CompleteDt = Now.AddSeconds(row[5]).ToString(CLOCK);
 		}
 
-		// VillageFacNetReqBuild: a facility of the kind at the point, built from level 1.
+		// VillageFacNetReqBuild: a facility of the kind at the point, at level 0 until its level 1 is built.
 		static void Construction(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -332,7 +333,7 @@ namespace GameServer
 			int[] row = int.TryParse(Need(q, "terrainFacilityId"), out kind) && kind != SYMBOL ? LevelRow(kind, 1) : null;
 			if (row == null) throw new Fail(-20300, "no facility of kind " + Str(q, "terrainFacilityId"));
 			if (!Fits(u, kind, at[0], at[1], null)) throw new Fail(-20305, "no room at " + at[0] + "," + at[1]);
-			Facility f = new Facility { Id = u.NextFacilityId, Kind = kind, X = at[0], Y = at[1] };
+			Facility f = new Facility { Id = u.NextFacilityId, Kind = kind, Level = 0, X = at[0], Y = at[1] };
 			StartWork(u, f, row, 1);
 			u.NextFacilityId++;
 			u.Facilities.Add(f);
@@ -358,10 +359,10 @@ namespace GameServer
 			r["completeDt"] = f.CompleteDt;
 		}
 
-		// Ends a facility's work: built, or up a level.
+		// Ends a facility's work: built (level 1), or up a level.
 		static void Finish(Facility f)
 		{
-			if (f.Status == 2) f.Level++;
+			f.Level++;
 			f.Status = 0;
 			f.CompleteDt = "";
 		}
@@ -407,7 +408,7 @@ namespace GameServer
 			LoadMapMasters();
 			Facility f = FacilityOf(u, q);
 			if (f.Status == 0) throw new Fail(-20306, "the facility is not at work");
-			int[] row = LevelRow(f.Kind, f.Status == 2 ? f.Level + 1 : f.Level);
+			int[] row = LevelRow(f.Kind, f.Level + 1);
 			u.Funds += row[1];
 			u.Material += row[2];
 			if (f.Status == 1) u.Facilities.Remove(f);
