@@ -609,6 +609,23 @@ public class VillageJobTests : IDisposable
 
 	}
 
+	// Job 20, the select window's rows: each list (ComDisp2DSelUnitWindow's Init*ListMenu) sets its rows anew from the
+	// sort and then its own conditions; a row set anew keeps none of the list before (the sale's lock of the corps'
+	// weapons), so the skill add's target list after a sale takes every weapon.
+	[Fact]
+	public void Enhance_ARowSetAnewKeepsNoConditionOfTheListBefore()
+	{
+		ComSortUnitData row = new ComSortUnitData(), weapon = new ComSortUnitData();
+		weapon.InitMasterWeaponId(60, 1);
+		row.SetData(weapon);
+		row.m_FilterOrg = row.m_FilterTravel = row.m_FilterLock = true;	// as the sale's list sets them
+		row.m_FilterData = weapon;
+		row.SetData(weapon);
+		Assert.False(row.m_FilterOrg || row.m_FilterTravel || row.m_FilterLock);
+		Assert.Null(row.m_FilterData);
+		Assert.Equal(ComSortData.eDataType.WEAPON, row.DataType);	// the row is the weapon set
+	}
+
 	// Job 20, the evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
 	// list); one that names its evolution and a material shows them.
 	[Fact]

@@ -206,9 +206,7 @@ public class ComSortUnitData : ComSortData
 	{
 		base.Clear();
 
-		m_FilterData = null;
-		m_FilterOrg = m_FilterTravel = m_FilterLock = m_FilterEvo = m_FilterLvMax = false;
-		m_FilterSameSkill = m_FilterSameWepGroup = m_FilterSkillMatch = m_OrgSkillSelDispFg = m_ForSoldFg = false;
+		ClearFilter();
 
 		ClearInfo();
 
@@ -244,7 +242,7 @@ public class ComSortUnitData : ComSortData
 	}
 
 	/// <summary>
-	/// 元データを写して表示用の値を作る(選択の条件はそのまま).
+	/// 元データを写して表示用の値を作る(選択の条件は消す. 一覧を出す側が写した後に入れる).
 	/// </summary>
 	public override void SetData(ComSortData data)
 	{
@@ -252,8 +250,17 @@ public class ComSortUnitData : ComSortData
 		{
 			return;
 		}
+		ClearFilter();
 		data.CopyTo(this);
 		UpdateInfo();
+	}
+
+	// 選択の条件を消す.
+	private void ClearFilter()
+	{
+		m_FilterData = null;
+		m_FilterOrg = m_FilterTravel = m_FilterLock = m_FilterEvo = m_FilterLvMax = false;
+		m_FilterSameSkill = m_FilterSameWepGroup = m_FilterSkillMatch = m_OrgSkillSelDispFg = m_ForSoldFg = false;
 	}
 
 	/// <summary>

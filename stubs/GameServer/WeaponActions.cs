@@ -415,15 +415,18 @@ namespace GameServer
 			r["skillList"] = SkillList(w);
 		}
 
-		// VillageEnhanceNetSkillAdd: the material weapon's first skill goes to the base's slot pos (1-3) at its level; the
-		// material is used up; it costs the black dragon scales of WeaponSkillAddPrice (the skill's add type and level).
+		// VillageEnhanceNetSkillAdd: the material weapon's first skill goes to the base's added skills at its level: pos 1
+		// to the first free of the two (VillageEnhanceSkillAddMain sends it while one is free), pos 2 or 3 over the first or
+		// the second; the original skill stays. The material is used up; it costs the black dragon scales of
+		// WeaponSkillAddPrice (the skill's add type and level).
 		static void SkillGrant(JsonData q, JsonData r)
 		{
 			User u = Me(q);
 			Weapon w = MyWeapon(u, Need(q, "baseWeaponId"));
 			Weapon m = MyWeapon(u, Need(q, "materialWeaponId"));
 			int pos = int.Parse(Need(q, "pos")) - 1;
-			if (pos < 0 || pos > 2 || m == w || m.SkillId[0] <= 0) throw new Fail(-20300, "no skill to add");
+			if (pos == 0) pos = w.SkillId[1] <= 0 ? 1 : w.SkillId[2] <= 0 ? 2 : 0;
+			if (pos < 1 || pos > 2 || m == w || m.SkillId[0] <= 0) throw new Fail(-20300, "no skill to add");
 			int type = SkillRow(m.SkillId[0])[212], price = 0;
 			int[] prices = Master("WeaponSkillAddPrice");
 			for (int i = 0; i < prices[0]; i++) if (prices[1 + i * 3] == type && prices[2 + i * 3] == m.SkillLevel[0]) price = prices[3 + i * 3];
@@ -763,8 +766,9 @@ namespace GameServer
 			r["tradeList"] = list;
 		}
 
-		// TradeDialogNetExecute: the weapons chosen (userWeaponIdList1) go, as many as the trade asks and of its rarity;
-		// the reward comes.
+		// TradeDialogNetExecute: the weapons chosen (userWeaponIdList1) go, of the trade's rarity; each counts its rank + 1
+		// (SelListDispSelectListMenu), and the trade is made as many times as they pay its count (TradeDialogLayoutDataView's
+		// rate, which its window shows): the reward comes that many times.
 		static void ExecuteTrade(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -773,14 +777,17 @@ namespace GameServer
 			if (t == null) throw new Fail(-20300, "no trade " + id);
 			List<Weapon> given = new List<Weapon>();
 			foreach (string w in All(q, "userWeaponIdList1")) given.Add(MyWeapon(u, w));
-			if (given.Count != t.Count) throw new Fail(-20411, "This trade takes " + t.Count + " weapons.");
+			int points = 0;
+			foreach (Weapon w in given) points += w.Rank + 1;
+			int rate = points / t.Count;
+			if (rate < 1) throw new Fail(-20411, "This trade takes " + t.Count + " weapons.");
 			foreach (Weapon w in given)
 			{
 				int[] row = WeaponRow(w.MId);
 				if ((t.Rarity >= 0 && row[3] != t.Rarity) || (t.Kind >= 0 && row[2] != t.Kind)) throw new Fail(-20412, "A weapon of another kind or rarity.");
 			}
 			foreach (Weapon w in given) GiveUp(u, w);
-			Grant(u, t.RewardKind, t.RewardValue, t.RewardCount);
+			Grant(u, t.RewardKind, t.RewardValue, t.RewardCount * rate);
 			r["funds"] = u.Funds.ToString();
 			r["material"] = u.Material.ToString();
 			r["magicStone"] = u.MagicStone.ToString();
