@@ -394,13 +394,14 @@ namespace GameServer
 			r["skillList"] = SkillList(w);
 		}
 
-		// VillageEnhanceNetLevelUp (skill): each skill-up item (kind 11) used raises the skill at pos (1-3) one level, up
-		// to its level count.
+		// VillageEnhanceNetLevelUp (skill): the skill-up items (kind 11) used are used up and raise the skill at pos (1-3)
+		// one level, up to its level count, by the chance the level-up window shows: the sum of their second effect values
+		// (ItemParam1's slot 7, %), at most 100.
 		static void SkillLevelUp(JsonData q, JsonData r)
 		{
 			User u = Me(q);
 			Weapon w = MyWeapon(u, Need(q, "baseWeaponId"));
-			int pos = int.Parse(Need(q, "pos")) - 1;
+			int pos = int.Parse(Need(q, "pos")) - 1, chance = 0;
 			List<string> items = All(q, "materialId");
 			if (pos < 0 || pos > 2 || w.SkillId[pos] <= 0) throw new Fail(-20300, "no skill at " + (pos + 1));
 			if (items.Count == 0) throw new Fail(-20300, "no materialId");
@@ -410,8 +411,9 @@ namespace GameServer
 				if (item[8] != 11) throw new Fail(-20300, "item " + id + " raises no skill");
 				if (Item(u, item[0]) < 1) throw new Fail(-20404, "Not enough items.");
 				AddItem(u, item[0], -1);
-				if (w.SkillLevel[pos] < SkillRow(w.SkillId[pos])[10]) w.SkillLevel[pos]++;
+				chance += item[7];
 			}
+			if (w.SkillLevel[pos] < SkillRow(w.SkillId[pos])[10] && s_Random.Next(100) < chance) w.SkillLevel[pos]++;
 			r["skillList"] = SkillList(w);
 		}
 
