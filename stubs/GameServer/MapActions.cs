@@ -82,6 +82,7 @@ namespace GameServer
 		static Dictionary<int, int[][]> s_FacLevel;	// FacLevelParam: per type, per level MODEL_LVL, MONEY, MATERIAL, ITEM1_ID, ITEM1_NUM, TIME, NEED_SYMBOL_LVL, PARAM1
 		static Dictionary<int, int[]> s_DevLevel;	// DevLevelParam: per field kind its level 1 LEVEL, MONEY, NEED_FACI, NEED_LEVEL, GET_MATERIAL
 		static int[] s_FacCharge, s_BombCharge, s_FacInn;	// FacChargeParam, BombChargeParam, FacInnParam: count, then the rows
+		static int[] s_DevEff;		// DevLevelEff: per field level its index among its field's levels, the facility it needs, its price at that facility's levels 1 to 10
 		static int[] s_FacSkill;	// FacSkillParam: count, then per row ID, LEVEL_FROM, LEVEL_TO, ITEM_ID, SKILL_LEVEL, TIME (minutes), MATERIAL
 		static byte[] s_MapDef, s_FacMapDef;
 
@@ -118,6 +119,7 @@ namespace GameServer
 			s_BombCharge = ReadInts(Param("BombChargeParam.bytes"));
 			s_FacInn = ReadInts(Param("FacInnParam.bytes"));
 			s_FacSkill = ReadInts(Param("FacSkillParam.bytes"));
+			s_DevEff = ReadInts(Param("DevLevelEff.bytes"));
 			s_FacLevel = new Dictionary<int, int[][]>();
 			v = ReadInts(Param("FacLevelParam.bytes"));
 			for (int i = 0; i < v.Length;)
@@ -487,13 +489,27 @@ namespace GameServer
 				if (k == 2 || TypeOf(k) == 33) reached = true;		// developed land (PLAIN) or the town (TOWN)
 			}
 			if (!reached) throw new Fail(-20300, "the field at " + x + "," + y + " is out of reach");
-			if (u.Funds < row[1]) throw new Fail(-20301, "too few funds: " + row[1] + " needed, " + u.Funds + " held");
-			u.Funds -= row[1];
-			u.Material += row[4];
+			// A field that needs a facility (NEED_FACI at NEED_LEVEL) costs DevLevelEff's price at that facility's level and gives
+			// GET_MATERIAL times that level's PARAM1 percent, as the field's menu (VillageDisp2DMapMenu) reads them; DevLevelEff
+			// holds the field kinds' levels in the kinds' order (VillageDefine.GetDevLevelEffParamPos).
+			int price = row[1], material = row[4];
+			if (row[2] > 0)
+			{
+				int level = 0, pos = 0, rec = 0;
+				foreach (Facility f in u.Facilities) if (TypeOf(f.Kind) == row[2]) level = Math.Max(level, f.Level);
+				if (level < Math.Max(1, row[3])) throw new Fail(-20303, "a facility of type " + row[2] + " at level " + row[3] + " is needed");
+				for (int k = 0; k < kind; k++) if (TypeOf(k) >= 2 && TypeOf(k) <= 4) pos++;		// WOOD, STONE, BONE
+				while (s_DevEff[rec] != 1 || pos-- > 0) rec += 12;
+				price = s_DevEff[rec + 1 + level];
+				material = material * s_FacLevel[row[2]][level - 1][7] / 100;
+			}
+			if (u.Funds < price) throw new Fail(-20301, "too few funds: " + price + " needed, " + u.Funds + " held");
+			u.Funds -= price;
+			u.Material += material;
 			u.Developed.Add(y * DEV_MAP + x);
 			JsonData got = new JsonData();
 			got["funds"] = "0";
-			got["material"] = row[4].ToString();
+			got["material"] = material.ToString();
 			got["magicStone"] = "0";
 			r["acquireMaterial"] = got;
 			r["rewardList"] = Arr();
