@@ -453,6 +453,16 @@ public class BattleDisp2DResult
 		m_CntMain = 0;
 
 		//-----------------------------------------------------
+		//	画面を閉じる(ContMain はもう描かないので、非表示で一度描いて文字とボタンを消す)
+		//-----------------------------------------------------
+		m_LayoutRewardList[(int)eLayoutBaseAnime.MAIN].SetDisp( false );
+		m_LayoutBase[(int)eLayoutBaseAnime.MAIN].SetDisp( false );
+		m_LayoutCompWindow[(int)eLayoutBaseAnime.MAIN].SetDisp( false );
+		m_LayoutRewardList[(int)eLayoutBaseAnime.MAIN].Draw();
+		m_LayoutBase[(int)eLayoutBaseAnime.MAIN].Draw();
+		m_LayoutCompWindow[(int)eLayoutBaseAnime.MAIN].Draw();
+
+		//-----------------------------------------------------
 		//	コープス続行専用の設定
 		//-----------------------------------------------------
 		if( m_NextCorpsFg )
