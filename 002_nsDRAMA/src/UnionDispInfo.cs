@@ -1145,9 +1145,10 @@ public class UnionDispInfo : ILayoutDataReturnButton, ILayoutDataWeaponAndChara,
                 m_StepReq = m_LayoutDataStepManager.StartDisp(eStep.REQ_POP_VIEW_END, m_CallBack.IsBusy_UnionDisp_Pop, false);
                 break;
             case eStep.REQ_POP_VIEW_END:
-                // The pop-up's result message picks the follow-up. Expulsion closes the state
-                // window, a missing member forces a refetch, and disbanding exits the screen.
-                // Anything else just reloads the view.
+                // The pop-up's result message picks the follow-up. Expulsion and a position change
+                // close the state window (the refetched list no longer holds its member at its index),
+                // a missing member forces a refetch, and disbanding exits the screen. Anything else
+                // just reloads the view.
                 if (m_Req_Pop_Param.m_ResultData.message == CallBackResultData.eMessage.Message_Explusion)
                 {
                     if (m_LayoutData != null)
@@ -1159,6 +1160,10 @@ public class UnionDispInfo : ILayoutDataReturnButton, ILayoutDataWeaponAndChara,
                 else if (m_Req_Pop_Param.m_ResultData.message == CallBackResultData.eMessage.Message_ChangeUserPostId)
                 {
                     //役職変更
+                    if (m_LayoutData != null)
+                    {
+                        m_LayoutData.SetDisp_StateWindowCloseRequest();
+                    }
                     m_StepReq = RequestFix(eStep.VIEW_START);
                 }
                 else if (m_Req_Pop_Param.m_ResultData.message == CallBackResultData.eMessage.Message_UnionMemberNotFound)
