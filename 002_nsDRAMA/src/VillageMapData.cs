@@ -671,7 +671,7 @@ public class VillageMapData
                         VillageMapCheck.Instance.AddUpdateList(xx + xx2, yy + yy2);
                     }
                 }
-                if (m_Parts.GetBuildKind(yy, xx) > eBuildKind.SYMBOL)
+                if (m_Parts.GetBuildKind(yy, xx) >= eBuildKind.SYMBOL)
                 {
                     m_Group[group_no].SetBuildData(mine_kind, xx, yy, map_build);
                     m_Group[group_no].SetGroupNo(group_no);
