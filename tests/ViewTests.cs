@@ -129,6 +129,7 @@ public class ViewTests
 		const string KEY = "common_hd_bt_back_layout";
 		System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 		doc.LoadXml(Xml("t2_unit_layout.xml"));
+		DataReferenceResource.RemoveViewTemplateItem(KEY);	// the shipped one, once a screen has loaded it
 		DataReferenceResource.AddViewTemplateItem(KEY, new ViewTemplateItem(doc));
 		UnitScreen frame = UnitScreen.Open();
 		ComCommBtnBackUnitLayout2 back = new ComCommBtnBackUnitLayout2(true, frame.Screen);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -678,5 +679,39 @@ public class VillageJobTests : IDisposable
 			ComDisp2DMain.Window.SetUnitStatusFinish();
 			ComUser.SetOwnerCharaClear();
 		}
+	}
+
+	// Job 34: the friend list as the village runs it: on the tab of requests sent, the row's cancel takes the request to
+	// that player back (status 2), and the tab comes again.
+	[Fact]
+	public void FriendList_SentTabsCancelTakesTheRequestBackAndReloadsTheTab()
+	{
+		VillageMain main = Village(false);
+		main.VilScene = VillageMain.eVilScene.FRIEND_LIST;
+		VillageInfoFriendMain friends = new VillageInfoFriendMain(main);
+		GameStart.Load(ComLoad.ContWeaponParamLoad);	// the row's weapon
+		Answer("Friend/getFriendList", "{'friendList':[]}");
+		Answer("Friend/getSendFriendRequestList", "{'requestList':[{'userId':'88','userName':'Cid','friendCount':'0','friendMax':'30','playerLevel':'1'," +
+			"'mWeaponId':'1','weaponLevel':'1','mCharacterId':'1','unionId':'0','unionName':'','lastAccessDate':'2014-07-01 12:00:00'}]}");
+		Answer("Friend/friendRequest", "{}");
+		// A tap at x y (none at x -1), then the frames as VillageMain runs the screen until it has sent n requests and had
+		// their replies, and 30 more; the requests.
+		Func<float, float, int, string[]> tap = (x, y, n) =>
+		{
+			int sent = m_Server.Requests.Length, f = 0, frames = 0;
+			Input.SetMouse(new Vector3(x, SystemManager.ScreenSize.y - y, 0f), x >= 0);
+			Assert.True(GameStart.RunUntil(() =>
+			{
+				if (f++ == 1) Input.SetMouse(Input.mousePosition, false);
+				main.TouchMgr.TouchCheckListClear();
+				friends.ContMain();
+				main.TouchMgr.Update();
+				return (m_Server.Requests.Length < sent + n || URLRequestManager.IsBusy ? frames = 0 : ++frames) > 30;
+			}));
+			return Actions().Skip(sent).ToArray();
+		};
+		Assert.Equal(new[] { "Friend/getFriendList " }, tap(-1, 0, 1));
+		Assert.Equal(new[] { "Friend/getSendFriendRequestList " }, tap(495, 80, 1));
+		Assert.Equal(new[] { "Friend/friendRequest {\"requestUserId\":\"88\",\"status\":\"2\"}", "Friend/getSendFriendRequestList " }, tap(770, 238, 2));
 	}
 }

@@ -17,6 +17,7 @@ public class VillageInfoFriendMain
 		LIST,			// 一覧の取得
 		APPROVAL,		// 承認・拒否
 		RELEASE,		// フレンド解除
+		CANCEL,			// 申請取り消し
 		INFO,			// 詳細
 		SEARCH,			// フレンド検索
 		
@@ -27,6 +28,7 @@ public class VillageInfoFriendMain
 	private VillageInfoNetFriendList				m_NetFriendList;
 	private ComNetReqFriendRequestApproval			m_NetApproval;
 	private ComNetReqFriendDelete					m_NetDelete;
+	private ComNetReqFriendRequest					m_NetCancel;
 	private VillageInfoFriendMainMenuDisp			m_DispMenu;
 	private ComDisp2DInfoUser						m_DispInfoUser;
 	private ComDisp2DFriendSearch					m_DispSearch;
@@ -52,6 +54,7 @@ public class VillageInfoFriendMain
 		m_NetFriendList	= new VillageInfoNetFriendList( VillageInfoFriendMainMenuDisp.PANEL_MAX );
 		m_NetApproval	= new ComNetReqFriendRequestApproval();
 		m_NetDelete		= new ComNetReqFriendDelete();
+		m_NetCancel		= new ComNetReqFriendRequest();
 	}
 	
 	// 次のシーンに行くときの解放.
@@ -75,6 +78,7 @@ public class VillageInfoFriendMain
 		m_NetFriendList	= null;
 		m_NetApproval	= null;
 		m_NetDelete		= null;
+		m_NetCancel		= null;
 		m_VillageMain	= null;
 	}
 	
@@ -105,6 +109,7 @@ public class VillageInfoFriendMain
 		else if( m_Step == eSTEP.LIST )				{ StepList(); }
 		else if( m_Step == eSTEP.APPROVAL )			{ StepApproval(); }
 		else if( m_Step == eSTEP.RELEASE )			{ StepRelease(); }
+		else if( m_Step == eSTEP.CANCEL )			{ StepCancel(); }
 		else if( m_Step == eSTEP.INFO )				{ StepInfo(); }
 		else if( m_Step == eSTEP.SEARCH )			{ StepSearch(); }
 		
@@ -237,6 +242,9 @@ public class VillageInfoFriendMain
 			case VillageInfoFriendMainMenuDisp.eBUTTON.FRIEND_RELEASE:
 				m_StepReq = eSTEP.RELEASE;
 				break;
+			case VillageInfoFriendMainMenuDisp.eBUTTON.FRIEND_CANCEL:
+				m_StepReq = eSTEP.CANCEL;
+				break;
 			case VillageInfoFriendMainMenuDisp.eBUTTON.FRIEND_SEARCH:
 				m_StepReq = eSTEP.SEARCH;
 				break;
@@ -296,6 +304,19 @@ public class VillageInfoFriendMain
 			m_NetDelete.Request( m_SelectUserId );
 		}
 		if( ChkNet( m_NetDelete ) == true )
+		{
+			m_StepReq = eSTEP.LIST;
+		}
+	}
+	
+	// 申請取り消し.
+	private void StepCancel()
+	{
+		if( IsFirstStep == true )
+		{
+			m_NetCancel.Request( m_SelectUserId, (int)ComNetReqFriendRequest.ePARAM.CANCEL );
+		}
+		if( ChkNet( m_NetCancel ) == true )
 		{
 			m_StepReq = eSTEP.LIST;
 		}
