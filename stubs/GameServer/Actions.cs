@@ -183,6 +183,7 @@ namespace GameServer
 			u.Sid = NewKey(32, "0123456789abcdef");
 			string today = DateTime.Now.ToString("yyyyMMdd");
 			if (u.LastLoginDate != today) { u.LastLoginDate = today; u.LoginDays++; }
+			foreach (User o in s_State.Users) if (o != u && !o.InnVisitors.Contains(u.UserId)) o.InnVisitors.Add(u.UserId);	// a visitor at each other player's inn
 			return u;
 		}
 

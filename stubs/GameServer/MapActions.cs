@@ -25,6 +25,7 @@ namespace GameServer
 		public int MapNo;
 		public string MovingMapDate = "";
 		public string InnFundsSince = "";					// the inn's funds count from here
+		public List<long> InnVisitors = new List<long>();	// the players who came (logged in) since the inn's book was last collected
 		public List<BombDora> BombDoras = new List<BombDora>();	// the bomb-dora workshop's work
 		public int BombDoraMax = 1;							// its open slots
 		public long NextBombDoraId = 1;
@@ -536,8 +537,8 @@ namespace GameServer
 			return (int)Math.Min(row[3], (long)((Now - since).TotalMinutes / Math.Max(1, row[1])) * row[2]);
 		}
 
-		// VillageInnNetGuestBook, VillageMapNetGetInnFunds: the funds to collect and the visitors, the other players with
-		// their leader weapon, on the day each last came.
+		// VillageInnNetGuestBook, VillageMapNetGetInnFunds: the funds to collect and the visitors, the other players who
+		// came since the last collect, with their leader weapon, on the day each last came.
 		static void InnBook(JsonData q, JsonData r)
 		{
 			User u = Me(q);
@@ -549,7 +550,7 @@ namespace GameServer
 			JsonData book = Arr();
 			foreach (User v in s_State.Users)
 			{
-				if (v == u || !v.Started || book.Count >= 20) continue;
+				if (v == u || !v.Started || !u.InnVisitors.Contains(v.UserId) || book.Count >= 20) continue;
 				JsonData e = new JsonData();
 				e["visitorUserId"] = v.UserId.ToString();
 				e["visitorName"] = v.Name;
@@ -567,15 +568,16 @@ namespace GameServer
 			r["innBook"] = book;
 		}
 
-		// VillageInnNetFunds: the inn's funds join the player's.
+		// VillageInnNetFunds: the inn's funds join the player's, and its visitors leave the book.
 		static void InnFunds(JsonData q, JsonData r)
 		{
 			User u = Me(q);
 			LoadMapMasters();
 			int got = InnFundsNow(u);
-			if (got <= 0) throw new Fail(-20311, "no funds at the inn");
+			if (got <= 0 && u.InnVisitors.Count == 0) throw new Fail(-20311, "no funds at the inn");
 			u.Funds += got;
 			u.InnFundsSince = Now.ToString(CLOCK);
+			u.InnVisitors.Clear();
 			r["funds"] = u.Funds.ToString();
 		}
 
