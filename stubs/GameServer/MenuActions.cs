@@ -139,8 +139,8 @@ namespace GameServer
 			u.MagicStone += stones;
 		}
 
-		// A lineup (ComShop.eTabType: shop kind 1 funds, 2 material, 3 stamina), what it gives (eNetRewardKind: item 0, material 4,
-		// funds 5) and its price in funds or in stones.
+		// A lineup (ComShop.eTabType: shop kind 1 funds, 2 material, 3 stamina, 4 corps stamina, 6 arena), what it gives
+		// (eNetRewardKind: item 0, material 4, funds 5) and its price in funds or in stones.
 		class Lineup
 		{
 			public int Id, Kind, Reward, Value, Count, Price;
@@ -154,6 +154,8 @@ namespace GameServer
 			new Lineup { Id = 201, Kind = 2, Name = "Material x500", Reward = 4, Count = 500, Price = 1000, Funds = true },
 			new Lineup { Id = 202, Kind = 2, Name = "Material x5000", Reward = 4, Count = 5000, Price = 10000, Funds = true },
 			new Lineup { Id = 301, Kind = 3, Name = "Stamina potion", Reward = 0, Value = 1, Count = 1, Price = 500, Funds = true },
+			new Lineup { Id = 401, Kind = 4, Name = "Corps stamina potion", Reward = 0, Value = 2, Count = 1, Price = 500, Funds = true },
+			new Lineup { Id = 601, Kind = 6, Name = "Arena stamina potion", Reward = 0, Value = 3, Count = 1, Price = 500, Funds = true },
 		};
 
 		static JsonData ShopList()
@@ -203,8 +205,9 @@ namespace GameServer
 			return list;
 		}
 
-		// The payment check before the store: the phone store (stubs/Billing) gets a payload to buy with; the PC stores' payment
-		// page is the stand-in's own, where nothing is ever paid. No receipt comes back and no stone is given.
+		// The payment check before the store: the phone store (stubs/Billing) gets a payload to buy with; the PC stores get a
+		// payment page's address, which the stand-in does not serve (payment/<charge> is an unknown action), so nothing is ever
+		// paid there. No receipt comes back and no stone is given.
 		static void PaymentCheck(JsonData q, JsonData r, bool web)
 		{
 			User u = Me(q);
