@@ -183,13 +183,26 @@ namespace GameServer
 			return u.SallyAt.TryGetValue(kind, out at) && at != "" ? at : "0";
 		}
 
-		// Takes the points of a sortie, or refuses it (the client shows the code's message).
+		// The item kind (ItemParam1's slot 8) that stands for a point of each kind where the points fall short, as the client
+		// counts them (ComUser.ChkItemSortieItem, ChkItemCorpsSortieItem, ChkItemArenaItem).
+		static readonly Dictionary<string, int> SALLY_ITEM = new Dictionary<string, int> { { "Quest", 19 }, { "Find", 21 }, { "Arena", 24 } };
+
+		// Takes the points of a sortie, and an item of its kind for each point short, or refuses it (the client shows the
+		// code's message).
 		static void UseSally(User u, string kind, int need, int code)
 		{
-			int pt = Sally(u, kind);
-			if (pt < need) throw new Fail(code, "not enough sortie points: " + pt + " of " + need);
+			int pt = Sally(u, kind), held = 0;
+			List<string> items = new List<string>(u.Items.Keys).FindAll(id => u.Items[id] > 0 && Row("ItemParam1", 10, int.Parse(id), "item")[8] == SALLY_ITEM[kind]);
+			foreach (string id in items) held += u.Items[id];
+			if (pt + held < need) throw new Fail(code, "not enough sortie points: " + pt + " and " + held + " items of " + need);
 			if (pt >= SALLY[kind][0]) u.SallyAt[kind] = Now.AddMinutes(SALLY[kind][1]).ToString(CLOCK);
-			u.Sally[kind] = pt - need;
+			u.Sally[kind] = Math.Max(0, pt - need);
+			for (int i = 0, left = need - pt; left > 0; i++)
+			{
+				int take = Math.Min(left, u.Items[items[i]]);
+				u.Items[items[i]] -= take;
+				left -= take;
+			}
 		}
 
 		static void SallyPoint(JsonData q, JsonData r)
