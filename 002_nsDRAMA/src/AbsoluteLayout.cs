@@ -565,7 +565,7 @@ public class AbsoluteLayout : ViewBase
     {
         string ret = String.Empty;
 
-        ViewBase tmp = TouchUpdate(info);
+        ViewBase tmp = MultiTouchUpdate(info);
         if (tmp != null)
         {
             ret = tmp.ID;
