@@ -384,6 +384,10 @@ public class AbsoluteView2 : ViewBase2
 		// sits in two child lists.
 		if ( child.Parent != null )
 		{
+			if ( child.Parent == this && index == ChildList.Count )
+			{
+				index--;
+			}
 			( child.Parent as AbsoluteView2 ).RemoveView( child );
 		}
 
