@@ -559,7 +559,7 @@ public class ArenaTopLayoutDataView : IComDispLayoutDataInterface{//此処から
 
 					//・・・・・「アニメーション再生」・・・・・
 
-					if (Loc_ArenaWorkData != null)
+					if ((Loc_ArenaWorkData != null) && (Loc_ArenaWorkData.visible_flag))
 					{
 						m_Date_LayouttextView.SetTextFormat(true, "TextFormat_ArenaTop_Date", Loc_ArenaWorkData.start_time
 																							, Loc_ArenaWorkData.deadline_time);
