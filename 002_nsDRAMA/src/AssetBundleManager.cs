@@ -204,18 +204,16 @@ public class AssetBundleManager : MonoBehaviour
 		if( 0 < m_RequestList.Count )
 		{
 
-			m_ExecuteList.Clear();
-			foreach( AssetBundleRequest req2 in m_RequestList )
-			{
-				m_ExecuteList.Add(req2);
-			}
-			
-			m_RequestList.Clear();
+			// 実行待ちからキャンセルしたリクエストだけを外す
+			m_RequestList.Remove( req );
 		}
 
-		// The failed list and the executing flag are also reset.
+		// The failed list is also reset, and the executing flag when no batch is running.
 		FailedRequest_Clear();
-		m_Executing = false;
+		if( 0 == m_ExecuteList.Count )
+		{
+			m_Executing = false;
+		}
 	}
 
 	public void Unload( string url, bool unloadAllLoadedObjects )
