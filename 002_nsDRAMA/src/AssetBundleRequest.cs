@@ -256,7 +256,10 @@ public class AssetBundleRequest
 		switch (mType)
 		{
 			case Type.ASSETBUNDLE:
-				mWWW.AssetBundle().Unload(unloadAllLoadedObjects);
+				if (mWWW.AssetBundle() != null)
+				{
+					mWWW.AssetBundle().Unload(unloadAllLoadedObjects);
+				}
 				break;
 			case Type.TEXTURE:
 				if (mTexture != null)
@@ -438,19 +441,19 @@ public class AssetBundleRequest
 			successed = false;
 		}
 
+		// 本文中にURLの存在を表す500文字の制限もうけるぅー
+		if( successed && (mType != Type.ASSETBUNDLE) && (mWWW.Text()!=null) && (500 > mWWW.Text().Length))
+		{
+			if( mWWW.Text().Contains("404 Not Found"))
+			{
+				// 失敗判定へ
+				successed = false;
+			}
+		}
+
 		if( successed )
 		{
 			mState = State.SUCCEEDED;
-
-			// 本文中にURLの存在を表す500文字の制限もうけるぅー
-			if( (mType != Type.ASSETBUNDLE) && (mWWW.Text()!=null) && (500 > mWWW.Text().Length))
-			{
-				if( mWWW.Text().Contains("404 Not Found"))
-				{
-					// 失敗判定へ
-					successed = false;
-				}
-			}
 
 			// Progress is reported as 1.0 before the success callback runs.
 			if (mDidProgress != null){
