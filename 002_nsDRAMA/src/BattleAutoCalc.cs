@@ -1224,7 +1224,7 @@ public class BattleAutoCalc
 
 
 		{//戦況判断.
-			if (m_arena_ar1_count.Count == 0 && m_arena_ar1_count.Count == 0) {
+			if (m_arena_ar1_count.Count == 0 && m_arena_ar2_count.Count == 0) {
 				m_arena_tactics = EArenaTacticse.NORMAL;
 			} else if (m_arena_ar1_count.Count == 0) {//レーン1に自軍出撃ゼロ.
 				m_arena_tactics = EArenaTacticse.RANE1_SAFETY;
