@@ -542,7 +542,7 @@ public partial class BattleCalc
 			m_unitInfo[unitNo].move = (int)( m_unitInfo[unitNo].moveSpeed + m_unitInfo[unitNo].moveSpeed * m_unitInfo[unitNo].skillManeger.GetSkillAddData( eSkillEfficacy.MOVE_SPEED_UP ) / 100.0f );
 		} else {
 			// 通常
-			m_unitInfo[unitNo].move = (int)( m_unitInfo[unitNo].moveSpeed + m_unitInfo[unitNo].moveSpeed * m_unitInfo[unitNo].skillManeger.GetSkillAddData( eSkillEfficacy.MOVE_SPEED_UP + GetRespawnNum( m_unitInfo[unitNo].side ) * m_unitInfo[unitNo].skillManeger.GetSkillAddData(eSkillEfficacy.IKKI)) / 100.0f );
+			m_unitInfo[unitNo].move = (int)( m_unitInfo[unitNo].moveSpeed + m_unitInfo[unitNo].moveSpeed * ( m_unitInfo[unitNo].skillManeger.GetSkillAddData( eSkillEfficacy.MOVE_SPEED_UP ) + GetRespawnNum( m_unitInfo[unitNo].side ) * m_unitInfo[unitNo].skillManeger.GetSkillAddData(eSkillEfficacy.IKKI) ) / 100.0f );
 		}
 
 		// 鈍足量（鈍足量適用後0の場合は最低速度の１とする
