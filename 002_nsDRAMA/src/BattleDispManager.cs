@@ -690,14 +690,15 @@ public class BattleDispManager
 			//カウントダウン処理
 			if( m_mustpaneloff > 0 ) //ミッション表示隠蔽
 			{
-				// Both hiding counters step down only on a pass where m_Change was set, so each
-				// counted frame needs a change to be pending; with no pending change the count
-				// holds where it is.
+				// Each step of a hiding counter marks another change, so the count keeps stepping
+				// down once per Update until it reaches 0.
 				m_mustpaneloff--;
+				m_Change = true;
 			}
 			if( m_initpaneloff > 0 ) //開始隠蔽
 			{
 				m_initpaneloff--;
+				m_Change = true;
 			}
 
 			//_____________________________________________________________________________
