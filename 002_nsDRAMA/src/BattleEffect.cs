@@ -206,7 +206,7 @@ public class BattleEffect {
 		// next frame. Logos are updated before CreateFunc, so a logo added this frame is first
 		// placed and scaled on the next frame.
 		TrackingFunc ();
-		CreateLogoFunc ();
+		if (m_calc != null) CreateLogoFunc ();
 		CreateFunc ();
 		CreateDelayFunc ();
 
@@ -391,11 +391,12 @@ public class BattleEffect {
 		for(int i=0;i<m_skillEffSeList.Count;i++){
 			// An entry plays its SE only once its se_f countdown reaches 0. The second loop then
 			// removes every entry that has played.
+			if(m_skillEffSeList[i].se_f > 0){
+				m_skillEffSeList[i].se_f--;
+			}
 			if(m_skillEffSeList[i].se_f <= 0){
 				if (Sound.Instance != null)
 					Sound.Instance.PlaySe(m_skillEffSeList[i].obj, m_skillEffSeList[i].se_no);
-			}else{
-				m_skillEffSeList[i].se_f--;
 			}
 		}
 
@@ -1535,8 +1536,8 @@ public class BattleEffect {
 	/// <param name="trans">Trans.</param>
 	public int EffectStart(int effectNo, UnityEngine.Transform trans) {
 		m_effectLiat.Add( EffectManager.CreateEffect( effectNo, trans.position, trans.rotation ) );
-		// The returned handle is the list index. EffectEnd removes an entry, which shifts every
-		// later handle down by one.
+		// The returned handle is the list index. EffectEnd clears an entry without shifting
+		// later handles.
 		return m_effectLiat.Count - 1;
 	}
 	public int EffectStart_AttachCamera(int effectNo, UnityEngine.Transform trans) {
@@ -1560,11 +1561,9 @@ public class BattleEffect {
 		if ( no == -1 ) return;
 		if ( m_effectLiat[no] == null ) return;
 		
-		// An entry is removed only after its effect has already ended. A live effect is left in
-		// place.
-		if (m_effectLiat[no].IsEmpty) {
-			m_effectLiat.RemoveAt(no);
-		}
+		// The effect is ended and its slot is set to null, so other handles keep their index.
+		EffectManager.DeleteEffect(m_effectLiat[no]);
+		m_effectLiat[no] = null;
 	}
 	
 	/// <summary>
