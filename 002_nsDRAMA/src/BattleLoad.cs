@@ -228,9 +228,9 @@ public class BattleLoad
         if ( m_Main.Calc.GetUnitInfo( i ).id == -1 ) continue;
         if ( m_Main.Calc.GetUnitInfo( i ).side == eTeamSide.SIDE_A ) continue;  //敵リリース
         m_Main.Calc.GetUnitInfo( i ).charModel.ModelRelease();
-        // The resume index counts released models, not scanned slots, so when skipped ally or
-        // empty slots precede an enemy the next call restarts the scan from an earlier slot.
-        m_ArenaModReleaseNo++;
+        // The resume index points past the slot just released, so the next call continues the
+        // scan from the following slot.
+        m_ArenaModReleaseNo = i + 1;
         break;
       }
       // Only a scan that finds no enemy left runs off the end and finishes the step.
