@@ -458,22 +458,21 @@ public class BattleParameterSetting {
 
 		// アリーナ規制によるスキル使用不可の判定
 		if( ComBattle.BattleType == ComBattle.eBattleType.ARENA ){
-			// Regulation checks run once for each regulation entry and overwrite the not-use flag
-			// each time, so only the last entry in ArenaRegList decides the result for each skill
-			// slot.
+			// Regulation checks run once for each regulation entry; once an entry marks a skill
+			// slot 1 (not usable), later entries in ArenaRegList leave it so.
 			for( int i=0; i<m_calc.btlPlayerInfo.Count; i++ ){
 				tmpPdata = m_calc.btlPlayerInfo[i];
 				for( int j=0; j<ComBattle.ArenaRegList.Length; j++ ){
 					skill = ParamCommon.GetSkill( tmpPdata.skill0_id );
-					if( skill != null) tmpPdata.skill0_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
+					if( skill != null && tmpPdata.skill0_notuse != 1 ) tmpPdata.skill0_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
 					skill = ParamCommon.GetSkill( tmpPdata.skill1_id );
-					if( skill != null) tmpPdata.skill1_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
+					if( skill != null && tmpPdata.skill1_notuse != 1 ) tmpPdata.skill1_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
 					skill = ParamCommon.GetSkill( tmpPdata.skill2_id );
-					if( skill != null) tmpPdata.skill2_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
+					if( skill != null && tmpPdata.skill2_notuse != 1 ) tmpPdata.skill2_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
 					skill = ParamCommon.GetSkill( tmpPdata.skill3_id );
-					if( skill != null) tmpPdata.skill3_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
+					if( skill != null && tmpPdata.skill3_notuse != 1 ) tmpPdata.skill3_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
 					skill = ParamCommon.GetSkill( tmpPdata.skill4_id );
-					if( skill != null) tmpPdata.skill4_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
+					if( skill != null && tmpPdata.skill4_notuse != 1 ) tmpPdata.skill4_notuse = skill.ChkArenaRegulation( ComBattle.ArenaRegList[j][0] );
 				}
 			}
 		}
@@ -638,6 +637,7 @@ public class BattleParameterSetting {
 				skillLv = int.Parse(NetUtil.GetJsonString( jdata, "pSkill3Level", null ));
 			}
 			skill = ParamCommon.GetSkill( skillNo );
+			if( skill == null ) continue;
 			for( int j=0; j<2; j++ ){
 				int effType;
 				int effParam;
