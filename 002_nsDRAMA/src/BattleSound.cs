@@ -104,9 +104,12 @@ public class BattleSound {
 		string key;
 		int ct;
 		ParamChara param;
-		// k is reset on every call, so by the finishing call it is 0 and the marking loop below
-		// touches none of the bundles stored by earlier steps.
+		// k is the number of bundles stored by earlier steps, so each step appends after them and
+		// the marking loop below touches every stored bundle.
 		int k = 0;
+		while (k < m_VoiceLoadListNo.Length && m_VoiceLoadListNo [k] >= 0) {
+			k++;
+		}
 		if (m_VoiceLoadStep < m_Main.Load.VoiceCharaList [0].Length) {
 
 			// キャラ
@@ -199,6 +202,7 @@ public class BattleSound {
 		for (i = 0; i < k; i++) {
 			if (m_VoiceLoadListNo [i] >= 0) {
 				AssetBundleData.SetDeleteData (m_VoiceLoadListNo [i],false,false);
+				m_VoiceLoadListNo [i] = -1;
 			}
 		}
 
