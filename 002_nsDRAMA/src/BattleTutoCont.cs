@@ -859,9 +859,9 @@ public class BattleTutoCont
 			break;
 		
 		case (int)eTutoStep.STEP19:
-			// Uses "==" rather than ">=". If two kills land in the same frame and the total jumps
-			// from 2 to 4, this step never advances.
-			if ( unit_cnt == 3 )
+			// The step waits for the third kill overall, and also advances if the total has
+			// already passed it.
+			if ( unit_cnt >= 3 )
 			{
 				m_TutoStepReq = m_TutoStep + 1;
 			}
