@@ -1453,6 +1453,7 @@ public class BattleUnitInfo
 					{
 						m_life = m_calc.btlDataInfo.raidBossRestHp;
 						m_lifeMax = m_calc.btlDataInfo.raidBossTotalHp;
+						m_lifeFloat = m_life;
 					}
 				}
 			}
