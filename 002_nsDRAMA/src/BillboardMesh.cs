@@ -72,9 +72,8 @@ public class BillboardMesh : MonoBehaviour {
 			// モデル
 			if( m_preModel == null )
 			{
-				// The pre-render model is always made from m_basePrefab, not the modelPrefab
-				// argument, which only gates whether this runs.
-				m_preModel = Instantiate( m_basePrefab, Vector3.zero, Quaternion.identity ) as GameObject;
+				// The pre-render model is made from the modelPrefab argument.
+				m_preModel = Instantiate( modelPrefab, Vector3.zero, Quaternion.identity ) as GameObject;
 
 				// The whole hierarchy goes to layer 11, recursively, so the pre-render camera can
 				// pick it out.
