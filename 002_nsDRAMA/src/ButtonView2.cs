@@ -156,6 +156,7 @@ public class ButtonView2 : ImageView2
             v.m_MouseOverFg = m_MouseOverFg;
             v.m_ButtonPushFg = m_ButtonPushFg;
             v.m_ButtonScaleAnime = m_ButtonScaleAnime;
+            v.m_PushImageAutoDispFg = m_PushImageAutoDispFg;
 
 			return true;
 		}
