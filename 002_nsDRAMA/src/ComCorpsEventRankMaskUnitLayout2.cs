@@ -155,7 +155,7 @@ public class ComCorpsEventRankMaskUnitLayout2 : ComBaseUnitLayout2
         new UnitLayout2RefViewData(
                     ID_REF_RANK_TOP10,
                     new string[] { "hd_corps_rank_top" },
-                    UnitLayout2.eDISP.VISIBLE
+                    UnitLayout2.eDISP.INVISIBLE
                 ),
         // 討伐数
         new UnitLayout2TextViewData(
