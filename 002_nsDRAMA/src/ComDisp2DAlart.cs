@@ -1509,7 +1509,7 @@ public static class ComDisp2DAlart
 		m_ViewText[(int)view].Text	= m_TextData[(int)view];
 
 		// テキスト表示処理.
-		if(view == eViewText.HEADER || view == eViewText.SEL_M_TOP)
+		if(view == eViewText.HEADER)
 		{
 			// Header text turns on the header frame. Text set in other views does not do this.
 			m_AbLayout[(int)eAbLayout.HEADER].enabled	= true;
