@@ -346,13 +346,13 @@ public class ComDisp2DComSWindow
 	}
 
 	/// <summary>
-	/// Call only after the window has closed. While it is shown, m_DispFg is true and the views are
-	/// released, so ContMain must not run afterwards until InitStart is called again.
+	/// Call only after the window has closed. It releases the views, so ContMain must not run
+	/// afterwards until InitStart is called again.
 	/// </summary>
 	public void SetFinish()
 	{
 		// 初期化されてなかったら処理しない
-		if( m_DispFg == false )
+		if( m_LayoutAnime == null )
 		{
 			return ;
 		}
