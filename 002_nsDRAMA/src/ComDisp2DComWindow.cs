@@ -938,6 +938,10 @@ public class ComDisp2DComWindow
         }
         m_TextData[(int)eTextViewType.UP_CENTER] = ComMessage.GetText(ComMessage.eMesData.COMMON, (int)text_no, args);
 
+        m_LimitWidth = -1;
+        m_LimitHeight = -1;
+        m_LimitLastOkString = string.Empty;
+
         m_WindowType = eWindowType.INPUT_LINE_TEXT;
         m_InputType = eInputType.NONE;
         m_DispReq = true;
