@@ -370,8 +370,8 @@ public static class ComDisp2DRetryAlart
 	/// </summary>
 	public static void SetFinish()
 	{
-		// 表示状態出ないときは、破棄処理しない
-		if (!m_DispFg) { return; }
+		// 確保されていないときは、破棄処理しない
+		if (m_LayoutAnime == null) { return; }
 
 
 		// アニメ(オブジェクト)破棄
