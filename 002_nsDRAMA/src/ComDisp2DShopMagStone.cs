@@ -139,7 +139,7 @@ public class ComDisp2DShopMagStone
 
     public void SetFinish()
     {
-        if (m_DispFg)
+        if (m_LayoutBase != null)
         {
             m_LayoutBase.Destroy();
             m_LayoutBase.ClearList();
