@@ -1427,7 +1427,8 @@ public class ComDisp2DStatWeapon
 			if (Fader.ChkFadeOut() == true)
 			{	// 暗転し終わった
 				int index;
-				index = GetOwnerWeapon().WeaponNo;
+				OwnerWeapon model_weapon = GetOwnerWeapon();
+				index = (model_weapon != null) ? model_weapon.WeaponNo : m_WeaponNoDisp;
 				m_WeaponModel.InitStart(index, -1, true);
 				m_ModelStep++;
 			}
