@@ -302,7 +302,7 @@ public class ComDisp2DWeaponMax
 	/// </summary>
 	public void SetEraseReq()
 	{
-		m_UnDispReq = false;
+		m_UnDispReq = true;
 	}
 
 	/// <summary>
