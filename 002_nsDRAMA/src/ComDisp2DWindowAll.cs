@@ -782,6 +782,10 @@ public class ComDisp2DWindowAll
 			this.m_InfoConstWindow.SetFinish();
 			this.m_InfoConstWindow.SetFinish();
 		}
+		if (this.m_ShopMagStoneWindow.DispFg)
+		{
+			this.m_ShopMagStoneWindow.SetFinish();
+		}
 		this.m_ComWindowReq = false;
 		this.m_ComWindowFg = false;
 		this.m_ComSWindowReq = false;
