@@ -612,7 +612,7 @@ public class ComQuestMainQuestPanelUnitLayout2 : ComBaseUnitLayout2
 		if(continueNum == 99){
 			//特殊条件なし
 		}
-		else if(continueNum == 99){
+		else if(continueNum == 0){
 			//継続不能
 			SetLimitDisp( pos ++, ComQuestMainQuestPanelUnitLayout2.eLimitSt.NO_CONTINUE,nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
 		}
