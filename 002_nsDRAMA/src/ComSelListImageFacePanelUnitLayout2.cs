@@ -431,7 +431,7 @@ public class ComSelListImageFacePanelUnitLayout2 : ComBaseUnitLayout2 {
 			// A result of -1 leaves the face unchanged.
 			int no = ImageIdPurser.Instance.GetCharaTIDtoSoldierImgNo( tid );
 			if( no != -1 ){
-				SetSoldierNo( no, disp );
+				SetPersonalSoldierNo( no, disp );
 			}
 		}
 	}
