@@ -547,14 +547,22 @@ public class OwnerChara
 			}
 		}
 
-		// With no limit check inside the loop, a character can gain levels past LEVEL_LIMIT if the
-		// experience table keeps going.
+		// When the limit check is enabled, the loop stops once the gain reaches LEVEL_LIMIT, even if
+		// the experience table keeps going.
 		while( true ){
 			ednit = ParamCommon.GetCharaLevelExp( rank, m_Level+addlvl );
 			if( ednit < 0 ){ break; }
 
 			if( next < ednit ){
 				break;
+			}
+
+			// 上限目前
+			if( levellimitcheck && m_Level+addlvl >= lvlmt ){
+				if( per != null ){
+					per[1] = m_Level+addlvl;
+				}
+				return addlvl;
 			}
 			addlvl++;
 		}
