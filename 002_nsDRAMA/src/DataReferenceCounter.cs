@@ -473,6 +473,10 @@ public class DataReferenceCounter
                 return "2D/Image/ville_swf_pack";
             case "info_unit_swf_pack":
                 return "2D/Image/info_unit_swf_pack";
+            case "wep_up_swf_pack":
+                return "2D/Image/wep_up_swf_pack";
+            case "kaiwa_p1_swf_pack":
+                return "2D/Image/kaiwa_p1_swf_pack";
 
                 //******************************************************************************
                 // レイアウト
