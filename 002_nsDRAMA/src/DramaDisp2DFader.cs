@@ -224,6 +224,8 @@ public class DramaDisp2DFader
 		// ContChangeScene releases it.
 		m_Screen.Clear();
 		m_Enable = false;
+
+		StepReq = eSTEP.NONE;	//待機へ.
 	}
 	/// <summary>
 	/// 通常処理.
