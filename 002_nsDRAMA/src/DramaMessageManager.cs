@@ -51,7 +51,7 @@ public class DramaMessageManager
 	/// </summary>
 	public void ContChangeScene()
 	{
-		m_DicMsgGroupList = null;
+		m_DicMsgGroupList = new Dictionary<string, int>();
 	}
 	/// <summary>
 	/// プレビューメイン.
