@@ -100,8 +100,8 @@ public static class DramaResourceLayout
                 {
                     // テクスチャUVデータの作成
                     nsComDisp2DScreen.TexUVPath[] tex_uv = null;
-                    // Pairs begin at column 2, so the count is length - 3 rather than length - 2.
-                    int tex_uv_num = decode.Length - 3;
+                    // Pairs begin at column 2, so the count is length - 2.
+                    int tex_uv_num = decode.Length - 2;
                     if( tex_uv_num > 0 )
                     {
                         // An odd leftover column is dropped by the integer division.
