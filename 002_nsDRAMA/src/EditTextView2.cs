@@ -282,7 +282,10 @@ public class EditTextView2 : TextView2
 
                         try
                         {
-                            TextData = UnityEngine.GUI.TextField(
+                            TextData = m_secure ? UnityEngine.GUI.PasswordField(
+								new UnityEngine.Rect(MaskRect.x * fontScaleInv - pos.x, MaskRect.y * fontScaleInv - pos.y, MaskRect.width * fontScaleInv, MaskRect.height * fontScaleInv),
+								TextData , '*',
+								m_TextLength ) : UnityEngine.GUI.TextField(
 								new UnityEngine.Rect(MaskRect.x * fontScaleInv - pos.x, MaskRect.y * fontScaleInv - pos.y, MaskRect.width * fontScaleInv, MaskRect.height * fontScaleInv),
 								TextData ,
 								m_TextLength );
@@ -354,7 +357,10 @@ public class EditTextView2 : TextView2
 
                     try
                     {
-                        TextData = UnityEngine.GUI.TextField(
+                        TextData = m_secure ? UnityEngine.GUI.PasswordField(
+							new UnityEngine.Rect(0, m_FreeSpace, pos.width, pos.height - 2*m_FreeSpace) ,
+							TextData , '*',
+							m_TextLength ) : UnityEngine.GUI.TextField(
 							new UnityEngine.Rect(0, m_FreeSpace, pos.width, pos.height - 2*m_FreeSpace) ,
 							TextData ,
 							m_TextLength );

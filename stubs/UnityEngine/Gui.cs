@@ -109,6 +109,7 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text, GUIStyle style) { return Edit(position, text, -1); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength); }
 		public static string TextArea(Rect position, string text, int maxLength) { return Edit(position, text, maxLength); }
+		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return Edit(position, password, maxLength); }
 
 		// Keyboard focus as in Unity: a text field takes it when the mouse goes down inside it (in screen space, through the
 		// groups and GUI.matrix), and the characters typed this frame (Input.inputString; '\b' deletes) go to that field.
