@@ -21,15 +21,17 @@ public class EffectAutoDestructor : MonoBehaviour {
     // ---------------------------------------------------
     bool Check(GameObject obj)
     {
-		// Only the first Animation or ParticleSystem found by Search is checked, at every level of
+		// The Animation and ParticleSystem of each object are checked, at every level of
 		// the recursion.
-		if(m_animation != null){
-			if(m_animation.isPlaying){
+		Animation animation = obj.GetComponent<Animation>();
+		if(animation != null){
+			if(animation.isPlaying){
 				return true;
 			}
         }
-        if(m_particle != null){
-            if(m_particle.IsAlive()){
+        ParticleSystem particle = obj.GetComponent<ParticleSystem>();
+        if(particle != null){
+            if(particle.IsAlive()){
                 return true;
             }
         }
