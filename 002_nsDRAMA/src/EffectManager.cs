@@ -682,7 +682,8 @@ internal class EffectManager : SingletonMonoBehaviour<EffectManager>
 		
 		// The models are cleared through the mesh first, and then both references are dropped so
 		// the slot can be created again.
-		fieldEffect.billboardMesh.DeleteAll();
+		if( fieldEffect.billboardMesh != null )
+			fieldEffect.billboardMesh.DeleteAll();
 		fieldEffect.billboardModel	= null;
 		m_fieldEffect[ (int)effectNo ]	= null;
 	}
