@@ -464,11 +464,14 @@ public class ExpeditionMainView
 							}
 
 							//---
-							organize_paramlist.SetSuccessRate(-1,-1,-1);
-							// The result is saved locally. VIEW reloads it with
-							// OrganizeParamSet_LocalLoad, so the save has to happen before that
-							// step.
-							m_WorkData.OrganizeParamSet_LocalSave(organize_paramlist);
+							if (organize_paramlist != null)
+							{
+								organize_paramlist.SetSuccessRate(-1,-1,-1);
+								// The result is saved locally. VIEW reloads it with
+								// OrganizeParamSet_LocalLoad, so the save has to happen before that
+								// step.
+								m_WorkData.OrganizeParamSet_LocalSave(organize_paramlist);
+							}
 						}
 					}
 					//--
