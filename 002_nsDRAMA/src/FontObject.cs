@@ -204,6 +204,12 @@ public class FontObject : MonoBehaviour {
                         float pline = (guitext_linespacing_size + guitext_fontsize) / pfontsize;
                         gameobject_guitext.lineSpacing = pline * 0.5f;
                     }
+                    else
+                    {
+                        GUIText prefabtext = prefab.GetComponent<GUIText>();
+                        gameobject_guitext.fontSize = prefabtext.fontSize;
+                        gameobject_guitext.lineSpacing = prefabtext.lineSpacing;
+                    }
 
                     gameobject_instance.SetActive(true);
                }
