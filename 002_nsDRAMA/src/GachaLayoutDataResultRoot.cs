@@ -332,6 +332,10 @@ public class GachaLayoutDataResultRoot : IComDispLayoutDataInterface
 		if(a_disp)
 		{
 			// 指定の場所にあるデータをつかう
+			if(m_Data_ListIndex != a_data_listindex)
+			{
+				m_Logo_Step = -1;
+			}
 			m_Data_ListIndex = a_data_listindex;
 			// The index is not range-checked; callers must pass an index that exists in the
 			// received list, since ContMain reads the same entry later.
@@ -368,8 +372,8 @@ public class GachaLayoutDataResultRoot : IComDispLayoutDataInterface
 						m_Logo_S4_Rare_LayoutSwfView.SetEnable(false);
 						// Only starts the intro when the step is below zero, so calling SetDisp
 						// again for the same shown prize does not restart the animation. The step
-						// goes back to -1 only through InitSetFinishClear or a rarity of 0 or
-						// less.
+						// goes back to -1 through InitSetFinishClear, a new list index, a
+						// non-weapon prize or a rarity of 0 or less.
 						if(m_Logo_Step < 0)
 						{
 							m_Logo_Step = 0;		// 0..
@@ -444,6 +448,7 @@ public class GachaLayoutDataResultRoot : IComDispLayoutDataInterface
 					m_Logo_S2_Rare_LayoutSwfView.SetEnable(false);
 					m_Logo_S3_Rare_LayoutSwfView.SetEnable(false);
 					m_Logo_S4_Rare_LayoutSwfView.SetEnable(false);
+					m_Logo_Step = -1;
 					m_Name_LayoutTextView.SetTextFormat(true, "TextFormat_Gacha_ItemNameAndCount", new object[]{ reward.Get_Name(), reward.Get_Count() });
 					// Non-weapon rewards use fixed entry 10 of the frame and kind icon lists
 					// instead of values from the reward.
