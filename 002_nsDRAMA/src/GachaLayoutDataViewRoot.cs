@@ -259,6 +259,7 @@ public class GachaLayoutDataViewRoot : IComDispLayoutDataInterface {
     m_Attention_Step = -1;
     m_Attention_Reward = null;
     m_Attention_Skip_Req = false;
+    m_Attention_Index_EndReq = false;
     InstanceDeleter.SetFinish(ref m_Attention_Weapon_Root);
     InstanceDeleter.SetFinish(ref m_Attention_Item_Root);
     InstanceDeleter.SetFinish(ref m_Attention_Skip_LayoutImageButton);
