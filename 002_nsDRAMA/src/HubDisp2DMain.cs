@@ -468,7 +468,9 @@ public class HubDisp2DMain
 		{
 			m_SpriteAnime[i].Delete();
 			m_SwfView[i].Clear();
+			m_AnimeState[i] = eAnimeState.NONE;
 		}
+		m_AnimeCorps = eAnimeCorps.NONE;
 
 		// Unlike ContChangeScene, the arrays are kept, so InitStart can be called again to
 		// rebuild.
