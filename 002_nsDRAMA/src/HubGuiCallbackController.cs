@@ -161,8 +161,8 @@ public class HubGuiCallbackController : HubGuiControllerBase
   {
     foreach(HubCallback cb_instance in m_CallbackList)
     {
-      // m_Args.Equals is called on the stored args, so the stored args must be non-null.
-      if(cb_instance.m_Text == text && cb_instance.m_Callback == cb && cb_instance.m_Wait == wait && cb_instance.m_Args.Equals(args))
+      // Args match when both are null or both hold the same values (HubCallbackArgs.Equals).
+      if(cb_instance.m_Text == text && cb_instance.m_Callback == cb && cb_instance.m_Wait == wait && (cb_instance.m_Args == args || (cb_instance.m_Args != null && args != null && cb_instance.m_Args.Equals(args))))
       {
         return true;
       }
