@@ -269,6 +269,7 @@ public class ComBaseUnitLayout2
 				}
 				
 				// path is cleared so CreateUnit reads m_isanime instead of the path's anim flag.
+				m_UnitFilePath.m_isanime = value.anim_enable;
 				m_UnitFilePath.path = null;
 			}
 			else
