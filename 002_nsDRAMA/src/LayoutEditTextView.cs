@@ -259,9 +259,7 @@ public class LayoutEditTextView : ILayoutItem
 			}
 			else
 			{
-				// A negative limit sets -1 in the view and makes ConvertText take nothing, since
-				// Substring(0,negative) would be requested only when Length > m_Limit, which
-				// always holds for non-empty text.
+				// A negative limit sets -1 in the view and ConvertText then applies no length cut.
 				m_EditTextView.TextLength = -1;
 			}
 
@@ -362,7 +360,7 @@ public class LayoutEditTextView : ILayoutItem
 			if ( m_OneLineMode == true )
 			{
 				st_text = st_text.Replace( "\n" , string.Empty );
-				if ( st_text.Length > m_Limit )
+				if ( m_Limit >= 0 && st_text.Length > m_Limit )
 				{
 					st_text = st_text.Substring(0,m_Limit);
 				}
