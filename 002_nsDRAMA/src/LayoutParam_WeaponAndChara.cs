@@ -560,7 +560,18 @@ public class LayoutParam_WeaponAndChara
 	/// </summary>
 	public void CalcFromTotalExp()
 	{
-		this.m_Weapon_Level = (long)ComUser.GetExpLevelPer((int)this.m_Weapon_TotalExp);
+		this.m_Weapon_Level = 1L;
+		for (int i = 1; i <= this.m_Weapon_MaxLevel; i++)
+		{
+			if (this.m_Weapon_TotalExp >= ParamCommon.GetWeaponLevelExp((eRare)this.m_Weapon_Rarity, i))
+			{
+				this.m_Weapon_Level = i;
+			}
+			else
+			{
+				break;
+			}
+		}
 		int weaponLevelExp = ParamCommon.GetWeaponLevelExp((eRare)this.m_Weapon_Rarity, (int)this.m_Weapon_Level);
 		int weaponLevelExp2 = ParamCommon.GetWeaponLevelExp((eRare)this.m_Weapon_Rarity, (int)(this.m_Weapon_Level + 1L));
 		// Progress is the exp gained past this level's threshold over the gap to the next one. For
