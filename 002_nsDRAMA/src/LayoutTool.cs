@@ -98,6 +98,7 @@ public class TradeTool
 			tradeeventid = a_from.tradeeventid;
 			sortindex = a_from.sortindex;
 			getindex = a_from.getindex;
+			pickup = a_from.pickup;
 			eventtype = a_from.eventtype;
 			tradetype = a_from.tradetype;
 
