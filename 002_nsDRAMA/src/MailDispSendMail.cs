@@ -777,6 +777,10 @@ public class MailDispSendMail : ILayoutDataReturnButton, IMailLayoutDataSendMail
 			// Splitting on both '\n' and '\r' turns a "\r\n" line ending into an extra empty line.
 			// For example "a\r\nb" becomes {"a","","b"}.
 			m_Body = m_DialogWindow.GetResultString().Split(new char[] { '\n', '\r' } );
+			if(m_LayoutData != null)
+			{
+				m_LayoutData.SetDisp_Body(m_Body);
+			}
 			
 			// 元に戻る.
 			m_StepReq = RequestFix(eStep.VIEW_START);
