@@ -469,9 +469,9 @@ public class MailLayoutDataSendMail : IComDispLayoutDataInterface
 		//表示物を戻す.
 		else
 		{
-			// When the first line has text, the field is set to an empty string while Send is
-			// enabled; m_Body still holds the given lines.
-			this.m_Gui_LayoutEditTextView.SetText(string.Empty, true);
+			// When the first line has text, the field shows the given lines joined by line breaks
+			// while Send is enabled.
+			this.m_Gui_LayoutEditTextView.SetText(string.Join("\n", this.m_Body), true);
 			this.m_Send_LayoutImageButton.Set_Enable_ParentAbsoluteEnable_Active(true, true, true);
 		}
 	}
