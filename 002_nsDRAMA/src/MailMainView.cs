@@ -425,7 +425,10 @@ public class MailMainView
 			this.m_Step = MailMainView.eStep.NONE;
 			this.m_StepReq = MailMainView.eStep.NONE;
 			this.m_CallBack.Release();
-			InstanceDeleter.SetFinish(ref this.m_LayoutItemCollector);
+			if (!this.m_Go_UserSelect || this.m_Go_Return || ComDisp2DJumpSceneRequest.ErrorPage_IsRequest() || ComDisp2DJumpSceneRequest.IsRequest())
+			{
+				InstanceDeleter.SetFinish(ref this.m_LayoutItemCollector);
+			}
 			StaticTexturePackage.ClearAll();
 			DataReferenceCounter.EndReference(this.m_DataReferenceItem);
 			// Priority order: error page, then any jump request (keeping the resume), then going
