@@ -51,14 +51,14 @@ class MathUtil
     public static Vector3 SplineQuarticBezier(Vector3 a, Vector3 b, Vector3 c, Vector3 d, Vector3 e, float rate )
     {
         float work = 1.0f - rate;
-        Vector3 temp = ( a * work * work * work * work ) + ( b * 4 * rate * work * work * work ) + ( c * 4 * rate * rate * work * work ) + ( d * 4 * rate * rate * rate * work ) + ( e * rate * rate * rate * rate );
+        Vector3 temp = ( a * work * work * work * work ) + ( b * 4 * rate * work * work * work ) + ( c * 6 * rate * rate * work * work ) + ( d * 4 * rate * rate * rate * work ) + ( e * rate * rate * rate * rate );
         return temp;
     }
 //五次補間
     public static Vector3 SplineQuinticBezier(Vector3 a, Vector3 b, Vector3 c, Vector3 d, Vector3 e, Vector3 f, float rate )
     {
         float work = 1.0f - rate;
-        Vector3 temp = ( a * work * work * work * work * work ) + ( b * 5 * rate * work * work * work * work ) + ( c * 5 * rate * rate * work * work * work ) + ( d * 5 * rate * rate * rate * work * work ) + ( e * 5 * rate * rate * rate * rate * work ) + ( f * rate * rate * rate * rate * rate );
+        Vector3 temp = ( a * work * work * work * work * work ) + ( b * 5 * rate * work * work * work * work ) + ( c * 10 * rate * rate * work * work * work ) + ( d * 10 * rate * rate * rate * work * work ) + ( e * 5 * rate * rate * rate * rate * work ) + ( f * rate * rate * rate * rate * rate );
         return temp;
     }
 //N次の補間
@@ -69,7 +69,7 @@ class MathUtil
         Vector3 temp = new Vector3( 0, 0, 0 );
         for( uint i = 0; i <= n; i++ ) {
             num = 1;
-            if( i != 0 && i != n  ){ num = ( float )n; }
+            for( uint k = 0; k < i; k++ ){ num = num * ( n - k ) / ( k + 1 ); }
             temp = temp + ( a[ i ] * num * ( float )( System.Math.Pow( rate, ( float )i ) * System.Math.Pow( work, ( float )( n - i ) ) ) );
         }
         return temp;
@@ -387,7 +387,7 @@ class MathUtil
             double rad = System.Math.Acos( dot_product );
 //回転が鈍角ならquat2の符号を逆転
             if ( dot_product < 0 && rad > System.Math.PI / 2 ) {
-                dot_product = q1.w * q2.w - q1.x * q2.x - q1.y * q2.y - q1.z * q2.z;
+                dot_product = -q1.w * q2.w - q1.x * q2.x - q1.y * q2.y - q1.z * q2.z;
                 if ( dot_product >= 1 ) {
                     dot_product = 1;
                 }
@@ -435,14 +435,19 @@ class MathUtil
         Quaternion q = new Quaternion();//初期化
         Vector3 vector2 = up;
         Vector3_OrthoNormalize( ref forward, ref vector2 );
+        Vector3_Normalize( ref vector2 );
+        up = Vector3_Cross( forward, vector2 );
 //単位クォータニオンを基準に単位クォータニオンの求め方
 //q = [cos(θ/2), sin(θ/2)( x, y, z)] = [cos(θ/2), x*sin(θ/2), y*sin(θ/2), z*sin(θ/2)]
         q.w = ( float )( System.Math.Sqrt( 1 + vector2.x + up.y + forward.z ) * 0.5 );
         float off = 0.0f;
-        // When w is within 0.01 of zero, off stays 0 and x, y, z come out as 0 instead of dividing
-        // by a tiny value.
+        // When w is within 0.01 of zero, the rotation is taken from the basis matrix instead of
+        // dividing by a tiny value.
         if ( q.w < 0.01f && -0.01f < q.w ) {
         //不安定、differenceでエラー
+            Matrix4x4 m = Matrix4x4.identity;
+            m.SetColumn( 0, vector2 ); m.SetColumn( 1, up ); m.SetColumn( 2, forward );
+            return QuaternionFromMatrix( m );
         } else {
             off = 1 / ( 4 * q.w );
         }
