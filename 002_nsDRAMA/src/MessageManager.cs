@@ -417,11 +417,18 @@ public class MessageManager {
 
 	public void SetChangeMessageData()
 	{
-		// Every file loaded so far is reloaded in the new language into the background dictionary,
-		// and then the two dictionaries swap. Callers keep seeing the old texts until the swap.
+		// Every file loaded so far is reloaded in the new language into the background dictionary
+		// (a file that cannot be reloaded keeps its current data), and then the two dictionaries
+		// swap. Callers keep seeing the old texts until the swap.
 		foreach (int resource_id in m_ResourceLoadedList)
 		{
 			Instance.SetLoadResource(resource_id, m_LanguageType, true);
+			string element_name = m_FileNameTable[resource_id];
+			ResourceInfo old_info = null;
+			if (!m_BackgroundResourceDic.ContainsKey(element_name) && m_ResourceDic.TryGetValue(element_name, out old_info))
+			{
+				m_BackgroundResourceDic[element_name] = old_info;
+			}
 		}
 		Dictionary<string, ResourceInfo> changeService = m_ResourceDic;
 		// changeService refers to the same dictionary, so this clear empties the one that becomes
@@ -469,7 +476,7 @@ public class MessageManager {
 		ResourceInfo resource_info = GetResourceInfo(resource_id);
 		string output_message = null;
 		// GetResourceInfo returns null for a file that has not been loaded.
-		if (!resource_info.m_LabelHash.TryGetValue(label, out output_message))
+		if (resource_info == null || !resource_info.m_LabelHash.TryGetValue(label, out output_message))
 		{
 			output_message = "[" + label + "] error";
 		}
@@ -495,7 +502,7 @@ public class MessageManager {
 	{
 		ResourceInfo resource_info = GetResourceInfo(resource_id);
 		string output_message = null;
-		if (!resource_info.m_LabelHash.TryGetValue(label, out output_message))
+		if (resource_info == null || !resource_info.m_LabelHash.TryGetValue(label, out output_message))
 		{
 			return false;
 		}
