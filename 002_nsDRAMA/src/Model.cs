@@ -23,6 +23,7 @@ public class Model : MonoBehaviour
 	// マテリアル
 	private int m_numMaterialOrg;
 	private Material[] m_materialOrg;
+	private Material[][] m_materialsOrg;
 
 	public string Label{
 		get{return m_Label;}
@@ -217,6 +218,11 @@ public class Model : MonoBehaviour
 		if( animationPrefab != null ){
 			setanimation	= animationPrefab.GetComponent<Animation>();
 		}
+		if( setanimation == null ){
+			list = new string[0];
+			Animation = null;
+			return;
+		}
 		int clipum = setanimation.GetClipCount();
 		list = new string[clipum];
 		int num = 0;
@@ -242,7 +248,7 @@ public class Model : MonoBehaviour
 			}
 			cnt++;
 		}
-		for(int i=0;i<cnt;i++){
+		for(int i=0;i<cnt && i<clips.Length;i++){
 			dst.RemoveClip( clips[i] );
 		}
 	}
@@ -283,7 +289,7 @@ public class Model : MonoBehaviour
 				m_animationState[i++] = state;
 				// Stops once the array is full, in case enumeration yields more states than
 				// GetClipCount reported.
-				if(i>m_numMotion){ break; }
+				if(i>=m_numMotion){ break; }
 			}
 		}
 	}
@@ -329,14 +335,15 @@ public class Model : MonoBehaviour
 		// マテリアルの保存
 		if( m_numMaterialOrg > 0 ){
 			m_materialOrg = new Material[m_numMaterialOrg];
+			m_materialsOrg = new Material[m_numMaterialOrg][];
 			StoreMaterial( this.gameObject, 0 );
 		}
 
 	}
 	void Start()
 	{
-		m_modulationColor = Color.white;
-		m_offsetColor     = Color.black;
+		if( !m_modulationColorChanged ){ m_modulationColor = Color.white; }
+		if( !m_offsetColorChanged ){ m_offsetColor     = Color.black; }
 		if( m_model.GetComponent<Animation>() != null && m_model.GetComponent<Animation>().isPlaying)
 		{
 			// Picks up an animation already playing on start, for example via playAutomatically,
@@ -720,6 +727,7 @@ public class Model : MonoBehaviour
 	{
 		Renderer r1 = obj.GetComponent<Renderer>();
 		if( r1 != null && r1.sharedMaterial != null ){
+			m_materialsOrg[index] = r1.sharedMaterials;
 			m_materialOrg[index++] = r1.sharedMaterial;
 		}
 		
@@ -737,7 +745,7 @@ public class Model : MonoBehaviour
 	{
 		Renderer r1 = obj.GetComponent<Renderer>();
 		if( r1 != null && r1.material != null ){
-			r1.material = m_materialOrg[index++];
+			r1.sharedMaterials = m_materialsOrg[index++];
 		}
 		
 		for( int i = 0; i < obj.transform.childCount; i++ ){
@@ -814,10 +822,10 @@ public class Model : MonoBehaviour
 		Transform modelbone = FindBone( model.transform, boneName );
 		if( (parentbone != null) && (modelbone != null) ){
 			Vector3 modelpos = model.transform.position;
-			// Moves the model's own bone under the parent bone's parent. The Transform Destroy
-			// call is given is the parent bone's.
+			// Moves the model's own bone under the parent bone's parent, then destroys the parent
+			// bone's GameObject.
 			modelbone.parent = parentbone.parent;	
-			Object.Destroy(parentbone);
+			Object.Destroy(parentbone.gameObject);
 			model.transform.localPosition = modelpos;
 			
 		}else{

@@ -116,6 +116,7 @@ namespace UnityEngine
 			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
 		}
 		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 		public Material[] materials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
 	}
 
