@@ -26,6 +26,7 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
 		private static bool m_bConnected;
 		private static int m_nCommitRetry;
 		private static int m_nConnectRetry;
+		private bool m_bOwner;
 	
 		/// <summary>
 		/// Destroys this object if another object named "Noah" already exists, or if the platform
@@ -41,6 +42,7 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
 				}
 
 				DontDestroyOnLoad (gameObject);
+				m_bOwner = true;
 
 		// The per-platform keys must be set here, before Start passes them to Connect.
 		if(Application.platform == RuntimePlatform.Android) {
@@ -93,6 +95,9 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
 	/// </summary>
 	public void OnDestroy()
 	{
+		if (!m_bOwner) {
+			return;
+		}
 		NoahUnity.Noah.Instance.Suspend();
 		NoahUnity.Noah.Instance.Close();
 	}
