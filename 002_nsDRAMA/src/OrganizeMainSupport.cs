@@ -385,6 +385,7 @@ public class OrganizeMainSupport
 										if( m_SelList_WorkData.m_PanelData.m_PanelDataList[i].m_DecideID >= 0 ) {
 											OrganizeTool.SupportListItem wSupport_Item = new OrganizeTool.SupportListItem();
 											wSupport_Item.m_SupportIndex = wSupportIndex;
+											wSupport_Item.m_Param_WAC = new LayoutParam_WeaponAndChara();
 											wSupport_Item.m_Param_WAC.Copy(m_SelList_WorkData.m_PanelData.m_PanelDataList[i].m_CharaPanel.m_Param_WAC);
 											m_WorkData.AddToSupportList(wSupportIndex, wSupport_Item);
 										}
