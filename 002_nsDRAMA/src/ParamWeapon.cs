@@ -783,8 +783,8 @@ public class ParamWeapon {
 		default:
 			// The square is taken before dividing, so large sums can overflow long here, and more
 			// readily in the default case.
-			tmp_power = (tmp_power)*(tmp_power)*param_coefficient;
-			tmp_power = tmp_power / 1000 * tmp_power;
+			tmp_power = (tmp_power)*(tmp_power)*(tmp_power)*param_coefficient;
+			tmp_power = tmp_power / 1000;
 			break;
 		}
 
