@@ -571,7 +571,7 @@ public class RalvevanTwitter : MonoBehaviour
 		SortedDictionary<string, string> aParams = new SortedDictionary<string, string>();
 
 		// AccessToken取得用のKey
-		string sKey = TITLE_CONSUMER_SECRET + "&";
+		string sKey = TITLE_CONSUMER_SECRET + "&" + m_sRTokenSecret;
 		_post( TWITTER_API_ACCESS_TOKEN, ref aParams, m_sRToken, sKey );
 		yield return m_WWW;
 
@@ -723,7 +723,7 @@ public class RalvevanTwitter : MonoBehaviour
 		}
 		else
 		{
-			m_WWW = new WWW( sURL, null, aHeaders );
+			m_WWW = new WWW( sURL, new byte[0], aHeaders );
 		}
 		// Each request restarts the timeout clock that _checkTimeOut reads.
 		m_fRequestTime = Time.realtimeSinceStartup;
