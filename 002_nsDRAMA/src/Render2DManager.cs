@@ -537,7 +537,7 @@ public class Render2DManager : MonoBehaviour
 			m_LBMatrixBottom.Translate(0.0f, AppEnv.BaseHeight - lbMarginUD);
 			m_LBSpriteBottom.SetBaseColor(ref m_LBColor);
 			m_LBSpriteBottom.SetSize(AppEnv.BaseWidth, lbMarginUD);
-			m_LBSpriteBottom.SetMatrix(ref m_LBMatrixTop);
+			m_LBSpriteBottom.SetMatrix(ref m_LBMatrixBottom);
 		}
 
 		if ((WndMode == eWndMode.LB_LR) || (WndMode == eWndMode.FRAME))
