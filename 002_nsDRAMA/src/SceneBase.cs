@@ -281,6 +281,7 @@ public class SceneBase : MonoBehaviour
 		m_SceneBaseUpdateState	= UpdateOut;
 		m_FadeColor				= fadecolor;
 		m_FadeTime				= fadetime;
+		m_SceneSwitchingArgs	= args;
 		
 		if( fadein == eFadeIn.ON )
 		{
