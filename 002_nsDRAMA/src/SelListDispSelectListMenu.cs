@@ -2577,8 +2577,8 @@ public class SelListDispSelectListMenu : ILayoutDataItemIcon, ILayoutDataPowerVa
 							{
 								if (m_WorkData.m_PanelData.m_PanelDataList[i].m_CharaPanel.m_Param_WAC.m_WeaponSaveId >= 0)
 								{
-									this.m_Req_Sell_Param.m_GetMoney += m_WorkData.m_PanelData.m_PanelDataList[i].m_CharaPanel.m_Param_WAC.m_WeaponSaveId;
-									this.m_Req_Sell_Param.m_GetBlackStone += m_WorkData.m_PanelData.m_PanelDataList[i].m_CharaPanel.m_Param_WAC.m_WeaponSaveId;
+									this.m_Req_Sell_Param.m_GetMoney += m_WorkData.m_PanelData.m_PanelDataList[i].m_CharaPanel.m_Param_WAC.m_Weapon_SellMoney;
+									this.m_Req_Sell_Param.m_GetBlackStone += m_WorkData.m_PanelData.m_PanelDataList[i].m_CharaPanel.m_Param_WAC.m_Weapon_SellBlackStone;
 								}
 							}
 						}
