@@ -456,7 +456,7 @@ public class SelListLayoutDataSelectListItemCharaSet : IComDispLayoutDataInterfa
 
             m_StateA_CharaLevel_LayoutTextView.SetTextFormat(true, "TextFormat_Common_Simple_CharaLevel", new object[] { work.m_Chara_Level });
 
-            if (work.m_WeaponMasterId < 0 && work.m_CharaMasterId < 0)
+            if (work.m_WeaponMasterId >= 0 || work.m_CharaMasterId < 0)
             {
                 m_StateB1_Back_LayoutimageView.SetEnable(false);
                 m_StateB1_CharaInfo_LayoutTextView.SetEnable(false);
