@@ -1484,7 +1484,7 @@ public class SelListLayoutDataSelectListMenu : IComDispLayoutDataInterface
 							// A slot counts only if it holds a weapon or a chara master ID of 0 or
 							// more. Its power uses the base stats by weapon kind with no support
 							// bonus, and the first three skills.
-							if(l_param.m_WeaponMasterId >= 0 || l_param.m_CharaMasterId >= 0)
+							if(l_param != null && (l_param.m_WeaponMasterId >= 0 || l_param.m_CharaMasterId >= 0))
 							{
 								l_list_attack[ii]	= ParamWeapon.CalcAttack_FacAndSupport(l_param.m_Weapon_Attack, (int)l_param.m_Weapon_Kind, false, false, -1, -1);
 								l_list_defence[ii]	= ParamWeapon.CalcDefence_FacAndSupport(l_param.m_Weapon_Defense, (int)l_param.m_Weapon_Kind, false, false, -1, -1);
