@@ -351,6 +351,12 @@ public class SelListLayoutDataSortWindow : IComDispLayoutDataInterface
 			}
 			else
 			{
+				m_Filter_LayoutAbsolute.SetEnable(false);
+				for(int i=0;i<m_Filter_LayoutImageButton.Length;i++)
+				{
+					m_Filter_LayoutImageButton[i].Set_Enable_ParentAbsoluteEnable_Active(false, false, false);
+					m_Filter_LayoutImageView[i].SetEnable(false);
+				}
 				m_Filter_Name.SetTextFormat(true, "---");
 				m_Filter_Flag = null;
 			}
