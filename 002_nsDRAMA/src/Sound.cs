@@ -618,7 +618,7 @@ public class Sound
 				}
 
 				//演奏終端を超えたら無条件で戻す
-				if( m_BgmAudioSource.time > (m_BgmAudioSource.clip.length - 0.1f) ){
+				if( m_BgmAudioSource.clip != null && m_BgmAudioSource.time > (m_BgmAudioSource.clip.length - 0.1f) ){
 					set_flg = true;
 				}
 
