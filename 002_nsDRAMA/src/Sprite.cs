@@ -272,7 +272,7 @@ public class TexUVMaterial
 		        // regions; with u 0.5, width 0.25 on a 256 wide texture, fU = 128.5/256 and fW =
 		        // 63.5/256.
 		        float fU = (u +0.5f) / material.GetTexture("_MainTex").width;
-		        float fV = (v +0.5f) / material.GetTexture("_MainTex").height;
+		        float fV = (v -0.5f) / material.GetTexture("_MainTex").height;
 		        float fW = (width-0.5f) / material.GetTexture("_MainTex").width;
 		        float fH = (height-0.5f) / material.GetTexture("_MainTex").height;
 		        // Moves the offset from the region's top edge down to its bottom, because texture
