@@ -135,7 +135,7 @@ public class SpriteAnime
 	private Vector2 m_OffsetPos = new Vector2(0, 0);
 	private float				m_Rot = 0.0f;				//!<	回転値
 	private Vector2				m_Scale = new Vector2(1.0f, 1.0f);	//!<	スケール値
-	private byte				m_Alpha = 1;				//!<	
+	private byte				m_Alpha = 255;				//!<	
 	private Color				m_Color = new Color(1.0f, 1.0f, 1.0f, 1.0f);	//!<	
 
 	//---  以下はアニメ全体に対しての行列  ------------------
@@ -241,7 +241,7 @@ public class SpriteAnime
         m_OffsetPos = m_Pos;
         m_Rot = 0.0f;
         m_Scale.x = m_Scale.y = 1.0f;
-        m_Alpha = 1;
+        m_Alpha = 255;
         m_Color = Color.white;
 
 		//---- 各アニメを制御する用 -----
@@ -727,7 +727,7 @@ public class SpriteAnime
         m_OffsetPos = m_Pos;
         m_Rot = 0.0f;
         m_Scale.x = m_Scale.y = 1.0f;
-        m_Alpha = 1;
+        m_Alpha = 255;
         m_Color = Color.white;
 
 		// アニメ用行列
@@ -1683,7 +1683,7 @@ public class SpriteAnime
                 	// αが操作されていたら
 					if(m_IsUseAnmAlpha) {
                 		// α値が..
-						colors[3] = (byte)(colors[3] * m_Alpha);
+						colors[3] = (byte)(colors[3] * m_Alpha / 255);
 					}
 
 					// 色情報が参照されているかどうか
@@ -1895,11 +1895,11 @@ public class SpriteAnime
 	//!<	フレーム減算
 	private void SubtractFrame()
 	{
-		// Reverse play works out its step from Time.deltaTime as (1/deltaTime)/60, which is the
-		// inverse of the step AddFrame uses. At 30 calls a second, reverse play moves 0.5 frames
-		// per update where forward play moves 2.
+		// Reverse play works out its step from Time.deltaTime as 60/(1/deltaTime), which matches
+		// the step AddFrame uses. At 30 calls a second, reverse play moves 2 frames per update
+		// like forward play.
 		float workFrame = 1.0f / Time.deltaTime;				// 1秒間で何フレーム呼ばれてるか	60 or 50
-		float workFrameRate = workFrame / SWF_FRAME_RATE;	// Flashの再生速度に合わせて等倍
+		float workFrameRate = SWF_FRAME_RATE / workFrame;	// Flashの再生速度に合わせて等倍
 
 		// 再生速度を決める（倍速した場合など）
 		workFrameRate *= m_FrameSpeed;
