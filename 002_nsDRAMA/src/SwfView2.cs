@@ -8,6 +8,7 @@ public class SwfView2 : ViewBase2
 {
     SpriteAnime m_SpriteAnime = new SpriteAnime();
     string m_SwfId = string.Empty;
+    bool m_OwnsSpriteAnime = true;
 
     public SwfView2()
         : base(ViewTemplateItem.ViewType.SWFVIEW)
@@ -33,9 +34,12 @@ public class SwfView2 : ViewBase2
     {
         if (null != m_SpriteAnime)
         {
-            FlashManager flash = Render2DManager.Instance.GetFlash(DrawLayer);
-            flash.RemoveAnime(m_SpriteAnime);
-            m_SpriteAnime.Delete();
+            if (m_OwnsSpriteAnime)
+            {
+                FlashManager flash = Render2DManager.Instance.GetFlash(DrawLayer);
+                flash.RemoveAnime(m_SpriteAnime);
+                m_SpriteAnime.Delete();
+            }
             m_SpriteAnime = null;
         }
         base.Destroy();
@@ -56,8 +60,8 @@ public class SwfView2 : ViewBase2
         base.CopyTo(view);
         if (null != fromview)
         {
-            // The SpriteAnime reference is shared, not copied, so Destroy on either view also
-            // affects the other.
+            // The SpriteAnime reference is shared, not copied, so Destroy on the view that owns it
+            // also affects the other.
             fromview.m_SpriteAnime = m_SpriteAnime;
             return true;
         }
@@ -67,6 +71,7 @@ public class SwfView2 : ViewBase2
     {
         SwfView2 new_view = new SwfView2();
         CopyTo(new_view);
+        new_view.m_OwnsSpriteAnime = false;
         return new_view;
     }
     public override void Update(ref Matrix23 a_ref_parentMtx, ref Color a_ref_parentCol, float dt, bool procDisenable = false, bool touchDisenable = false, bool sleepflg = false)
