@@ -27,7 +27,7 @@ public class SysSound
 	{
 		// If the scene object is gone, the cached instance is dropped so a fresh one is built
 		// against the current scene.
-		if( GameObject.Find("ObjSystemSound") == null)		{
+		if( m_Instance != null && m_Instance.m_MainObject == null)		{
 			m_Instance = null;
 		}
 
