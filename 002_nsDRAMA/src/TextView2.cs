@@ -111,6 +111,7 @@ public class TextView2 : ViewBase2
 		set
 		{
 			this.m_TextData = value;
+			this.m_RenderText = value;
 		}
 	}
 
@@ -263,8 +264,8 @@ public class TextView2 : ViewBase2
 		}
 		if (!disenable && !this.IsOutScreen && this.DrawMode == ViewBase2.eDrawMode.SPRITE)
 		{
-			// The labels are fed TextData, not RenderText.
-			this.TextCustomLabel(this.m_TextData);
+			// The labels are fed RenderText, the text after any replacement.
+			this.TextCustomLabel(this.m_RenderText);
 		}
 		else
 		{
@@ -371,10 +372,10 @@ public class TextView2 : ViewBase2
 			case ViewBase2.eAlignV.CENTER:
 				result = TextAnchor.MiddleLeft;
 				break;
-			// Bottom-left maps to UpperLeft, unlike the centre and right columns, which use the
+			// Bottom-left maps to LowerLeft, like the centre and right columns, which use the
 			// Lower anchors.
 			case ViewBase2.eAlignV.BOTTOM:
-				result = TextAnchor.UpperLeft;
+				result = TextAnchor.LowerLeft;
 				break;
 			}
 			break;
