@@ -240,8 +240,8 @@ public class TitleInstall
 		long occupied = 0L;
 		int occupiedMb = 0;
 		int thresholdMb = OtherSettingsData.m_SettingParams[3][1];
-		// Occupied cache size is measured only on the first frame of this step; on later frames
-		// occupiedMb stays 0, so this threshold check no longer returns early.
+		// Occupied cache size is measured only on the first frame of this step, so the threshold
+		// check below applies only on that frame and no longer returns early on later frames.
 		if (this.m_CntStep == 0)
 		{
 			this.m_AssetClearStartFg = false;
@@ -257,7 +257,7 @@ public class TitleInstall
 		{
 			return true;
 		}
-		if (thresholdMb > 0 && occupiedMb < thresholdMb)
+		if (this.m_CntStep == 0 && thresholdMb > 0 && occupiedMb < thresholdMb)
 		{
 			return true;
 		}
