@@ -168,7 +168,7 @@ public class TouchManager : MonoBehaviour{
 										m_pos_x, m_pos_y,
 										info.deltaPosition,
 										eTouchState.BEGAN,
-										info.position );
+										new Vector2( m_pos_x, m_pos_y ) );
 			}
 			
 			//フェイズによる処理分岐
@@ -240,7 +240,7 @@ public class TouchManager : MonoBehaviour{
 					m_info.x = i.x;
 					m_info.y = i.y;
 					m_info.state = eTouchState.ENDED;
-					mTouchArray.Add( m_info );
+					mErrorTouchArray.Add( m_info );
 				}
 				return;
 			}
@@ -252,7 +252,7 @@ public class TouchManager : MonoBehaviour{
 				m_info.x = i.x;
 				m_info.y = i.y;
 				m_info.state = eTouchState.ENDED;
-				mTouchArray.Add( m_info );
+				mErrorTouchArray.Add( m_info );
 			}
 			return;
 		}
@@ -295,7 +295,7 @@ public class TouchManager : MonoBehaviour{
 										m_pos_x, m_pos_y,
 										info.deltaPosition,
 										eTouchState.BEGAN,
-										info.position );
+										new Vector2( m_pos_x, m_pos_y ) );
 			}
 			
 			//フェイズによる処理分岐
@@ -496,7 +496,7 @@ public class TouchManager : MonoBehaviour{
 						m_info.x = i.x;
 						m_info.y = i.y;
 						m_info.state = eTouchState.ENDED;
-						mTouchArray.Add( m_info );
+						mErrorTouchArray.Add( m_info );
 					}
 				}
 				return;
@@ -509,7 +509,7 @@ public class TouchManager : MonoBehaviour{
 					m_info.x = i.x;
 					m_info.y = i.y;
 					m_info.state = eTouchState.ENDED;
-					mTouchArray.Add( m_info );
+					mErrorTouchArray.Add( m_info );
 				}
 			}
 			return;
