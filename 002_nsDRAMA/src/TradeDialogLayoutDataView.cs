@@ -597,9 +597,9 @@ public class TradeDialogLayoutDataView : IComDispLayoutDataInterface
             // A negative maximum means the received item has no holding limit.
             if(m_WorkData.m_DialogParam.HaveMaxCount_To >= 0)
             {
-                // Compares the current count plus one trade's reward against the limit. The
-                // multiplied rate is not included.
-                if(m_WorkData.m_DialogParam.HaveMaxCount_To < (m_WorkData.m_DialogParam.GetCount_To + m_WorkData.m_DialogParam.HaveCount_To))
+                // Compares the current count plus the reward for all m_Rate trades against the
+                // limit.
+                if(m_WorkData.m_DialogParam.HaveMaxCount_To < (m_WorkData.m_DialogParam.GetCount_To * m_Rate + m_WorkData.m_DialogParam.HaveCount_To))
                 {
                     // 取得出来ない
                     dest_over_flag = true;
