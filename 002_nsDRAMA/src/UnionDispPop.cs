@@ -979,8 +979,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 			break;
 
 		case eStep.REQ_USERPOST_VIEW:
-			// A confirm dialog opens only when the post id is 0. For any other id m_StepReq is
-			// left as it is, so the machine stays on this step.
+			// A confirm dialog opens only when the post id is 0. For any other id the request is
+			// sent without confirmation.
 			if (m_Req_UserPost_Param.m_UserPostId == 0L)
 			{
 				m_StepReq = m_DialogWindow.StartDialog_YesNo_AutoSize(eStep.REQ_USERPOST_YES,
@@ -990,6 +990,10 @@ public class UnionDispPop : ILayoutDataReturnButton,
 																	  new CallBackSoundData(ComSound.eSeList.WINDOW_CONFIRM),
 																	  ComSound.eSeList.NONE,
 																	  ComSound.eSeList.NONE);
+			}
+			else
+			{
+				m_StepReq = eStep.REQ_USERPOST_NET;
 			}
 			break;
 		
@@ -1017,8 +1021,8 @@ public class UnionDispPop : ILayoutDataReturnButton,
 			break;
 		
 		case eStep.REQ_USERPOST_NET_END:
-			// On success the result dialog also opens only for post id 0; any other id leaves the
-			// machine on this step.
+			// On success the result dialog also opens only for post id 0; any other id closes
+			// without it.
 			if (m_Req_UserPost_Param.m_ResultData.issuccess == true)
 			{
 				if (m_Req_UserPost_Param.m_UserPostId == 0L)
@@ -1028,6 +1032,10 @@ public class UnionDispPop : ILayoutDataReturnButton,
 																	new Label_Id_And_Args(651, new object[]{m_WorkData.m_MemberList[m_Req_UserPost_Param.m_Data_ListIndex].GetUserName(true)}),
 																	Render2DManager.eLayer.TOP,
 																	new CallBackSoundData(ComSound.eSeList.MAIL_SEND));
+				}
+				else
+				{
+					m_StepReq = eStep.REQ_USERPOST_NET_OK;
 				}
 			}
 			else
