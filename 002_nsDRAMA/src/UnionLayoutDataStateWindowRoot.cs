@@ -316,8 +316,11 @@ public class UnionLayoutDataStateWindowRoot : IComDispLayoutDataInterface
 
     void cbButtonInfo()
     {
-        // Uses the stored index without a bounds check, so it relies on a member having been
-        // shown.
+        // Does nothing unless the stored index points at a member still in the list.
+        if (this.m_Data_ListIndex < 0 || this.m_Data_ListIndex >= this.m_WorkData.m_MemberList.Count)
+        {
+            return;
+        }
         long tmp_user_id = this.m_WorkData.m_MemberList[this.m_Data_ListIndex].m_UserId;
         this.m_CallBack.Req_UserInfo(tmp_user_id);
     }
