@@ -68,9 +68,9 @@ public sealed class Utility
 	public static void AddCount(ref int num , int add = 1)
 	{
 		// Saturates instead of wrapping: clamps high to int.MaxValue and low to int.MinValue+1.
-		if(num > int.MaxValue-add) {
+		if(add > 0 && num > int.MaxValue-add) {
 			num = int.MaxValue;
-		} else if(num < int.MinValue+1+add) {
+		} else if(add < 0 && num < int.MinValue+1-add) {
 			num = int.MinValue+1;
 		} else {
 			num += add;
