@@ -112,7 +112,11 @@ public class ViewTemplateItem
 	public ViewTemplateItem(XmlNode a_xmlnode)
 	{
 		XmlElement element;
-		element = (XmlElement)a_xmlnode;
+		element = a_xmlnode as XmlElement;
+		if (element == null)
+		{
+			return;
+		}
 		switch (element.Name)
 		{
             case "AbsoluteLayout":
