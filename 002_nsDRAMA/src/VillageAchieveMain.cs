@@ -466,6 +466,7 @@ public class VillageAchieveMain
 				else
 				{
 					this.m_DispMenu.SetGuideDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+					this.m_SelectFolderId = -1;
 				}
 				this.m_StepSub = 2;
 			}
