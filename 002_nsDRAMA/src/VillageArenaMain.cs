@@ -689,7 +689,7 @@ public class VillageArenaMain
 					m_StepSub ++;
 				}
 
-				if( m_DispInfoUser.InputType == ComDisp2DInfoUser.eInputType.EXIT )
+				else if( m_DispInfoUser.InputType == ComDisp2DInfoUser.eInputType.EXIT )
 				{
 					m_StepSub ++;
 				}
