@@ -620,8 +620,8 @@ public class VillageBarDispMenu
 
     //スキル情報
     ParamSkill skill  = ParamCommon.GetSkill( chara.GetParam( 27 ) );
-    string skillName  = skill.GetName();
-    string skillInfo  = skill.GetInfoText( charaLv, false, 0, null );
+    string skillName  = (skill != null) ? skill.GetName() : string.Empty;
+    string skillInfo  = (skill != null) ? skill.GetInfoText( charaLv, false, 0, null ) : string.Empty;
 
     m_UnitBase.SetDtlSoldierDisp( charaName, isAwake, weponKind, charaLv, 0f, skillName, skillInfo, charaInfo, recID, imageNo, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
   }
