@@ -579,7 +579,7 @@ public class VillageBarMain
 					{
 					case -21005:
 						// For these two codes an OK dialog is shown and the sub-step moves to 1,
-						// which falls into SetStepSubAlert.
+						// which returns to the recruitment menu once OK is pressed.
 						ComAlart.SetNormalSMWindowOk(0, "所持狩猟兵上限オーバー");
 						m_StepSub++;
 						break;
@@ -595,6 +595,13 @@ public class VillageBarMain
 				else if(m_NetScout.ChkFailed())
 				{
 					SceneGame.SetErrorPage(eErrorType.ERROR_CODE, m_NetScout.ResultCode, m_NetScout.ErrorMessage);
+				}
+			}
+			else if(m_StepSub == 1)
+			{
+				if(ComAlart.GetInputButton() == ComAlart.eButton.OK)
+				{
+					m_StepReq = eSTEP.SCOUT_SELECT_MENU;
 				}
 			}
 			else if(m_StepSub == STEP_SUB_EXIT)
@@ -682,24 +689,24 @@ public class VillageBarMain
 		{
 			if(m_StepSub == 0)
 			{
-				// This polls m_NetScout, not m_NetCharaList, so the just-requested character list
-				// is not waited on here.
-				if(m_NetScout.ChkSuccess())
+				// This polls m_NetCharaList, so the just-requested character list is waited on
+				// here.
+				if(m_NetCharaList.ChkSuccess())
 				{
 					m_StepSub = STEP_SUB_EXIT;
 				}
-				else if(m_NetScout.ChkError())
+				else if(m_NetCharaList.ChkError())
 				{
-					switch(m_NetScout.ResultCode)
+					switch(m_NetCharaList.ResultCode)
 					{
 					default:
-						SceneGame.SetErrorPage(eErrorType.ERROR_CODE, m_NetScout.ResultCode, m_NetScout.ErrorMessage);
+						SceneGame.SetErrorPage(eErrorType.ERROR_CODE, m_NetCharaList.ResultCode, m_NetCharaList.ErrorMessage);
 						break;
 					}
 				}
-				else if(m_NetScout.ChkFailed())
+				else if(m_NetCharaList.ChkFailed())
 				{
-					SceneGame.SetErrorPage(eErrorType.ERROR_CODE, m_NetScout.ResultCode, m_NetScout.ErrorMessage);
+					SceneGame.SetErrorPage(eErrorType.ERROR_CODE, m_NetCharaList.ResultCode, m_NetCharaList.ErrorMessage);
 				}
 			}
 			else if(m_StepSub == STEP_SUB_EXIT)
