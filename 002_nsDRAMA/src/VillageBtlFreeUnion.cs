@@ -598,8 +598,9 @@ public class VillageBtlFreeUnionMain
 	//===============================================================================
 	public void SetRoomInfoData( int team_no, int rane_no )
 	{
-		// Only the team is stored; rane_no is not kept here.
+		// The team and lane are stored for the next entry request.
 		m_SelectTeamNo = team_no;
+		m_SelectRaneNo = rane_no;
 	}
 
 	//===============================================================================
