@@ -56,6 +56,8 @@ public class VillageBtlRuinNetGetEventRankRewardList : NetBase
 
 	protected override void DoRequest( params object[] args )
 	{
+		m_RewardList = null;
+		m_RewardListNum = 0;
 		SetAction(HttpAdrData.GetCommonUrl() + "findRaid/getFindRankRewardList");
 		AddParam("eventId",	(int)args[0]);
 	}
