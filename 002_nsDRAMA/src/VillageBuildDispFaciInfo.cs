@@ -892,8 +892,8 @@ public static class VillageFaciDispParam
     private static int DiffBombDra( List<int> item_id_list, List<int> skil_lv_list, int index, int level ) {
         int ret = -1;
 
-        // The scan runs while rows match the target level, and it has no upper bound on the index.
-        for (; VillageDefine.m_FacSkillParam[index, 2] == level; index++ ) {
+        // The scan runs while rows match the target level and the index stays inside the table.
+        for (; index >= 0 && index < VillageDefine.m_FacSkillParam.Length / 8 && VillageDefine.m_FacSkillParam[index, 2] == level; index++ ) {
             int pos = item_id_list.IndexOf( VillageDefine.m_FacSkillParam[ index, 4 ] );
 
             // A match is an item that appears at both levels with a different skill level. The
