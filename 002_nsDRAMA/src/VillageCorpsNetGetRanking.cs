@@ -268,9 +268,9 @@ public class VillageCorpsNetGetRanking : NetBase
 	public bool IsUpdateAfterTime()
 	{
 		long work_serverTimeLong = ComUpdate.Instance.GetServerClockLong();
-		// While m_UpdateDt is 0 (reset or no update time), this becomes true as soon as the server
-		// clock reaches ADD_UPDATE_TIME.
-		if( work_serverTimeLong >= m_UpdateDt + ADD_UPDATE_TIME )
+		// While m_UpdateDt is 0 (reset or no update time), this compares against the update time
+		// computed from 0.
+		if( work_serverTimeLong >= UtilClock.AddDayTime( m_UpdateDt, ADD_UPDATE_TIME ) )
 		{
 			return true;
 		}
