@@ -434,8 +434,8 @@ public class VillageCorpsRankingDisp
 	{
 		for( int i=0; i<REWARD_MAX; i++ )
 		{
-			// A null data hides every reward panel.
-			if( data != null && data.m_RewardList.Length > i )
+			// A null data or a null reward list hides every reward panel.
+			if( data != null && data.m_RewardList != null && data.m_RewardList.Length > i )
 			{
 				string count = string.Empty;
 				// A count of -1 means the reward has no quantity, so no "xN" text is shown.
