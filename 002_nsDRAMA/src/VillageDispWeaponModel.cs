@@ -236,7 +236,7 @@ public class VillageDispWeaponModel {
 	public void SetFinish()
 	{
 		// Camera state is restored before the models and layout are released; the copied camera
-		// object is only disabled and its reference dropped.
+		// object is disabled, destroyed and its reference dropped.
 		m_DefaultCamera.GetComponent<Camera>().enabled = true;
 		m_ObjCamera.GetComponent<Camera>().enabled = false;
 
@@ -244,6 +244,7 @@ public class VillageDispWeaponModel {
 		m_CamAnim			= null;
 
 		m_DefaultCamera		= null;
+		GameObject.Destroy( m_ObjCamera );
 		m_ObjCamera			= null;
 
 		// モデル含むデータ初期化
