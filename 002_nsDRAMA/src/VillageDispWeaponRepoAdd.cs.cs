@@ -105,7 +105,7 @@ public class VillageDispWeaponRepoAdd {
   }
 
   /// <summary>
-  /// Returns true only while waiting for input. A step change takes effect at the start of the next
+  /// Returns true while waiting for input or a server access. A step change takes effect at the start of the next
   /// call, with the step counter reset so the new step sees count 0 on its first frame.
   /// </summary>
   public bool ContMain() {
@@ -133,9 +133,11 @@ public class VillageDispWeaponRepoAdd {
         break;
       case VillageDispWeaponRepoAdd.eMainStep.ACCESS_USE_ITEM:
         this.ContAccessUseItem();
+        flag = true;
         break;
       case VillageDispWeaponRepoAdd.eMainStep.ACCESS_USER_DATA:
         this.ContAccessUserData();
+        flag = true;
         break;
       case VillageDispWeaponRepoAdd.eMainStep.FINISH:
         this.SetFinish();
