@@ -250,6 +250,7 @@ public class VillageEnhanceWepSoldMain
 			if( m_DispMenu != null )
 			{
 				m_DispMenu.SetFinish();
+				m_DispMenu = null;
 			}
 
 			// All step state is reset, so a later InitStart starts from the beginning.
