@@ -374,8 +374,8 @@ public class VillageEquipDisp2DMain
             else if (m_CntSe > 0) { m_CntSe--; }
         }
 
-        // This runs each frame while the motion loops and the layout is OFF. With no spirit the
-        // layout stays OFF, so the animation restarts every such frame.
+        // This runs once the motion loops while the layout is OFF. The layout type then leaves
+        // OFF, so the animation is started only once.
         if (m_EquipMain.CharaMotLoopFg == true && m_LayoutType == eLayoutEngageType.OFF)
         {
             m_LayoutEngage[(int)eLayoutEngageType.MAIN].InitAllAnimation();
@@ -383,6 +383,10 @@ public class VillageEquipDisp2DMain
             {
                 m_LayoutEngage[(int)eLayoutEngageType.MAIN].SetAllAnimationFromLayout(m_LayoutEngage[(int)eLayoutEngageType.DOUBLE]);
                 m_LayoutType = eLayoutEngageType.DOUBLE;
+            }
+            else
+            {
+                m_LayoutType = eLayoutEngageType.MAIN;
             }
             m_LayoutEngage[(int)eLayoutEngageType.MAIN].StartAllAnimation(ENGAGE_DISP_ANIME_SEC);
             m_ImageButton.enabled = true;
