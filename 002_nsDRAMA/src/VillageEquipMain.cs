@@ -80,7 +80,7 @@ public class VillageEquipMain
 
     // リジューム処理.
     private MyResume m_MyResume = null;
-    private bool m_ResumeCheck = false;
+    private bool m_ResumeCheck = true;
 
     private bool m_TutorialFlag = false;
 
