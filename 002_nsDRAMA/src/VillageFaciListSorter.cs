@@ -13,6 +13,14 @@ public class VillageFaciListSorter
 	{
 		// LEVEL and SYMBOL sorts group entries by that field, order the groups, then order each
 		// group by owner number, so ties in level or emblem level keep a stable owner order.
+		if (length != -1 && length < list.Length)
+		{
+			VillageBuildDispFaciData[] head = new VillageBuildDispFaciData[length];
+			Array.Copy(list, head, length);
+			Sort(ref head, type);
+			Array.Copy(head, list, length);
+			return;
+		}
 		if ((type == VillageBuildDispFaciList.eSortType.LEVEL_H) || (type == VillageBuildDispFaciList.eSortType.LEVEL_L))
 		{
 			Sort(ref list, type, VillageBuildDispFaciList.eSortType.ORDER, "m_level");
@@ -44,7 +52,7 @@ public class VillageFaciListSorter
 		foreach(VillageBuildDispFaciData data in list)
 		{
 			// Null slots go into no group, and the rebuilt list is written from index 0 with no
-			// null entries, so old slots past the last copied entry keep their previous contents.
+			// null entries, so old slots past the last copied entry are cleared afterwards.
 			if (data == null)
 			{
 				continue;
@@ -79,6 +87,10 @@ public class VillageFaciListSorter
 			// entries, which never exceeds list.Length.
 			array.CopyTo(list, start);
 			start += array.Length;
+		}
+		for (int i = start; i < list.Length; i++)
+		{
+			list[i] = null;
 		}
 
 	}
