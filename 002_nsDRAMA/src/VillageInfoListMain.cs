@@ -228,12 +228,12 @@ public class VillageInfoListMain
 			SortTabType = DEFAULT_TAB;
 			break;
 		case eTAB_TYPE.WEAPON:
-			// Weapon and item both resolve to DEFAULT_SORT_WEAPON+6, i.e. 7, which is stored as
+			// Weapon resolves to DEFAULT_SORT_WEAPON+6, i.e. 7, which is stored as
 			// the tab; it relies on tab button ids differing from sort ids.
 			SortTabType = DEFAULT_SORT_WEAPON+6;	// ダサい、CHARA, WEAPONの数が一緒はNG
 			break;
 		case eTAB_TYPE.ITEM:
-			SortTabType = DEFAULT_SORT_WEAPON+6;	// ダサい、CHARA, WEAPONの数が一緒はNG
+			SortTabType = (int)VillageInfoListMainMenuDisp.eBUTTON.TAB_ITEM;
 			break;
 		default:
 			SortTabType = DEFAULT_TAB;
