@@ -75,6 +75,8 @@ public class VillageInfoMain
 			break;
 
 		case eInfoStep.CONT_INFO_MAIN:
+			ContInfoMain();
+
 			// A reserved hub move ends the info view by requesting EXIT_ALL, which takes effect on
 			// the following frame.
 			if (HubController.Instance.IsReserve()) {
