@@ -413,6 +413,9 @@ public class VillageInnDispVisitOrder
 		if(data.m_RewardCount != 0)
 		{
 			unit.SetTextCtrlTextData("P_ITEM", sales);
+			unit.SetTextCtrlDisp("P_ITEM", nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+			unit.SetRefViewDisp("P_IMG_PRICE", nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+			unit.SetRefViewDisp("P_IMG_PRICE_BAR", nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 		}
 		else
 		{
