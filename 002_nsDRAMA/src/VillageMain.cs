@@ -1758,7 +1758,8 @@ public class VillageMain
 		Utility.AddCount(ref m_CntAccess, 1);
 		// The saved code is cleared only on success. A failed result, or an error with one of the
 		// listed result codes, ends the step without an error page and keeps the code saved, so it
-		// is sent again on the next load. Until one of these outcomes is seen, false is returned.
+		// is sent again on the next load. Any other error raises the error page. Until an outcome is
+		// seen, false is returned.
 		if(m_NetAtomSerialCode.ChkSuccess())
 		{
 			ComOption.SetLastAtomSerialCodeClear();
@@ -1776,6 +1777,11 @@ public class VillageMain
 		{
 			//エラーにならない
 
+		}else
+		if(m_NetAtomSerialCode.ChkError()){
+			m_CntAccess = 0;
+			SceneGame.SetErrorPage(eErrorType.ERROR_CODE, m_NetAtomSerialCode.ResultCode, m_NetAtomSerialCode.ErrorMessage);
+			return false;
 		}else{
 			return false;
 		}
