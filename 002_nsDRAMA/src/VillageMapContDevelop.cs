@@ -22,6 +22,7 @@ public class VillageMapContDevelop : VillageMapContBase
     private int m_MapScrollInputStartX = -1;
     private int m_MapScrollInputStartY = -1;
     private bool m_NextVilSceneNow = false;
+    private VillageMain.eVilScene m_NextVilSceneNowReq = VillageMain.eVilScene.NONE;
     private int m_LoadModelStep = 0;
 
     /****************************************************************/
@@ -116,7 +117,7 @@ public class VillageMapContDevelop : VillageMapContBase
 
         // A new request or a mode change while the menu is in front clears the in-progress flag,
         // so ContNextVilSceneChange starts a fresh transition instead of waiting on a stale one.
-        if (m_Main.VilSceneReq != NextVilSceneReq || m_ModeChange)
+        if ((m_Main.VilSceneReq != NextVilSceneReq || m_ModeChange) && NextVilSceneReq != m_NextVilSceneNowReq)
         {
             m_NextVilSceneNow = false;
         }
@@ -138,7 +139,10 @@ public class VillageMapContDevelop : VillageMapContBase
             case 0:
                 InitLoadStart(true);
                 m_MapDisp2D.ContMain(true);
-                m_LoadModelStep++;
+                if (m_LoadModelStep == 0)
+                {
+                    m_LoadModelStep++;
+                }
                 break;
 
             case 1:
@@ -412,6 +416,7 @@ public class VillageMapContDevelop : VillageMapContBase
         if (m_NextVilSceneNow == false)
         {
             m_NextVilSceneNow = true;
+            m_NextVilSceneNowReq = NextVilSceneReq;
 
             // モード切替または、生産･クラフト･編成.
             if (m_ModeChange || NextVilSceneReq == VillageMain.eVilScene.HOME
@@ -457,6 +462,7 @@ public class VillageMapContDevelop : VillageMapContBase
             // screen is next shown.
             m_CntMap = -1;
             m_NoSiwtchChange = false;
+            m_NextVilSceneNowReq = VillageMain.eVilScene.NONE;
             m_Main.SetVilSceneReq(NextVilSceneReq);
             // A mode change hands off to the map main and rewinds loading so models reload on
             // return.
