@@ -2154,7 +2154,7 @@ public class VillageMapDisp2DMain {
 		
 		if ( value < 0 ) {
 			m_SwfModeView[ t ].SetDisp( false );
-			m_ButtonDisp[ (int)eButtonDisp.MAIL_NUM ] = false;
+			if ( type == eModeAnime.MAIL ) { m_ButtonDisp[ (int)eButtonDisp.MAIL_NUM ] = false; }
 			return;
 		}
 		
@@ -2171,7 +2171,7 @@ public class VillageMapDisp2DMain {
 		
 		m_SwfModeAnime[ t ].PlayLoopByLabel( 0, 1 );
 		m_SwfModeView[ t ].SetDisp( true );
-		m_ButtonDisp[ (int)eButtonDisp.MAIL_NUM ] = true;
+		if ( type == eModeAnime.MAIL ) { m_ButtonDisp[ (int)eButtonDisp.MAIL_NUM ] = true; }
 	}
 	
 	private enum eIcon : int {
