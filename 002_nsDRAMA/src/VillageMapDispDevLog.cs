@@ -265,6 +265,7 @@ public class VillageMapDispDevLog {
 										m_RefActionList[j].SetMovePos( m_UnitBase.GetInPointPos( j ), 5.0f );
 									}
 								}
+								m_RefActionList[m_RefActionList.Length-1] = null;
 							}
 						}
 					}
