@@ -409,6 +409,7 @@ public class VillageQuestDispMenu
 
 			// アニメキャンセル処理
 			if (m_AnimeSkipFg) {
+				m_SelectGroupNo = -1;
 				m_UnitBase.SetQuestScrollRemoveAll();
 				m_UnitBase2.SetGroupScrollRemoveAll();
 				CopyDelayButtonInfo();
