@@ -256,6 +256,7 @@ public class VillageRepDevMain
         {
             // 新メニューを開く
             InitWindow();
+            m_RewardWinChk = true;
             // Fade-in starts only if the screen is currently faded out, so the window becomes
             // visible.
             if (Fader.ChkFadeOut())
@@ -277,8 +278,8 @@ public class VillageRepDevMain
         m_Main.MapModel.ForbidInput = m_Main.MapModel.ForbidZoom = true;
 
 
-		// The reward recheck runs at most once per run. After it, this method does nothing until
-		// the step changes.
+		// The reward recheck runs at most once per window opening. After it, this method does
+		// nothing until the window is opened again.
 		if (m_RewardWinChk == true)
 		{
 			// 次のウィンドウが出るかどうか
