@@ -657,7 +657,7 @@ public class VillageSoloMain {
 		} else if( BackupParam.m_RouteId == eROUTE.NOBATTLE) {
 			m_QuestScrollPosY 	= BackupParam.m_QuestScrollPosY;
 			m_DispAnimeSkipFg	= true;
-			m_StepReq = eSTEP.ASSETS_LOAD;
+			m_StepReq = eSTEP.AFTER_DRAMA;
 
 		} else if( BackupParam.m_RouteId == eROUTE.ORG) {
 			m_QuestScrollPosY 	= BackupParam.m_QuestScrollPosY;
@@ -1023,7 +1023,9 @@ public class VillageSoloMain {
 							m_StepSub = (int)( eStepGroupNetLoad.TIMEOUT_REQ);
 						}
 					}
-				} else {
+				} else if( BackupParam.m_RouteId != eROUTE.ORG &&
+							BackupParam.m_RouteId != eROUTE.BATTLE &&
+							BackupParam.m_RouteId != eROUTE.NOBATTLE) {
 					m_StepSub = (int)( eStepGroupNetLoad.FADIN);
 				}
 			}
