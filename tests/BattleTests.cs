@@ -264,6 +264,31 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void TutorialBattle_TheThirdKillsStepGoesOnWhenTwoFallInOneFrame()
+	{
+		// The first tutorial battle at STEP19, which waits for the third kill; the third and fourth fell together.
+		BattleMain main = NewBattle(ComBattle.eBattleType.TUTORIAL, 40, 40);
+		try
+		{
+			// As BattleCalc.InitFunc makes it.
+			BattleTutoCont tuto = new BattleTutoCont(main.Calc);
+			tuto.InitStart();
+			Assert.Equal(BattleTutoCont.eTutoNo.BATTLE, tuto.TutoNo);
+			const System.Reflection.BindingFlags FIELD = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			foreach (string f in new[] { "m_TutoStep", "m_TutoStepReq" })
+				typeof(BattleTutoCont).GetField(f, FIELD).SetValue(tuto, (int)BattleTutoCont.eTutoStep.STEP19);
+			long[] killed = main.Calc.btlDataInfo.killEnemyUnitId;
+			for (int i = 0; i < killed.Length; i++) killed[i] = i < 4 ? 10 + i : -1;
+
+			tuto.Updata();
+			tuto.Updata();
+
+			Assert.Equal((int)BattleTutoCont.eTutoStep.STEP19B, tuto.TutoStep);
+		}
+		finally { Leave(main); ComBattle.Reset(); BattleDispState.s_Main_AutoPause_Disable = false; }
+	}
+
+	[Fact]
 	public void Fight_TheSideWhoseFortressFallsFirstLoses()
 	{
 		BattleMain main = Quest(80, 30);
