@@ -412,4 +412,31 @@ public class BattleTests
 		}
 		finally { Leave(main); ComBattle.Reset(); }
 	}
+
+	// The result screen's character experience (BattleDisp2DResultUnitPanel, OwnerChara.AddExp with the limit check):
+	// the levels gained stop at the character's level cap (ParamChara.LEVEL_MAX), however far the table goes on.
+	[Fact]
+	public void ResultCharaExp_LevelsGainedStopAtTheCharactersLevelCap()
+	{
+		ParamChara c = ParamCommon.GetCharaFromDataNo(1);
+		int cap = c.GetParam(ParamChara.LEVEL_MAX), rare = c.GetParam(ParamChara.RARE);
+		int[,] table = (int[,])ParamCommon.CharaLevelUpParamTbl.Clone();
+		try
+		{
+			c.SetParam(ParamChara.LEVEL_MAX, 3);
+			c.SetParam(ParamChara.RARE, 0);
+			// Level L takes (L - 1) * 200 experience, so 1000 would reach level 6.
+			for (int l = 0; l < table.GetLength(1); l++) ParamCommon.CharaLevelUpParamTbl[0, l] = l * 200;
+			OwnerChara chara = new OwnerChara(0) { CharaNo = 1, Level = 1, Exp = 0 };
+			float[] per = new float[3];
+			Assert.Equal(2, chara.AddExp(1000, per, true));
+			Assert.Equal(3f, per[1]);
+		}
+		finally
+		{
+			c.SetParam(ParamChara.LEVEL_MAX, cap);
+			c.SetParam(ParamChara.RARE, rare);
+			ParamCommon.CharaLevelUpParamTbl = table;
+		}
+	}
 }
