@@ -458,7 +458,7 @@ public class VillageArenaDispRanking
 		{
 			// Visibility follows m_RewardValue.Length, yet names, counts, images and rarities are
 			// read at the same index, so those arrays must be at least as long.
-			if ((data != null) && (data.m_RewardValue.Length > i))
+			if ((data != null) && (data.m_RewardValue != null) && (data.m_RewardValue.Length > i))
 			{
 				string text1, text2;
 
