@@ -541,7 +541,7 @@ public class VillageBtlRuinDispEventRankMenu {
 		{
 			// m_RewardValue's length sets the reward count; the name, count, image and rarity
 			// arrays must be at least that long.
-			if( data != null && data.m_RewardValue.Length > i )
+			if( data != null && data.m_RewardValue != null && data.m_RewardValue.Length > i )
 			{
 				string	count = string.Empty;
 				// A count of -1 shows no count; e.g. 5 is shown as "x5".
