@@ -361,7 +361,7 @@ public class VillageCorpsRewardListDisp
 				}
 
 				// 報酬数
-				for( int j=0; j<list[i].m_RewardList.Length; j+=2 ) {
+				for( int j=0; list[i].m_RewardList != null && j<list[i].m_RewardList.Length; j+=2 ) {
 					string count = string.Empty;
 					if( list[i].m_RewardList[j].Count != (-1) )
 					{
@@ -447,7 +447,7 @@ public class VillageCorpsRewardListDisp
 				}
 
 				// 報酬数
-				for( int j=0; j<list[i].m_RewardList.Length; j+=2 ) {
+				for( int j=0; list[i].m_RewardList != null && j<list[i].m_RewardList.Length; j+=2 ) {
 					string count = string.Empty;
 					if( list[i].m_RewardList[j].Count != (-1) )
 					{
