@@ -17,6 +17,7 @@ public class SwfView : ViewBase
         private string m_SwfId = string.Empty;      // SWFID
         private Render2DManager.eLayer m_DrawLayer = Render2DManager.eLayer.BOTTOM;
         private bool m_IsTouchCheck = true; //タッチ判定フラグ
+        private bool m_OwnsSpriteAnime = true;
 
 
     //-------------------------------------------------------
@@ -126,9 +127,12 @@ public class SwfView : ViewBase
             {
                 // Removal must use the same layer the sprite was queued on in Draw. The anime
                 // leaves the layer's FlashManager before it is deleted.
-                FlashManager f = Render2DManager.Instance.GetFlash(m_DrawLayer);
-                f.RemoveAnime(SpAnime);
-                SpAnime.Delete();
+                if (m_OwnsSpriteAnime)
+                {
+                    FlashManager f = Render2DManager.Instance.GetFlash(m_DrawLayer);
+                    f.RemoveAnime(SpAnime);
+                    SpAnime.Delete();
+                }
                 SpAnime = null;
             }
 
@@ -223,7 +227,7 @@ public class SwfView : ViewBase
         }
 
         /// <summary>
-        /// The SpriteAnime is shared by reference, not copied. Destroying either view deletes the
+        /// The SpriteAnime is shared by reference, not copied. Destroying the owning view deletes the
         /// animation the other still uses. DrawGroup and IsTouchCheck keep the target's own values.
         /// </summary>
         public override void CopyTo(ViewBase view)
@@ -242,6 +246,7 @@ public class SwfView : ViewBase
             // shared instance.
             SwfView paste = new SwfView();
             CopyTo(paste);
+            paste.m_OwnsSpriteAnime = false;
             return paste;
         }
 }
