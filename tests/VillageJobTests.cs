@@ -280,6 +280,21 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(new[] { 5, 2 }, new[] { ComUser.MagStoneRest, ComUser.WorkPointRest });
 	}
 
+	// Job 13, the build list: a skipped last row of the build table leaves a blank row past the rows listed
+	// (VillageBuildMain.SetFaciList); the list sorted by the symbol level each facility needs, or by level, orders the
+	// listed rows only and keeps all of them.
+	[Fact]
+	public void Facilities_BuildListSortsOnlyTheRowsItLists()
+	{
+		Func<int, int, VillageBuildDispFaciData> row = (owner, symbol) =>
+			new VillageBuildDispFaciData { m_owner_no = owner, m_symbol = symbol, m_level = 1, m_type = 1 };
+		VillageBuildDispFaciData[] list = { row(26, 2), row(22, 1), row(23, 1), new VillageBuildDispFaciData(), null }, sorted;
+		new VillageFaciListSorter().Sort(list, out sorted, VillageBuildDispFaciList.eSortType.SYMBOL, 3);
+		Assert.Equal(new[] { 22, 23, 26 }, sorted.Take(3).Select(d => d.m_owner_no));
+		new VillageFaciListSorter().Sort(list, out sorted, VillageBuildDispFaciList.eSortType.LEVEL_L, 3);
+		Assert.Equal(new[] { 22, 23, 26 }, sorted.Take(3).Select(d => d.m_owner_no));
+	}
+
 	// Job 14: a development sends the field's point; its reply's gains join the player's and the development screen's, and
 	// the field becomes plain land.
 	[Fact]
