@@ -280,6 +280,26 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(new[] { 5, 2 }, new[] { ComUser.MagStoneRest, ComUser.WorkPointRest });
 	}
 
+	// Job 10, the village's own load: a serial code kept from the launch is sent, and an error reply other than the
+	// refusals it lets pass stops the load on the error page.
+	[Fact]
+	public void VillageLoad_ASerialCodeErrorStopsOnTheErrorPage()
+	{
+		VillageMain main = Village(false);
+		const System.Reflection.BindingFlags PRIVATE = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static
+			| System.Reflection.BindingFlags.Instance;
+		System.Reflection.MethodInfo step = typeof(VillageMain).GetMethod("ContAccessAtomSerialCode", PRIVATE);
+		System.Reflection.FieldInfo code = typeof(ComOption).GetField("m_LastAtomSerialCode", PRIVATE);
+		code.SetValue(null, "AT0001");	// as the launch's code, kept unsent
+		try {
+			Assert.True(GameStart.RunUntil(() => (bool)step.Invoke(main, null) || ComDisp2DJumpSceneRequest.ErrorPage_IsRequest(), 3));
+			Assert.True(ComDisp2DJumpSceneRequest.ErrorPage_IsRequest());
+			Assert.StartsWith("SpecialFavor/registSerialCode ", Actions()[Actions().Length - 1]);
+		} finally {
+			code.SetValue(null, string.Empty);
+		}
+	}
+
 	// Job 13, the build list: a skipped last row of the build table leaves a blank row past the rows listed
 	// (VillageBuildMain.SetFaciList); the list sorted by the symbol level each facility needs, or by level, orders the
 	// listed rows only and keeps all of them.
