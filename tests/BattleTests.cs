@@ -264,6 +264,31 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void TutorialBattle_TheThirdKillsStepGoesOnWhenTwoFallInOneFrame()
+	{
+		// The first tutorial battle at STEP19, which waits for the third kill; the third and fourth fell together.
+		BattleMain main = NewBattle(ComBattle.eBattleType.TUTORIAL, 40, 40);
+		try
+		{
+			// As BattleCalc.InitFunc makes it.
+			BattleTutoCont tuto = new BattleTutoCont(main.Calc);
+			tuto.InitStart();
+			Assert.Equal(BattleTutoCont.eTutoNo.BATTLE, tuto.TutoNo);
+			const System.Reflection.BindingFlags FIELD = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			foreach (string f in new[] { "m_TutoStep", "m_TutoStepReq" })
+				typeof(BattleTutoCont).GetField(f, FIELD).SetValue(tuto, (int)BattleTutoCont.eTutoStep.STEP19);
+			long[] killed = main.Calc.btlDataInfo.killEnemyUnitId;
+			for (int i = 0; i < killed.Length; i++) killed[i] = i < 4 ? 10 + i : -1;
+
+			tuto.Updata();
+			tuto.Updata();
+
+			Assert.Equal((int)BattleTutoCont.eTutoStep.STEP19B, tuto.TutoStep);
+		}
+		finally { Leave(main); ComBattle.Reset(); BattleDispState.s_Main_AutoPause_Disable = false; }
+	}
+
+	[Fact]
 	public void Fight_TheSideWhoseFortressFallsFirstLoses()
 	{
 		BattleMain main = Quest(80, 30);
@@ -386,5 +411,32 @@ public class BattleTests
 			Assert.True(ComBattle.FindRareRaidFg);
 		}
 		finally { Leave(main); ComBattle.Reset(); }
+	}
+
+	// The result screen's character experience (BattleDisp2DResultUnitPanel, OwnerChara.AddExp with the limit check):
+	// the levels gained stop at the character's level cap (ParamChara.LEVEL_MAX), however far the table goes on.
+	[Fact]
+	public void ResultCharaExp_LevelsGainedStopAtTheCharactersLevelCap()
+	{
+		ParamChara c = ParamCommon.GetCharaFromDataNo(1);
+		int cap = c.GetParam(ParamChara.LEVEL_MAX), rare = c.GetParam(ParamChara.RARE);
+		int[,] table = (int[,])ParamCommon.CharaLevelUpParamTbl.Clone();
+		try
+		{
+			c.SetParam(ParamChara.LEVEL_MAX, 3);
+			c.SetParam(ParamChara.RARE, 0);
+			// Level L takes (L - 1) * 200 experience, so 1000 would reach level 6.
+			for (int l = 0; l < table.GetLength(1); l++) ParamCommon.CharaLevelUpParamTbl[0, l] = l * 200;
+			OwnerChara chara = new OwnerChara(0) { CharaNo = 1, Level = 1, Exp = 0 };
+			float[] per = new float[3];
+			Assert.Equal(2, chara.AddExp(1000, per, true));
+			Assert.Equal(3f, per[1]);
+		}
+		finally
+		{
+			c.SetParam(ParamChara.LEVEL_MAX, cap);
+			c.SetParam(ParamChara.RARE, rare);
+			ParamCommon.CharaLevelUpParamTbl = table;
+		}
 	}
 }
