@@ -78,10 +78,10 @@ public class ImageView2 : ViewBase2
 			base.CopyTo(view);
 
 			target.ImageName		= m_ImageName;
-			// Flip flags are copied to fields only, so the target sprite's flip state is not
-			// updated here.
-			target.m_FlipX			= m_FlipX;
-			target.m_FlipY			= m_FlipY;
+			// Flip flags are copied through the properties so the target sprite's flip state is
+			// updated too.
+			target.FlipX			= m_FlipX;
+			target.FlipY			= m_FlipY;
 			target.SetTexture( m_UVData, true );
 			return true;
 		}
@@ -546,7 +546,7 @@ public class ScrollBarView2 : AbsoluteView2
 
 				// Tapping the bar recenters with a fixed half-view gap rather than keeping the
 				// grab point.
-				if( m_ScrollSlider.TouchFirstMove )
+				if( m_ScrollBar.TouchFirstMove )
 				{
 					m_SliderGapY = parent.BaseH*0.5f;
 				}
