@@ -67,7 +67,7 @@ public class ModelView : ViewBase {
 
 
 				// ビューポート上の平面的なベクトルをワールドベクトルに変換
-				Vector3 worldDir = m_camera.worldToCameraMatrix.MultiplyVector( -m_ModelDir );
+				Vector3 worldDir = m_camera.cameraToWorldMatrix.MultiplyVector( -m_ModelDir );
 
 				// 回転の計算
 				m_gameobject.transform.rotation = Quaternion.LookRotation( worldDir );
