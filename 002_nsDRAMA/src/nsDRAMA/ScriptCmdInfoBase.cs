@@ -58,7 +58,7 @@ public class ScriptCmdInfoBase {
 		string param = GetElement(no);
 		if (param == null || param == string.Empty) return def;
 
-		return(float.Parse(param));
+		return(float.Parse(param, System.Globalization.CultureInfo.InvariantCulture));
 	}
 	public bool GetParamBool(int no, bool def=false) {
 		string param = GetElement(no);
