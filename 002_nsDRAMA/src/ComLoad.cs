@@ -2113,7 +2113,7 @@ static internal class ComLoad
 
 					// XełԍӏĬ
 					case 7:
-					ParamCommon.GetEffect( index ).offset = float.Parse(line_str);
+					ParamCommon.GetEffect( index ).offset = float.Parse(line_str, System.Globalization.CultureInfo.InvariantCulture);
 					break;
 
 					// ǐՁH
@@ -2145,12 +2145,12 @@ static internal class ComLoad
 
 					// ݾӕ
 					case 12:
-					ParamCommon.GetEffect( index ).makeZ = float.Parse(line_str);
+					ParamCommon.GetEffect( index ).makeZ = float.Parse(line_str, System.Globalization.CultureInfo.InvariantCulture);
 					break;
 
 					// ٲӕ
 					case 13:
-					ParamCommon.GetEffect( index ).makeY = float.Parse(line_str);
+					ParamCommon.GetEffect( index ).makeY = float.Parse(line_str, System.Globalization.CultureInfo.InvariantCulture);
 					break;
 
 					// 锭͈
