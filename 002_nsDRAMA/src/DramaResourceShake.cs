@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using nsDRAMA;
 
 /// <summary>
@@ -122,8 +123,8 @@ public static class DramaResourceShake
 			// An empty line, including the one after a trailing newline, splits to a single empty
 			// field and is skipped here.
 			if (spl.Length > 0 && spl[0] != string.Empty) {
-				pow.Set(float.Parse(spl[2]), float.Parse(spl[3]), float.Parse(spl[4]), float.Parse(spl[5]));
-				dmp.Set(float.Parse(spl[6]), float.Parse(spl[7]), float.Parse(spl[8]), float.Parse(spl[9]));
+				pow.Set(float.Parse(spl[2], CultureInfo.InvariantCulture), float.Parse(spl[3], CultureInfo.InvariantCulture), float.Parse(spl[4], CultureInfo.InvariantCulture), float.Parse(spl[5], CultureInfo.InvariantCulture));
+				dmp.Set(float.Parse(spl[6], CultureInfo.InvariantCulture), float.Parse(spl[7], CultureInfo.InvariantCulture), float.Parse(spl[8], CultureInfo.InvariantCulture), float.Parse(spl[9], CultureInfo.InvariantCulture));
 				if (spl[1] == "0"){
 					rand = false;	//ofsXとofsYの正負を条件に応じて変更する.
 				} else {
