@@ -437,7 +437,7 @@ public class BattleParameterSetting {
 			}
 
 			// WEBマルチ前作成Environmentデータ
-			btlDataInfo.facilitySyokuAdd	= float.Parse(NetUtil.GetJsonString(jdata,"facilityEclipseEffect",null));
+			btlDataInfo.facilitySyokuAdd	= float.Parse(NetUtil.GetJsonString(jdata,"facilityEclipseEffect",null), System.Globalization.CultureInfo.InvariantCulture);
 			if( NetUtil.ChkJsonArray( jdata, "retryMagicStoneCount" ))
 				ComBattle.ContinueMagStone	= int.Parse(NetUtil.GetJsonString(jdata,"retryMagicStoneCount",null));
 
