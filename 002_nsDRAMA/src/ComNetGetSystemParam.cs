@@ -22,7 +22,7 @@ public class ComNetGetSystemParam : NetBase
 	{
 		// These five keys have no fallback, so a missing or non-numeric value throws before the
 		// board limits below are set.
-		ParamCommon.WeaponLevelUpAdjust	= float.Parse(NetUtil.GetJsonString(jdata, "weaponLevelUpCorrection"));
+		ParamCommon.WeaponLevelUpAdjust	= float.Parse(NetUtil.GetJsonString(jdata, "weaponLevelUpCorrection"), System.Globalization.CultureInfo.InvariantCulture);
 		ParamCommon.SoloQuestRetryNeedMagStone = int.Parse(NetUtil.GetJsonString(jdata, "retryNeedMagicStone"));
 		ParamCommon.WeaponMaxUpNeedMagStone = int.Parse(NetUtil.GetJsonString(jdata, "weaponNeedMagicStone"));
 		ParamCommon.WeaponAddLimit = int.Parse(NetUtil.GetJsonString(jdata, "weaponCountMax"));
