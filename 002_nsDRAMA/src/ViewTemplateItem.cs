@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -255,7 +256,7 @@ public class ViewTemplateItem
 		if (strFloat != null)
 		{
 			float val = 0.0f;
-			if (Single.TryParse(strFloat, out val))
+			if (Single.TryParse(strFloat, NumberStyles.Float, CultureInfo.InvariantCulture, out val))
 			{
 				return val;
 			}
