@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -71,6 +73,27 @@ public class DramaTests : IDisposable
 		Assert.Equal((int)(0.5f * AppEnv.GetFrameRate()), frames);
 		Assert.Equal("before", ComDrama.GetDramaVariable().ComStr);
 		Assert.Equal(5, ComDrama.GetDramaVariable().Result);
+	}
+
+	[Fact]
+	public void DramaStart_AWaitOfHalfASecondLastsHalfASecondOnADeviceThatWritesDecimalCommas()
+	{
+		// A German device writes 0,5: the script's 0.5 is still half a second there, not five.
+		Write("1/Com/Drama/t5_drama2.bytes", "VER,1,\nSTART,\nWAIT,0.5,\nEND,\nTERM,\n");
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.True(ComDrama.DramaStart("t5_drama2", false));
+			Assert.True(GameStart.RunUntil(ComDrama.IsDramaPlayStart));
+			int frames = 0;
+			while (!ComDrama.IsDramaPlayEnd() && frames < 100) { Application.RunFrames(1); frames++; }
+			Assert.Equal((int)(0.5f * AppEnv.GetFrameRate()), frames);
+		}
+		finally
+		{
+			Thread.CurrentThread.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
