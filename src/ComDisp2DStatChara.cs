@@ -448,16 +448,16 @@ public class ComDisp2DStatChara
 
         unitLayout.SetImageCtrlNo(LABEL_IMAGE_CHARA, m_CharaNoDisp);
 
-        float[] apocYearMonth = new float[2] { 0.0f, 0.0f };
+        float[] exp_per = new float[2] { 0.0f, 0.0f };
 
         if (TmpOwner != null) {
             // AddExp is called with 0 and its array is read back. After Level is subtracted,
             // element 0 sets the bar frame; it stays 0 for characters that are not owned.
-            TmpOwner.AddExp(0, apocYearMonth);
-            apocYearMonth[0] -= TmpOwner.Level;
+            TmpOwner.AddExp(0, exp_per);
+            exp_per[0] -= TmpOwner.Level;
         }
 
-        m_SpriteAnime.PlayPerFrameFromLabel(0, 1, apocYearMonth[0]);
+        m_SpriteAnime.PlayPerFrameFromLabel(0, 1, exp_per[0]);
     }
 
     private string MakeCharaSkillInfoText(string str, int param1, int param2)
