@@ -372,9 +372,9 @@ public class OwnerWeapon
 	{
 		eRare rank = (eRare)GetParamWeapon().GetParam( ParamWeapon.RARITY );
 		// The cap depends only on the weapon's rarity, not on its level.
-		int ratkue = ParamCommon.GetWeaponRankUpLimit( rank );
+		int limit = ParamCommon.GetWeaponRankUpLimit( rank );
 
-		return ratkue;
+		return limit;
 	}
 
 	/// <summary>
