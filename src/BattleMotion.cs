@@ -1106,9 +1106,9 @@ public class BattleMotion
                 unit.tateStep = EMotionStep.ATK_END;
             }
 
-            bool blion = ActionTimingHitDamage(unit);
+            bool bHit = ActionTimingHitDamage(unit);
 
-            if (blion)
+            if (bHit)
             {
                 if (unit.vsId != -1)
                 {
@@ -1841,7 +1841,7 @@ public class BattleMotion
 
     public bool ActionTimingHitDamage(BattleUnitInfo unit, List<int> target = null)
     {
-        bool blion = false;
+        bool bHit = false;
 
         for (int j = 0; j < m_actionSyncList.Count; j++)
         {
@@ -1859,17 +1859,17 @@ public class BattleMotion
                     // frame; clearing atkCalcFlag stops the attack handlers from calling this
                     // again on later frames.
                     m_calc.DamageCalc(unit, 11, unit.damageType, target, 0, true);
-                    blion = true;
+                    bHit = true;
                 }
             }
         }
 
-        return blion;
+        return bHit;
     }
 
     public bool ActionTimingHitChange(BattleUnitInfo unit, List<int> target = null)
     {
-        bool blion = false;
+        bool bHit = false;
 
         for (int j = 0; j < m_actionSyncList.Count; j++)
         {
@@ -1903,11 +1903,11 @@ public class BattleMotion
                         unit.GetSkillStatus(4).nAtkChangeFlag2 = true;
                     }
 
-                    blion = true;
+                    bHit = true;
                 }
             }
         }
 
-        return blion;
+        return bHit;
     }
 }
