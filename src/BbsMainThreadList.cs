@@ -438,11 +438,11 @@ public class BbsMainThreadList
             break;
 		}
 
-		bool t_use_capphon = true;
+		bool uic_flag = true;
 
 		if(m_CallBack != null)
 		{
-			m_CallBack.ContMain(t_use_capphon);
+			m_CallBack.ContMain(uic_flag);
 		}
 		
 		// チュートリアルの更新
