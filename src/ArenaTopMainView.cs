@@ -695,12 +695,12 @@ public class ArenaTopMainView {
 				break;
 		}
 
-		// The first menu is always passed as shown.
-		bool is_first_menu_acdisp = true;
+		// The UIC flag is always passed as on.
+		bool uic_flag = true;
 
 		// 共通
 		if ( m_CallBack != null ) {
-			m_CallBack.ContMain( is_first_menu_acdisp );
+			m_CallBack.ContMain( uic_flag );
 		}
 		// チュートリアル
 		if ( m_Tutorial != null ) {
