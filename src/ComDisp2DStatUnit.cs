@@ -551,7 +551,7 @@ public class ComDisp2DStatUnit
 
 		ViewBase2.eTouchState 		status			= ViewBase2.eTouchState.TOUCH_UP;
 		Unit2.eDISP					disp_unit_lock	= Unit2.eDISP.VISIBLE;
-		Unit2.eDISP					disp_unit_dozer	= Unit2.eDISP.VISIBLE;
+		Unit2.eDISP					disp_unit_model	= Unit2.eDISP.VISIBLE;
 		Button2.ePresetSE			se_none			= Button2.ePresetSE.NONE;
 
 		// 基本情報
@@ -576,7 +576,7 @@ public class ComDisp2DStatUnit
 
 		if( m_TutoFg )
 		{
-			disp_unit_dozer						= Unit2.eDISP.GLAYOUT;
+			disp_unit_model						= Unit2.eDISP.GLAYOUT;
 			btn_close.SetRefViewDisp( "comm_btn_close", Unit2.eDISP.GLAYOUT );
 		}
 
@@ -676,7 +676,7 @@ public class ComDisp2DStatUnit
 			),
 									status,
 									new Layout2TouchInfo.EventCallback( ContCbButtonWeaponModel ),
-									disp_unit_dozer,
+									disp_unit_model,
 									Button2.ePresetSE.NONE, false, true );
 
 		// This replaces the NONE preset SE given above with SE 7 on touch-up.
