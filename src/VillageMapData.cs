@@ -636,7 +636,7 @@ public class VillageMapData
         eBuildKind mine_kind;
         int group_no;
         int map_build;
-        int gifk = 0;
+        int group_count = 0;
         for (int yy = 0; yy < m_ArraySizeY; yy++)
         {
             for (int xx = 0; xx < m_ArraySizeX; xx++)
@@ -675,7 +675,7 @@ public class VillageMapData
                 {
                     m_Group[group_no].SetBuildData(mine_kind, xx, yy, map_build);
                     m_Group[group_no].SetGroupNo(group_no);
-                    gifk++;
+                    group_count++;
                 }
             }
         }
