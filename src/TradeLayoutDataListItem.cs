@@ -318,10 +318,10 @@ public class TradeLayoutDataListItem : IComDispLayoutDataInterface
 					}
 
 					//期限切れならWebAPIから一覧を再取得
-					const long kresh_dt = 00000000000000;
+					const long expire_dt = 00000000000000;
 					// The offer counts as expired once the difference is zero or below. Unknown
 					// times keep the 99999999 default and never reach this branch.
-					if (sa_dt > kresh_dt)
+					if (sa_dt > expire_dt)
 					{
 						if (work_tradelistitem.eventtype > 0)
 						{
