@@ -1295,8 +1295,8 @@ public class VillageEnhanceWepUpMain
         {
             if (m_SelTarget.DataType == ComSortData.eDataType.WEAPON)
             {
-                int pakLat = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
-                m_AssetLoadAegisEff = new ComAssetLoadAegisEffect( pakLat );
+                int spiritNo = ParamCommon.GetWeapon(m_SelTarget.m_WepMasterId).GetParam(ParamWeapon.SPIRIT_NO);
+                m_AssetLoadAegisEff = new ComAssetLoadAegisEffect( spiritNo );
                 m_StepSub++;
             }
         }
