@@ -368,9 +368,9 @@ public class OrganizeLayoutDataNewViewListItemSet : IComDispLayoutDataInterface
 			case LayoutScreen.ContMainState.DispNow:	// ディスプレイ中
 			{
 				MyTouchInfo myTouchInfo = new MyTouchInfo();
-				GameInput.eTouchType tasyncState = GameInput.GetTouchType(out myTouchInfo.x, out myTouchInfo.y);
+				GameInput.eTouchType touchType = GameInput.GetTouchType(out myTouchInfo.x, out myTouchInfo.y);
 
-				if(tasyncState == GameInput.eTouchType.INPUT_START)
+				if(touchType == GameInput.eTouchType.INPUT_START)
 				{
 					// 凸部ボタンの有効確認
 					if (m_DragSystem_Leader && m_WorkData.m_Change_Type < 0 &&
@@ -447,7 +447,7 @@ public class OrganizeLayoutDataNewViewListItemSet : IComDispLayoutDataInterface
 						m_WorkData.m_Change1_Offset_Y		= y_ofs;
 					}
 				}
-				else if(tasyncState == GameInput.eTouchType.INPUT_KEEP || tasyncState == GameInput.eTouchType.INPUT_NOW || tasyncState == GameInput.eTouchType.INPUT_DRG)
+				else if(touchType == GameInput.eTouchType.INPUT_KEEP || touchType == GameInput.eTouchType.INPUT_NOW || touchType == GameInput.eTouchType.INPUT_DRG)
 				{
 					//	凸部のドラッグ開始確認
 					if ((m_WorkData.m_Change2_A_PageIndex == m_OrganizeData_PageIndex) && (m_WorkData.m_Change2_A_Position == m_OrganizeData_Position) &&
