@@ -110,7 +110,7 @@ public class ComDisp2DSelUnitEvoMtrlOrder : ComDisp2DSelUnitPanelBase
 			m_UnitBase.UnitLayout.SetTextCtrlTextData("txt_evo_mtrl_use" , "" + use);
 			m_UnitBase.UnitLayout.SetTextCtrlTextData("txt_evo_mtrl_num" , "" + num);
 			
-			int imgNo = (int)paramItem.GetParam(ParamItem.ICON_NO);
+			int imgNo = paramItem.GetParam(ParamItem.ICON_NO);
 			
 			m_UnitIcon.SetItemNo(imgNo);
 		}

@@ -128,7 +128,7 @@ public class ComDisp2DSelUnitWepSoldOrder : ComDisp2DSelUnitPanelBase
 				// SEL_1..SEL_10 map by offset onto SET_01 onward, so SEL_4 gives workInt 3 and mark
 				// SET_01+3; both enums must keep these members consecutive and in the same order.
 				int workInt = (int)m_UnitData.SelectState-(int)ComSortData.eSelectState.SEL_1;
-				m_UnitBase.SetSelectMark((ComSelListWepSoldUnitLayout2.eSelectMarkId)(ComSelListWepSoldUnitLayout2.eSelectMarkId.SET_01 + workInt));
+				m_UnitBase.SetSelectMark(ComSelListWepSoldUnitLayout2.eSelectMarkId.SET_01 + workInt);
 				break;
 			default: m_UnitBase.SetSelectMark(ComSelListWepSoldUnitLayout2.eSelectMarkId.NONE);
 				break;

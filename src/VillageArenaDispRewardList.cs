@@ -306,7 +306,7 @@ public class VillageArenaDispRewardList
 			m_UnitBarRankList[i].CreateUnit(unit_id, i, unitBase.DrawLayer, true, m_TouchMgr);
 			if (m_UnitBarRankList[i].Enable)
 			{
-				m_UnitBarRankList[i].SetBaseType((ComArenaRewardListBarRankUnitLayout2.eBaseType)(ComArenaRewardListBarRankUnitLayout2.eBaseType.BRONZE + i), nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+				m_UnitBarRankList[i].SetBaseType(ComArenaRewardListBarRankUnitLayout2.eBaseType.BRONZE + i, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 				m_Screen.AddScrollUnit("scr_reward", unit_id, false);
 			}
 		}
