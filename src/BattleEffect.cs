@@ -240,8 +240,8 @@ public class BattleEffect {
 				// since the last puff with knockBackCount. That threshold rises by 3 after each
 				// puff, so puffs come less often the longer a knockback lasts. It goes back to 0
 				// once the knockback ends.
-				float x = (float)(((float) unit.x)*0.0056f);
-				float knockBackOld = (float)(((float) unit.knockBackOld)*0.0056f);
+				float x = ((float) unit.x)*0.0056f;
+				float knockBackOld = ((float) unit.knockBackOld)*0.0056f;
 				
 				if (System.Math.Abs(x*10.0f - knockBackOld*10.0f) >= unit.knockBackCount) {
 					EffectManager.CreateEffect(EFFECT_ID_SUNAKEMURI, unit.charModel.trans_root.position,unit.charModel.Body.Rotation);

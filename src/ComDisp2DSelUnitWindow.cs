@@ -1790,7 +1790,7 @@ public class ComDisp2DSelUnitWindow
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.ORG ) 		, 0 , 0 , 6 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.SKILL )		, 0 , 0 , 9 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.GET ) 		, 0 , 0 , 8 );
-		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , (int)0);
+		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , 0);
 
 		// Rows are copied into the preallocated m_SortDataList, whose UNIT_PANEL_MAX capacity
 		// bounds the count.
@@ -1852,7 +1852,7 @@ public class ComDisp2DSelUnitWindow
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.ORG )		, 0 , 0 , 6 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.SKILL )		, 0 , 0 , 9 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.GET ) 		, 0 , 0 , 8 );
-		m_DispSort.MakeDataList( ComSortWindow.eSortKind.ENHANCE_WEP_ITEM , null , (int)1 );
+		m_DispSort.MakeDataList( ComSortWindow.eSortKind.ENHANCE_WEP_ITEM , null , 1 );
 
 		m_SortDataListNum = m_DispSort.SortDataListNum;
 		for(int i = 0 ; i < m_SortDataListNum ; i ++)
@@ -1931,7 +1931,7 @@ public class ComDisp2DSelUnitWindow
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.ORG ) 		, 0 , 0 , 6 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.SKILL )		, 0 , 0 , 9 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.GET ) 		, 0 , 0 , 8 );
-		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , (int)0);
+		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , 0);
 
 		m_SortDataListNum = m_DispSort.SortDataListNum;
 		for(int i = 0 ; i < m_SortDataListNum ; i ++)
@@ -1993,7 +1993,7 @@ public class ComDisp2DSelUnitWindow
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.ORG )		, 0 , 0 , 6 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.SKILL )		, 0 , 0 , 9 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.GET ) 		, 0 , 0 , 8 );
-		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , (int)0);
+		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , 0);
 
 		m_SortDataListNum = m_DispSort.SortDataListNum;
 		for(int i = 0 ; i < m_SortDataListNum ; i ++)
@@ -2059,7 +2059,7 @@ public class ComDisp2DSelUnitWindow
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.ORG ) 		, 0 , 0 , 6 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.SKILL )		, 0 , 0 , 9 );
 		m_DispSort.AddSortItem(  ComMessage.GetText( ComMessage.eMesData.COMMON , (int)eSortMsgId.GET ) 		, 0 , 0 , 8 );
-		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , (int)0);
+		m_DispSort.MakeDataList( ComSortWindow.eSortKind.WEAPON , null , 0);
 
 		m_SortDataListNum = m_DispSort.SortDataListNum;
 		for(int i = 0 ; i < m_SortDataListNum ; i ++)

@@ -268,7 +268,7 @@ public class GachaNetGetGachaList : NetBase
 													// before the weapon read, so every featured weapon
 													// shows skill level 10. levelMax is again passed as
 													// both current and maximum level.
-													_attention["skillLevel1"] = ((int)10).ToString();
+													_attention["skillLevel1"] = 10.ToString();
 													// 武器の場合は残りの情報を再設定
 													_w_attention_item.m_Attention_Reward.Json_SetParam_Weapon(_attention, "levelMax", "levelMax"
 														, "weaponRank"

@@ -150,7 +150,7 @@ public class MailNetGetUnionUserList : NetBase
 					}
 					else
 					{
-						own_weapon.RankPoint = (int)0;
+						own_weapon.RankPoint = 0;
 					}
 
 					if (LayoutDataTool.Json_IsExistItem(flag_json, "weaponTotalExp"))
@@ -159,7 +159,7 @@ public class MailNetGetUnionUserList : NetBase
 					}
 					else
 					{
-						own_weapon.Exp = (int)0;
+						own_weapon.Exp = 0;
 					}
 
 					if (LayoutDataTool.Json_IsExistItem(flag_json, "charaLevel"))
@@ -177,7 +177,7 @@ public class MailNetGetUnionUserList : NetBase
 					}
 					else
 					{
-						own_chara.Exp = (int)0;
+						own_chara.Exp = 0;
 					}
 
 					own_chara.CharaId = -1;

@@ -324,7 +324,7 @@ public class VillageDispWeaponModel {
 		}
 
 		ComCommBtnBackUnitLayout2	backBtn = new ComCommBtnBackUnitLayout2(false, m_InfoView);
-		backBtn.CreateUnit( "back", (int)-1, Render2DManager.eLayer.BOT_CEN, false, m_TouchManager,
+		backBtn.CreateUnit( "back", -1, Render2DManager.eLayer.BOT_CEN, false, m_TouchManager,
 						    new Layout2TouchInfo.EventCallback( CallbackMenuButton ) );
 
 		// The back button is placed under the layout's back-button view so it moves and draws with
@@ -366,7 +366,7 @@ public class VillageDispWeaponModel {
 		if (m_ParamWeapon == null){
 			return(true);
 		}
-		model_index = ((ParamWeapon)m_ParamWeapon).GetParam( ParamWeapon.SPIRIT_NO);
+		model_index = m_ParamWeapon.GetParam( ParamWeapon.SPIRIT_NO);
 		// An emblem id of zero or below means no spirit model; slot 0 is SPIRIT in eModelType.
 		if( model_index <= 0 ) {
 			m_Model[0] = null;
@@ -413,10 +413,10 @@ public class VillageDispWeaponModel {
 
 		// 武器ロード
 		if( m_MainStep == eMainStep.LOAD_WEAPON1 ){
-			model_index = ((ParamWeapon)m_ParamWeapon).GetParam( ParamWeapon.MODEL_MAIN_NO);
+			model_index = m_ParamWeapon.GetParam( ParamWeapon.MODEL_MAIN_NO);
 			model_type_index = 1;
 		}else{
-			model_index = ((ParamWeapon)m_ParamWeapon).GetParam( ParamWeapon.MODEL_SUB_NO);
+			model_index = m_ParamWeapon.GetParam( ParamWeapon.MODEL_SUB_NO);
 			model_type_index = 2;
 		}
 		// Unlike the spirit check, zero is accepted here; only a negative id skips the weapon

@@ -26,9 +26,9 @@ public class VillageDispWeaponRepoAdd {
   }
 
   ~VillageDispWeaponRepoAdd() {
-    this.m_NetItemUse = (ComNetReqItemUse) null;
-    this.m_NetGetUserData = (ComNetGetUserDataAll) null;
-    this.m_UserData = (UserData) null;
+    this.m_NetItemUse = null;
+    this.m_NetGetUserData = null;
+    this.m_UserData = null;
   }
 
   public void InitStart() {
@@ -40,16 +40,16 @@ public class VillageDispWeaponRepoAdd {
     string empty = string.Empty;
     if (ComUser.ManageData.m_WeaponRepositoryAddMagStone > ComUser.MagStoneRest)
       ComDisp2DMain.Window.SetComSItemWindowDispReq1(itemId, 285, new object[4] {
-        (object) name,
-        (object) oldvalue,
-        (object) empty,
-        (object) name
+        name,
+        oldvalue,
+        empty,
+        name
       });
     else
       ComDisp2DMain.Window.SetComSItemWindowDispReq2(itemId, 283, new object[3] {
-        (object) name,
-        (object) oldvalue,
-        (object) empty
+        name,
+        oldvalue,
+        empty
       });
     // Item type sent to the server by ContAccessUseItem.
     this.m_ItemType = 1;
@@ -68,8 +68,8 @@ public class VillageDispWeaponRepoAdd {
   private void ContAccessUseItem() {
     if (this.m_CntMainStep == 0)
       this.m_NetItemUse.Request(new object[2] {
-        (object) -1,
-        (object) this.m_ItemType
+        -1,
+        this.m_ItemType
       });
     if (this.m_NetItemUse.ChkSuccess())
       this.m_MainStepReq = this.m_MainStep + 1;
@@ -89,8 +89,8 @@ public class VillageDispWeaponRepoAdd {
   private void ContAccessUserData() {
     if (this.m_CntMainStep == 0)
       this.m_NetGetUserData.Request(new object[2] {
-        (object) this.m_UserData,
-        (object) ComUser.UserId
+        this.m_UserData,
+        ComUser.UserId
       });
     if (this.m_NetGetUserData.ChkSuccess()) {
       ComUser.GetUserData(this.m_UserData);

@@ -235,13 +235,13 @@ public class VillageEnhanceDispMainMenu {
       // Each unit is attached to a named anchor inside the mask unit, so it moves and shows with
       // the mask.
       if (comCommBtnBackUnitLayout2.Enable)
-        comCommBtnBackUnitLayout2.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_back");
+        comCommBtnBackUnitLayout2.AddToUnit(this.m_UnitMask, "atp_back");
       this.m_UnitFunds = new ComCommDispFundsUnitLayout2(true, this.m_Screen);
       this.m_UnitFunds.CreateUnit(UNIT_FUNDS, -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
       if (this.m_UnitFunds.Enable) {
         this.m_UnitFunds.SetPlusDisp(nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE);
         this.m_UnitFunds.SetNum(0, false);
-        this.m_UnitFunds.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_mtrl");
+        this.m_UnitFunds.AddToUnit(this.m_UnitMask, "atp_mtrl");
       }
       this.m_UnitMStone = new ComCommDispStoneUnitLayout2(true, this.m_Screen);
       this.m_UnitMStone.CreateUnit(UNIT_STONE, -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
@@ -249,7 +249,7 @@ public class VillageEnhanceDispMainMenu {
         this.m_UnitMStone.SetIconType(ComCommDispStoneUnitLayout2.eIconType.STONE);
         this.m_UnitMStone.SetPlusDisp(nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE);
         this.m_UnitMStone.SetNum(0, false);
-        this.m_UnitMStone.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_funds");
+        this.m_UnitMStone.AddToUnit(this.m_UnitMask, "atp_funds");
       }
       this.m_UnitBStone = new ComCommDispStoneUnitLayout2(true, this.m_Screen);
       this.m_UnitBStone.CreateUnit(UNIT_MTRL, -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
@@ -257,7 +257,7 @@ public class VillageEnhanceDispMainMenu {
         this.m_UnitBStone.SetIconType(ComCommDispStoneUnitLayout2.eIconType.BLACK);
         this.m_UnitBStone.SetPlusDisp(nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE);
         this.m_UnitBStone.SetNum(0, false);
-        this.m_UnitBStone.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_stone");
+        this.m_UnitBStone.AddToUnit(this.m_UnitMask, "atp_stone");
       }
       this.m_UnitMask.ResetDisp(ComEnhanceMaskUnitLayout2.eDispType.ENHANCE_TOP);
     }
@@ -275,7 +275,7 @@ public class VillageEnhanceDispMainMenu {
   private void StepExit() {
     if (this.m_Screen != null) {
       this.m_Screen.Release();
-      this.m_Screen = (nsComDisp2DScreen.Disp2DScreen2) null;
+      this.m_Screen = null;
     }
 
     this.m_UnitMStone = null;

@@ -135,16 +135,16 @@ public class VillageEnhanceWepSoldDispMenu
     /// </summary>
     public void ContChangeScene()
     {
-      this.m_ComRefItemUnitLayout2 = (ComReferenceItemUnitLayout2) null;
-      this.m_DataReferenceItem = (DataReferenceItem) null;
-      this.m_PanelList = (ComDisp2DSelUnitWepSoldOrder[]) null;
-      this.m_UnitMStone = (ComCommDispStoneUnitLayout2) null;
-      this.m_UnitBStone = (ComCommDispStoneUnitLayout2) null;
-      this.m_UnitFunds = (ComCommDispFundsUnitLayout2) null;
-      this.m_UnitMask = (ComEnhanceMaskUnitLayout2) null;
-      this.m_UnitBase = (ComEnhanceBaseUnitLayout2) null;
-      this.m_Screen = (Disp2DScreen2) null;
-      this.m_TouchMgr = (Layout2TouchManager) null;
+      this.m_ComRefItemUnitLayout2 = null;
+      this.m_DataReferenceItem = null;
+      this.m_PanelList = null;
+      this.m_UnitMStone = null;
+      this.m_UnitBStone = null;
+      this.m_UnitFunds = null;
+      this.m_UnitMask = null;
+      this.m_UnitBase = null;
+      this.m_Screen = null;
+      this.m_TouchMgr = null;
     }
 
     /// <summary>
@@ -238,20 +238,20 @@ public class VillageEnhanceWepSoldDispMenu
       this.m_UnitMask = new ComEnhanceMaskUnitLayout2(true, this.m_Screen);
       // The mask is drawn one layer above the base. The back button, funds and both stone displays
       // use the mask's draw layer and are attached to the mask, so they are drawn with it.
-      this.m_UnitMask.CreateUnit("unit_mask", -1, (Render2DManager.eLayer) (this.m_Layer + 1), true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
+      this.m_UnitMask.CreateUnit("unit_mask", -1, this.m_Layer + 1, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
       if (this.m_UnitMask.Enable)
       {
         ComCommBtnBackUnitLayout2 commBtnBackUnitLayout2 = new ComCommBtnBackUnitLayout2(true, this.m_Screen);
         commBtnBackUnitLayout2.CreateUnit("unit_back", -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
         if (commBtnBackUnitLayout2.Enable)
-          commBtnBackUnitLayout2.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_back");
+          commBtnBackUnitLayout2.AddToUnit(this.m_UnitMask, "atp_back");
         this.m_UnitFunds = new ComCommDispFundsUnitLayout2(true, this.m_Screen);
         this.m_UnitFunds.CreateUnit("unit_funds", -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
         if (this.m_UnitFunds.Enable)
         {
           this.m_UnitFunds.SetPlusDisp(UnitLayout2.eDISP.INVISIBLE);
           this.m_UnitFunds.SetNum(0, false);
-          this.m_UnitFunds.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_mtrl");
+          this.m_UnitFunds.AddToUnit(this.m_UnitMask, "atp_mtrl");
         }
         this.m_UnitMStone = new ComCommDispStoneUnitLayout2(true, this.m_Screen);
         this.m_UnitMStone.CreateUnit("unit_stone", -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
@@ -260,7 +260,7 @@ public class VillageEnhanceWepSoldDispMenu
           this.m_UnitMStone.SetIconType(ComCommDispStoneUnitLayout2.eIconType.STONE);
           this.m_UnitMStone.SetPlusDisp(UnitLayout2.eDISP.INVISIBLE);
           this.m_UnitMStone.SetNum(0, false);
-          this.m_UnitMStone.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_funds");
+          this.m_UnitMStone.AddToUnit(this.m_UnitMask, "atp_funds");
         }
         this.m_UnitBStone = new ComCommDispStoneUnitLayout2(true, this.m_Screen);
         this.m_UnitBStone.CreateUnit("unit_mtrl", -1, this.m_UnitMask.DrawLayer, true, this.m_TouchMgr, new Layout2TouchInfo.EventCallback(this.CallbackMenuButton));
@@ -269,7 +269,7 @@ public class VillageEnhanceWepSoldDispMenu
           this.m_UnitBStone.SetIconType(ComCommDispStoneUnitLayout2.eIconType.BLACK);
           this.m_UnitBStone.SetPlusDisp(UnitLayout2.eDISP.INVISIBLE);
           this.m_UnitBStone.SetNum(0, false);
-          this.m_UnitBStone.AddToUnit((ComBaseUnitLayout2) this.m_UnitMask, "atp_stone");
+          this.m_UnitBStone.AddToUnit(this.m_UnitMask, "atp_stone");
         }
         this.m_UnitMask.ResetDisp(ComEnhanceMaskUnitLayout2.eDispType.ENHANCE_SOLD);
       }
@@ -290,7 +290,7 @@ public class VillageEnhanceWepSoldDispMenu
       }
       // This is the highest layer in use, the mask's layer above m_Layer. For example, with
       // m_Layer 5 the value is 6.
-      this.m_LayerMax = (Render2DManager.eLayer) (this.m_Layer + 1);
+      this.m_LayerMax = this.m_Layer + 1;
       this.m_Enable = true;
       // InitStart calls this directly, so the menu is built in the same call. The switch to IDLE
       // is only a request and takes effect on the next ContMain.
@@ -302,13 +302,13 @@ public class VillageEnhanceWepSoldDispMenu
       if (this.m_Screen != null)
       {
         this.m_Screen.Release();
-        this.m_Screen = (Disp2DScreen2) null;
+        this.m_Screen = null;
       }
-      this.m_PanelList = (ComDisp2DSelUnitWepSoldOrder[]) null;
-      this.m_UnitMStone = (ComCommDispStoneUnitLayout2) null;
-      this.m_UnitBStone = (ComCommDispStoneUnitLayout2) null;
-      this.m_UnitFunds = (ComCommDispFundsUnitLayout2) null;
-      this.m_UnitMask = (ComEnhanceMaskUnitLayout2) null;
+      this.m_PanelList = null;
+      this.m_UnitMStone = null;
+      this.m_UnitBStone = null;
+      this.m_UnitFunds = null;
+      this.m_UnitMask = null;
       this.m_Step = VillageEnhanceWepSoldDispMenu.eSTEP.NONE;
       this.m_StepReq = VillageEnhanceWepSoldDispMenu.eSTEP.NONE;
       this.m_StepCnt = -1;
@@ -429,9 +429,9 @@ public class VillageEnhanceWepSoldDispMenu
         {
           if (list[index] != null && list[index].DataType != ComSortData.eDataType.NONE)
           {
-            comSortUnitData.SetData((ComSortData) list[index]);
+            comSortUnitData.SetData(list[index]);
             comSortUnitData.ListNo = index;
-            this.m_PanelList[index].SetData((ComSortData) comSortUnitData, false, true, 0);
+            this.m_PanelList[index].SetData(comSortUnitData, false, true, 0);
             this.m_PanelList[index].RootView.SetDisp(true);
             ++num;
           }

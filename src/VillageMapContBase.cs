@@ -966,7 +966,7 @@ public class VillageMapContBase
 			{
 				for (knd_max = n3 - 1; knd_max > 0; knd_max--)
 				{
-					if (MapFacBuildNum.m_FacBuildMax[n, knd_max] <= (int)0)
+					if (MapFacBuildNum.m_FacBuildMax[n, knd_max] <= 0)
 					{
 						continue;
 					}

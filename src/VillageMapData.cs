@@ -622,8 +622,8 @@ public class VillageMapData
             for (int xx = 0; xx < m_ArraySizeX; xx++)
             {
                 m_Parts.SetGroupNo(yy, xx, -1);
-                m_Parts.SetBuildSizeX(yy, xx, (int)1);
-                m_Parts.SetBuildSizeY(yy, xx, (int)1);
+                m_Parts.SetBuildSizeX(yy, xx, 1);
+                m_Parts.SetBuildSizeY(yy, xx, 1);
                 m_Parts.SetBuildSizeNo(yy, xx, -1);
             }
         }

@@ -774,7 +774,7 @@ public class VillageMapDisp2DMain {
 		const int BUILD_LVUP_EXCL_NUM = 50;
 		
 		for ( i = 0; i < BUILD_LVUP_EXCL_NUM; ++i ) {
-			SetupCommonNoticeAnime(bv, (eExclamationAnime)(eExclamationAnime.LVUP + i), 3, "common_mark_notice_const_" + (i+1).ToString("d2"), eIcon.LVUP, false );
+			SetupCommonNoticeAnime(bv, eExclamationAnime.LVUP + i, 3, "common_mark_notice_const_" + (i+1).ToString("d2"), eIcon.LVUP, false );
 		}
 		SetupCommonNoticeAnime(bv, eExclamationAnime.INN, 4, "common_mark_notice_l_3d_01", eIcon.GOLD, false );
 		SetupCommonNoticeAnime(bv, eExclamationAnime.BOMB, 2, "common_mark_notice_l_3d_02", eIcon.BOMBDRA, false );
