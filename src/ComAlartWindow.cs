@@ -236,9 +236,9 @@ public static class ComAlartWindow
 			UnitLayout2 unit = m_UnitBase.UnitLayout;
 			m_UnitBase.SetRefViewDisp(ComWinAlertDefine.ID_GRP_ITEM, UnitLayout2.eDISP.VISIBLE);
 			unit.SetImageCtrlNo(ComWinAlertDefine.ID_IMG_ITEM_ICON, data.RewardImageNo);
-			unit.SetTextCtrlTextData(ComWinAlertDefine.ID_TXT_ITEM_NAME, ComMessage.GetText(ComMessage.eMesData.COMMON, over ? 1667 : 1666, data.RewardName));
-			unit.SetTextCtrlTextData(ComWinAlertDefine.ID_TXT_ITEM_NOTATION, (data.RewardCount >= 0) ? ComMessage.GetText(ComMessage.eMesData.COMMON, over ? 1665 : 1664, data.RewardCount) : string.Empty);
-			unit.SetTextCtrlTextData(ComWinAlertDefine.ID_TXT_ITEM_GUIDE, over ? ComMessage.GetText(ComMessage.eMesData.COMMON, 1669) : string.Empty);
+			unit.SetTextCtrlTextData(ComWinAlertDefine.ID_TXT_ITEM_NAME, ComMessage.GetText(ComMessage.eMesData.COMMON, over ? MessageLabelCommon.common_ComAlartWindow007 : MessageLabelCommon.common_ComAlartWindow006, data.RewardName));
+			unit.SetTextCtrlTextData(ComWinAlertDefine.ID_TXT_ITEM_NOTATION, (data.RewardCount >= 0) ? ComMessage.GetText(ComMessage.eMesData.COMMON, over ? MessageLabelCommon.common_ComAlartWindow005 : MessageLabelCommon.common_ComAlartWindow004, data.RewardCount) : string.Empty);
+			unit.SetTextCtrlTextData(ComWinAlertDefine.ID_TXT_ITEM_GUIDE, over ? ComMessage.GetText(ComMessage.eMesData.COMMON, MessageLabelCommon.common_ComAlartWindow009) : string.Empty);
 			if(model_disp && data.IsRewardWeapon())
 			{
 				m_ModelReward = data;

@@ -55,10 +55,10 @@ public static class ComResources
 			if( chara.EquipWeaponId >= 0 ){
 				OwnerWeapon weapon = ComUser.GetWeaponIdToOwnerWeapon( chara.EquipWeaponId );
 				if( weapon != null ){
-					kind = ParamCommon.GetWeapon( weapon.WeaponNo ).GetParam( 2 );
+					kind = ParamCommon.GetWeapon( weapon.WeaponNo ).GetParam( ParamWeapon.KIND );
 				}
 			}
-			int model_no = ParamCommon.GetCharaBodyOffset( kind, chara.GetParamChara().GetParam( 8 ) );
+			int model_no = ParamCommon.GetCharaBodyOffset( kind, chara.GetParamChara().GetParam( ParamChara.CHARA_UNIQUE_ID ) );
 			if( model_no >= 0 && !m_ModelList.Contains( model_no ) ){
 				m_ModelList.Add( model_no );
 			}

@@ -314,7 +314,7 @@ public class ComSelListMaskUnitLayout2 : ComBaseUnitLayout2
 		if( !Enable ) return;
 		
 		SetRefViewDisp( ID_GRP_ARENA, UnitLayout2.eDISP.VISIBLE );
-		UnitLayout.SetTextCtrlTextData( ID_TXT_RANK, ( rankNo > 0 ) ? ComMessage.GetText( ComMessage.eMesData.COMMON, 1458, rankNo ) : ComMessage.GetText( ComMessage.eMesData.COMMON, 1459 ) );
+		UnitLayout.SetTextCtrlTextData( ID_TXT_RANK, ( rankNo > 0 ) ? ComMessage.GetText( ComMessage.eMesData.COMMON, MessageLabelCommon.common_Arena017, rankNo ) : ComMessage.GetText( ComMessage.eMesData.COMMON, MessageLabelCommon.common_Arena018 ) );
 		if( rankCategory <= 0 )
 		{
 			SetRefViewDisp( ID_IMG_RANK_ICON, UnitLayout2.eDISP.INVISIBLE );

@@ -22,7 +22,7 @@ public static class ComVoice
 	/// <summary>読み込み済みの精霊のモデルのアセットバンドルからボイスを登録する</summary>
 	public static void ContAssetSpiritVoiceLoad2( int spirit_no )
 	{
-		int vid = ParamCommon.GetSpirit( spirit_no ).GetParam( 2 );
+		int vid = ParamCommon.GetSpirit( spirit_no ).GetParam( ParamSpirit.VOICE_NO );
 		if( m_VoiceName == null || vid <= 0 || vid >= m_VoiceName.Length || m_VoiceName[vid] != null ){
 			return;
 		}

@@ -471,8 +471,8 @@ public class UnionDispSearchUnion :
 					eStep.REQ_NAMESEARCH_CANCEL,
 					string.Empty,
 					10,
-					new Label_Id_And_Args(644, null),
-					new Label_Id_And_Args(656, null),
+					new Label_Id_And_Args(MessageLabelCommon.common_Union042, null),
+					new Label_Id_And_Args(MessageLabelCommon.common_Union054, null),
 					Render2DManager.eLayer.TOP,
 					null
 				);
@@ -491,7 +491,7 @@ public class UnionDispSearchUnion :
 					eStep.REQ_NOTFOUND_END,
 					null,
 					// 見つからなかった
-					new Label_Id_And_Args(513, null),
+					new Label_Id_And_Args(MessageLabelCommon.common_Search004, null),
 					Render2DManager.eLayer.TOP,
 					new CallBackSoundData(ComSound.eSeList.WINDOW_LACK)
 				);

@@ -407,7 +407,7 @@ public class VillageDevelopMain {
 			}
 
 			// 拡張したら次はアイテムリストへ.
-			if(ComTutorial.ChkTutoId( 14 ) == false){
+			if(ComTutorial.ChkTutoId( eTutorialId.TUTO_14 ) == false){
 				StepReq = eStep.ACCESS_TUTORIAL;
 			}else{
 				StepReq = eStep.ACCESS_ITEM_LIST;
@@ -512,7 +512,7 @@ public class VillageDevelopMain {
 	// 拡張チュートリアルのクリア通信.
 	//--------------------------------------------------------
 	private void ContAccessTutorial(){
-		if(ComTutorial.ContAccessSetTutoClear(14) )
+		if(ComTutorial.ContAccessSetTutoClear(eTutorialId.TUTO_14) )
 		{
 			StepReq = eStep.ACCESS_ITEM_LIST;
 		}
