@@ -121,7 +121,7 @@ public class BattleCharModel
 	{
 		GameObject obj = ResLoad.ResourcesLoad( path ) as GameObject;
 		Model model = Model.Create( ( obj != null ) ? obj : new GameObject( label ), label );
-		model.Layer = 16;
+		model.Layer = (int)eLayer.LAYER_3D_MAIN;
 		model.Enable = false;
 		return model;
 	}

@@ -121,7 +121,7 @@ public class BattleData
 	{
 		Model model = Model.Create( GetPrefab( prefab ), label );
 		model.Enable = true;
-		model.Layer = 16;
+		model.Layer = (int)eLayer.LAYER_3D_MAIN;
 		return model;
 	}
 

@@ -61,7 +61,7 @@ public class BattleDirCont
 			}
 			GameObject prefab = AssetBundleData.InitData( AssetBundleDef.eKind.MOD_SPIRIT, spirit_no[i] ) as GameObject;
 			m_ModelSpirit[p] = Model.Create( ( prefab != null ) ? prefab : new GameObject( "spirit" ), "spirit" );
-			m_ModelSpirit[p].Layer = 16;
+			m_ModelSpirit[p].Layer = (int)eLayer.LAYER_3D_MAIN;
 			m_ModelSpirit[p].Enable = false;
 			m_SpiritNo[p] = spirit_no[i];
 		}

@@ -187,7 +187,7 @@ public class ComSelListMaskUnitLayout2 : ComBaseUnitLayout2
 	private static void InitGaugeSwf( SwfView2 view )
 	{
 		SpriteAnime anime = new SpriteAnime();
-		anime.SetAnime( 0, common_unit_anm_data.AnmList, 12 );
+		anime.SetAnime( 0, common_unit_anm_data.AnmList, (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_COMMON_UNIT_SWF_PACK );
 		anime.UseAnimeMatrix = true;
 		anime.Stop();
 		view.Sprite = anime;

@@ -893,7 +893,7 @@ public static class VillageFaciDispParam
         int ret = -1;
 
         // The scan runs while rows match the target level and the index stays inside the table.
-        for (; index >= 0 && index < VillageDefine.m_FacSkillParam.Length / 8 && VillageDefine.m_FacSkillParam[index, 2] == level; index++ ) {
+        for (; index >= 0 && index < VillageDefine.m_FacSkillParam.Length / (int)VillageDefine.eFacSkillItem.NUM && VillageDefine.m_FacSkillParam[index, 2] == level; index++ ) {
             int pos = item_id_list.IndexOf( VillageDefine.m_FacSkillParam[ index, 4 ] );
 
             // A match is an item that appears at both levels with a different skill level. The
