@@ -419,19 +419,19 @@ static class BattleDefine
     //キャラクター個別ワーク
     public static CommonData[] S_CHARA_DATA = new CommonData[]{
 		//"Wrong"
-		new CommonData((float)(0.076f),	"cb_03"		,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.076f,	"cb_03"		,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"Fly"
-		new CommonData((float)(0.1245f),	"cb_02"	,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.1245f,	"cb_02"	,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"Road"
-		new CommonData((float)(0.053500004f),	"cb_01"	,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.053500004f,	"cb_01"	,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"Dragon"
-		new CommonData((float)(0.093f),	"cb_06"		,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.093f,	"cb_06"		,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"Boss"
-		new CommonData((float)(0),	null,	0.0f,	Vector3.zero, 0.0f , 0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0,	null,	0.0f,	Vector3.zero, 0.0f , 0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"Friend"
-		new CommonData((float)(0.09133334f),	"cb_04"	,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.09133334f,	"cb_04"	,	0.0f	,	Vector3.zero	,	0.0f ,	0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"Platoon"
-		new CommonData((float)(0),	null,	0.0f,	Vector3.zero, 0.0f , 0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0,	null,	0.0f,	Vector3.zero, 0.0f , 0, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 	};
 
 	/// <summary>
@@ -441,90 +441,90 @@ static class BattleDefine
 	/// </summary>
 	public static CommonData[] S_MONSTER_DATA = new CommonData[]{
 		//"0:Error"
-		new CommonData((float)(0.000f),	null,	0.0f		,	(new Vector3( 0, 0, 0 ))	,	0.0f , 1.2f, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.000f,	null,	0.0f		,	(new Vector3( 0, 0, 0 ))	,	0.0f , 1.2f, 0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"1:ヒヨコ"
-		new CommonData((float)(0.000f),	null,	1.5f		,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 341, 374), 271 ),
+		new CommonData(0.000f,	null,	1.5f		,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 341, 374), 271 ),
 		//"2:モヒカンヒヨコ"
-		new CommonData((float)(0.000f),	null,	1.5f		,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 341, 374), 271 ),
+		new CommonData(0.000f,	null,	1.5f		,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 341, 374), 271 ),
 		//"3:猿"
-		new CommonData((float)(0.048214287f),"em_09"	,	2.6f		, (new Vector3( 0, 0, 0 ))	,	-1.0f, 3.8f, 300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 114 ),
+		new CommonData(0.048214287f,"em_09"	,	2.6f		, (new Vector3( 0, 0, 0 ))	,	-1.0f, 3.8f, 300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 114 ),
 		//"4:ドラゴン"
-		new CommonData((float)(0.000f),	null,	0.0f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1,  0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.000f,	null,	0.0f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1,  0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"5:リーゼント"
-		new CommonData((float)(0.1171875f),	"em_10",	1.9f	,	(new Vector3( 0, 0, 0 ))	,	-1.0f,  4.0f,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 130 ),
+		new CommonData(0.1171875f,	"em_10",	1.9f	,	(new Vector3( 0, 0, 0 ))	,	-1.0f,  4.0f,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 130 ),
 		//"6:ワーム"
-		new CommonData((float)(0.042f),	"em_11"	,	2.1f,	(new Vector3( 0.0f, 0.5f, 0.0f ))	,	0.0f,  4.2f,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 170 ),
+		new CommonData(0.042f,	"em_11"	,	2.1f,	(new Vector3( 0.0f, 0.5f, 0.0f ))	,	0.0f,  4.2f,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 170 ),
 		//"7:イノシシ"
-		new CommonData((float)(0.044999998f),	"em_02"	,	1.1f	,	(new Vector3( 0, 0, 0 ))	,	0.2f,  1f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 73 ),
+		new CommonData(0.044999998f,	"em_02"	,	1.1f	,	(new Vector3( 0, 0, 0 ))	,	0.2f,  1f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 73 ),
 		//"8:聖戦者"
-		new CommonData((float)(0.140f),	"em_08"	,	1.8f	,	(new Vector3( 0, 0.1f, 0 ))	,	-0.2f,  2.3f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 110 ),
+		new CommonData(0.140f,	"em_08"	,	1.8f	,	(new Vector3( 0, 0.1f, 0 ))	,	-0.2f,  2.3f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 110 ),
 		//"9:ハチ"
-		new CommonData((float)(0.250f),	"em_12"		,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	-0.2f,  1f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 174 ),
+		new CommonData(0.250f,	"em_12"		,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	-0.2f,  1f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 174 ),
 		//"10:鶏"
-		new CommonData((float)(0.150f),	"em_13"	,	1.2f	,	(new Vector3( 0, 0, 0 ))	,	-0.1f, 1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 183 ),
+		new CommonData(0.150f,	"em_13"	,	1.2f	,	(new Vector3( 0, 0, 0 ))	,	-0.1f, 1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 183 ),
 		//"11:狼"
-		new CommonData((float)(0.000f),	null,	0.0f	,	(new Vector3( 0, 0, 0 ))	,	0.0f,  1.0f,  0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
+		new CommonData(0.000f,	null,	0.0f	,	(new Vector3( 0, 0, 0 ))	,	0.0f,  1.0f,  0, new SyokuEffectType(0, 0, 0, 0, 0, 0, 0, 0), 0 ),
 		//"12:たわし"
-		new CommonData((float)(0.12705883f),"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
+		new CommonData(0.12705883f,"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
 		//"13:サソリ"
-		new CommonData((float)(0.1f),	"em_24"	,	1.1f	,	(new Vector3( 0, 0, -0.4f ))	,	 0.2f,  1.6f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 188 ),
+		new CommonData(0.1f,	"em_24"	,	1.1f	,	(new Vector3( 0, 0, -0.4f ))	,	 0.2f,  1.6f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 188 ),
         //"14:くも"
-		new CommonData((float)(0.100f),	"em_03"	,	2.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f, 2.0f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 90 ),
+		new CommonData(0.100f,	"em_03"	,	2.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f, 2.0f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 90 ),
 		//"15:乱菊"
-		new CommonData((float)(0.048214287f),	"em_42"	,	2.4f	,	(new Vector3( -0.3f, 0.3f, 0 ))	,	-0.6f,  3.8f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 189 ),
+		new CommonData(0.048214287f,	"em_42"	,	2.4f	,	(new Vector3( -0.3f, 0.3f, 0 ))	,	-0.6f,  3.8f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 189 ),
 		//"16:リーゼント2"
-		new CommonData((float)(0.1171875f),	"em_43",	1.9f	,	(new Vector3( 0, 0, 0 ))	,	-1.0f,  4.0f,  100, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 230 ),
+		new CommonData(0.1171875f,	"em_43",	1.9f	,	(new Vector3( 0, 0, 0 ))	,	-1.0f,  4.0f,  100, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 230 ),
 		//"17:ワーム2"
-		new CommonData((float)(0.084f),	"em_44"	,	2.1f,	(new Vector3( 0.0f, 0.0f, -0.5f ))	,	0.0f,  4.2f,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 250 ),
+		new CommonData(0.084f,	"em_44"	,	2.1f,	(new Vector3( 0.0f, 0.0f, -0.5f ))	,	0.0f,  4.2f,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 250 ),
 		//"18:聖戦者2"
-		new CommonData((float)(0.200f),	"em_45"	,	2.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f, 2.0f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 259 ),
+		new CommonData(0.200f,	"em_45"	,	2.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f, 2.0f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 259 ),
 		//"19:聖戦者3"
-		new CommonData((float)(0.048214287f),	"em_46"	,	2.6f	,	(new Vector3( 0, 0, 0 ))	,	-0.3f, 3.8f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 265 ),
+		new CommonData(0.048214287f,	"em_46"	,	2.6f	,	(new Vector3( 0, 0, 0 ))	,	-0.3f, 3.8f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 265 ),
 		//"20:鶏2"
-		new CommonData((float)(0.420f),	"em_47"	,	1.8f	,	(new Vector3( 0, 0, 0 ))	,	-0.8f,  4.5f,  300, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 266 ),
+		new CommonData(0.420f,	"em_47"	,	1.8f	,	(new Vector3( 0, 0, 0 ))	,	-0.8f,  4.5f,  300, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 266 ),
         //"21:ヒヨコ2"
-		new CommonData((float)(0.000f),	"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 271 ),
+		new CommonData(0.000f,	"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 271 ),
 		//"22:サル"
-		new CommonData((float)(0.000f),	"em_00"	,	1.7f	,	(new Vector3( 0.0f, 0.2f, 0 ))	,	 0.0f,  1.0f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 0 ),
+		new CommonData(0.000f,	"em_00"	,	1.7f	,	(new Vector3( 0.0f, 0.2f, 0 ))	,	 0.0f,  1.0f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 0 ),
 		//"23:スパーファルコン"
-		new CommonData((float)(0.3446154f),	"em_48"	,	1.4f	,	(new Vector3( 0, 0.3f, 0 ))	,	 0.0f,  1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
+		new CommonData(0.3446154f,	"em_48"	,	1.4f	,	(new Vector3( 0, 0.3f, 0 ))	,	 0.0f,  1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
 		//"24:ファルコン"
-		new CommonData((float)(0.3446154f),	"em_49"	,	1.4f	,	(new Vector3( 0, 0.3f, 0 ))	,	 0.0f,  1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
+		new CommonData(0.3446154f,	"em_49"	,	1.4f	,	(new Vector3( 0, 0.3f, 0 ))	,	 0.0f,  1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
 		//"25:ファルコン2"
-		new CommonData((float)(0.3446154f),	"em_50"	,	1.4f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
+		new CommonData(0.3446154f,	"em_50"	,	1.4f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1.7f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
 		//"26:フロッピー"
-		new CommonData((float)(0.055999998f),	"em_51"	,	1.3f	,	(new Vector3( 0, 0.84f, 2.11f ))	,	 0.6f,  1.05f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 268 ),
+		new CommonData(0.055999998f,	"em_51"	,	1.3f	,	(new Vector3( 0, 0.84f, 2.11f ))	,	 0.6f,  1.05f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 268 ),
 		//"27"
-		new CommonData((float)(0.026133332f),	"em_52"	,	2.2f	,	(new Vector3( -1.8f, 0, 0 ))	,	-0.6f,  8,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 269 ),
+		new CommonData(0.026133332f,	"em_52"	,	2.2f	,	(new Vector3( -1.8f, 0, 0 ))	,	-0.6f,  8,  300, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 269 ),
 		//"28:クワガタ"
-		new CommonData((float)(0.1176f),	"em_53"	,	1.0f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 270 ),
+		new CommonData(0.1176f,	"em_53"	,	1.0f	,	(new Vector3( 0, 0, 0 ))	,	 0.0f,  1,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 270 ),
 		//"29:フロッピー2"
-		new CommonData((float)(0.074666664f),	"em_51"	,	1.7f	,	(new Vector3( 0, 0.86f, 1.19f ))	,	 0.6f,  1.4f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 268 ),
+		new CommonData(0.074666664f,	"em_51"	,	1.7f	,	(new Vector3( 0, 0.86f, 1.19f ))	,	 0.6f,  1.4f,  0, new SyokuEffectType(0, 150, 316, 332, 335, 338, 341, 347), 268 ),
 		//"30:ファルコン3"
-		new CommonData((float)(0.43076923f),	"em_48"	,	1.4f	,	(new Vector3( 0, 0.56f, -0.01f ))	,	 0.0f,  2.5500002f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
+		new CommonData(0.43076923f,	"em_48"	,	1.4f	,	(new Vector3( 0, 0.56f, -0.01f ))	,	 0.0f,  2.5500002f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 267 ),
 		//"31:鶏3"
-		new CommonData((float)(0.500f),	"em_12"	,	2.0f	,	(new Vector3( 0, 0.14f, 0 ))	,	-0.2f,  2.0f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 174 ),
+		new CommonData(0.500f,	"em_12"	,	2.0f	,	(new Vector3( 0, 0.14f, 0 ))	,	-0.2f,  2.0f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 174 ),
 		//"32:ヒヨコ3"
-		new CommonData((float)(0.19058825f),	"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f, 2.4f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
+		new CommonData(0.19058825f,	"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f, 2.4f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
 		//"33:ヒヨコ4"
-		new CommonData((float)(0.25411767f),	"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f,  3.0f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
+		new CommonData(0.25411767f,	"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f,  3.0f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
 		//"34:イノシシ2"
-		new CommonData((float)(0.067499995f),"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	0.2f,  1.5f, 0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 73 ),
+		new CommonData(0.067499995f,"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	0.2f,  1.5f, 0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 73 ),
 		//"35:聖戦者4"
-		new CommonData((float)(0.210f),	"em_08"	,	2.2f	,	(new Vector3( 0, 0.02f, 0 ))	,	-0.2f, 3.4499998f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 110 ),
+		new CommonData(0.210f,	"em_08"	,	2.2f	,	(new Vector3( 0, 0.02f, 0 ))	,	-0.2f, 3.4499998f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 110 ),
 		//"36:鶏4"
-		new CommonData((float)(0.22500001f),	"em_13"	,	1.2f	,	(new Vector3( 0, 0, 0.3f ))	,	-0.1f, 2.125f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 183 ),
+		new CommonData(0.22500001f,	"em_13"	,	1.2f	,	(new Vector3( 0, 0, 0.3f ))	,	-0.1f, 2.125f,  100, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 183 ),
 		//"37:クモ2"
-		new CommonData((float)(0.15f),	"em_03"	,	1.8f	,	(new Vector3( 0, 0, 0 ))	,	0.0f, 2.5f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 90 ),
+		new CommonData(0.15f,	"em_03"	,	1.8f	,	(new Vector3( 0, 0, 0 ))	,	0.0f, 2.5f,  100, new SyokuEffectType(0, 149, 315, 331, 334, 337, 340, 346), 90 ),
 		//以下、ダミー
 		//"38:イノシシ3"(Dummy)
-		new CommonData((float)(0.000f),	"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 271 ),
+		new CommonData(0.000f,	"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 271 ),
 		//"39:イノシシ4"(Dummy)
-		new CommonData((float)(0.000f),	"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 271 ),
+		new CommonData(0.000f,	"em_02"	,	1.5f	,	(new Vector3( 0, 0, 0 ))	,	0.0f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 271 ),
 		//"40:鶏5"(Dummy)
-		new CommonData((float)(0.250f),	"em_12"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	-0.2f,  1.0f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 174 ),
+		new CommonData(0.250f,	"em_12"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	-0.2f,  1.0f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 174 ),
 		//"41:ヒヨコ5"(Dummy)
-		new CommonData((float)(0.12705883f),	"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
+		new CommonData(0.12705883f,	"em_01"	,	1.6f	,	(new Vector3( 0, 0, 0 ))	,	 0.3f,  1.2f,  0, new SyokuEffectType(0, 148, 314, 330, 333, 336, 339, 374), 70 ),
 
 };
 

@@ -536,7 +536,7 @@ public class BattleDisp2DResultUnitPanel
             ii = 0;
             if (m_Result.Disp2DMain.BattleMain.GetExpWeapon != null)
             {
-                for (i = 0; i < (int)(m_Result.Disp2DMain.BattleMain.GetExpWeapon.Length / 2); ++i)
+                for (i = 0; i < (m_Result.Disp2DMain.BattleMain.GetExpWeapon.Length / 2); ++i)
                 {
                     if (m_Result.Disp2DMain.BattleMain.GetExpWeapon[i, 0] == m_WeaponId)
                     {
@@ -561,7 +561,7 @@ public class BattleDisp2DResultUnitPanel
             userCharaId = ComUser.GetWeaponIdToOwnerWeapon(m_WeaponId).EquipCharaId;
             if (m_Result.Disp2DMain.BattleMain.GetExpChara != null)
             {
-                for (i = 0; i < (int)(m_Result.Disp2DMain.BattleMain.GetExpChara.Length / 2); ++i)
+                for (i = 0; i < (m_Result.Disp2DMain.BattleMain.GetExpChara.Length / 2); ++i)
                 {
                     if (m_Result.Disp2DMain.BattleMain.GetExpChara[i, 0] == userCharaId)
                     {

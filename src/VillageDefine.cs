@@ -350,7 +350,7 @@ public static class VillageDefine {
         // row's START_MIN. With starts 0, 60 and 120, a minute value of 90 picks row 1. The last
         // row only closes the range above it, so minutes at or beyond its start, or below the
         // first start, return 0.
-        for (int i = 0; i < (int)(m_FacChargeParam.Length / (int)eFacChargeItem.NUM) - 1; i++) {
+        for (int i = 0; i < (m_FacChargeParam.Length / (int)eFacChargeItem.NUM) - 1; i++) {
             if (m_FacChargeParam[i, (int)eFacChargeItem.START_MIN] <= minute &&
                 m_FacChargeParam[(i + 1), (int)eFacChargeItem.START_MIN] > minute) {
                 return m_FacChargeParam[i, (int)eFacChargeItem.NEED_MAG_STONE];
@@ -361,7 +361,7 @@ public static class VillageDefine {
 
     public static int GetBombChargeNeedMagStone(int minute) {
         // Same range lookup as GetFacChargeNeedMagStone, using the bomb table.
-        for (int i = 0; i < (int)(m_BombChargeParam.Length / (int)eBombChargeItem.NUM) - 1; i++) {
+        for (int i = 0; i < (m_BombChargeParam.Length / (int)eBombChargeItem.NUM) - 1; i++) {
             if (m_BombChargeParam[i, (int)eBombChargeItem.START_MIN] <= minute &&
                 m_BombChargeParam[(i + 1), (int)eBombChargeItem.START_MIN] > minute) {
                 return m_BombChargeParam[i, (int)eBombChargeItem.NEED_MAG_STONE];
@@ -372,7 +372,7 @@ public static class VillageDefine {
 
     public static int GetSkillAddPrice(int type, int level) {
         // Returns 0 when no row matches both type and level.
-        for (int i = 0; i < (int)(m_SkillAddParam.Length / (int)eSkillAddParam.NUM); i++) {
+        for (int i = 0; i < (m_SkillAddParam.Length / (int)eSkillAddParam.NUM); i++) {
             if (m_SkillAddParam[i, (int)eSkillAddParam.TYPE] == type &&
                 m_SkillAddParam[i, (int)eSkillAddParam.LEVEL] == level) {
                 return m_SkillAddParam[i, (int)eSkillAddParam.PRICE];

@@ -419,7 +419,7 @@ public class VillageMapCamera
 				}
 				
 				// ズーム実行.
-				ComUser.VillageCameraDis += (int)( delta * (float)(500) );
+				ComUser.VillageCameraDis += (int)( delta * 500 );
 				
 				// 制限.
 				if( ComUser.VillageCameraDis < 100 )	ComUser.VillageCameraDis = 100;
