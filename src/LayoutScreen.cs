@@ -1477,19 +1477,19 @@ public class LayoutScreen : ILayoutItem {
 			{
 				to_unitid = "-1";
 			}
-			AbsoluteView2 abstention = null;
+			AbsoluteView2 to_layoutview = null;
 			if(to_absoluteid_list != null)
 			{
 				// GetUnit is dereferenced without a null check, so every sub-layout target unit
 				// must already exist here; run InitStart (and the additional layouts) before this
 				// call or it throws.
-				abstention = m_Screen.GetUnit(to_unitid).GetViewBase(to_absoluteid_list) as AbsoluteView2;
+				to_layoutview = m_Screen.GetUnit(to_unitid).GetViewBase(to_absoluteid_list) as AbsoluteView2;
 			}
 			else
 			{
-				abstention = m_Screen.GetUnit(to_unitid).layout.Root;
+				to_layoutview = m_Screen.GetUnit(to_unitid).layout.Root;
 			}
-			if(abstention != null)
+			if(to_layoutview != null)
 			{
 				string from_unitid;
 				from_unitid = m_SubLayout[i].m_From_UnitId;
@@ -1502,7 +1502,7 @@ public class LayoutScreen : ILayoutItem {
 				// loop above runs for non-view-only entries, but view-only entries rely on the
 				// source having been initialised elsewhere.
 				from_layoutview = m_SubLayout[i].m_From_LayoutData.GetLayoutScreen().GetRawScreen().GetUnit(from_unitid).layout.Root;
-				abstention.	AddView(from_layoutview);
+				to_layoutview.	AddView(from_layoutview);
 			}
 			else
 			{
