@@ -89,7 +89,7 @@ public class SelListTutorial
 			{
 				m_Command_Default.m_Command_FrameRequest = false;
 				int l_loop_check = 0;
-				bool l_outbreak = false;
+				bool l_end = false;
 				// Commands are run back to back in one frame until one of them asks to wait for
 				// the next frame.
 				while(m_Command_Default.m_Command_FrameRequest == false)
@@ -97,7 +97,7 @@ public class SelListTutorial
 					// Running past the end of the array is the normal way a script finishes.
 					if(m_Command_Index >= m_Command_String.Length)
 					{
-						l_outbreak = true;
+						l_end = true;
 						m_Command_Default.m_Command_FrameRequest = true;
 						break;
 					}
@@ -122,7 +122,7 @@ public class SelListTutorial
 					}
 					else
 					{
-						l_outbreak				= true;
+						l_end				= true;
 					}
 					l_loop_check++;
 					// After 100 passes in one frame, the loop is forced to yield so a command that
@@ -136,10 +136,10 @@ public class SelListTutorial
 				// An error page request ends the script at once, even when it has not finished.
 				if(ComDisp2DJumpSceneRequest.ErrorPage_IsRequest())
 				{
-					l_outbreak					= true;
+					l_end					= true;
 				}
 				//	終了しているか？
-				if(l_outbreak == true)
+				if(l_end == true)
 				{
 					m_Command_Default			= null;
 					m_Command_String			= null;
