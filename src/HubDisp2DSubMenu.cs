@@ -535,8 +535,8 @@ public class HubDisp2DSubMenu
   {
     // The unit may not exist because of the skipped buttons, hence the lookup with false and the
     // null check.
-    string ani_radar = "SUB_" + btn.ToString();
-    nsComDisp2DScreen.UnitLayout2 layout = m_Screen.GetUnit(ani_radar, false);
+    string unit_name = "SUB_" + btn.ToString();
+    nsComDisp2DScreen.UnitLayout2 layout = m_Screen.GetUnit(unit_name, false);
     if(layout != null)
     {
       bool own = (ComUser.ChkFacPlacement(type) > 0);
