@@ -317,8 +317,8 @@ public class MakeUnionLayoutDataMakeWindow : IComDispLayoutDataInterface
 	private void cbButtonDecide()
 	{
 		string text = this.m_InputUnionNameText_LayoutEditTextView.GetText();
-		string a_majorMessege = LayoutDataTool.TextFormatConvert("TextFormat_Text_RecruitOn", new object[0]);
-		this.m_CallBack.Req_Decide(text, this.m_Emblem_UnionEmblemParam, a_majorMessege, true, this.m_AutoJoin_Flag);
+		string a_recruittext = LayoutDataTool.TextFormatConvert("TextFormat_Text_RecruitOn", new object[0]);
+		this.m_CallBack.Req_Decide(text, this.m_Emblem_UnionEmblemParam, a_recruittext, true, this.m_AutoJoin_Flag);
 	}
 
 	private void cbButtonAutoJoinAllowMode()
