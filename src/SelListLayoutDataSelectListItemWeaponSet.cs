@@ -809,8 +809,8 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 				}
 				else
 				{
-					m_WorkData.TradeMode_CalcSelectPointList(out var a_select_point_array, out var a_select_leeway_array);
-					int a_y = m_WorkData.m_TradeMode_WorkData.Weapon_LimitCheck(param_WAC, a_select_point_array, a_select_leeway_array, m_WorkData.m_TradeMode_ListIndex);
+					m_WorkData.TradeMode_CalcSelectPointList(out var a_select_count_array, out var a_select_point_array);
+					int a_y = m_WorkData.m_TradeMode_WorkData.Weapon_LimitCheck(param_WAC, a_select_count_array, a_select_point_array, m_WorkData.m_TradeMode_ListIndex);
 					if (a_y >= 0)
 					{
 						a_enable_self = true;
@@ -1101,9 +1101,9 @@ public class SelListLayoutDataSelectListItemWeaponSet : IComDispLayoutDataInterf
 		{
 			if (!m_WorkData.m_PanelData.m_PanelDataList[m_Data_ListIndex].Get_LockFlag() && m_WorkData.m_PanelData.m_PanelDataList[m_Data_ListIndex].m_OrganizeValue < 0 && m_WorkData.m_PanelData.m_PanelDataList[m_Data_ListIndex].m_ExpeditionValue < 0 && m_WorkData.m_PanelData.m_PanelDataList[m_Data_ListIndex].m_SupportValue < 0)
 			{
-				m_WorkData.TradeMode_CalcSelectPointList(out var a_select_point_array, out var a_select_leeway_array);
+				m_WorkData.TradeMode_CalcSelectPointList(out var a_select_count_array, out var a_select_point_array);
 				LayoutParam_WeaponAndChara param_WAC = m_WorkData.m_PanelData.m_PanelDataList[m_Data_ListIndex].m_WeaponPanel.m_Param_WAC;
-				int num2 = m_WorkData.m_TradeMode_WorkData.Weapon_LimitCheck(param_WAC, a_select_point_array, a_select_leeway_array, m_WorkData.m_TradeMode_ListIndex);
+				int num2 = m_WorkData.m_TradeMode_WorkData.Weapon_LimitCheck(param_WAC, a_select_count_array, a_select_point_array, m_WorkData.m_TradeMode_ListIndex);
 				if (num2 >= 0)
 				{
 					// Each limit group owns its own block of IDs. With a result of 2 and a max of
