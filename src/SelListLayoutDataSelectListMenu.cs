@@ -1305,9 +1305,9 @@ public class SelListLayoutDataSelectListMenu : IComDispLayoutDataInterface
 								// picks the exact-rarity text over the "or above" text.
 								if( l_trade.from_tradeitem_list[ii].m_Limit_Weapon_MasterIdMode )
 								{
-									long l_wtype = l_trade.from_tradeitem_list[ii].m_Reward.Get_Weapon_Param_WAC().m_Weapon_Rarity;
+									long l_rarity = l_trade.from_tradeitem_list[ii].m_Reward.Get_Weapon_Param_WAC().m_Weapon_Rarity;
 									string l_wname = l_trade.from_tradeitem_list[ii].m_Reward.Get_Name();
-									l_title_list[ii].SetTextFormat(true, "TextFormat_Trade_Limit_WeaponMasterId", l_wtype, l_wname);
+									l_title_list[ii].SetTextFormat(true, "TextFormat_Trade_Limit_WeaponMasterId", l_rarity, l_wname);
 								}
 								else
 								{
