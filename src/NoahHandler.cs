@@ -513,11 +513,11 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
 		m_bBanner = true;
 
 		/* 表示場所を算出 */
-		Vector2 location = NoahUnity.Noah.Instance.GetBannerSize(NoahUnity.Noah.BannerSize.SIZE_RES);	// Hit Optima対応
+		Vector2 banner_size = NoahUnity.Noah.Instance.GetBannerSize(NoahUnity.Noah.BannerSize.SIZE_RES);	// Hit Optima対応
 		// Centres the banner horizontally and places it against the bottom edge. For example, a
 		// 640×960 screen with a 320×50 banner gives x = 160 and y = 910.
-		float pos_x = (UnityEngine.Screen.width-location.x)/2.0f;
-		float pos_y = UnityEngine.Screen.height - location.y;
+		float pos_x = (UnityEngine.Screen.width-banner_size.x)/2.0f;
+		float pos_y = UnityEngine.Screen.height - banner_size.y;
 
 		NoahUnity.Noah.Instance.SetBannerEffect(NoahUnity.Noah.BannerEffect.EFFECT_NONE);
 		NoahUnity.Noah.Instance.ShowBannerView(NoahUnity.Noah.BannerSize.SIZE_RES, pos_x, pos_y);	// Hit Optima対応
