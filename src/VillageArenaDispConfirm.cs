@@ -678,12 +678,12 @@ public class VillageArenaDispConfirm
 				// Parameter 2 of the weapon master is its kind and parameter 3 its rarity, the
 				// same indexes SetMyOrganizeData reads.
 				int kind	= paramWeapon.GetParam(2);
-				int reality	= paramWeapon.GetParam(3);
+				int rarity	= paramWeapon.GetParam(3);
 
 				m_UnitFaceList[slotNo].SetWeaponKindIcon(kind, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 				m_UnitFaceList[slotNo].SetLevel(wepLv, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 				m_UnitFaceList[slotNo].SetRank(wepRank, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
-				m_UnitFaceList[slotNo].SetRality(reality, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+				m_UnitFaceList[slotNo].SetRality(rarity, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 				m_UnitFaceList[slotNo].SetAegisNo(
 					ImageIdPurser.Instance.GetSprImg2ListNo(wepMID),
 					nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
@@ -697,7 +697,7 @@ public class VillageArenaDispConfirm
 					);
 				}
 
-				m_UnitPanelList[slotNo].SetRarity(reality, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+				m_UnitPanelList[slotNo].SetRarity(rarity, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 				m_UnitPanelList[slotNo].SetFacePanelDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 				m_UnitPanelList[slotNo].SetRootViewDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 			}
@@ -733,12 +733,12 @@ public class VillageArenaDispConfirm
 					paramWpn = ownWpn.GetParamWeapon();
 					if (paramWpn != null)
 					{
-						int reality	= paramWpn.GetParam(3);
+						int rarity	= paramWpn.GetParam(3);
 						int kind	= paramWpn.GetParam(2);
 
 						m_MyUnitFaceList[i].SetRootViewDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 						m_MyUnitPanelList[i].SetSlotNoDisp(i, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
-						m_MyUnitFaceList[i].SetRality(reality, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+						m_MyUnitFaceList[i].SetRality(rarity, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 						m_MyUnitFaceList[i].SetWeaponKindIcon(kind, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 						m_MyUnitFaceList[i].SetLevel(ownWpn.Level, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 						m_MyUnitFaceList[i].SetRank(ownWpn.RankPoint, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
@@ -751,7 +751,7 @@ public class VillageArenaDispConfirm
 							nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE
 						);
 
-						m_MyUnitPanelList[i].SetRarity(reality, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
+						m_MyUnitPanelList[i].SetRarity(rarity, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 						m_MyUnitPanelList[i].SetFacePanelDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 						m_MyUnitPanelList[i].SetRootViewDisp(nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 
