@@ -456,7 +456,7 @@ public class VillageBuildDispFaciInfo {
         int lv = Mathf.Max( 1, data.m_level );
         UnitLayout2 unit = m_Screen.GetUnit( UNIT_BASE, true );
 
-        string s_meat = "?";
+        string s_cost = "?";
         // A hidden building keeps "?" as its cost and shows no requirement text.
         if( !data.m_unknown ) {
 
@@ -473,12 +473,12 @@ public class VillageBuildDispFaciInfo {
 
                 //無ければ必要ゴールドを変わりに代入しておく
                 if( need_faci_lv <= 0 ) {
-                    s_meat = VillageDefine.GetDevLevelParam( data.m_build_kind, lv, VillageDefine.eDevLevelItem.MONEY ).ToString();
+                    s_cost = VillageDefine.GetDevLevelParam( data.m_build_kind, lv, VillageDefine.eDevLevelItem.MONEY ).ToString();
                 }
 
                 //有ろうが無かろうがこっちの式を通せばその施設に合った倍率で出てくる
                 else {
-                    s_meat = VillageDefine.GetDevLevelEffParam( data.m_build_kind, lv, need_faci_lv ).ToString();
+                    s_cost = VillageDefine.GetDevLevelEffParam( data.m_build_kind, lv, need_faci_lv ).ToString();
                 }
 
                 //チェック：必要施設に必要なレベルがあるか判定しないと、条件文が出ないので生成施設絡みの判定は必ず必要な施設レベルとも比べないといけない
@@ -497,14 +497,14 @@ public class VillageBuildDispFaciInfo {
             }
 
             else {
-                s_meat      = VillageDefine.GetDevLevelParam( data.m_build_kind, lv, VillageDefine.eDevLevelItem.MONEY ).ToString();
+                s_cost      = VillageDefine.GetDevLevelParam( data.m_build_kind, lv, VillageDefine.eDevLevelItem.MONEY ).ToString();
             }
         }
 
         //開発コストを設定
         unit.SetRefViewDisp( "VIEW_DEV_COST", UnitLayout2.eDISP.VISIBLE );
         unit.SetTextCtrlTextData("TXT_DEV_COST_TITLE", "消費" );
-        unit.SetTextCtrlTextData("TXT_DEV_COST", s_meat );
+        unit.SetTextCtrlTextData("TXT_DEV_COST", s_cost );
         unit.SetRefViewDisp( "IMG_DEV_GOLD", UnitLayout2.eDISP.VISIBLE );
 
         //パラメータ取得はFACILITIESと一緒。
