@@ -317,8 +317,8 @@ public class VillageCorpsRewardListDisp
 	public void SetRankingRewardList( CorpsRankRewardData[] list, int listNum, int rank, int point )
 	{
 		string ssText = string.Empty;
-		int linkedCount = 0;
-		int orphanCount = 0;
+		int panelCnt = 0;
+		int barCnt = 0;
 
 		m_UnitMask.SetTitle( 0 );	// タイトル表示
 		ssText = ComMessage.GetText( ComMessage.eMesData.COMMON, 1694, point  );
@@ -332,32 +332,32 @@ public class VillageCorpsRewardListDisp
 			if( listNum > i )
 			{
 				// リンクされているパネル
-				if( linkedCount != 0 )
+				if( panelCnt != 0 )
 				{
-					m_Screen.AddScrollUnit( "scr_reward", m_UnitBarList[orphanCount].UnitId, true );
-					orphanCount++;
+					m_Screen.AddScrollUnit( "scr_reward", m_UnitBarList[barCnt].UnitId, true );
+					barCnt++;
 				}
 				
 				// 順位
 				if( (listNum-1) == i ) {
 					ssText = string.Empty +list[i].m_FromRankNo+ "位\n以下"; 
-					m_UnitPanelList[linkedCount].SetRank( ssText, false );
+					m_UnitPanelList[panelCnt].SetRank( ssText, false );
 				}else {
 					// A tier covering a single rank shows one number, for example "3位". Otherwise
 					// it shows a From～To range.
 					if( list[i].m_FromRankNo == list[i].m_ToRankNo ) {
 						ssText = string.Empty + list[i].m_FromRankNo +"位";
-						m_UnitPanelList[linkedCount].SetRank( ssText, true );
+						m_UnitPanelList[panelCnt].SetRank( ssText, true );
 					}else {
 						ssText = string.Empty + list[i].m_FromRankNo +"位\n～\n"+ list[i].m_ToRankNo +"位";
-						m_UnitPanelList[linkedCount].SetRank( ssText, false );
+						m_UnitPanelList[panelCnt].SetRank( ssText, false );
 					}
 				}
 				// マーク
 				if( rank >= list[i].m_FromRankNo && rank <= list[i].m_ToRankNo ) {
-					m_UnitPanelList[linkedCount].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
+					m_UnitPanelList[panelCnt].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
 				} else {
-					m_UnitPanelList[linkedCount].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
+					m_UnitPanelList[panelCnt].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
 				}
 
 				// 報酬数
@@ -367,7 +367,7 @@ public class VillageCorpsRewardListDisp
 					{
 						count = "x"+ list[i].m_RewardList[j].Count;
 					}
-					m_UnitPanelList[linkedCount].SetItemData( 0, list[i].m_RewardList[j].RewardName, count
+					m_UnitPanelList[panelCnt].SetItemData( 0, list[i].m_RewardList[j].RewardName, count
 					                                         , list[i].m_RewardList[j].RewardImageNo
 					                                         , list[i].m_RewardList[j].RewardRare, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 					if( (j+1) < list[i].m_RewardList.Length ) {
@@ -376,27 +376,27 @@ public class VillageCorpsRewardListDisp
 						{
 							count = "x"+ list[i].m_RewardList[j+1].Count;
 						}
-						m_UnitPanelList[linkedCount].SetItemData( 1, list[i].m_RewardList[j+1].RewardName, count
+						m_UnitPanelList[panelCnt].SetItemData( 1, list[i].m_RewardList[j+1].RewardName, count
 						                                         , list[i].m_RewardList[j+1].RewardImageNo
 						                                         , list[i].m_RewardList[j+1].RewardRare, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
 					}else {
-						m_UnitPanelList[linkedCount].SetItemData( 1, string.Empty, string.Empty, 0, -1, nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
+						m_UnitPanelList[panelCnt].SetItemData( 1, string.Empty, string.Empty, 0, -1, nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
 					}
 
-					m_Screen.AddScrollUnit( "scr_reward", m_UnitPanelList[linkedCount].UnitId, true );
-					linkedCount++;
+					m_Screen.AddScrollUnit( "scr_reward", m_UnitPanelList[panelCnt].UnitId, true );
+					panelCnt++;
 					// The next panel is preset with a blank rank and no mark. If the tier
 					// continues onto it, it reads as a continuation; if a new tier starts, SetRank
 					// overwrites it.
-					if( PANEL_MAX > linkedCount ) {
-						m_UnitPanelList[linkedCount].SetRank( string.Empty, true );
-						m_UnitPanelList[linkedCount].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
+					if( PANEL_MAX > panelCnt ) {
+						m_UnitPanelList[panelCnt].SetRank( string.Empty, true );
+						m_UnitPanelList[panelCnt].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
 					}else { break; }
 				}
 			}
 			// This also exits the outer loop once all panels are used, since the inner break only
 			// leaves the reward loop.
-			if( linkedCount >= PANEL_MAX ) { break; }
+			if( panelCnt >= PANEL_MAX ) { break; }
 		}
 
 		m_Screen.SortScrollUnit( "scr_reward",nsComDisp2DScreen.Disp2DScreen2.eScrollSortType.SORT_FIT_V, true);
@@ -407,8 +407,8 @@ public class VillageCorpsRewardListDisp
 	public void SetTotalRewardList( CorpsRankRewardData[] list, int point )
 	{
 		string ssText = string.Empty;
-		int linkedCount = 0;
-		int orphanCount = 0;
+		int panelCnt = 0;
+		int barCnt = 0;
 
 		m_UnitMask.SetTitle( 3 );	// タイトル表示
 		ssText = ComMessage.GetText( ComMessage.eMesData.COMMON, 1695, point  );
@@ -420,30 +420,30 @@ public class VillageCorpsRewardListDisp
 			if( list != null && list.Length > i )
 			{
 				// リンクされているパネル
-				if( linkedCount != 0 )
+				if( panelCnt != 0 )
 				{
-					m_Screen.AddScrollUnit( "scr_reward", m_UnitBarList[orphanCount].UnitId, true );
-					orphanCount++;
+					m_Screen.AddScrollUnit( "scr_reward", m_UnitBarList[barCnt].UnitId, true );
+					barCnt++;
 				}
 				// 順位
 				if( i == 0) {
 					ssText = string.Empty +list[i].m_FromRankNo+ "pt\n以上";
-					m_UnitPanelList[linkedCount].SetRank( ssText, false );
+					m_UnitPanelList[panelCnt].SetRank( ssText, false );
 				}else {
 					if( list[i].m_FromRankNo == list[i].m_ToRankNo ) {
 						ssText = string.Empty + list[i].m_FromRankNo +"pt";
-						m_UnitPanelList[linkedCount].SetRank( ssText, false );
+						m_UnitPanelList[panelCnt].SetRank( ssText, false );
 					}else {
 						// The range is printed as To～From, with m_ToRankNo first.
 						ssText = string.Empty + list[i].m_ToRankNo +"pt\n～\n"+ list[i].m_FromRankNo +"pt";
-						m_UnitPanelList[linkedCount].SetRank( ssText, false );
+						m_UnitPanelList[panelCnt].SetRank( ssText, false );
 					}
 				}
 				// マーク
 				if( point >= list[i].m_FromRankNo && point <= list[i].m_ToRankNo ) {
-					m_UnitPanelList[linkedCount].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
+					m_UnitPanelList[panelCnt].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
 				} else {
-					m_UnitPanelList[linkedCount].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
+					m_UnitPanelList[panelCnt].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
 				}
 
 				// 報酬数
@@ -453,7 +453,7 @@ public class VillageCorpsRewardListDisp
 					{
 						count = "x"+ list[i].m_RewardList[j].Count;
 					}
-					m_UnitPanelList[linkedCount].SetItemData( 0, list[i].m_RewardList[j].RewardName, count
+					m_UnitPanelList[panelCnt].SetItemData( 0, list[i].m_RewardList[j].RewardName, count
 					                                         , list[i].m_RewardList[j].RewardImageNo
 					                                         , list[i].m_RewardList[j].RewardRare, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE);
 					if( (j+1) < list[i].m_RewardList.Length ) {
@@ -462,23 +462,23 @@ public class VillageCorpsRewardListDisp
 						{
 							count = "x"+ list[i].m_RewardList[j+1].Count;
 						}
-						m_UnitPanelList[linkedCount].SetItemData( 1, list[i].m_RewardList[j+1].RewardName, count
+						m_UnitPanelList[panelCnt].SetItemData( 1, list[i].m_RewardList[j+1].RewardName, count
 						                                         , list[i].m_RewardList[j+1].RewardImageNo
 						                                         , list[i].m_RewardList[j+1].RewardRare, nsComDisp2DScreen.UnitLayout2.eDISP.VISIBLE );
 					}else {
-						m_UnitPanelList[linkedCount].SetItemData( 1, string.Empty, string.Empty, 0, -1, nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
+						m_UnitPanelList[panelCnt].SetItemData( 1, string.Empty, string.Empty, 0, -1, nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
 					}
 
-					m_Screen.AddScrollUnit( "scr_reward", m_UnitPanelList[linkedCount].UnitId, true );
-					linkedCount++;
-					if( PANEL_MAX > linkedCount ) {
-						m_UnitPanelList[linkedCount].SetRank( string.Empty, true );
-						m_UnitPanelList[linkedCount].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
+					m_Screen.AddScrollUnit( "scr_reward", m_UnitPanelList[panelCnt].UnitId, true );
+					panelCnt++;
+					if( PANEL_MAX > panelCnt ) {
+						m_UnitPanelList[panelCnt].SetRank( string.Empty, true );
+						m_UnitPanelList[panelCnt].SetMarkDisp( nsComDisp2DScreen.UnitLayout2.eDISP.INVISIBLE );
 					}else { break; }
 				}
 			}
 			// This ends the tier loop once all PANEL_MAX panels are used.
-			if( linkedCount >= PANEL_MAX ) { break; }
+			if( panelCnt >= PANEL_MAX ) { break; }
 		}
 
 		m_Screen.SortScrollUnit( "scr_reward",nsComDisp2DScreen.Disp2DScreen2.eScrollSortType.SORT_FIT_V, true);
