@@ -624,18 +624,18 @@ public class VillageEquipModel {
 			m_Model[(int)eModelType.WEAPON_SUB].Visible = true;
 		}
 
-		int spous_no = ComUser.GetOwnerChara( m_SelCharaNo ).GetParamChara().GetParam( 9 );
+		int height = ComUser.GetOwnerChara( m_SelCharaNo ).GetParamChara().GetParam( 9 );
 		chara_kind = (ECharaKind)ComUser.GetOwnerChara( m_SelCharaNo ).GetParamChara().GetParam( 2 );
 		// This small height offset is chosen by the character's param 9 and body kind. A woman
 		// with a value of 0 is lowered by 0.125.
-		if( spous_no == 0 ){
+		if( height == 0 ){
 			if( chara_kind == ECharaKind.MAN ){
 				// なにもなし
 			}
 			if( chara_kind == ECharaKind.WOMAN ){
 				pos.y -= 0.125f;
 			}
-		} else if( spous_no == 1 ){
+		} else if( height == 1 ){
 			if( chara_kind == ECharaKind.MAN ){
 				pos.y += 0.065f;
 			}
