@@ -752,10 +752,10 @@ public class Render2DManager : MonoBehaviour
 	public float Get3DHighLayerDepth()
 	{
 		// This gives the midpoint between the BOTTOM and CENTER depths: (14 - 10) / 2 + 10 = 12.
-		float hairetu = m_CameraDepth[(int)eLayer.CENTER] - m_CameraDepth[(int)eLayer.BOTTOM];
-		hairetu = hairetu / 2 + m_CameraDepth[(int)eLayer.BOTTOM];
+		float depth = m_CameraDepth[(int)eLayer.CENTER] - m_CameraDepth[(int)eLayer.BOTTOM];
+		depth = depth / 2 + m_CameraDepth[(int)eLayer.BOTTOM];
 
-		return hairetu;
+		return depth;
 	}
 
 	/// <summary>2Dレイヤーのレイヤー取得</summary>

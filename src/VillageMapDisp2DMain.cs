@@ -2136,11 +2136,11 @@ public class VillageMapDisp2DMain {
 	private void PlayNoticeAnime( eModeAnime type, int value = -1 ) {
 		int t = (int)type;
 		int baseInt = 218;
-		const int offset = 219;
-		const int fresh1 = 220;
-		const int fresh2 = 221;
-		const int hidden1 = 222;
-		const int hidden2 = 223;
+		const int ones2 = 219;
+		const int tens2 = 220;
+		const int ones3 = 221;
+		const int tens3 = 222;
+		const int hundreds3 = 223;
 		const int res = 208;
 		
 		if ( value > 999 ) {
@@ -2148,7 +2148,7 @@ public class VillageMapDisp2DMain {
 		}
 		
 		// 数字の枠を初期化
-		for ( int i = baseInt; i <= hidden2; ++i ) {
+		for ( int i = baseInt; i <= hundreds3; ++i ) {
 			m_SwfModeAnime[ t ].ReplaceImage( i, -1 );
 		}
 		
@@ -2161,12 +2161,12 @@ public class VillageMapDisp2DMain {
 		if ( value < 10 ) {
 			m_SwfModeAnime[ t ].ReplaceImage( baseInt, res + value );
 		} else if ( value < 100 ) {
-			m_SwfModeAnime[ t ].ReplaceImage( fresh1, res + value / 10 );
-			m_SwfModeAnime[ t ].ReplaceImage( offset, res + value % 10 );
+			m_SwfModeAnime[ t ].ReplaceImage( tens2, res + value / 10 );
+			m_SwfModeAnime[ t ].ReplaceImage( ones2, res + value % 10 );
 		} else {
-			m_SwfModeAnime[ t ].ReplaceImage( hidden2, res + value / 100 );
-			m_SwfModeAnime[ t ].ReplaceImage( hidden1, res + value / 10 % 10 );
-			m_SwfModeAnime[ t ].ReplaceImage( fresh2, res + value % 10 );
+			m_SwfModeAnime[ t ].ReplaceImage( hundreds3, res + value / 100 );
+			m_SwfModeAnime[ t ].ReplaceImage( tens3, res + value / 10 % 10 );
+			m_SwfModeAnime[ t ].ReplaceImage( ones3, res + value % 10 );
 		}
 		
 		m_SwfModeAnime[ t ].PlayLoopByLabel( 0, 1 );
