@@ -820,7 +820,7 @@ public class BattleDisp2DResult
 			9,		//　REWARD_A_RARE2
 			8,		//　REWARD_A_RARE1
 		};
-		int[] flagship =
+		int[] boss_meter_anm =
 		{
 			0,		//　ボスメーター
 		};
@@ -1147,7 +1147,7 @@ public class BattleDisp2DResult
 		//----------------------------------------------------
 		if( ComBattle.BattleType == ComBattle.eBattleType.CORPS )
 		{
-			m_SpAnime2[(int)eSpAnime2.BOSS_METER].SetAnime( flagship[0],nsSORTIE_DTL.sortie_dtl_anm_data.AnmList,(int)eAnmFileList.ANM_RESULT15 );
+			m_SpAnime2[(int)eSpAnime2.BOSS_METER].SetAnime( boss_meter_anm[0],nsSORTIE_DTL.sortie_dtl_anm_data.AnmList,(int)eAnmFileList.ANM_RESULT15 );
 			m_ViewSwf[(int)eViewSwf.BOSS_HP_METER].SpAnime = m_SpAnime2[(int)eSpAnime2.BOSS_METER];
 			m_ViewSwf[(int)eViewSwf.BOSS_HP_METER].enabled = true;
 		}
@@ -3523,7 +3523,7 @@ public class BattleDisp2DResult
 		int old_num;
 		int now_num;
 		int num;
-		int[,] kukri =
+		int[,] level_num_image =
 		{
 			//----------------------------------------------------
 			//	前回レベルの数字画像
@@ -3603,16 +3603,16 @@ public class BattleDisp2DResult
 			//-------------------------------------------------
 			if( old_num < 10 )
 			{
-				num = kukri[0, old_num];
+				num = level_num_image[0, old_num];
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.BEFOR_1, num );
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.BEFOR_10, -1 );
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.BEFOR_100, -1 );
 			}
 			else
 			{
-				num = kukri[0, old_num%10];
+				num = level_num_image[0, old_num%10];
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.BEFOR_10, num );
-				num = kukri[0, old_num/10];
+				num = level_num_image[0, old_num/10];
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.BEFOR_100, num );
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.BEFOR_1, -1 );
 			}
@@ -3623,16 +3623,16 @@ public class BattleDisp2DResult
 			now_num = (int)m_PlayerLevelPer[(int)ePlayerExp.PLAYER_EXP_SIM];
 			if( now_num < 10 )
 			{
-				num = kukri[1, now_num];
+				num = level_num_image[1, now_num];
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.AFTER_1, num );
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.AFTER_10, -1 );
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.AFTER_100, -1 );
 			}
 			else
 			{
-				num = kukri[1, now_num%10];
+				num = level_num_image[1, now_num%10];
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.AFTER_10, num );
-				num = kukri[1, now_num/10];
+				num = level_num_image[1, now_num/10];
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.AFTER_100, num );
 				m_ViewSwf[(int)eViewSwf.PLAYER_LOGO].SpAnime.ReplaceImage( (int)eGladText.AFTER_1, -1 );
 			}
@@ -3858,7 +3858,7 @@ public class BattleDisp2DResult
 		bool ret = false;
 		int num;
 		int index;
-		int remainder;
+		int color;
 
 		//-----------------------------------------------------
 		//	初期起動
@@ -3909,9 +3909,9 @@ public class BattleDisp2DResult
 					//-------------------------------------------------
 					//	アイコン設定
 					//-------------------------------------------------
-					remainder = m_Disp2DMain.BattleMain.TresureData[i][(int)BattleMain.eTresureDataItem.COLOR];
+					color = m_Disp2DMain.BattleMain.TresureData[i][(int)BattleMain.eTresureDataItem.COLOR];
 					// The treasure NO value picks one of the four box textures, so it must be 0–3.
-					m_ViewImage[(int)eViewImage.TREASURE_BOX+index].SetTexture( m_TexUVDataTreasureIcon[remainder], false );
+					m_ViewImage[(int)eViewImage.TREASURE_BOX+index].SetTexture( m_TexUVDataTreasureIcon[color], false );
 
 					//-----------------------------------------------
 					//	表示フラグ
