@@ -896,7 +896,7 @@ public class BattleLoad
       }
     }
 
-    int idx = 0, voice, brainSide;
+    int idx = 0, voice, side;
 
     for ( int i=0; i<m_Main.Calc.unitLength; i++ )
     {
@@ -907,7 +907,7 @@ public class BattleLoad
 
       int charid = m_Main.Calc.GetPlayerData(i).charId;
       voice = ParamCommon.GetCharaFromCharaId( charid ).GetParam( ParamChara.VOICE_NO );
-      brainSide = (int)info.side;
+      side = (int)info.side;
 
       if ( voice < 0 )      continue;
 
@@ -923,7 +923,7 @@ public class BattleLoad
         // No bound on idx beyond VOICE_CHARA_MAX distinct voices; more than 15 distinct voices
         // would overrun the row.
         m_VoiceCharaList[ ( int )eVoiceListItem.VOICE_NO ][ idx ] = voice;
-        m_VoiceCharaList[ ( int )eVoiceListItem.TEAM_NO ][ idx ] = brainSide;
+        m_VoiceCharaList[ ( int )eVoiceListItem.TEAM_NO ][ idx ] = side;
 
         idx++;
       }
