@@ -1374,7 +1374,7 @@ public class ComDisp2DStatUnit
 
 		// Unity Color components are usually in the 0–1 range, so a value of 255 saturates that
 		// channel.
-		Color consider	= new Color (255.0f, 0.0f, 1.0f);
+		Color con_color	= new Color (255.0f, 0.0f, 1.0f);
 
 		int factory_kind = VillageDefine.m_ConvWeaponToFacStrength[kind];
 		int factory_level = ComUser.ChkFacPlacement((eBuildType)factory_kind);
@@ -1399,28 +1399,28 @@ public class ComDisp2DStatUnit
 			if (con_hitpoint != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_HP_CONST, "＋施設効果：" + con_hitpoint.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_HP_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_HP_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_HP_CONST, true);
 			}
 
 			if (con_atk != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_ATK_CONST, "＋施設効果：" + con_atk.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_ATK_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_ATK_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_ATK_CONST, true);
 			}
 
 			if (con_def != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_DEF_CONST, "＋施設効果：" + con_def.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_DEF_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_DEF_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_DEF_CONST, true);
 			}
 
 			if (con_heal != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_HEAL_CONST, "＋施設効果：" + con_heal.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_HEAL_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_HEAL_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_HEAL_CONST, true);
 			}
 		}
@@ -1994,7 +1994,7 @@ public class ComDisp2DStatUnit
 		// 施設効果があったときは水色で増分を表示
 		m_SwfView[(int)eAnime.WEP_LV].SetDisp( false );
 
-		Color consider	= new Color (0.0f, 229.0f/255.0f, 255.0f/255.0f);
+		Color con_color	= new Color (0.0f, 229.0f/255.0f, 255.0f/255.0f);
 
 		int factory_kind = VillageDefine.m_ConvWeaponToFacStrength[kind];
 		int factory_level = ComUser.ChkFacPlacement((eBuildType)factory_kind);
@@ -2017,28 +2017,28 @@ public class ComDisp2DStatUnit
 			if (con_hitpoint != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_HP_CONST, "＋施設効果：" + con_hitpoint.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_HP_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_HP_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_HP_CONST, true);
 			}
 
 			if (con_atk != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_ATK_CONST, "＋施設効果：" + con_atk.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_ATK_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_ATK_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_ATK_CONST, true);
 			}
 
 			if (con_def != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_DEF_CONST, "＋施設効果：" + con_def.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_DEF_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_DEF_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_DEF_CONST, true);
 			}
 
 			if (con_heal != 0)
 			{
 				u.SetTextCtrlTextData( LABEL_TEXT_WEP_HEAL_CONST, "＋施設効果：" + con_heal.ToString());
-				u.SetTextCtrlColor(LABEL_TEXT_WEP_HEAL_CONST, consider);	
+				u.SetTextCtrlColor(LABEL_TEXT_WEP_HEAL_CONST, con_color);	
 				u.SetTextCtrlShadowOnForcibly(LABEL_TEXT_WEP_HEAL_CONST, true);
 			}
 		}
