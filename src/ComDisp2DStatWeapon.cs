@@ -1367,10 +1367,10 @@ public class ComDisp2DStatWeapon
 				}
 				
                 // 切り抜き範囲の指定
-                TexUVList island = new TexUVList();
-                island.InitOneTexture(tex_filename, chain);
+                TexUVList uvlist = new TexUVList();
+                uvlist.InitOneTexture(tex_filename, chain);
                 UvData_And_Texture utext =
-                    island.GetUVDataAndTexture(tex_filename);
+                    uvlist.GetUVDataAndTexture(tex_filename);
                 int pval1 = param_spirit.GetParam( ParamSpirit.TEX_INFO_U );
                 int pval2 = param_spirit.GetParam( ParamSpirit.TEX_INFO_V );
                 int pval3 = param_spirit.GetParam( ParamSpirit.TEX_INFO_W );
