@@ -863,13 +863,13 @@ public class ExpeditionDispStateDialog : IExpeditionLayoutDataStateDialog, IExpe
 			
 		case eStep.REQ_EXPEDITIONORGANIZE_WAIT:
 
-			bool react_anime_busy = false;
+			bool organize_anime_busy = false;
 			if(m_LayoutData != null && m_LayoutData.SetDisp_IsAnime() == true)
 			{
-				react_anime_busy = true;
+				organize_anime_busy = true;
 			}
 			
-			if(react_anime_busy == true)
+			if(organize_anime_busy == true)
 			{
 				break;
 			}
