@@ -84,8 +84,8 @@ public class CameraControl {
 			// In free-look mode the drag maps straight to Euler angles at 0.2 degrees per unit,
 			// based on the rotation captured when the drag started. For example, a diff of (10, 0)
 			// turns yaw by -2 degrees.
-			Vector3 dell = new Vector3(diff.y, -diff.x, 0);
-			m_camera.transform.eulerAngles = q.eulerAngles + dell * 0.2f;
+			Vector3 delta = new Vector3(diff.y, -diff.x, 0);
+			m_camera.transform.eulerAngles = q.eulerAngles + delta * 0.2f;
 			// Returning false tells Update not to re-capture the rotation, so free-look stays
 			// relative to the drag start.
 			ret = false;
@@ -213,10 +213,10 @@ public class CameraControl {
 
 
 		if (m_bMove) {			//パン処理
-			Vector3 dell = CalcTransDiff(diff, touchInput.GetPinchRatio());
+			Vector3 delta = CalcTransDiff(diff, touchInput.GetPinchRatio());
 			// The offset is applied from the position stored at the gesture start, not added to
 			// the current position, so it must be the total displacement since then.
-			m_camera.transform.position = m_cameraPos - dell;
+			m_camera.transform.position = m_cameraPos - delta;
 		}
 	}
 }
