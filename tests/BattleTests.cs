@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 and 23: the battle as BattleMain joins it. BattleScene.InitStart makes the BattleMain; the start reply goes
+// The battle as BattleMain joins it. BattleScene.InitStart makes the BattleMain; the start reply goes
 // through NetBase.DidSuccess into BattleParameterSetting; the load pass makes the units' models (BattleLoad's
 // CONT_DATA_INIT and model steps); BattleMain.ContBattleMain then runs BattleCalc.DoUpdate once a frame.
 public class BattleTests

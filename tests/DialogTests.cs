@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The common dialogs (issue 7): ComAlart and ComRetryAlart as a screen polls them, each button pressed through
+// The common dialogs: ComAlart and ComRetryAlart as a screen polls them, each button pressed through
 // the path a touch takes (mouse → TouchManager → UICManager → BaseUIC → ComDisp2DAlart / ComDisp2DRetryAlart).
 public class DialogTests
 {
@@ -142,7 +142,7 @@ public class DialogTests
 		});
 	}
 
-	// The item's info window (issue 33: its layout did not ship, and SetDispStart threw every frame): it opens, and its
+	// The item's info window (its layout did not ship, and SetDispStart threw every frame): it opens, and its
 	// close (the close button's place, 755 185) answers CLOSE and closes it.
 	[Fact]
 	public void ItemInfoWindow_OpensAndItsCloseClosesIt()

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 42 (issue 11): stories play through ComDrama → ComUpdate.DramaMgr, which fetches the drama tables and the
+// Stories play through ComDrama → ComUpdate.DramaMgr, which fetches the drama tables and the
 // script from the asset URL (here a file:// folder given as the version list's URL2) and runs it frame by frame.
 public class DramaTests : IDisposable
 {

@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The village's menu jobs (22, 24, 26, 27, 31, 32, 35, 37, 38, 40). The screens of jobs 22-38 need layouts and texture
+// The village's menus. The screens of all but the hub need layouts and texture
 // packs that are not shipped, so those tests send the requests the screens make, with the arguments the screens pass,
 // from the same calls: the NetBase classes the screen creates, or the ComDisp2DDefaultCallBack request the screen hands
 // its step to (run once a frame), through URLRequestManager and WWW to a responder (Support/Replies.cs); they read what
-// the screen shows from the request's lists and ComUser/ComOption/ComBattle. The hub (job 40) ships: its test taps it
+// the screen shows from the request's lists and ComUser/ComOption/ComBattle. The hub ships: its test taps it
 // in the village itself.
 public class MenuJobTests : ScreenJobTest
 {
@@ -33,7 +33,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 22: the solo quest menu asks for a tab's chapters, the tab marks, a chapter's quests (with the chapter's type and
+	// The solo quest menu asks for a tab's chapters, the tab marks, a chapter's quests (with the chapter's type and
 	// id from the first reply), marks a quest read, loads its detail (which the battle takes its drops from), the helpers,
 	// and clears a quest without a battle; a first-clear reward shows once.
 	[Fact]
@@ -118,7 +118,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 24: the corps menu loads the events (a union event still running while the server clock is before its end), the
+	// The corps menu loads the events (a union event still running while the server clock is before its end), the
 	// corps found (any found corps lights the hub's corps mark, a lit one its rare mark), a corps's battle history, the
 	// rewards and takes one; the ranking screen asks for the near ranks, the top ten and the reward tiers of the event.
 	[Fact]
@@ -234,7 +234,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 26: the expedition list comes sorted by id with its recommendations (the kinds the server no longer uses dropped)
+	// The expedition list comes sorted by id with its recommendations (the kinds the server no longer uses dropped)
 	// and the running limit; the team the player picks is kept in the save data (ComOption's expedition data) and comes
 	// back at the next start; the check sends only the members with a weapon and shows the odds (at most 100%); the
 	// departure, the running list (its members then can't go again), the results and the cancel name the quest. Save data
@@ -308,7 +308,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 27: the inbox comes newest first with its unread count, a short subject and the presents; opening the unread
+	// The inbox comes newest first with its unread count, a short subject and the presents; opening the unread
 	// mail, taking its present (all or nothing: a mail the server could not handle keeps it), locking, deleting and sending
 	// name the mails by id; the address book puts friends in the player's union first and leaves the player out. A mail
 	// the server refuses to send says so in a window.
@@ -372,7 +372,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 31: the achievement menu's groups give each tab's folders and the rewards still to take; a folder's list marks
+	// The achievement menu's groups give each tab's folders and the rewards still to take; a folder's list marks
 	// what is achieved and taken; the reward of an achievement sends its id (one with no reward has none) and the reply
 	// refreshes the groups.
 	[Fact]
@@ -409,7 +409,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 32: the inventory list loads the weapons (their stats from the master at their level), the characters (each
+	// The inventory list loads the weapons (their stats from the master at their level), the characters (each
 	// equipped with the weapon naming it), the teams (a member is a weapon on a character; the first becomes leader when
 	// none is named) and the items and purses; raising the weapon limit gives the new limit and stones left.
 	[Fact]
@@ -443,7 +443,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 35: the options' notice dialog reads each notice group's setting (only "0" is off) and keeps it as both the
+	// The options' notice dialog reads each notice group's setting (only "0" is off) and keeps it as both the
 	// saved and the edited value; the player's edit is sent as pairs of group and flag, every group in order.
 	[Fact]
 	public void OptionNotices_ListThenTheEditedSettingsGoBackPerGroup()
@@ -459,7 +459,7 @@ public class MenuJobTests : ScreenJobTest
 		Assert.Equal("user/editNoticeSetData {\"groupType\":[\"3\",\"5\"],\"noticeSetFlg\":[\"1\",\"0\"]}", Net("user/editNoticeSetData", OK, new VillageOptionNetSetPush2(dialog)));
 	}
 
-	// Job 35: the options wait while their texture pack loads and then open, also on a later visit, when the pack is loaded;
+	// The options wait while their texture pack loads and then open, also on a later visit, when the pack is loaded;
 	// a pack the asset list does not name does not hold them.
 	[Fact]
 	public void OptionPack_WaitsWhileLoadingAndOpensOnceLoaded()
@@ -486,7 +486,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 37: the code the player typed goes as it is; a code the server refuses comes back with its code (the screen picks
+	// The code the player typed goes as it is; a code the server refuses comes back with its code (the screen picks
 	// its message by it), not the error page.
 	[Fact]
 	public void SerialCode_SendsTheTypedCodeAndARefusalKeepsItsCode()
@@ -501,7 +501,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 38: the magic-stone window shows the free stones and each store's paid ones (a store the reply leaves out shows
+	// The magic-stone window shows the free stones and each store's paid ones (a store the reply leaves out shows
 	// none, -1) and the refund notice when there is one; a failed request goes to the error page.
 	[Fact]
 	public void MagicStoneDetail_FreePaidPerStoreAndRefund()
@@ -523,7 +523,7 @@ public class MenuJobTests : ScreenJobTest
 	}
 
 	//------------------------------------------------------------------
-	// Job 40: the village as its scene starts it (the asset list the title takes, then the data load's first step: the
+	// The village as its scene starts it (the asset list the title takes, then the data load's first step: the
 	// village textures, its 2D and the hub), on the base map in construct mode. The hub's "other" menu: the web site and
 	// the help ask first and open the browser only on YES (the help at the PC guide, on the Yahoo site for a Yahoo
 	// player); the title asks first, and YES leaves the village for the title.

@@ -17,7 +17,7 @@ public class NetTests
 		URLRequestManager.SeqNo = -1;
 	}
 
-	// Job 44 (through job 21's sell): NetBase.Request → URLRequestManager → URLRequest.CreateWWWForm → WWW, and the reply back.
+	// A request (the weapon sale's): NetBase.Request → URLRequestManager → URLRequest.CreateWWWForm → WWW, and the reply back.
 	[Fact]
 	public void Request_SendsParamAndKeyAsTheServerDecodesThemAndTakesTheReply()
 	{
@@ -49,7 +49,7 @@ public class NetTests
 		Assert.Equal(42, URLRequestManager.SeqNo);
 	}
 
-	// Job 44: a reply's error code and message reach the screen's result; maintenance text wins over em, and -19005 is not
+	// A reply's error code and message reach the screen's result; maintenance text wins over em, and -19005 is not
 	// sent to the data download even when its fv is newer; an HTML page (a proxy's or server's error page) is result -1.
 	[Fact]
 	public void DidSuccess_ErrorsReachTheCallerWithTheirCodeAndMessage()
@@ -85,7 +85,7 @@ public class NetTests
 		}
 	}
 
-	// Job 44 / job 41: a reply whose fv is newer than the local data goes to the NEW_DATA error page instead of the screen;
+	// A reply whose fv is newer than the local data goes to the NEW_DATA error page instead of the screen;
 	// the same fv is a plain success.
 	[Fact]
 	public void DidSuccess_NewerDataVersionSendsToTheErrorPage()
@@ -117,7 +117,7 @@ public class NetTests
 		}
 	}
 
-	// Job 11 (the hub's sortie timer): the reply's server clock "st" and the refill times become the rest time the hub
+	// The hub's sortie timer: the reply's server clock "st" and the refill times become the rest time the hub
 	// prints, counted across a month's end and past a day; "0…" means no refill time.
 	[Fact]
 	public void DidSuccess_SortieReplySetsTheServerClockAndTheRestTimeTheHubShows()
@@ -135,7 +135,7 @@ public class NetTests
 		Assert.Equal(-1L, ComUser.SortieArenaAddTime);
 	}
 
-	// Job 25: the arena ranking shows when it was updated and, 15 minutes on, when it will be next.
+	// The arena ranking shows when it was updated and, 15 minutes on, when it will be next.
 	[Fact]
 	public void DidSuccess_ArenaRankingShowsTheUpdateTimeAndTheNextOne()
 	{
@@ -146,7 +146,7 @@ public class NetTests
 		Assert.Equal("2014/08/01 00:05", net.UpdateAfterTime);
 	}
 
-	// Job 2: the file version, then the version list; the row of this client's protocol gives the access type, the API
+	// The file version, then the version list; the row of this client's protocol gives the access type, the API
 	// and asset URLs and the app version that ChkApriVersion compares with this build.
 	[Fact]
 	public void VersionCheck_PicksTheRowOfThisProtocolAndItsServer()
@@ -193,7 +193,7 @@ public class NetTests
 		}
 	}
 
-	// Job 45 / job 1: the settings saved through PlayerPrefs come back at the next start; a login id given on the
+	// The settings saved through PlayerPrefs come back at the next start; a login id given on the
 	// command line wins over the saved one; the very first start marks a new save.
 	[Fact]
 	public void ComOption_SettingsComeBackAtTheNextStart()
@@ -242,7 +242,7 @@ public class NetTests
 		Assert.Equal("saved-id", ComOption.LoginId);
 	}
 
-	// Job 45: ComUpdate's start keeps the device id in a file, compressed and encrypted with the shipped keys, and reads it
+	// ComUpdate's start keeps the device id in a file, compressed and encrypted with the shipped keys, and reads it
 	// back at the next start; an id kept in the older plain form is taken and rewritten encrypted.
 	[Fact]
 	public void DeviceId_IsReadBackFromTheEncryptedFileAtTheNextStart()

@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 44 against the server stand-in (stubs/GameServer), run as a child process on a free loopback port: the
+// The client against the server stand-in (stubs/GameServer), run as a child process on a free loopback port: the
 // client's own login request reaches it through a proxy setting, as the start's http_proxy does, and its reply comes back.
 public class ServerTests
 {

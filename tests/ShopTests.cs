@@ -3,7 +3,7 @@ using LanbeTix;
 using UnityEngine;
 using Xunit;
 
-// The shop (job 39): ComUpdate runs ComShop each frame; ComShop loads the lineups through the repo's ComNetShop*
+// The shop: ComUpdate runs ComShop each frame; ComShop loads the lineups through the repo's ComNetShop*
 // classes (URLRequestManager, WWW) from a responder (Support/Replies.cs), shows each item in the alart window and
 // buys a magic stone through LanbeTix.Purchase and the store stand-in (stubs/Billing), which answers unpaid.
 public class ShopTests : IDisposable

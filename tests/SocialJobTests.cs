@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The social jobs (28-30, 33, 34, 36) as their screens drive them: the union, board, profile and friend screens hand each
+// The social screens as they drive their requests: the union, board, profile and friend screens hand each
 // request to their ComDisp2DDefaultCallBack and run its request step once a frame; the friend list and the SNS screen send
 // their NetBase classes themselves. Their layouts and texture packs are not shipped, so the requests go from those same
 // calls through URLRequestManager and WWW to a responder (Support/Replies.cs), and the tests read the work data the
@@ -41,7 +41,7 @@ public class SocialJobTests : ScreenJobTest
 		return Path.Combine(GameStart.Root, "social");
 	}
 
-	// Job 28: the union menu asks for the player's union (a negative id is none, -1, and opens the join menu); the search
+	// The union menu asks for the player's union (a negative id is none, -1, and opens the join menu); the search
 	// lists unions by name, the player applies to one, sees the application in the list of pending ones and cancels it; a
 	// union made with no recruiting text sends the server's blank; a refused name comes back in a window, not the error page.
 	[Fact]
@@ -90,7 +90,7 @@ public class SocialJobTests : ScreenJobTest
 			"','position':'" + position + "'}";
 	}
 
-	// Job 29: the union info of a leader: the members come leader first, then by level; the applicants are marked when
+	// The union info of a leader: the members come leader first, then by level; the applicants are marked when
 	// they are friends; accepting, setting a position, expelling, editing the union and its message and leaving each send
 	// the union and the chosen list row; the search without a name lists all unions. A search that finds nothing, and a
 	// request refused because the player was expelled meanwhile (kicked, out of the union), are quiet: the screens say so.
@@ -150,7 +150,7 @@ public class SocialJobTests : ScreenJobTest
 		Assert.True(work.m_Need_Info);
 	}
 
-	// Job 30: the board lists the union's threads newest first, marking those of the last day; a thread's comments come
+	// The board lists the union's threads newest first, marking those of the last day; a thread's comments come
 	// newest first, numbered, with the newest time as the thread's; a reply, a comment's and a thread's deletion send the
 	// chosen rows; a new thread joins the list with the id the server gave. A code no board rule knows goes to the error page.
 	[Fact]
@@ -199,7 +199,7 @@ public class SocialJobTests : ScreenJobTest
 		Assert.Equal(-29999, result.result_netresultcode);
 	}
 
-	// Job 33: another player's profile: friend request state, union (a member of the player's own), resources and the
+	// Another player's profile: friend request state, union (a member of the player's own), resources and the
 	// team by its slot; the friend buttons send that player with the button's status; the player's own profile is never a
 	// friend and keeps the player's comment; the comment and name edits send the new text. A name the server refuses is
 	// quiet: its code reaches the window, which shows its own message.
@@ -248,7 +248,7 @@ public class SocialJobTests : ScreenJobTest
 			"'mCharacterId':'8','unionId':'40','unionName':'Red Fox','lastAccessDate':'2014-07-01 12:00:00'" + more + "}";
 	}
 
-	// Job 34: the friend list's three tabs (friends, received and sent requests) fill the one list from their actions,
+	// The friend list's three tabs (friends, received and sent requests) fill the one list from their actions,
 	// the received tab taking the notice mark from the server; a refusal and a release send the chosen player as the
 	// list passes them; the friend search sends the public id and shows the player found, and a player not found is
 	// quiet (the search says so itself).
@@ -290,7 +290,7 @@ public class SocialJobTests : ScreenJobTest
 		Assert.Equal(-21401, result.result_netresultcode);
 	}
 
-	// Job 36: the SNS window reads the current event (no event id: no event, the window says so); the reward after a post
+	// The SNS window reads the current event (no event id: no event, the window says so); the reward after a post
 	// sends the event and the service (1 Twitter, 2 Facebook) as the window passes them, and a reward already taken comes
 	// back as its own code. A Facebook link here reaches nobody: the login answers failed (the link window's "could not
 	// link") and nobody is logged in, which keeps the post button on the link step.

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job 1: the start (player/Scenes.cs) loads "StartUp", whose StartUpScene waits for a login value and then hands
+// The start (player/Scenes.cs) loads "StartUp", whose StartUpScene waits for a login value and then hands
 // over to the title.
 public class StartTests
 {

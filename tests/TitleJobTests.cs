@@ -7,7 +7,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3, 4, 5, 7, 8 and 41: the title scene as the start loads it (TitleScene → TitleMain's steps and its Title*
+// The title scene as the start loads it (TitleScene → TitleMain's steps and its Title*
 // classes), the tutorial's name input (TutorialIntroScene → TutorialIntroMain → TutorialNameInputMain) and the error
 // page (SceneGame.SetErrorPage → ErrorPageScene), with the server's answers from a Responder, the data from a copy
 // of the shipped GameData, and the player's taps on the shipped layouts.
@@ -182,7 +182,7 @@ public class TitleJobTests
 	}
 
 	//------------------------------------------------------------------------------------------------------------
-	// Job 3: maintenance, forced app update, service close
+	// Maintenance, forced app update, service close
 	//------------------------------------------------------------------------------------------------------------
 
 	// CHK_MENTE1's -19005 answer: the title loads nothing and shows the maintenance text with "web page" (the news page,
@@ -280,7 +280,7 @@ public class TitleJobTests
 	}
 
 	//------------------------------------------------------------------------------------------------------------
-	// Job 4: asset list and data install
+	// Asset list and data install
 	//------------------------------------------------------------------------------------------------------------
 
 	// LOAD_ASSET_LIST and DATA_INSTALL: the list of the asset folder becomes the bundle table and its version is kept;
@@ -339,7 +339,7 @@ public class TitleJobTests
 	}
 
 	//------------------------------------------------------------------------------------------------------------
-	// Job 5: the title screen
+	// The title screen
 	//------------------------------------------------------------------------------------------------------------
 
 	// A new player's tap: the terms while none are agreed (declining goes back to the title, terms still unagreed), then
@@ -408,14 +408,14 @@ public class TitleJobTests
 	}
 
 	//------------------------------------------------------------------------------------------------------------
-	// Job 7: data link and password registration (TitleLinkage, TitleDisp2DLinkage)
+	// Data link and password registration (TitleLinkage, TitleDisp2DLinkage)
 	//------------------------------------------------------------------------------------------------------------
 
 	// The shipped data-link layouts: the buttons' slots (btn_2_left/right, btn_3_left/mid/right) and the two input
 	// fields are where these taps go.
 	const float LEFT2_X = 340, RIGHT2_X = 620, LEFT3_X = 200, MID3_X = 480, LINK_BUTTON_Y = 555, CODE_Y = 275, PASS_Y = 355;
 
-	// The "datalink" button: the title logs in (job 6) and fetches the customer code, then the top menu opens.
+	// The "datalink" button: the title logs in and fetches the customer code, then the top menu opens.
 	static void OpenDataLink(TitleRun t)
 	{
 		ComUser.CustomerCode = null;
@@ -498,12 +498,12 @@ public class TitleJobTests
 	}
 
 	//------------------------------------------------------------------------------------------------------------
-	// Job 8: the tutorial's name registration
+	// The tutorial's name registration
 	//------------------------------------------------------------------------------------------------------------
 
 	const float NAME_X = 480, NAME_Y = 280, NAME_DECIDE_Y = 415, TALK_X = 480, TALK_Y = 540;
 
-	// A new PC player back from the tutorial battle: the title's login (job 6) gives the login key, TutorialIntro plays
+	// A new PC player back from the tutorial battle: the title's login gives the login key, TutorialIntro plays
 	// its drama and opens the name input.
 	static TutorialIntroMain ToNameInput(TitleRun t)
 	{
@@ -580,7 +580,7 @@ public class TitleJobTests
 	}
 
 	//------------------------------------------------------------------------------------------------------------
-	// Job 41: the error page
+	// The error page
 	//------------------------------------------------------------------------------------------------------------
 
 	const string DOWNLOAD_TEXT = "データダウンロードに失敗しました。\n通信環境を確認したあと、\nＯＫを押してください。";

@@ -4,7 +4,7 @@ using nsComDisp2DScreen;
 using UnityEngine;
 using Xunit;
 
-// The 2D view framework (issue 6): a view tree's world matrix and hit test, a layout read from XML, and
+// The 2D view framework: a view tree's world matrix and hit test, a layout read from XML, and
 // UnitLayout2's display switches as a screen sets them.
 public class ViewTests
 {

@@ -5,9 +5,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The village's screens and their requests (jobs 11-20): each job's controller as the village runs it, or the
+// The village's screens and their requests: each screen's controller as the village runs it, or the
 // NetBase classes it makes, through URLRequestManager and WWW to a responder (Support/Replies.cs); what the request
-// carries, what the reply leaves in ComUser and the job's data, and the error the job rests on.
+// carries, what the reply leaves in ComUser and the screen's data, and the error the screen rests on.
 public class VillageJobTests : IDisposable
 {
 	static bool s_Masters;
@@ -59,7 +59,7 @@ public class VillageJobTests : IDisposable
 		if (s_Masters) return;
 		GameStart.Load(ComLoad.ContMapDefDataLoad, ComLoad.ContFacMapDefDataLoad, ComLoad.ContLoadFacLevelData, ComLoad.ContLoadFacBuildNumData,
 			ComLoad.ContLoadDevLevelParamData, ComLoad.ContLoadDevLevelEffParamData, ComLoad.ContItemParamLoad, ComLoad.ContLoadOtherSettingsData);
-		// The shipped item table is empty: the items the jobs use, as its rows (id, number, kind).
+		// The shipped item table is empty: the items the tests use, as its rows (id, number, kind).
 		int[,] items = { { 40001, (int)ParamItem.eKind.ITEM }, { 40002, (int)ParamItem.eKind.ITEM } };
 		for (int i = 0; i < items.GetLength(0); i++) {
 			ParamItem item = ParamCommon.GetItem2(i);
@@ -128,7 +128,7 @@ public class VillageJobTests : IDisposable
 		lock (m_Server.Replies) m_Server.Replies[action] = "{\"param\":{\"sc\":\"0\",\"st\":\"2014-07-01 12:00:00\"" + (body == "}" ? "" : ",") + body + "}";
 	}
 
-	// A request through URLRequestManager to the responder, as the job's screen sends it; the request as the server read it.
+	// A request through URLRequestManager to the responder, as the screen sends it; the request as the server read it.
 	Responder.Request Sent(NetBase net)
 	{
 		Assert.True(GameStart.RunUntil(() => !net.IsExecuting()));
@@ -150,7 +150,7 @@ public class VillageJobTests : IDisposable
 
 	//------------------------------------------------------------------
 
-	// Job 11: the home routine asks, in order, the inn's funds (an inn stands), the login bonus, the unread mail, the
+	// The home routine asks, in order, the inn's funds (an inn stands), the login bonus, the unread mail, the
 	// guild's board, the gacha and arena lists, the bar's list and the guild's applicants, then leaves. A guild error
 	// does not stop it; the bar badge lights when the scout item covers the cheapest hunter; an inn with nothing earned
 	// but a filled book still shows funds.
@@ -176,7 +176,7 @@ public class VillageJobTests : IDisposable
 		VillageHomeMain home = new VillageHomeMain(main.MapMain.MapContConst, main.MapMain);
 		Func<bool> frame = () => {
 			home.ContMain();
-			if (VillageMain.NetDataReq) VillageMain.NetDataReq = false;	// the village's own data load (job 10)
+			if (VillageMain.NetDataReq) VillageMain.NetDataReq = false;	// the village's own data load
 			return home.IsExit;
 		};
 		Assert.True(GameStart.RunUntil(frame));
@@ -201,7 +201,7 @@ public class VillageJobTests : IDisposable
 		Assert.False(home.IsExit);
 	}
 
-	// Job 12: the news pops up on the home screen (after the tutorial that lets it); the news window asks the banner
+	// The news pops up on the home screen (after the tutorial that lets it); the news window asks the banner
 	// list and the home keeps each banner once, in the order received. The period event's list sets the event the home
 	// and its menu show: its time, its entries' jump targets (no detail below 1) and whether the banner changed.
 	[Fact]
@@ -249,7 +249,7 @@ public class VillageJobTests : IDisposable
 		Assert.False(ev.NewUpdateFg);	// the same banner
 	}
 
-	// Job 13: a build sends the kind and its point, and its reply's facility list puts the site on the map, with the
+	// A build sends the kind and its point, and its reply's facility list puts the site on the map, with the
 	// material and work points left; a level up sends the facility and takes its price; finishing at once sets the
 	// stones left.
 	[Fact]
@@ -280,7 +280,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(new[] { 5, 2 }, new[] { ComUser.MagStoneRest, ComUser.WorkPointRest });
 	}
 
-	// Job 10, the village's own load: a serial code kept from the launch is sent, and an error reply other than the
+	// The village's own load: a serial code kept from the launch is sent, and an error reply other than the
 	// refusals it lets pass stops the load on the error page.
 	[Fact]
 	public void VillageLoad_ASerialCodeErrorStopsOnTheErrorPage()
@@ -300,7 +300,7 @@ public class VillageJobTests : IDisposable
 		}
 	}
 
-	// Job 13, the build list: a skipped last row of the build table leaves a blank row past the rows listed
+	// The build list: a skipped last row of the build table leaves a blank row past the rows listed
 	// (VillageBuildMain.SetFaciList); the list sorted by the symbol level each facility needs, or by level, orders the
 	// listed rows only and keeps all of them.
 	[Fact]
@@ -315,7 +315,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(new[] { 22, 23, 26 }, sorted.Take(3).Select(d => d.m_owner_no));
 	}
 
-	// Job 14: a development sends the field's point; its reply's gains join the player's and the development screen's, and
+	// A development sends the field's point; its reply's gains join the player's and the development screen's, and
 	// the field becomes plain land.
 	[Fact]
 	public void Development_SendsTheFieldAndItsGainsJoinThePlayers()
@@ -330,7 +330,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(eBuildKind.PLAIN, main.MapMain.MapDataDevelop.GetBuildKind(22, 6));
 	}
 
-	// The village's tutorials (the quests' tutorial of job 22 among them): the entry load's list names the tutorials still
+	// The village's tutorials (the solo quests' tutorial among them): the entry load's list names the tutorials still
 	// to play, and only those play; a clear sends its id and ends that one.
 	[Fact]
 	public void TutorialList_NamesTheTutorialsStillToPlayAndAClearEndsOne()
@@ -375,7 +375,7 @@ public class VillageJobTests : IDisposable
 		ComTutorial.ResetFlgOnly();
 	}
 
-	// Job 15: the bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
+	// The bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
 	// release the user's character.
 	[Fact]
 	public void Bar_ListHiresAndReleasesAsTheBarAsks()
@@ -403,7 +403,7 @@ public class VillageJobTests : IDisposable
 
 	}
 
-	// Job 16: the inn screen opens on its guest book: funds, the business funds, the limit and each visitor; collecting
+	// The inn screen opens on its guest book: funds, the business funds, the limit and each visitor; collecting
 	// the funds sets the player's money from the reply and empties both pools. A book error sends the screen to the
 	// error page.
 	[Fact]
@@ -436,7 +436,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(VillageInnMain.eStep.DOWNLOAD, inn.Step);
 	}
 
-	// Job 17: the workshop's list gives the slots, each catalogue item and its products (by save id, empty slots last;
+	// The workshop's list gives the slots, each catalogue item and its products (by save id, empty slots last;
 	// a product finished before the first opening goes to the auto-finish list); creating, finishing and cancelling name
 	// the item or product; an error reaches the workshop's result with its code and message.
 	[Fact]
@@ -483,7 +483,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal("done already", result.result_netresultmessage);
 	}
 
-	// Job 17: the workshop's level-up window reads the shipped FacSkillParam: from level 1 to 2 a bomb's skill level
+	// The workshop's level-up window reads the shipped FacSkillParam: from level 1 to 2 a bomb's skill level
 	// rises, its row in the window (with no rows DiffBombDra threw IndexOutOfRangeException).
 	[Fact]
 	public void BombDora_WorkshopsLevelUpFindsTheBombWhoseSkillLevelRises()
@@ -496,7 +496,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(2, after[1].i_param);
 	}
 
-	// Job 18: the trade list puts picked-up trades first, then by sort number, then as received, and a trade sent twice
+	// The trade list puts picked-up trades first, then by sort number, then as received, and a trade sent twice
 	// stands once; a trade sends its event and the chosen weapons per slot, and its reply sets the player's funds,
 	// material and stones.
 	[Fact]
@@ -532,7 +532,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(new[] { 900, 80, 12, 3 }, new[] { ComUser.MoneyRest, ComUser.MaterialRest, ComUser.MagStoneRest, ComUser.BlackStoneRest });
 	}
 
-	// Job 19: the gacha list gives the stones and each summon's prices, the first-time price standing in for the normal
+	// The gacha list gives the stones and each summon's prices, the first-time price standing in for the normal
 	// one; a summon with stones sends the summon, once or ten, and the stone use, takes the first-time price off the
 	// stones and keeps each weapon received; a stamp reward names its card, points and reward and marks it received.
 	[Fact]
@@ -598,7 +598,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(GachaTool.GachaStampListItem.CompleteType.ExistReward, card.m_CompleteType);
 	}
 
-	// Job 20: a level-up sends the weapon and each material (a weapon once, an item with its count), a skill level-up
+	// A level-up sends the weapon and each material (a weapon once, an item with its count), a skill level-up
 	// each item unit and the slot; the replies give the new level, experience, funds and skills; a sale sends the weapons
 	// and sets the player's funds and scales.
 	[Fact]
@@ -645,7 +645,7 @@ public class VillageJobTests : IDisposable
 
 	}
 
-	// Job 20, the select window's rows: each list (ComDisp2DSelUnitWindow's Init*ListMenu) sets its rows anew from the
+	// The select window's rows: each list (ComDisp2DSelUnitWindow's Init*ListMenu) sets its rows anew from the
 	// sort and then its own conditions; a row set anew keeps none of the list before (the sale's lock of the corps'
 	// weapons), so the skill add's target list after a sale takes every weapon.
 	[Fact]
@@ -662,7 +662,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(ComSortData.eDataType.WEAPON, row.DataType);	// the row is the weapon set
 	}
 
-	// Job 20, the evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
+	// The evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
 	// list); one that names its evolution and a material shows them.
 	[Fact]
 	public void Enhance_EvolutionAndItsMaterialsAsTheMasterNames()
@@ -685,7 +685,7 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(0, target.GetEvoState());
 	}
 
-	// Job 32, the inventory list's info on a weapon that a soldier carries: the unit status window (ComDisp2DStatUnit, as the
+	// The inventory list's info on a weapon that a soldier carries: the unit status window (ComDisp2DStatUnit, as the
 	// list opens it) names the soldier's class by the kind of the weapon carried (a sword: common message 22) and the
 	// soldier's skill by its master row.
 	[Fact]
@@ -716,7 +716,7 @@ public class VillageJobTests : IDisposable
 		}
 	}
 
-	// Job 34: the friend list as the village runs it: on the tab of requests sent, the row's cancel takes the request to
+	// The friend list as the village runs it: on the tab of requests sent, the row's cancel takes the request to
 	// that player back (status 2), and the tab comes again.
 	[Fact]
 	public void FriendList_SentTabsCancelTakesTheRequestBackAndReloadsTheTab()

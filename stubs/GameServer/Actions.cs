@@ -7,7 +7,7 @@ using LitJson;
 
 namespace GameServer
 {
-	// A player; each job area adds what it keeps of a player in its own file (partial).
+	// A player; each area adds what it keeps of a player in its own file (partial).
 	public partial class User
 	{
 		public long UserId;
@@ -23,7 +23,7 @@ namespace GameServer
 		public List<int> Tutorials = new List<int>();	// the tutorials still to clear, each one played on the next login; none for a new user, whose client plays them all after its new game
 	}
 
-	// Each job area adds what its players share (unions, boards...) in its own file (partial).
+	// Each area adds what its players share (unions, boards...) in its own file (partial).
 	public partial class State
 	{
 		public long NextUserId = 1001;
@@ -31,7 +31,7 @@ namespace GameServer
 		public List<User> Users = new List<User>();
 	}
 
-	// The title, login and village-entry actions; each job area's actions stand in a file of their own beside this one
+	// The title, login and village-entry actions; each area's actions stand in a file of their own beside this one
 	// (TitleActions.cs, MapActions.cs, ...) and join this table, taking the place of an answer of it with the same path.
 	static partial class Actions
 	{

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's server: the village map, facilities, development, bar, inn and bomb-dora workshop (jobs 11, 13-17); NewVillage.
+// A plain stand-in for the game's server: the village map, facilities, development, bar, inn and bomb-dora workshop; NewVillage.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's server: news and period events, options, SNS, serial code, magic stones, the shop (jobs 12, 35-40).
+// A plain stand-in for the game's server: news and period events, options, SNS, serial code, magic stones, the shop.
 using System;
 using System.Collections.Generic;
 using LitJson;

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's server: solo quests, raids, arena, corps missions and expeditions (jobs 22-26).
+// A plain stand-in for the game's server: solo quests, raids, arena, corps missions and expeditions.
 // Its quests, raids, arena events and expeditions are the plain rows of the tables below; a battle's enemy corps is
 // built from the weapon and character masters that ship.
 using System;

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's server: mail, unions and their board, achievements, player info and friends (jobs 27-31, 33, 34).
+// A plain stand-in for the game's server: mail, unions and their board, achievements, player info and friends.
 // Users see each other: a mail lands in the other's inbox, a friend request in the other's list, a union and its board are
 // shared. Achievements come from the small master below and the user's own deeds.
 using System;

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's server: the title's data link, maintenance, app update and service close (jobs 3, 5, 7, 41).
+// A plain stand-in for the game's server: the title's data link, maintenance, app update and service close.
 // Its settings come from the environment (./start passes its own on to the stand-in):
 //   MAINTENANCE=TEXT       maintenance: system/getMaintenance and the logins answer -19005 with TEXT;
 //   MAINTENANCE_AFTER=S    ... only from S seconds after the stand-in started (default 0);

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's server: trade, gacha, weapon enhancement, corps and support, inventory (jobs 18-21, 32); NewArmy.
+// A plain stand-in for the game's server: trade, gacha, weapon enhancement, corps and support, inventory; NewArmy.
 using System;
 using System.Collections.Generic;
 using System.IO;

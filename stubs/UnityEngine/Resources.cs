@@ -1,6 +1,6 @@
 // A plain stand-in for the Unity engine: Resources reads the Resources folder under Application.dataPath. An untyped load
 // of a missing path gives null, as in Unity; a typed load of missing art gives a blank placeholder. A file "<path>.prefab"
-// is a blank GameObject prefab, a placeholder for art a job needs: empty, a bare object; else it names, a line each, what
+// is a blank GameObject prefab, a placeholder for art the scripts need: empty, a bare object; else it names, a line each, what
 // the scripts look up in that art: a component the root carries (as "BoxCollider"), "child <path>" an object under the
 // root ("root/Waist/Head"), "component <path> <Type>" a component on it ("." is the root), "clip <name> <length> [<time>
 // <function> <argument>]..." a clip of the root's Animation with the events it sends (Media.cs), in the order the scripts

@@ -1,8 +1,8 @@
 using System;
 using Xunit;
 
-// What the menu and social job tests share: the start with the client's own addresses, no session and no sequence
-// number (the params hold only the job's own); the weapon masters that their unit rows read (each rarity's rank limit
+// What the menu and social screen tests share: the start with the client's own addresses, no session and no sequence
+// number (the params hold only the request's own); the weapon masters that their unit rows read (each rarity's rank limit
 // and sale reward), as the title's data install loads them from the data folder the version list names; and the two
 // ways a screen sends a request, each giving "action param" as the server got it.
 public abstract class ScreenJobTest : IDisposable
