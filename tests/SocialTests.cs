@@ -9,12 +9,12 @@ using Xunit;
 // their NetBase classes themselves. Their layouts and texture packs are not shipped, so the requests go from those same
 // calls through URLRequestManager and WWW to a responder (Support/Replies.cs), and the tests read the work data the
 // screens show.
-public class SocialJobTests : ScreenJobTest
+public class SocialTests : ScreenTest
 {
 	readonly long m_MyUnionId = ComUser.MyUnionId;
 	readonly string m_UserComment = ComUser.UserComment;
 
-	public SocialJobTests() : base("j4", WeaponMasters())
+	public SocialTests() : base("j4", WeaponMasters())
 	{
 	}
 

@@ -5,7 +5,7 @@ using Xunit;
 // number (the params hold only the request's own); the weapon masters that their unit rows read (each rarity's rank limit
 // and sale reward), as the title's data install loads them from the data folder the version list names; and the two
 // ways a screen sends a request, each giving "action param" as the server got it.
-public abstract class ScreenJobTest : IDisposable
+public abstract class ScreenTest : IDisposable
 {
 	protected const string OK = "'sc':'0'";
 
@@ -16,7 +16,7 @@ public abstract class ScreenJobTest : IDisposable
 	readonly int[][][] m_RankTable = ParamCommon.WeaponRankUpParam;
 	readonly int[,] m_SaleTable = VillageDefine.m_WeaponSaleParam;
 
-	protected ScreenJobTest(string dataVer, string dataFolder)
+	protected ScreenTest(string dataVer, string dataFolder)
 	{
 		GameStart.Ensure();
 		GameStart.DropErrorPage();

@@ -11,7 +11,7 @@ using Xunit;
 // classes), the tutorial's name input (TutorialIntroScene → TutorialIntroMain → TutorialNameInputMain) and the error
 // page (SceneGame.SetErrorPage → ErrorPageScene), with the server's answers from a Responder, the data from a copy
 // of the shipped GameData, and the player's taps on the shipped layouts.
-public class TitleJobTests
+public class TitleTests
 {
 	// The shipped layouts' buttons: the common windows (win_alart), the terms (use_agreement) and the title.
 	const float NO_X = 340, YES_X = 620, OK_X = 480, WIN_Y = 455, CLOSE_X = 755, CLOSE_Y = 185, TERMS_Y = 555;

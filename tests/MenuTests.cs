@@ -10,12 +10,12 @@ using Xunit;
 // its step to (run once a frame), through URLRequestManager and WWW to a responder (Support/Replies.cs); they read what
 // the screen shows from the request's lists and ComUser/ComOption/ComBattle. The hub ships: its test taps it
 // in the village itself.
-public class MenuJobTests : ScreenJobTest
+public class MenuTests : ScreenTest
 {
 	readonly int[] m_RareUp = { ParamCommon.WeaponRareParamUpTbl[0, 0, 9], ParamCommon.WeaponRareParamUpTbl[0, 0, 11] };
 
 	// The weapon masters: the data the build ships.
-	public MenuJobTests() : base("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"))
+	public MenuTests() : base("1", System.IO.Path.Combine(GameStart.Bin, "../../../../GameData"))
 	{
 	}
 
