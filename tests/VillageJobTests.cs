@@ -94,7 +94,7 @@ public class VillageJobTests : IDisposable
 	// DEVELOP, GROUP_ID, GROUP_MAX; the town's symbol and the inn.
 	static byte[] MapItemParam()
 	{
-		int[,] rows = new int[(int)eBuildKind.NUM, 7];
+		int[,] rows = new int[(int)eBuildKind.NUM, (int)VillageDefine.eBuildItem.NUM];
 		foreach (int[] r in new[] { new[] { (int)eBuildKind.SYMBOL, (int)eBuildType.SYMBOL, 3 }, new[] { (int)eBuildKind.FAC_INN_2x2, (int)eBuildType.FAC_INN, 2 } }) {
 			rows[r[0], 0] = r[0]; rows[r[0], 1] = r[1]; rows[r[0], 2] = rows[r[0], 3] = r[2]; rows[r[0], 4] = (int)eDevStat.FACILITIES;
 		}

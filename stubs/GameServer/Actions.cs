@@ -121,7 +121,7 @@ namespace GameServer
 					r["em"] = f != null ? f.Message : e.GetType().Name + ": " + e.Message;
 				}
 				r["fv"] = Program.DATA_VER.ToString();
-				r["st"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+				r["st"] = DateTime.Now.ToString(CLOCK);
 				// The client sends back the seq it was given plus one (NetBase.DidSuccess); the answer carries the one it sent.
 				long seq;
 				if (long.TryParse(Str(q, "seq"), out seq)) s_State.Seq = seq;

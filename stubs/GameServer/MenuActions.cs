@@ -39,7 +39,7 @@ namespace GameServer
 
 		static string Date(int days)
 		{
-			return DateTime.Now.Date.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss");
+			return DateTime.Now.Date.AddDays(days).ToString(CLOCK);
 		}
 
 		// The news: a banner that opens the shop (VillageHomeBannerData.eAction SHOP, 4) and one that opens a page of the
