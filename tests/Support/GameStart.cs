@@ -54,9 +54,8 @@ public static class GameStart
 			// Resources ships no sound effects: each comes as the clip the build ships, by the names ComSound lists, and
 			// SysSound loads them again (ComSound loads them once a process, when ComUpdate first wakes).
 			string[] list = (string[])typeof(ComSound).GetField("m_SeList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			foreach (string se in list)
+			foreach (string name in list)
 			{
-				string name = se;
 				Resources.RegisterPrefab("Sound/Se/System/" + name, () => new AudioClip { name = name });
 			}
 			SysSound.Instance.LoadSe(list);
