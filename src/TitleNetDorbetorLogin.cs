@@ -19,11 +19,11 @@ public class TitleNetDorbetorLogin : NetBase
 
 		if (AppEnv.ChkAndroid())
 		{
-			AddParam("platform", "3");
+			AddParam("platform", "4");
 		}
 		else if (AppEnv.ChkIos())
 		{
-			AddParam("platform", "4");
+			AddParam("platform", "3");
 		}
 		else if (AppEnv.ChkPsVita())
 		{

@@ -17,11 +17,11 @@ public class TitleNetLoginStart : NetBase
 			SetAction(HttpAdrData.GetCommonUrl() + "Login/loginSecret");
 			if (AppEnv.ChkAndroid())
 			{
-				AddParam("platform", "3");
+				AddParam("platform", "4");
 			}
 			else if (AppEnv.ChkIos())
 			{
-				AddParam("platform", "4");
+				AddParam("platform", "3");
 			}
 			else if (ComUser.WebPlayerString[1] == "2")
 			{
