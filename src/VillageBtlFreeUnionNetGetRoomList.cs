@@ -22,10 +22,16 @@ public class VillageBtlFreeUnionNetGetRoomList : NetBase
 	{
 		JsonData jdRoomList = NetUtil.GetJsonArray(jdata, "roomList");
 
+		// Every slot is emptied first, so a room the server no longer lists is not kept.
+		for(int i = 0; i < VillageBtlFreeUnionMain.ROOM_MAX; i++){
+			m_Parent.GetRoomData(i).m_RoomId = -1;
+			m_Parent.GetRoomData(i).m_UserId = -1;
+			m_Parent.GetRoomData(i).m_UserName = null;
+		}
+
 		if(jdRoomList != null && 0 < jdRoomList.Count){
 
-			// The entries are written into the parent's room slots by index. Slots past the
-			// returned count keep their old data.
+			// The entries are written into the parent's room slots by index.
 			for(int i = 0; i < jdRoomList.Count; i++){
 				m_Parent.GetRoomData(i).m_RoomId = long.Parse(NetUtil.GetJsonString(jdRoomList[i], "roomId", null));
 				m_Parent.GetRoomData(i).m_UserId = long.Parse(NetUtil.GetJsonString(jdRoomList[i], "userId", null));

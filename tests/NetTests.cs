@@ -146,6 +146,24 @@ public class NetTests
 		Assert.Equal("2014/08/01 00:05", net.UpdateAfterTime);
 	}
 
+	// The free union battle's room list holds the rooms of the latest reply alone: a refresh with fewer rooms empties the rest.
+	[Fact]
+	public void DidSuccess_UnionRoomListHoldsOnlyTheRoomsOfTheLatestReply()
+	{
+		VillageBtlFreeUnionMain main = new VillageBtlFreeUnionMain(null);
+		string[] lists = { "{'roomId':'5','userId':'1001','userName':'Tester'},{'roomId':'6','userId':'1002','userName':'Berta'}", "{'roomId':'6','userId':'1002','userName':'Berta'}" };
+		foreach (string list in lists)
+		{
+			VillageBtlFreeUnionNetGetRoomList net = new VillageBtlFreeUnionNetGetRoomList(main);
+			net.DidSuccess(Responder.Reply(("{'param':{'sc':'0','st':'2014-08-01 00:00:00','entryRoomId':'-1','roomList':[" + list + "]}}").Replace('\'', '"')), false);
+			Assert.True(net.IsSuccess());
+		}
+		Assert.Equal(6L, main.GetRoomData(0).m_RoomId);
+		Assert.Equal("Berta", main.GetRoomData(0).m_UserName);
+		Assert.Equal(-1L, main.GetRoomData(1).m_RoomId);
+		Assert.Null(main.GetRoomData(1).m_UserName);
+	}
+
 	// The file version, then the version list; the row of this client's protocol gives the access type, the API
 	// and asset URLs and the app version that ChkApriVersion compares with this build.
 	[Fact]
