@@ -363,10 +363,8 @@ public class ComDisp2DDownload
       m_AbLayout[0].enabled		= false;
       m_AbLayout[1].enabled		= true;
       m_ViewSwf[1].enabled		= true;
+      m_ViewText[1].Text			= ComMessage.GetText(82);
     }
-    // The body is rewritten every frame, so the completion text set just above for index 1 is
-    // replaced here.
-    m_ViewText[1].Text			= ComMessage.GetText(82);
 
     // Example: per 537 shows "53.7%".
     m_ViewText[1].Text		+= "\n\n" + ( per / 10 ).ToString() + "." + ( per % 10 ).ToString() + "％";
