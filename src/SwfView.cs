@@ -17,7 +17,7 @@ public class SwfView : ViewBase
         private string m_SwfId = string.Empty;      // SWFID
         private Render2DManager.eLayer m_DrawLayer = Render2DManager.eLayer.BOTTOM;
         private bool m_IsTouchCheck = true; //タッチ判定フラグ
-        private bool m_OwnsSpriteAnime = true;
+        private int[] m_SpriteAnimeUsers = { 1 };   // views sharing m_SpriteAnime; the last one destroyed deletes it
 
 
     //-------------------------------------------------------
@@ -127,7 +127,7 @@ public class SwfView : ViewBase
             {
                 // Removal must use the same layer the sprite was queued on in Draw. The anime
                 // leaves the layer's FlashManager before it is deleted.
-                if (m_OwnsSpriteAnime)
+                if (--m_SpriteAnimeUsers[0] == 0)
                 {
                     FlashManager f = Render2DManager.Instance.GetFlash(m_DrawLayer);
                     f.RemoveAnime(SpAnime);
@@ -227,8 +227,8 @@ public class SwfView : ViewBase
         }
 
         /// <summary>
-        /// The SpriteAnime is shared by reference, not copied. Destroying the owning view deletes the
-        /// animation the other still uses. DrawGroup and IsTouchCheck keep the target's own values.
+        /// The SpriteAnime is shared by reference, not copied. DrawGroup and IsTouchCheck keep the
+        /// target's own values.
         /// </summary>
         public override void CopyTo(ViewBase view)
         {
@@ -243,10 +243,11 @@ public class SwfView : ViewBase
         public override ViewBase DeepClone()
         {
             // The SpriteAnime allocated by the constructor is replaced in CopyTo by the source's
-            // shared instance.
+            // shared instance, which the last of the sharing views to be destroyed deletes.
             SwfView paste = new SwfView();
             CopyTo(paste);
-            paste.m_OwnsSpriteAnime = false;
+            paste.m_SpriteAnimeUsers = m_SpriteAnimeUsers;
+            m_SpriteAnimeUsers[0]++;
             return paste;
         }
 }

@@ -8,7 +8,7 @@ public class SwfView2 : ViewBase2
 {
     SpriteAnime m_SpriteAnime = new SpriteAnime();
     string m_SwfId = string.Empty;
-    bool m_OwnsSpriteAnime = true;
+    int[] m_SpriteAnimeUsers = { 1 };   // views sharing m_SpriteAnime; the last one destroyed deletes it
 
     public SwfView2()
         : base(ViewTemplateItem.ViewType.SWFVIEW)
@@ -34,7 +34,7 @@ public class SwfView2 : ViewBase2
     {
         if (null != m_SpriteAnime)
         {
-            if (m_OwnsSpriteAnime)
+            if (--m_SpriteAnimeUsers[0] == 0)
             {
                 FlashManager flash = Render2DManager.Instance.GetFlash(DrawLayer);
                 flash.RemoveAnime(m_SpriteAnime);
@@ -60,8 +60,7 @@ public class SwfView2 : ViewBase2
         base.CopyTo(view);
         if (null != fromview)
         {
-            // The SpriteAnime reference is shared, not copied, so Destroy on the view that owns it
-            // also affects the other.
+            // The SpriteAnime reference is shared, not copied.
             fromview.m_SpriteAnime = m_SpriteAnime;
             return true;
         }
@@ -71,7 +70,8 @@ public class SwfView2 : ViewBase2
     {
         SwfView2 new_view = new SwfView2();
         CopyTo(new_view);
-        new_view.m_OwnsSpriteAnime = false;
+        new_view.m_SpriteAnimeUsers = m_SpriteAnimeUsers;
+        m_SpriteAnimeUsers[0]++;
         return new_view;
     }
     public override void Update(ref Matrix23 a_ref_parentMtx, ref Color a_ref_parentCol, float dt, bool procDisenable = false, bool touchDisenable = false, bool sleepflg = false)

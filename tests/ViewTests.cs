@@ -96,6 +96,30 @@ public class ViewTests
 		Assert.Null(Hit(layout, 200, 100));
 	}
 
+	// A deep clone shares its source's animation: whichever of the two goes first, the other's animation stays alive.
+	[Fact]
+	public void DeepClone_SharedAnimationIsDeletedOnlyWithTheLastViewThatDrawsIt()
+	{
+		foreach (bool originalFirst in new[] { true, false })
+		{
+			SwfView view = new SwfView();
+			SwfView clone = (SwfView)view.DeepClone();
+			SpriteAnime anime = view.SpAnime;
+			(originalFirst ? view : clone).Destroy();
+			Assert.False(anime.IsDelete);
+			(originalFirst ? clone : view).Destroy();
+			Assert.True(anime.IsDelete);
+
+			SwfView2 view2 = new SwfView2();
+			SwfView2 clone2 = (SwfView2)view2.DeepClone();
+			anime = view2.Sprite;
+			(originalFirst ? view2 : clone2).Destroy();
+			Assert.False(anime.IsDelete);
+			(originalFirst ? clone2 : view2).Destroy();
+			Assert.True(anime.IsDelete);
+		}
+	}
+
 	// A screen's frame for a UnitLayout2 screen (as VillageLoginBonusDisp2D runs its units).
 	public class UnitScreen : MonoBehaviour
 	{
