@@ -467,13 +467,17 @@ public class GachaModelDataView
 			{
 				m_Attach_Wp_Bow = GameObject.Find("wp_06");
 			}
+			if(m_Attach_Wp_xxx1 == null)
+			{
+				m_Attach_Wp_xxx1 = GameObject.Find("wp_11");
+			}
 			if(m_Attach_Wp_Hammer == null)
 			{
 				m_Attach_Wp_Hammer = GameObject.Find("wp_04");
 			}
 			if(m_Attach_Wp_xxx2 == null)
 			{
-				// Kind 6 resolves to the same node as the shield main point, so a kind-6 main and
+				// Kinds 4 and 6 resolve to the same node as the shield main point, so their main and
 				// sub weapon can end up under one node.
 				m_Attach_Wp_xxx2 = GameObject.Find("wp_11");
 			}
@@ -526,8 +530,6 @@ public class GachaModelDataView
 						// nodes: wp_11 here, wp_01 for the sub.
 						case 2:	{	Target1 = m_Attach_Wp_Sheld_Main;	}	break;
 						case 3:	{	Target1 = m_Attach_Wp_Bow;			}	break;
-						// m_Attach_Wp_xxx1 is never looked up, so kind 4 always leaves Target1
-						// null and the main weapon stays disabled.
 						case 4:	{	Target1 = m_Attach_Wp_xxx1;			}	break;
 						case 5:	{	Target1 = m_Attach_Wp_Hammer;		}	break;
 						case 6:	{	Target1 = m_Attach_Wp_xxx2;			}	break;
