@@ -850,12 +850,10 @@ public class ComDisp2DSelUnitPanel : ComDisp2DSelUnitPanelBase
                         int expItemType = m_UnitData.DataParamItem.GetParam((int)ComItemInfo.eParam.EXP);
                         // The EXP parameter encodes a level limit above EXP_LVLIMIT_BORDERLINE.
                         // For example, BORDERLINE+40 is usable until the next level reaches 40.
-                        // Values below BORDERLINE lock the item; LV99_MAX and BORDERLINE itself
-                        // never lock it.
+                        // Values up to BORDERLINE, LV99_MAX among them, never lock the item.
                         if((expItemType != (int)ComItemInfo.eDefine.EXP_LV99_MAX) && (expItemType != (int)ComItemInfo.eDefine.EXP_LVLIMIT_BORDERLINE)){
                             if(expItemType < (int)ComItemInfo.eDefine.EXP_LVLIMIT_BORDERLINE) {
                                 // 全てのレベルに使用可能.
-                                forceLockFg = true;
                             }else{
                                 // 特定のレベルまでに使用可能.
                                 expItemType -= (int)ComItemInfo.eDefine.EXP_LVLIMIT_BORDERLINE;

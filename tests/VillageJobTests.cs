@@ -662,6 +662,49 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(ComSortData.eDataType.WEAPON, row.DataType);	// the row is the weapon set
 	}
 
+	// The level-up's material list: an experience item whose EXP value is below the level-limit border (1000) serves
+	// every level, as ComItemInfo names it, so its row takes a pick; one usable to level 10 is locked for a weapon at 12.
+	[Fact]
+	public void Enhance_AnExperienceItemForEveryLevelIsNotLockedInTheMaterialList()
+	{
+		OwnerWeapon owned = ComUser.GetOwnerWeapon(0);
+		owned.WeaponId = 6060;
+		owned.WeaponNo = 60;
+		owned.Level = 12;
+		owned.LevelLimit = 30;
+		ComSortUnitData target = new ComSortUnitData(), item = new ComSortUnitData();
+		target.InitOwnerWeaponId(6060);
+		target.m_WepNextLv = 12;
+		ParamItem exp = ParamCommon.GetItem2(ParamCommon.ItemNum++);
+		exp.SetParam(ParamItem.ITEM_ID, 40003);
+		exp.SetParam(ParamItem.KIND, (int)ParamItem.eKind.MATERIAL_WP);
+		// The row's layouts, as the select window's data reference loads them.
+		string[] layouts = { "sel_list_sub_wep_up_1_layout", "sel_list_slot_unit_layout", "sel_list_slot_item_layout" };
+		foreach (string name in layouts) {
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.LoadXml(((TextAsset)Resources.Load("Layout/layout/sel_list/" + name)).text);
+			DataReferenceResource.AddViewTemplateItem(name, new ViewTemplateItem(doc));
+		}
+		ComDisp2DSelUnitPanel panel = new ComDisp2DSelUnitPanel();
+		panel.InitStart("unit_panel", 0, Render2DManager.eLayer.BOTTOM, true, new Layout2TouchManager(), info => { });
+		try {
+			Func<int, bool> locked = value =>
+			{
+				exp.SetParam(ParamItem.EFF_PARAM1, value);
+				item.InitMasterItemNo(40003);
+				item.UpdateInfo();
+				item.m_FilterData = target;
+				panel.SetData(item, true, true, ComDisp2DSelUnitPanel.INFO_MODE_BASE);
+				return item.SelectNowLockFg;
+			};
+			Assert.Equal(new[] { false, false, true }, new[] { locked(0), locked(500), locked(1010) });
+		} finally {
+			panel.SetFinish();
+			Array.ForEach(layouts, name => DataReferenceResource.RemoveViewTemplateItem(name));
+			ParamCommon.ItemNum--;
+		}
+	}
+
 	// The evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
 	// list); one that names its evolution and a material shows them.
 	[Fact]
