@@ -1561,8 +1561,8 @@ public class ComDisp2DSelUnitWindow
 						{
 							if( selNoType )
 							{
-								// With selNoType set, the state numbers follow the position in
-								// dataList. Null entries still use up a number and a slot.
+								// With selNoType set, the state numbers follow the order of the
+								// entries found. Null or unlisted entries take no number and no slot.
 								m_SortDataList[ j ].SelectState = (ComSortData.eSelectState)( 1 + selectNo );
 								m_SortDataList[ j ].SelectNum = dataList[ i ].SelectNum;
 							}
@@ -1577,7 +1577,7 @@ public class ComDisp2DSelUnitWindow
 						}
 					}
 				}
-				selectNo ++;
+				selectNo = m_SelectDataNum;
 			}
 		}
 

@@ -705,6 +705,38 @@ public class VillageJobTests : IDisposable
 		}
 	}
 
+	// The sale's select window, its layouts loaded as the enhance screen loads them: the slots handed back (an empty one,
+	// as a slot whose weapon the list no longer takes, before a chosen weapon) fill the window's selection from its first.
+	[Fact]
+	public void Enhance_TheSalesSlotsFillTheSelectWindowFromTheFirst()
+	{
+		GameStart.Load(ComLoad.ContMessageDataLoad, ComLoad.ContWeaponParamLoad, ComLoad.ContWeaponNameLoad, ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam);
+		ComReferenceItemUnitLayout2 refs = new ComReferenceItemUnitLayout2("tests");
+		ComDisp2DSelUnitWindow.SetDataReferenceItem(refs);
+		refs.AddRefItem();
+		DataReferenceCounter.StartReference(refs.DataReferenceItem);
+		refs.DataReferenceItem.LoadAssetBundle_Start();
+		Assert.True(GameStart.RunUntil(() => refs.DataReferenceItem.LoadAssetBundle_Update()));
+		OwnerWeapon sword = ComUser.GetOwnerWeapon(0);
+		sword.WeaponId = 11;
+		sword.WeaponNo = 1;
+		ComUser.AddWeaponNum();
+		ComDisp2DSelUnitWindow window = new ComDisp2DSelUnitWindow(new Layout2TouchManager(), Render2DManager.eLayer.BOTTOM);
+		window.InitStart();
+		try {
+			window.InitWeaponSoldListMenu(ComOption.eWeaponSortType.ENH_SOLD, ComSortWindow.eSortType.WEP_RARE_UP,
+				ComSortWindow.GetKindFillterType(true, true, true, true, true, true, false));
+			window.SetUnitNum(0, 10);
+			ComSortUnitData[] slots = { new ComSortUnitData(), new ComSortUnitData() };
+			slots[1].InitOwnerWeaponId(11);
+			window.SetSelectDataList(slots, true);
+			Assert.Equal(new long[] { 11, 1 }, new long[] { window.SelectDataList[0].DataId, window.SelectDataNum });
+		} finally {
+			window.SetFinish();
+			DataReferenceCounter.EndReference(refs.DataReferenceItem);
+		}
+	}
+
 	// The evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
 	// list); one that names its evolution and a material shows them.
 	[Fact]
