@@ -1355,9 +1355,7 @@ public class ComDisp2DStatUnit
 		// レベル
 		int				lv;
 		lv				= m_LevelUpFg ? m_BeforeLevel : ( owner_weapon != null ) ? owner_weapon.Level : 0;
-		// owner_weapon is dereferenced here without a null check, so this path expects an owner
-		// weapon to exist.
-		u.SetTextCtrlTextData( LABEL_TEXT_WEP_LEVEL, lv.ToString() + "/" + owner_weapon.LevelLimit );
+		u.SetTextCtrlTextData( LABEL_TEXT_WEP_LEVEL, lv.ToString() + "/" + ( ( owner_weapon != null ) ? owner_weapon.LevelLimit : 0 ) );
 
 		// コスト
 		u.SetTextCtrlTextData( LABEL_TEXT_WEP_COST, weapon.GetParam( ParamWeapon.SALLY_COST ).ToString() );

@@ -762,7 +762,7 @@ public class VillageJobTests : IDisposable
 
 	// The inventory list's info on a weapon that a soldier carries: the unit status window (ComDisp2DStatUnit, as the
 	// list opens it) names the soldier's class by the kind of the weapon carried (a sword: common message 22) and the
-	// soldier's skill by its master row.
+	// soldier's skill by its master row; a weapon shown by its master number, not owned, has no level.
 	[Fact]
 	public void UnitStatus_SoldiersClassIsTheCarriedWeaponsKindAndItsSkillTheMasters()
 	{
@@ -785,6 +785,13 @@ public class VillageJobTests : IDisposable
 			ComDisp2DMain.Window.SetUnitStatusReq(Render2DManager.eLayer.CENTER, 11, true);
 			Assert.True(GameStart.RunUntil(() => ((ComDisp2DStatUnit)unit).DispFg && text("tx_info_unit_sol_name") == "Aldo"));
 			Assert.Equal(new[] { "Sword soldier", "Might" }, new[] { text("tx_info_unit_sol_kind"), text("tx_info_unit_sol_chara") });
+
+			// A weapon not owned, by its master number: no level and no limit.
+			ComDisp2DMain.Window.SetUnitStatusFinish();
+			Assert.True(GameStart.RunUntil(() => !((ComDisp2DStatUnit)unit).DispFg));
+			ComDisp2DMain.Window.SetUnitStatusReq(Render2DManager.eLayer.CENTER, -1, false, 1);
+			Func<string> level = () => ((TextView2)view.GetUnit("-1", false).GetViewBase(new[] { "info_unit_wp", "tx_info_unit_wp_lv" })).TextData;
+			Assert.True(GameStart.RunUntil(() => ((ComDisp2DStatUnit)unit).DispFg && level() == "0/0", 3));
 		} finally {
 			ComDisp2DMain.Window.SetUnitStatusFinish();
 			ComUser.SetOwnerCharaClear();
