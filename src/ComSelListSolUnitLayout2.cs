@@ -135,9 +135,7 @@ public class ComSelListSolUnitLayout2 : ComBaseUnitLayout2
         {
             // 兵種
             UnitLayout.SetImageCtrlNo(ID_IMG_SOL_ICON, (int)id);
-            // The icon is hidden right after its image is chosen, so a later ResetDisp(SCOUT) is
-            // needed to show it.
-            SetRefViewDisp(ID_IMG_SOL_ICON,UnitLayout2.eDISP.INVISIBLE);
+            SetRefViewDisp(ID_IMG_SOL_ICON,UnitLayout2.eDISP.VISIBLE);
         }
     }
 

@@ -172,6 +172,25 @@ public class ViewTests
 		}
 	}
 
+	// The bar's soldier entry (ComSelListSolUnitLayout2 on the shipped sel_list_sub_sol_recruit layout), shown for hiring:
+	// the soldier kind set on it shows that kind's icon.
+	[Fact]
+	public void SolUnit_SoldierKindSetOnAHiringEntryShowsItsIcon()
+	{
+		UnitScreen frame = UnitScreen.Open();
+		ComSelListSolUnitLayout2 entry = new ComSelListSolUnitLayout2(false, frame.Screen);
+		try {
+			UnitLayout2 unit = entry.CreateUnit("unit_panel", 0, Render2DManager.eLayer.BOTTOM, true, frame.TouchMgr, info => { });
+			entry.ResetDisp(ComSelListSolUnitLayout2.eDispType.SCOUT);
+			entry.SetSoldierKind(ComSelListSolUnitLayout2.eSoldierKindId.BOW);
+			Assert.True(unit.GetViewBase(new[] { "sel_list_set_sol_00", "icon_common_unit_sol" }).IsDisp());
+		} finally {
+			entry.DeleteUnit();
+			UnityEngine.Object.Destroy(frame.gameObject);
+			Application.RunFrames(1);
+		}
+	}
+
 	// The select list's cover (ComSelListMaskUnitLayout2 on the shipped sel_list_cover layout) in a material list, as
 	// ComDisp2DSelUnitWindow shows it once a material is chosen: its decide button takes the tap where it stands.
 	[Fact]
