@@ -662,6 +662,81 @@ public class VillageJobTests : IDisposable
 		Assert.Equal(ComSortData.eDataType.WEAPON, row.DataType);	// the row is the weapon set
 	}
 
+	// The level-up's material list: an experience item whose EXP value is below the level-limit border (1000) serves
+	// every level, as ComItemInfo names it, so its row takes a pick; one usable to level 10 is locked for a weapon at 12.
+	[Fact]
+	public void Enhance_AnExperienceItemForEveryLevelIsNotLockedInTheMaterialList()
+	{
+		OwnerWeapon owned = ComUser.GetOwnerWeapon(0);
+		owned.WeaponId = 6060;
+		owned.WeaponNo = 60;
+		owned.Level = 12;
+		owned.LevelLimit = 30;
+		ComSortUnitData target = new ComSortUnitData(), item = new ComSortUnitData();
+		target.InitOwnerWeaponId(6060);
+		target.m_WepNextLv = 12;
+		ParamItem exp = ParamCommon.GetItem2(ParamCommon.ItemNum++);
+		exp.SetParam(ParamItem.ITEM_ID, 40003);
+		exp.SetParam(ParamItem.KIND, (int)ParamItem.eKind.MATERIAL_WP);
+		// The row's layouts, as the select window's data reference loads them.
+		string[] layouts = { "sel_list_sub_wep_up_1_layout", "sel_list_slot_unit_layout", "sel_list_slot_item_layout" };
+		foreach (string name in layouts) {
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.LoadXml(((TextAsset)Resources.Load("Layout/layout/sel_list/" + name)).text);
+			DataReferenceResource.AddViewTemplateItem(name, new ViewTemplateItem(doc));
+		}
+		ComDisp2DSelUnitPanel panel = new ComDisp2DSelUnitPanel();
+		panel.InitStart("unit_panel", 0, Render2DManager.eLayer.BOTTOM, true, new Layout2TouchManager(), info => { });
+		try {
+			Func<int, bool> locked = value =>
+			{
+				exp.SetParam(ParamItem.EFF_PARAM1, value);
+				item.InitMasterItemNo(40003);
+				item.UpdateInfo();
+				item.m_FilterData = target;
+				panel.SetData(item, true, true, ComDisp2DSelUnitPanel.INFO_MODE_BASE);
+				return item.SelectNowLockFg;
+			};
+			Assert.Equal(new[] { false, false, true }, new[] { locked(0), locked(500), locked(1010) });
+		} finally {
+			panel.SetFinish();
+			Array.ForEach(layouts, name => DataReferenceResource.RemoveViewTemplateItem(name));
+			ParamCommon.ItemNum--;
+		}
+	}
+
+	// The sale's select window, its layouts loaded as the enhance screen loads them: the slots handed back (an empty one,
+	// as a slot whose weapon the list no longer takes, before a chosen weapon) fill the window's selection from its first.
+	[Fact]
+	public void Enhance_TheSalesSlotsFillTheSelectWindowFromTheFirst()
+	{
+		GameStart.Load(ComLoad.ContMessageDataLoad, ComLoad.ContWeaponParamLoad, ComLoad.ContWeaponNameLoad, ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam);
+		ComReferenceItemUnitLayout2 refs = new ComReferenceItemUnitLayout2("tests");
+		ComDisp2DSelUnitWindow.SetDataReferenceItem(refs);
+		refs.AddRefItem();
+		DataReferenceCounter.StartReference(refs.DataReferenceItem);
+		refs.DataReferenceItem.LoadAssetBundle_Start();
+		Assert.True(GameStart.RunUntil(() => refs.DataReferenceItem.LoadAssetBundle_Update()));
+		OwnerWeapon sword = ComUser.GetOwnerWeapon(0);
+		sword.WeaponId = 11;
+		sword.WeaponNo = 1;
+		ComUser.AddWeaponNum();
+		ComDisp2DSelUnitWindow window = new ComDisp2DSelUnitWindow(new Layout2TouchManager(), Render2DManager.eLayer.BOTTOM);
+		window.InitStart();
+		try {
+			window.InitWeaponSoldListMenu(ComOption.eWeaponSortType.ENH_SOLD, ComSortWindow.eSortType.WEP_RARE_UP,
+				ComSortWindow.GetKindFillterType(true, true, true, true, true, true, false));
+			window.SetUnitNum(0, 10);
+			ComSortUnitData[] slots = { new ComSortUnitData(), new ComSortUnitData() };
+			slots[1].InitOwnerWeaponId(11);
+			window.SetSelectDataList(slots, true);
+			Assert.Equal(new long[] { 11, 1 }, new long[] { window.SelectDataList[0].DataId, window.SelectDataNum });
+		} finally {
+			window.SetFinish();
+			DataReferenceCounter.EndReference(refs.DataReferenceItem);
+		}
+	}
+
 	// The evolution: a weapon whose master names no evolution (0) and no materials has none (locked in the base
 	// list); one that names its evolution and a material shows them.
 	[Fact]
@@ -687,7 +762,7 @@ public class VillageJobTests : IDisposable
 
 	// The inventory list's info on a weapon that a soldier carries: the unit status window (ComDisp2DStatUnit, as the
 	// list opens it) names the soldier's class by the kind of the weapon carried (a sword: common message 22) and the
-	// soldier's skill by its master row.
+	// soldier's skill by its master row; a weapon shown by its master number, not owned, has no level.
 	[Fact]
 	public void UnitStatus_SoldiersClassIsTheCarriedWeaponsKindAndItsSkillTheMasters()
 	{
@@ -710,6 +785,13 @@ public class VillageJobTests : IDisposable
 			ComDisp2DMain.Window.SetUnitStatusReq(Render2DManager.eLayer.CENTER, 11, true);
 			Assert.True(GameStart.RunUntil(() => ((ComDisp2DStatUnit)unit).DispFg && text("tx_info_unit_sol_name") == "Aldo"));
 			Assert.Equal(new[] { "Sword soldier", "Might" }, new[] { text("tx_info_unit_sol_kind"), text("tx_info_unit_sol_chara") });
+
+			// A weapon not owned, by its master number: no level and no limit.
+			ComDisp2DMain.Window.SetUnitStatusFinish();
+			Assert.True(GameStart.RunUntil(() => !((ComDisp2DStatUnit)unit).DispFg));
+			ComDisp2DMain.Window.SetUnitStatusReq(Render2DManager.eLayer.CENTER, -1, false, 1);
+			Func<string> level = () => ((TextView2)view.GetUnit("-1", false).GetViewBase(new[] { "info_unit_wp", "tx_info_unit_wp_lv" })).TextData;
+			Assert.True(GameStart.RunUntil(() => ((ComDisp2DStatUnit)unit).DispFg && level() == "0/0", 3));
 		} finally {
 			ComDisp2DMain.Window.SetUnitStatusFinish();
 			ComUser.SetOwnerCharaClear();
