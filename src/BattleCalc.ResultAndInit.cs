@@ -516,8 +516,8 @@ public partial class BattleCalc
             m_unitInfo[i].Initialize(i, 0, m_field_max_width);
         }
 
-        // This loop reads corpsFlag from each player, but m_corpsFlag is set back to 0 a few lines
-        // further down. Anything that depends on its value has to run inside this loop.
+        // The first player with a nonzero corpsFlag gives m_corpsFlag.
+        m_corpsFlag = 0;
         for (int i = 0; i < m_unitInfo.Length; i++)
         {
             // 最悪表示がまともなら機能するよ
@@ -529,7 +529,6 @@ public partial class BattleCalc
         // in arena it overrides the raid flag set by win conditions 1 or 2.
         m_raidFlag = false;
         m_arenaFlag = false;
-        m_corpsFlag = 0;
 
         if (ComBattle.WinCondition == 1 || ComBattle.WinCondition == 2)
         {

@@ -361,6 +361,19 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void Init_TakesTheCorpsFlagOfTheFirstUnitThatCarriesOne()
+	{
+		BattleMain main = NewBattle(ComBattle.eBattleType.SOLO, 40, 40);
+		try
+		{
+			new BattleNetStoryQuestInitParam(main).DidSuccess(Responder.Reply(START.Replace("SKILL", "0").Replace("\"eclipseFlag\":\"0\"", "\"eclipseFlag\":\"3\"")), false);
+			Load(main);
+			Assert.Equal(3, main.Calc.corpsFlag);
+		}
+		finally { Leave(main); }
+	}
+
+	[Fact]
 	public void HealSkill_RestoresItsUnitOnceItsHpFallsToHalf()
 	{
 		// Our reserve unit carries skill 7.
