@@ -777,7 +777,7 @@ public class BattleParameterSetting {
 			orgPrm = ParamCommon.CpuOrgTutorial;					// とりあえずいつものユーザー編集TABLE	
 		}
 		else {
-			orgPrm = null;
+			orgPrm = ParamCommon.CpuOrgTutorial;
 		}
 		l = 1;
 		btlDataInfo.imperialHp[l] 		= orgPrm.GetParam(5);					// 城のHP

@@ -253,6 +253,10 @@ public class BattleTests
 			Assert.True(units[2].bossFlag);
 			Assert.True(units[2].winTargetFlag);
 			Assert.Equal(350, units[2].life);
+
+			// With its default argument the setup leaves our side empty and takes the enemies from the same CPU org.
+			main.Calc.btlParamSet.SetUnitDataUnitParamTest();
+			Assert.Equal(new[] { eTeamSide.SIDE_B, eTeamSide.SIDE_B }, units.ConvertAll(u => u.side).ToArray());
 		}
 		finally
 		{
