@@ -68,13 +68,10 @@ public class ComNetGetWeaponList : NetBase
 	{
 		int fg = 0;
 
-		// The local weapon store is cleared even when the reply targets another user or specific
-		// ids.
-		ComUser.SetOwnerWeaponClear();
 		LitJson.JsonData list = NetUtil.GetJsonArray(jdata, "weaponList");
 
 		// Another user or specific ids are requested: the results go into a new array and ComUser
-		// is only cleared, not refilled.
+		// is left as it is.
 		if( m_UserId >= 0 || m_WeaponId != null )
 		{
 			// An empty or missing list leaves OwnerWeapon null, not a zero-length array.
@@ -114,6 +111,7 @@ public class ComNetGetWeaponList : NetBase
 		
 			// The local player's list fills ComUser slots by index and counts each one with
 			// AddWeaponNum.
+			ComUser.SetOwnerWeaponClear();
 			if(list != null)
 			{
 				for(fg=0; fg<list.Count; fg++)

@@ -409,7 +409,7 @@ public class MenuTests : ScreenTest
 	}
 
 	//------------------------------------------------------------------
-	// The inventory list loads the weapons (their stats from the master at their level), the characters (each
+	// The inventory list loads the weapons (their stats from the master at their level; another player's apart), the characters (each
 	// equipped with the weapon naming it), the teams (a member is a weapon on a character; the first becomes leader when
 	// none is named) and the items and purses; raising the weapon limit gives the new limit and stones left.
 	[Fact]
@@ -420,6 +420,13 @@ public class MenuTests : ScreenTest
 		Assert.Equal(2, ComUser.OwnerWeaponNum);
 		OwnerWeapon sword = ComUser.GetWeaponIdToOwnerWeapon(601);
 		Assert.Equal(new object[] { WEAPON, 10, 250, 50, true, 21 }, new object[] { sword.WeaponNo, sword.Level, sword.Atk, sword.LevelLimit, sword.FavoriteFg, sword.PassSkill1_1 });
+		// Another player's weapons (master 54, by its slot) come in their own list; the player's own stay.
+		ComNetGetWeaponList other = new ComNetGetWeaponList();
+		Assert.Equal("weapon/getWeaponList {\"targetUserId\":\"1002\"}", Net("weapon/getWeaponList",
+			OK + WEAPONS + Weapon(901, 801, 3, 0).Replace("'mId':'" + WEAPON + "'", "'mId':'54'") + "]", other, 1002L));
+		Assert.Equal(new long[] { 901, 54 }, new long[] { other.OwnerWeapon[0].WeaponId, other.OwnerWeapon[0].WeaponNo });
+		Assert.Equal(2, ComUser.OwnerWeaponNum);
+		Assert.Same(sword, ComUser.GetWeaponIdToOwnerWeapon(601));
 
 		Assert.Equal("character/getUserCharacterList ", Net("character/getUserCharacterList", OK + CHARAS, new ComNetGetCharaList()));
 		Assert.Equal(3, ComUser.OwnerCharaNum);
