@@ -182,30 +182,37 @@ public class Pnote : MonoBehaviour
 			//エラーが無いこと
 			if (m_WWW.error == null)
        		{
-				// The status may arrive as a string or a number. Any other type leaves the code at
-				// -1, which counts as a failure. A non-numeric string makes int.Parse throw.
-				JsonData aResult  = JsonMapper.ToObject(m_WWW.text);
+				try
+				{
+					// The status may arrive as a string or a number. Any other type leaves the code at
+					// -1, which counts as a failure, and so does a body that does not parse.
+					JsonData aResult  = JsonMapper.ToObject(m_WWW.text);
 				
-				string sStatus    = string.Empty;
-				int    nStatusCode = -1;
-				if (aResult["status"].IsString)
-				{
-					sStatus     = NetUtil.GetJsonString(aResult, "status");
-					nStatusCode = int.Parse(sStatus);
-				}
-				else if (aResult["status"].IsInt)
-				{
-					nStatusCode = NetUtil.GetJsonInt(aResult, "status");
-					sStatus     = nStatusCode.ToString();
-				}
+					string sStatus    = string.Empty;
+					int    nStatusCode = -1;
+					if (aResult["status"].IsString)
+					{
+						sStatus     = NetUtil.GetJsonString(aResult, "status");
+						nStatusCode = int.Parse(sStatus);
+					}
+					else if (aResult["status"].IsInt)
+					{
+						nStatusCode = NetUtil.GetJsonInt(aResult, "status");
+						sStatus     = nStatusCode.ToString();
+					}
 				
-				//ステータスがＯＫ
-				if (nStatusCode == 0)
-				{
-					eWWWStatus = WWWStatus.SUCCEEDED;
+					//ステータスがＯＫ
+					if (nStatusCode == 0)
+					{
+						eWWWStatus = WWWStatus.SUCCEEDED;
+					}
+					//ステータスが異常
+					else
+					{
+						eWWWStatus = WWWStatus.FAILED;
+					}
 				}
-				//ステータスが異常
-				else
+				catch (Exception)
 				{
 					eWWWStatus = WWWStatus.FAILED;
 				}

@@ -270,4 +270,22 @@ public class NetTests
 		start.Invoke(cu, null);
 		Assert.Equal("plain-uuid-1", ComUser.Uuid);
 	}
+
+	// The push service's client (Pnote) given an answer with no error but a body it cannot read (an error page, no
+	// status, a status that is no number): the request ends as failed, where each frame read it again and threw.
+	[Fact]
+	public void Pnote_AnUnreadableAnswerEndsTheRequest()
+	{
+		FieldInfo pending = typeof(Pnote).GetField("m_WWW", BindingFlags.Instance | BindingFlags.NonPublic);
+		foreach (string body in new[] { "<html><body>502 Bad Gateway</body></html>", "{}", "{\"status\":\"ng\"}" })
+		{
+			string file = System.IO.Path.Combine(GameStart.Root, "pnote.txt");
+			System.IO.File.WriteAllText(file, body);
+			UnityEngine.WWW www = new UnityEngine.WWW(new Uri(file).AbsoluteUri);
+			Assert.True(GameStart.RunUntil(() => www.isDone));
+			pending.SetValue(Pnote.Instance, www);
+			Pnote.Instance.Update();
+			Assert.Null(pending.GetValue(Pnote.Instance));
+		}
+	}
 }
