@@ -253,6 +253,10 @@ public class BattleTests
 			Assert.True(units[2].bossFlag);
 			Assert.True(units[2].winTargetFlag);
 			Assert.Equal(350, units[2].life);
+
+			// With its default argument the setup leaves our side empty and takes the enemies from the same CPU org.
+			main.Calc.btlParamSet.SetUnitDataUnitParamTest();
+			Assert.Equal(new[] { eTeamSide.SIDE_B, eTeamSide.SIDE_B }, units.ConvertAll(u => u.side).ToArray());
 		}
 		finally
 		{
@@ -358,6 +362,19 @@ public class BattleTests
 			Assert.Equal(1000, ComBattle.CorpsDamage);
 		}
 		finally { Leave(main); ComBattle.Reset(); }
+	}
+
+	[Fact]
+	public void Init_TakesTheCorpsFlagOfTheFirstUnitThatCarriesOne()
+	{
+		BattleMain main = NewBattle(ComBattle.eBattleType.SOLO, 40, 40);
+		try
+		{
+			new BattleNetStoryQuestInitParam(main).DidSuccess(Responder.Reply(START.Replace("SKILL", "0").Replace("\"eclipseFlag\":\"0\"", "\"eclipseFlag\":\"3\"")), false);
+			Load(main);
+			Assert.Equal(3, main.Calc.corpsFlag);
+		}
+		finally { Leave(main); }
 	}
 
 	[Fact]
