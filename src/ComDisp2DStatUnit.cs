@@ -2541,10 +2541,10 @@ public class ComDisp2DStatUnit
 					int weapon_no;
 					int chara_no;
 					
-					// Both owner lookups are dereferenced, so the model view needs an owner weapon
-					// and an owner soldier.
-					weapon_no = GetOwnerWeapon().WeaponNo;
-					chara_no = GetOwnerChara().CharaNo;
+					// The weapon and soldier shown here, by their master numbers; a soldier of -1
+					// (none carries the weapon) shows the weapon alone.
+					weapon_no = m_WeaponNoDisp;
+					chara_no = m_CharaNoDisp;
 					
 					m_WeaponModel.InitStart( weapon_no, chara_no, true );
 					m_ModelStep++;

@@ -15,6 +15,7 @@ public class VillageDispWeaponModel {
 	private Model[]				m_Model;
 
 	private GameObject			m_DefaultCamera;
+	private int					m_EquipCameraMask;
 	private GameObject			m_ObjCamera;
 	private CameraAnimeController	m_CamAnim;
 
@@ -174,7 +175,8 @@ public class VillageDispWeaponModel {
 		// カメラ作成
 		GameObject cam = GameObject.Find( "EquipCharaCamera" );
 		// The equip camera is given an empty culling mask so it renders nothing while this screen
-		// is open.
+		// is open; SetFinish gives it back the mask it had.
+		m_EquipCameraMask = cam.GetComponent<Camera>().cullingMask;
 		cam.GetComponent<Camera>().cullingMask = 0;
 
 		m_DefaultCamera = GameObject.Find( "Main Camera" );
@@ -239,6 +241,7 @@ public class VillageDispWeaponModel {
 		// object is disabled, destroyed and its reference dropped.
 		m_DefaultCamera.GetComponent<Camera>().enabled = true;
 		m_ObjCamera.GetComponent<Camera>().enabled = false;
+		GameObject.Find( "EquipCharaCamera" ).GetComponent<Camera>().cullingMask = m_EquipCameraMask;
 
 	    m_CamAnim.SetRelease();
 		m_CamAnim			= null;

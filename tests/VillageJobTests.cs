@@ -798,6 +798,45 @@ public class VillageJobTests : IDisposable
 		}
 	}
 
+	// The unit status window's model button on a weapon that no soldier carries, the owned Bronze Sword and then one not
+	// owned, by its master number: the weapon's model alone; its back returns to the window and gives the equip camera
+	// the mask it had (the equip screen's, layers 16 and 17).
+	[Fact]
+	public void UnitStatus_ModelOfAWeaponNoSoldierCarriesAndItsBackKeepsTheEquipCamerasMask()
+	{
+		GameStart.Load(ComLoad.ContMessageDataLoad, ComLoad.ContWeaponParamLoad, ComLoad.ContWeaponNameLoad, ComLoad.ContCharaParamLoad,
+			ComLoad.ContCharaNameLoad, ComLoad.ContSkillParamLoad, ComLoad.ContSkillNameLoad, ComLoad.ContSpiritParamLoad,
+			ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam, ComLoad.ContCharaLevelUpParamLoad);
+		if (!GameObject.Find("Main Camera")) GameStart.SceneObject("Village/Main Camera");
+		GameObject equip = GameStart.SceneObject("Village/EquipCharaCamera");
+		equip.GetComponent<Camera>().cullingMask = 196608;
+		OwnerWeapon sword = ComUser.GetOwnerWeapon(0);
+		sword.WeaponId = 11;
+		sword.WeaponNo = 1;
+		sword.EquipCharaId = -1;
+		const System.Reflection.BindingFlags FIELD = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+		ComDisp2DStatUnit unit = (ComDisp2DStatUnit)typeof(ComDisp2DWindowAll).GetField("m_StatUnit", FIELD).GetValue(ComDisp2DMain.Window);
+		VillageDispWeaponModel model = (VillageDispWeaponModel)typeof(ComDisp2DStatUnit).GetField("m_WeaponModel", FIELD).GetValue(unit);
+		try {
+			foreach (long id in new long[] { 11, -1 }) {
+				ComDisp2DMain.Window.SetUnitStatusReq(Render2DManager.eLayer.CENTER, id, id >= 0, 1);
+				Assert.True(GameStart.RunUntil(() => unit.DispFg));
+				Application.RunFrames(30);
+				GameStart.Tap(220, 190);
+				Assert.True(GameStart.RunUntil(() => model.MainStep == VillageDispWeaponModel.eMainStep.WAIT));
+				Assert.Equal(0, equip.GetComponent<Camera>().cullingMask);
+				GameStart.Tap(40, 40);
+				Assert.True(GameStart.RunUntil(() => model.ChkDispFinish() && Fader.ChkFadeIn()));
+				Assert.Equal(196608, equip.GetComponent<Camera>().cullingMask);
+				ComDisp2DMain.Window.SetUnitStatusFinish();
+				Assert.True(GameStart.RunUntil(() => !unit.DispFg));
+			}
+		} finally {
+			ComDisp2DMain.Window.SetUnitStatusFinish();
+			UnityEngine.Object.Destroy(equip);
+		}
+	}
+
 	// The friend list as the village runs it: on the tab of requests sent, the row's cancel takes the request to
 	// that player back (status 2), and the tab comes again.
 	[Fact]
