@@ -920,9 +920,6 @@ public class OrganizeMainView
 			else if( m_Go_Equip )
 			{
 				m_MyResume.m_ReturnFrom = "Go_Equip";
-				// The scene change is requested before the selection data is filled in. The setup
-				// below still runs in the same frame, before the next scene reads the data.
-				m_Main.SetVilSceneReq( VillageMain.eVilScene.EQUIP , true , m_MyResume , false );
 				
 				m_SelList_WorkData.ResetParam();
 				SelListTool.PanelDatas.ListUpParam param = new SelListTool.PanelDatas.ListUpParam();

@@ -375,6 +375,60 @@ public class VillageJobTests : IDisposable
 		ComTutorial.ResetFlgOnly();
 	}
 
+	// The organisation as the village runs it, its first frame Aldo with his sword: the frame's equip button leaves for
+	// the weapon list (SELLIST_LISTUP) with the screen's resume put once on the village's list, which the list's return
+	// takes back.
+	[Fact]
+	public void Organize_EquipButtonLeavesForTheWeaponListWithItsResumeOnce()
+	{
+		VillageMain main = Village(false);
+		main.VilScene = VillageMain.eVilScene.ORGANIZE_VIEW;
+		main.VilSceneOld = VillageMain.eVilScene.MAP;
+		GameStart.Load(ComLoad.ContMessageDataLoad, ComLoad.ContWeaponParamLoad, ComLoad.ContWeaponNameLoad, ComLoad.ContCharaParamLoad,
+			ComLoad.ContCharaNameLoad, ComLoad.ContSkillParamLoad, ComLoad.ContSkillNameLoad, ComLoad.ContSpiritParamLoad,
+			ComLoad.ContRankUpParamLoad, ComLoad.ContLoadWeaponSaleParam, ComLoad.ContCharaLevelUpParamLoad);
+		ComTutorial.SetTutoClearFg((int)TutoData.eTutoDef.STEP_ORGANIZATION, 1);
+		OwnerWeapon sword = ComUser.GetOwnerWeapon(0);
+		sword.WeaponId = 11;
+		sword.WeaponNo = 1;
+		sword.EquipCharaId = 21;
+		ComUser.AddWeaponNum();
+		OwnerChara aldo = ComUser.GetOwnerChara(0);
+		aldo.CharaId = 21;
+		aldo.CharaNo = 1;
+		aldo.EquipWeaponId = 11;
+		ComUser.AddCharaNum();
+		Answer("corps/getCorpsList", "{'activeNo':'0','corpsList':[{'corpsNo':'0','leaderId':'11','unitList':[{'position':'0','weaponId':'11'}]}]}");
+		ComResumeVillageCurrent.ResetCurrentResumeList();
+		ComResumeVillageCurrent.SetNewSceneMode(true);
+		OrganizeMainView organize = new OrganizeMainView(main, VillageMain.eVilScene.ORGANIZE_VIEW);
+		// The frames as VillageMain runs the screen, until the corps' reply and n frames more; the mouse goes up a frame
+		// after it went down.
+		int f = -1, frames = 0;
+		Func<int, bool> frame = n =>
+		{
+			if (f >= 0 && f++ == 1) Input.SetMouse(Input.mousePosition, false);
+			main.TouchMgr.TouchCheckListClear();
+			organize.ContMain();
+			main.TouchMgr.Update();
+			return (m_Server.Requests.Length == 0 || URLRequestManager.IsBusy ? frames = 0 : ++frames) > n;
+		};
+		try {
+			Assert.True(GameStart.RunUntil(() => frame(30)));
+			Assert.Equal(new[] { "corps/getCorpsList " }, Actions());
+			Input.SetMouse(new Vector3(208, SystemManager.ScreenSize.y - 445, 0f), true);	// the first frame's equip button
+			f = 0;
+			Assert.True(GameStart.RunUntil(() => { frame(0); return main.VilSceneReq == VillageMain.eVilScene.SELLIST_LISTUP; }));
+			Assert.Equal("Go_Equip", ((OrganizeMainView.MyResume)ComResumeVillageCurrent.GetLastMyResume()).m_ReturnFrom);
+			ComResumeVillageCurrent.RemoveMyResumeFromLast();
+			Assert.Null(ComResumeVillageCurrent.GetLastMyResume());
+		} finally {
+			ComUser.SetOwnerCharaClear();
+			ComTutorial.ResetFlgOnly();
+			ComResumeVillageCurrent.ResetCurrentResumeList();
+		}
+	}
+
 	// The bar's list puts the regular hunters before the lottery ones; hiring sends the hunter and its lottery,
 	// release the user's character.
 	[Fact]
