@@ -38,8 +38,7 @@ public class VillageDevStopMain
 	private eBuildType				m_BuildType;
 	private eDevStat				m_DevStat		= eDevStat.NUM;
 	/// <summary>
-	/// Stays -1 in the DEV_STOP scene, because InitStart sets it only in the other branch, so that
-	/// -1 is what gets sent.
+	/// Read from the tapped tile by InitStart in both scenes; -1 until then.
 	/// </summary>
 	private long					m_UserFacId		= -1;
 	private int						m_CntStep		= -1;
@@ -122,8 +121,8 @@ public class VillageDevStopMain
 	{
 		// 基本変数の設定
 		m_MapData = m_MapMain.MapData;
-		// In DEV_STOP, m_Group, m_DevStat and m_UserFacId are left unchanged, so m_DevStat keeps
-		// eDevStat.NUM or a value from an earlier run.
+		// In DEV_STOP there is no group (m_Group is left unchanged and unused), so the status and
+		// facility id come from the tapped tile.
 		if ( m_Main.VilScene == VillageMain.eVilScene.DEV_STOP )
 		{
 			m_BuildKind = m_MapData.GetBuildKind( m_MapMain.SubInputPosX,
@@ -131,6 +130,8 @@ public class VillageDevStopMain
 			m_BuildType = VillageDefine.ConvBuildKindToBuildType( m_BuildKind );
 			m_NowLevel = m_Main.GetMapData().GetBuildLevel(
 					m_MapMain.SubInputPosX, m_MapMain.SubInputPosY );
+			m_DevStat = m_MapData.GetDevStat( m_MapMain.SubInputPosX, m_MapMain.SubInputPosY );
+			m_UserFacId = m_MapData.GetFacId( m_MapMain.SubInputPosX, m_MapMain.SubInputPosY );
 		} else {
 			m_BuildKind = m_MapData.GetBuildKind( m_MapMain.SubInputPosX,
 													m_MapMain.SubInputPosY );
