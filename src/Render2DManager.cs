@@ -311,7 +311,7 @@ public class Render2DManager : MonoBehaviour
 		m_ScreenWidth = Screen.width;
 		m_ScreenHeight = Screen.height;
 		// Each ratio compares the real screen size with the base resolution. The smaller one
-		// becomes the scale ratio, and equal ratios give 1.
+		// becomes the scale ratio; equal ratios give that shared ratio.
 		m_ScreenWidthRatio = m_ScreenWidth / AppEnv.BaseWidth;
 		m_ScreenHeightRatio = m_ScreenHeight / AppEnv.BaseHeight;
 		m_ScreenAspectRatio = (float)m_ScreenWidth / (float)m_ScreenHeight;
@@ -327,7 +327,7 @@ public class Render2DManager : MonoBehaviour
 		}
 		else
 		{
-			m_ScreenScaleRatio = 1.0f;
+			m_ScreenScaleRatio = m_ScreenWidthRatio;
 		}
 		// 基準比、比率
 		m_BaseAspectPerRealAspect = AppEnv.BaseAspect / m_ScreenAspectRatio;
